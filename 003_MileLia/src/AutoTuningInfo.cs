@@ -1,3 +1,6 @@
+using LoaderDoc;
+using LoaderAccess;
+using MileLia.XLoader.DM_x;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -6,7 +9,7 @@ using System.Runtime.InteropServices;
 /// Holds the auto-tuning settings read from the "AutoTun" and "AutoTun_MotorN" sections of an INI
 /// file. The lists stay null until Read has run, so the Get...List methods throw before that.
 /// </summary>
-public class AutoTuningInfo : IDisposable
+public partial class AutoTuningInfo : IDisposable
 {
 	public AutoTuningInfo()
 	{

@@ -1,3 +1,6 @@
+using LoaderDoc;
+using LoaderAccess;
+using MileLia.XLoader.DM_x;
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,3 +1,6 @@
+using LoaderDoc;
+using LoaderAccess;
+using MileLia.XLoader.DM_x;
 using System.Runtime.InteropServices;
 using System.Xml.Schema;
 using System.Security.Permissions;

@@ -1,3 +1,6 @@
+using LoaderDoc;
+using LoaderAccess;
+using MileLia.XLoader.DM_x;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -302,6 +305,7 @@ public partial class RealTimeTraceFileParser
         if (ExtentionCSV == extention)
         {
             bankinfo = ReadCSV(path);
+            rtmWave.RefreshSourceData();
         }
         else if ((ExtentionRTX == extention) || (ExtentionRTM == extention) || (ExtentionRTX2 == extention))
         {

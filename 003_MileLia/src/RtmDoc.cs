@@ -1,3 +1,6 @@
+using LoaderDoc;
+using LoaderAccess;
+using MileLia.XLoader.DM_x;
 using System;
 using System.Collections.Generic;
 
@@ -61,7 +64,15 @@ public partial class RtmDoc : IDisposable
         Cancel,          // キャンセル
         TracingRecData, // トリガされてトレース中
         Error,           // エラー終了
-        NoData          // データなし
+        NoData,          // データなし
+        INV_NOT_CONNECTED, // インバータ未接続
+        // 画面側の名前
+        TRACING = Tracing,
+        SAVING = TracingRecData,
+        OK = Terminate,
+        CANCEL = Cancel,
+        NOT_EXPECTED_ERROR = Error,
+        NOT_EXIST_BANK = NoData
     }
 
     /// <summary>
@@ -373,6 +384,7 @@ public partial class RtmDoc : IDisposable
         }
 
         // 開始処理
+        trgAccess.MaxData = (invinfo.m_kisyuInfo.pstRealtimeInf != null) ? invinfo.m_kisyuInfo.pstRealtimeInf.nNumOfRealMaxData : 1;
         switch (mode)
         {
             case TraceMode.RTM:
@@ -940,30 +952,30 @@ public partial class RtmDoc : IDisposable
         }
 
         // ポインタ取得
-        int* ch1 = trgAccess.Data.Ch1Reference;    // AD1
-        int* ch2 = trgAccess.Data.Ch2Reference;    // AD2
-        int* ch3 = trgAccess.Data.Ch3Reference;    // AD3
-        int* ch4 = trgAccess.Data.Ch4Reference;    // AD4
-        int* ch5 = trgAccess.Data.Ch5Reference;    // AD5
-        int* ch6 = trgAccess.Data.Ch6Reference;    // AD6
-        int* ch7 = trgAccess.Data.Ch7Reference;    // AD7
-        int* ch8 = trgAccess.Data.Ch8Reference;    // AD8
-        byte* d1 = trgAccess.DigitalData.Ch1Reference;    // D1
-        byte* d2 = trgAccess.DigitalData.Ch2Reference;    // D2
-        byte* d3 = trgAccess.DigitalData.Ch3Reference;    // D3
-        byte* d4 = trgAccess.DigitalData.Ch4Reference;    // D4
-        byte* d5 = trgAccess.DigitalData.Ch5Reference;    // D5
-        byte* d6 = trgAccess.DigitalData.Ch6Reference;    // D6
-        byte* d7 = trgAccess.DigitalData.Ch7Reference;    // D7
-        byte* d8 = trgAccess.DigitalData.Ch8Reference;    // D8
-        byte* d9 = trgAccess.DigitalData.Ch9Reference;    // D9
-        byte* d10 = trgAccess.DigitalData.Ch10Reference;    // D10
-        byte* d11 = trgAccess.DigitalData.Ch11Reference;    // D11
-        byte* d12 = trgAccess.DigitalData.Ch12Reference;    // D12
-        byte* d13 = trgAccess.DigitalData.Ch13Reference;    // D13
-        byte* d14 = trgAccess.DigitalData.Ch14Reference;    // D14
-        byte* d15 = trgAccess.DigitalData.Ch15Reference;    // D15
-        byte* d16 = trgAccess.DigitalData.Ch16Reference;    // D16
+        int* ch1 = (int*)trgAccess.Data.Ch1Reference;    // AD1
+        int* ch2 = (int*)trgAccess.Data.Ch2Reference;    // AD2
+        int* ch3 = (int*)trgAccess.Data.Ch3Reference;    // AD3
+        int* ch4 = (int*)trgAccess.Data.Ch4Reference;    // AD4
+        int* ch5 = (int*)trgAccess.Data.Ch5Reference;    // AD5
+        int* ch6 = (int*)trgAccess.Data.Ch6Reference;    // AD6
+        int* ch7 = (int*)trgAccess.Data.Ch7Reference;    // AD7
+        int* ch8 = (int*)trgAccess.Data.Ch8Reference;    // AD8
+        byte* d1 = (byte*)trgAccess.DigitalData.Ch1Reference;    // D1
+        byte* d2 = (byte*)trgAccess.DigitalData.Ch2Reference;    // D2
+        byte* d3 = (byte*)trgAccess.DigitalData.Ch3Reference;    // D3
+        byte* d4 = (byte*)trgAccess.DigitalData.Ch4Reference;    // D4
+        byte* d5 = (byte*)trgAccess.DigitalData.Ch5Reference;    // D5
+        byte* d6 = (byte*)trgAccess.DigitalData.Ch6Reference;    // D6
+        byte* d7 = (byte*)trgAccess.DigitalData.Ch7Reference;    // D7
+        byte* d8 = (byte*)trgAccess.DigitalData.Ch8Reference;    // D8
+        byte* d9 = (byte*)trgAccess.DigitalData.Ch9Reference;    // D9
+        byte* d10 = (byte*)trgAccess.DigitalData.Ch10Reference;    // D10
+        byte* d11 = (byte*)trgAccess.DigitalData.Ch11Reference;    // D11
+        byte* d12 = (byte*)trgAccess.DigitalData.Ch12Reference;    // D12
+        byte* d13 = (byte*)trgAccess.DigitalData.Ch13Reference;    // D13
+        byte* d14 = (byte*)trgAccess.DigitalData.Ch14Reference;    // D14
+        byte* d15 = (byte*)trgAccess.DigitalData.Ch15Reference;    // D15
+        byte* d16 = (byte*)trgAccess.DigitalData.Ch16Reference;    // D16
 
         // アナログch
         int* wv_r_ch1 = null;
@@ -1008,28 +1020,28 @@ public partial class RtmDoc : IDisposable
                 switch (ch)
                 {
                     case 0:
-                        wv_r_ch1 = trgAccess.Data.Ch1ViewReference;
+                        wv_r_ch1 = (int*)trgAccess.Data.Ch1ViewReference;
                         break;
                     case 1:
-                        wv_r_ch2 = trgAccess.Data.Ch2ViewReference;
+                        wv_r_ch2 = (int*)trgAccess.Data.Ch2ViewReference;
                         break;
                     case 2:
-                        wv_r_ch3 = trgAccess.Data.Ch3ViewReference;
+                        wv_r_ch3 = (int*)trgAccess.Data.Ch3ViewReference;
                         break;
                     case 3:
-                        wv_r_ch4 = trgAccess.Data.Ch4ViewReference;
+                        wv_r_ch4 = (int*)trgAccess.Data.Ch4ViewReference;
                         break;
                     case 4:
-                        wv_r_ch5 = trgAccess.Data.Ch5ViewReference;
+                        wv_r_ch5 = (int*)trgAccess.Data.Ch5ViewReference;
                         break;
                     case 5:
-                        wv_r_ch6 = trgAccess.Data.Ch6ViewReference;
+                        wv_r_ch6 = (int*)trgAccess.Data.Ch6ViewReference;
                         break;
                     case 6:
-                        wv_r_ch7 = trgAccess.Data.Ch7ViewReference;
+                        wv_r_ch7 = (int*)trgAccess.Data.Ch7ViewReference;
                         break;
                     case 7:
-                        wv_r_ch8 = trgAccess.Data.Ch8ViewReference;
+                        wv_r_ch8 = (int*)trgAccess.Data.Ch8ViewReference;
                         break;
                     default:
                         // バグと思われる
@@ -1046,52 +1058,52 @@ public partial class RtmDoc : IDisposable
                 switch (ch)
                 {
                     case 0:
-                        wv_r_d1 = trgAccess.DigitalData.Ch1ViewReference;
+                        wv_r_d1 = (byte*)trgAccess.DigitalData.Ch1ViewReference;
                         break;
                     case 1:
-                        wv_r_d2 = trgAccess.DigitalData.Ch2ViewReference;
+                        wv_r_d2 = (byte*)trgAccess.DigitalData.Ch2ViewReference;
                         break;
                     case 2:
-                        wv_r_d3 = trgAccess.DigitalData.Ch3ViewReference;
+                        wv_r_d3 = (byte*)trgAccess.DigitalData.Ch3ViewReference;
                         break;
                     case 3:
-                        wv_r_d4 = trgAccess.DigitalData.Ch4ViewReference;
+                        wv_r_d4 = (byte*)trgAccess.DigitalData.Ch4ViewReference;
                         break;
                     case 4:
-                        wv_r_d5 = trgAccess.DigitalData.Ch5ViewReference;
+                        wv_r_d5 = (byte*)trgAccess.DigitalData.Ch5ViewReference;
                         break;
                     case 5:
-                        wv_r_d6 = trgAccess.DigitalData.Ch6ViewReference;
+                        wv_r_d6 = (byte*)trgAccess.DigitalData.Ch6ViewReference;
                         break;
                     case 6:
-                        wv_r_d7 = trgAccess.DigitalData.Ch7ViewReference;
+                        wv_r_d7 = (byte*)trgAccess.DigitalData.Ch7ViewReference;
                         break;
                     case 7:
-                        wv_r_d8 = trgAccess.DigitalData.Ch8ViewReference;
+                        wv_r_d8 = (byte*)trgAccess.DigitalData.Ch8ViewReference;
                         break;
                     case 8:
-                        wv_r_d9 = trgAccess.DigitalData.Ch9ViewReference;
+                        wv_r_d9 = (byte*)trgAccess.DigitalData.Ch9ViewReference;
                         break;
                     case 9:
-                        wv_r_d10 = trgAccess.DigitalData.Ch10ViewReference;
+                        wv_r_d10 = (byte*)trgAccess.DigitalData.Ch10ViewReference;
                         break;
                     case 10:
-                        wv_r_d11 = trgAccess.DigitalData.Ch11ViewReference;
+                        wv_r_d11 = (byte*)trgAccess.DigitalData.Ch11ViewReference;
                         break;
                     case 11:
-                        wv_r_d12 = trgAccess.DigitalData.Ch12ViewReference;
+                        wv_r_d12 = (byte*)trgAccess.DigitalData.Ch12ViewReference;
                         break;
                     case 12:
-                        wv_r_d13 = trgAccess.DigitalData.Ch13ViewReference;
+                        wv_r_d13 = (byte*)trgAccess.DigitalData.Ch13ViewReference;
                         break;
                     case 13:
-                        wv_r_d14 = trgAccess.DigitalData.Ch14ViewReference;
+                        wv_r_d14 = (byte*)trgAccess.DigitalData.Ch14ViewReference;
                         break;
                     case 14:
-                        wv_r_d15 = trgAccess.DigitalData.Ch15ViewReference;
+                        wv_r_d15 = (byte*)trgAccess.DigitalData.Ch15ViewReference;
                         break;
                     case 15:
-                        wv_r_d16 = trgAccess.DigitalData.Ch16ViewReference;
+                        wv_r_d16 = (byte*)trgAccess.DigitalData.Ch16ViewReference;
                         break;
                     default:
                         // バグと思われる
@@ -1598,6 +1610,7 @@ public partial class RtmDoc : IDisposable
     /// </remarks>
     public int DeleteTraceBackData(byte fileNo)
     {
+        this.trgAccess.TraceCommand.TraceBackBankReadInfo.BankNo = fileNo;
         return this.trgAccess.TraceBackFileDelete();
     }
 

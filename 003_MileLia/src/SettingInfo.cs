@@ -1,3 +1,6 @@
+using LoaderDoc;
+using LoaderAccess;
+using MileLia.XLoader.DM_x;
 using MarshalUtility = System.Runtime.InteropServices.Marshal;
 using StringUtility = System.String;
 
@@ -752,7 +755,7 @@ public partial class SettingInfo : IDisposable
 
         // ini ファイル名
         lsfName = new string(fileName);
-        lsf_name = AnalogSection;
+        lsf_name = (mode == TraceMode.TBM) ? TBMAnalogSection : AnalogSection;
 
         int i;
         ANALOGITEM li_stItem;

@@ -1,3 +1,6 @@
+using LoaderDoc;
+using LoaderAccess;
+using MileLia.XLoader.DM_x;
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -134,7 +137,7 @@ public class ANALOG_WAVEINF
 
     // 機能アップ(2011/11/28)
     public Int32 isHighSampling;             // 高速サンプリングアナログかどうか
-    public ConversionFormula conversionFormula;
+    public ConversionFormula conversionFormula = new ConversionFormula();
 
     public UInt16 wBitMask = 0;         // ビットマスク
     public SByte szBitShift;            // ビットシフト量
@@ -815,7 +818,7 @@ public partial class RtmWaveInfo : IDisposable
 }
 #endregion
 
-public class WrapTraceData: IDisposable
+public partial class WrapTraceData: IDisposable
 {
     unsafe private tagTRC_DATA* data;
     public int traceBufferSize;

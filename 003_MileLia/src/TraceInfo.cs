@@ -1,3 +1,6 @@
+using LoaderDoc;
+using LoaderAccess;
+using MileLia.XLoader.DM_x;
 using System;
 using System.IO;
 using System.Runtime.Serialization;
@@ -42,7 +45,7 @@ public class TBM_TRACEINF
 /// <summary>
 /// HIMトレース保存クラス
 /// </summary>
-public class RtmTraceInfo : System.IDisposable
+public partial class RtmTraceInfo : System.IDisposable
 {
     /// <summary>
     /// The codes are distinct powers of two (1, 2, 4, 8), so each one can occupy its own bit.
@@ -297,7 +300,7 @@ public class RtmTraceInfo : System.IDisposable
 /// <summary>
 /// TBMトレース保存クラス
 /// </summary>
-public class TbmTraceInfo : System.IDisposable
+public partial class TbmTraceInfo : System.IDisposable
 {
     public const Int32 TbmTraceInfoResult_OK                = 0;       //正常
     public const Int32 TbmTraceInfoResult_LoadError         = 1;       //ロード失敗

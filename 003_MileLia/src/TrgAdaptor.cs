@@ -60,7 +60,7 @@ public partial class TrgAdaptor
         {
             // A zero return from TrgNetClose leaves isOpen true and only a non-zero result clears
             // it, so a Close followed by IsOpen reflects this mapping.
-            if (LoaderDoc.Module1.TrgNetClose(id) == 0)
+            if (LoaderDoc.Module1.TrgNetClose(Id) == 0)
             {
                 isOpen = true;
             }

@@ -5,7 +5,7 @@ using System;
 /// 構造体 LTRSMEMTBL のC#用Wrapは以下の通り、各メンバの必要なものをGet・Setが定義されています。
 /// 他のメンバが必要な場合は開発時にGet・Set実装するようにしてください。
 /// </summary>                                   
-public class WrapLTRS : IDisposable
+public partial class WrapLTRS : IDisposable
 {
     unsafe public LoaderDoc.LTRSMEMTBL* GetReference()
     {
@@ -63,7 +63,7 @@ public class WrapLTRS : IDisposable
 /// 構造体 stTRACE_BACK_BANK_READ_INFO のC#用Wrapは以下の通り、各メンバの必要なものをGet・Setが定義されています。
 /// 他のメンバが必要な場合は開発時にGet・Set実装するようにしてください。
 /// </summary>                                   
-public class WrapTraceBackBankReadInfo : IDisposable
+public partial class WrapTraceBackBankReadInfo : IDisposable
 {
     unsafe public LoaderDoc.stTRACE_BACK_BANK_READ_INFO* GetReference()
     {
@@ -201,7 +201,7 @@ public class WrapTraceBackBankReadInfo : IDisposable
 /// 構造体 stTRACECOMMANDPRM のC#用Wrapは以下の通り、各メンバの必要なものをGet・Setが定義されています。
 /// 他のメンバが必要な場合は開発時にGet・Set実装するようにしてください。
 /// </summary>                                   
-public class WrapTraceCommand : IDisposable
+public partial class WrapTraceCommand : IDisposable
 {
     private WrapLTRS ltrs; 
     private WrapTraceBackBankReadInfo traceBackBankReadInfo;       

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Module1 = WrapFuncCodeModule;
 
     public partial class WrapFuncCode
     {

@@ -20,7 +20,10 @@
     */
     public enum ReadAmpIgnoreFilters {
 	    Nothing        = 0,    //無視なし
-	    SecretCode     = 1     //シークレットコード
+	    SecretCode     = 1,    //シークレットコード
+	    // The names FuncCodeForm uses for the same two values.
+	    AMP_NONE       = Nothing,
+	    AMP_DEFFERRENT_KISYU = SecretCode
     };
 
     /// <summary>

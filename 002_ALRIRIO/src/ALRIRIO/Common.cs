@@ -8,22 +8,18 @@ using System.Diagnostics;
 using System.IO;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using DataGridCombo;
 
 
 using ALRIRIO.Class;
-using ALRIRIO.Class.CINIread;
+using RegionInfo = ALRIRIO.Class.RegionInfo;
+using static ALRIRIO.Class.CINIread;
 using ALRIRIO.FormSource;
 using ALRIRIO.FormSource.MainForm.SettingFile;
 using ALRIRIO.Properties;
 using System.IO.Compression;
-using ALRIRIO.FuncCode;
 using static ALRIRIO.API;
 using WeifenLuo.WinFormsUI.Docking;
-using ALRIRIO.FuncCode.Item;
-using WeifenLuo.WinFormsUI.ThemeVS2013;
 using Microsoft.VisualBasic;
-using ALRIRIO.GridDefinition;
 
 namespace ALRIRIO
 {
@@ -44,7 +40,7 @@ namespace ALRIRIO
 
         private const ulong H101_MODELCHECK_THROUGH_VALUE = 42330;
 
-        private const string APP_INI = "\\XLoader.INI";
+        private const string APP_INI = "XLoader.ini";
 
         private const string DEFAULT_JAPAN = "ja";
         private const string DEFAULT_US    = "us";
@@ -281,7 +277,7 @@ namespace ALRIRIO
 
             StringBuilder sbTmp = new StringBuilder();  
 
-            cIni aIniFile = new cIni(System.Windows.Forms.Application.StartupPath + APP_INI);
+            cIni aIniFile = new cIni(Path.Combine(System.Windows.Forms.Application.StartupPath, APP_INI));
 
             string cultureInfo = aIniFile.GetIniString(INI_SECTION_LANGUAGE, MainSetting.Default.Language);
 
@@ -321,9 +317,9 @@ namespace ALRIRIO
                 // The path is built under the temp MODELS folder, not the install folder, so the
                 // model files must already have been placed there.
                 sbTmp.Append(getTmpDirPath());
-                sbTmp.Append("\\");
+                sbTmp.Append(Path.DirectorySeparatorChar);
                 sbTmp.Append(invDir);
-                sbTmp.Append("\\");
+                sbTmp.Append(Path.DirectorySeparatorChar);
                 sbTmp.Append(strKisyuIni);  
             }
             catch
@@ -908,13 +904,13 @@ namespace ALRIRIO
             // parts), loopCount is 6, so only 6-part paths are kept, and part 4 is the
             // one-character directory name. A KisyuDir that itself contains a backslash gives more
             // parts and is never counted.
-            int loopCount = dirBase.Split('\\').Length + 2;
+            int loopCount = dirBase.Split(Path.DirectorySeparatorChar).Length + 2;
 
             loopCount++;
 
             foreach (string resultString in dirArray)
             {
-                string[] spString = resultString.Split('\\');
+                string[] spString = resultString.Split(Path.DirectorySeparatorChar);
                 if ((loopCount == spString.Length) &&
                     (!regionDirList.Contains(spString[loopCount - 2])))
                 {
@@ -1300,7 +1296,7 @@ namespace ALRIRIO
         /// <returns></returns>
         public static string getModelsIniPath()
         {
-            return (getTmpDirPath() + "\\models.ini");
+            return (Path.Combine(getTmpDirPath(), "models.ini"));
         }
 
         /// <summary>
@@ -1324,7 +1320,7 @@ namespace ALRIRIO
                 nRet = 0;
             }
 
-            cIni aIniFile = new cIni(System.Windows.Forms.Application.StartupPath + APP_INI);
+            cIni aIniFile = new cIni(Path.Combine(System.Windows.Forms.Application.StartupPath, APP_INI));
             int nRate = aIniFile.GetIniInt("FuncCoefficient", "num_coefficient", 0);
             // num_coefficient is a percentage added to the count. For example, 200 functions with
             // a coefficient of 10 gives 200 * 110 / 100 = 220. A missing or invalid count stays 0.

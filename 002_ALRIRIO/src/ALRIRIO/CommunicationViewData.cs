@@ -53,6 +53,21 @@ namespace ALRIRIO {
 		public const int USB_TARGET_RTU_INV = 3;
 		public const int USB_TARGET_RTU_TP = 4;
 
+		/// <summary>接続種別（nConnectType）</summary>
+		public enum CommunicationTypeList {
+			COM_TYPE_RS485 = 0,
+			COM_TYPE_USB = 1,
+		}
+
+		/// <summary>USB接続先（nUSBConTarget）: the same values as USB_TARGET_*</summary>
+		public enum USBConnectTargetList {
+			USB_CON_TARGET_INVERTER_DIRECT = USB_TARGET_INVERT_DIRECT,
+			USB_CON_TARGET_ANOTHER_DEVICE = USB_TARGET_INVERT,
+			USB_CON_TARGET_KIND_OF_TOUCH_PANEL = USB_TARGET_PANEL,
+			USB_CON_TARGET_TOUCHPANEL_SMC = USB_TARGET_RTU_INV,
+			USB_CON_TARGET_TOUCHPANEL_DEMUX = USB_TARGET_RTU_TP,
+		}
+
 #endregion
 
 		/// <summary>リトライ回数</summary>

@@ -594,14 +594,9 @@ namespace ALRIRIO
         /// </summary>
         public override int GetHashCode()
         {
-            // This mirrors the condition in Equals, but it tests this instance rather than the
-            // other one. Keep the two in step so that dictionary lookups such as the Ini lookup
-            // find their keys.
-            if ((KisyuIdCode == KISYUID_NONE) || ((KisyuCode == 0x04) && (GenerationCode == 0x06)))
-            {
-                return (KisyuCode, GenerationCode, LiftType).GetHashCode();
-            }
-            return (KisyuCode, GenerationCode, LiftType, KisyuIdCode).GetHashCode();
+            // Equals leaves the ID code out whenever either side has none, so the hash never
+            // includes it; keys with and without an ID then still find each other.
+            return (KisyuCode, GenerationCode, LiftType).GetHashCode();
         }
 
         bool IEquatable<CustomizableLogicKisyuInfo>.Equals(CustomizableLogicKisyuInfo other)

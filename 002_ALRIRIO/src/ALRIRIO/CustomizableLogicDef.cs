@@ -259,7 +259,8 @@ namespace ALRIRIO
         public enum LayoutFlags : ushort
         {
             Saved = 0x1,
-            Assigned = 0x2
+            Assigned = 0x2,
+            Execute = 0x4
         }
 
         /// <summary>
@@ -273,7 +274,9 @@ namespace ALRIRIO
             MasterFbReference = 2,
             MasterFbCopy = 3,
             LocalFbInstance = 4,
-            LocalFbCopy = 8
+            LocalFbCopy = 8,
+            MasterFb = 16,
+            MasterFbPaste = 32
         }
 
         /// <summary>
@@ -344,7 +347,8 @@ namespace ALRIRIO
             None,
             Digital,
             Analog,
-            DigitalAnalog
+            DigitalAnalog,
+            Invalid = -1
         }
 
         // ロックするデータの種類

@@ -109,9 +109,8 @@ namespace ALRIRIO {
           //Lineコネクタを手繰ってたどり着いたシンボルが開始点と同じシンボルの場合はループエラー
           if (symbolTracker != null)
           {
-            // The returned canvas is discarded, and the loop log below is still attached to the
-            // canvas passed in, not to the canvas that holds symbolTracker.
-            logicForm.TabSymbolList.GetCanvasBySymbol(symbolTracker);
+            // The loop log is attached to the canvas that holds symbolTracker.
+            CustomizableLogicCanvasControl loopCanvas = logicForm.TabSymbolList.GetCanvasBySymbol(symbolTracker) ?? canvas;
             CustomizableLogicLogCreator logCreator = CustomizableLogicLogCreator._OutputText_SameSymbolLoop();
             // For a logic symbol the loop message changes, and the traced list is rebuilt with the
             // self-connection allowed. The type checks below then run against the looped inputs
@@ -124,7 +123,7 @@ namespace ALRIRIO {
             }
             CountErrorWarning(logCreator.LogTypes, ref nErrorNum, ref nWarningNum);
             logicForm.LogWriter(new CustomizableLogicLog(logCreator.Message, logCreator.LogTypes, logCreator.LogLevel,
-                logCreator.Code, canvas, symbolTracker));
+                logCreator.Code, loopCanvas, symbolTracker));
           }
 
           if (lstSymbolConnect != null)
@@ -697,11 +696,11 @@ namespace ALRIRIO {
           //Lineコネクタを手繰ってたどり着いたシンボルが開始点と同じシンボルの場合はループエラー
           if (symbolTracker != null)
           {
-            logicForm.TabSymbolList.GetCanvasBySymbol(symbolTracker);
+            CustomizableLogicCanvasControl loopCanvas = logicForm.TabSymbolList.GetCanvasBySymbol(symbolTracker) ?? canvas;
             CustomizableLogicLogCreator logCreator = CustomizableLogicLogCreator._OutputText_SameSymbolLoop();
             CountErrorWarning(logCreator.LogTypes, ref nErrorNum, ref nWarningNum);
             logicForm.LogWriter(new CustomizableLogicLog(logCreator.Message, logCreator.LogTypes, logCreator.LogLevel,
-                logCreator.Code, canvas, symbolTracker));
+                logCreator.Code, loopCanvas, symbolTracker));
           }
 
           if (lstSymbolConnect != null)

@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Xml;
 
 using ALRIRIO.Class;
+using CommonParts;
 using ALRIRIO.Properties;
 using WeifenLuo.WinFormsUI.Docking;
 using System.IO;
@@ -606,6 +607,12 @@ namespace ALRIRIO
         /// コンストラクタ
         /// </summary>
         /// <param name="bCreateNew"></param>
+        static CustomizableLogicForm()
+        {
+            // The editor settings are read before the first editor window is built.
+            CustomizableLogicIni.EnsureRead();
+        }
+
         public CustomizableLogicForm(bool bCreateNew, CustomizableLogicInverterInfo inverterInfo)
         {
             this.InitializeComponent();
@@ -1694,6 +1701,7 @@ namespace ALRIRIO
                             }
                             break;
                         case CustomizableLogicLog.LogTypes.Warning:
+                        case CustomizableLogicLog.LogTypes.NotFound:
                             if (log.LogLevel <= CustomizableLogicIni.LOG.WarningLevel)
                             {
                                 this.Invoke(new LogWriteDelegate(this.AddLog), new object[] { log });
@@ -2153,7 +2161,7 @@ namespace ALRIRIO
         /// </summary>
         private void DrawCanvasControlsToBitmap(CustomizableLogicCanvasControl canvas, Bitmap bitmap)
         {
-            using (Graphics g = Graphics.FromImage(printImage))
+            using (Graphics g = Graphics.FromImage(bitmap))
             using (Brush backBrush = new SolidBrush(canvas.BackColor))
             {
                 g.FillRectangle(backBrush, 0, 0, bitmap.Width, bitmap.Height);
@@ -2320,7 +2328,7 @@ namespace ALRIRIO
                     {
                         // UAxx を U(xx+1) にも転写する
                         int unValue;
-                        if (code.FuncCode.Substring(0, 2) == "UA")
+                        if (code.FuncCode.Length >= 4 && code.FuncCode.Substring(0, 2) == "UA")
                         {
                             // UA00 to UA69 are also exported as U01 to U70 with the same value.
                             // For example, UA05 adds U06 ahead of UA05 itself.
@@ -2877,7 +2885,7 @@ namespace ALRIRIO
         {
             UInt16 retUser96 = 0xFFFF;
             MainDoc m_Docu = new MainDoc();
-            InvInfo invInfo = m_Docu.getSettingInfo().getInvInfo((Byte)inKisyuEnum, 0);
+            MileLia.XLoader.DM_x.InvInfo invInfo = m_Docu.getSettingInfo().getInvInfo((Byte)inKisyuEnum, 0);
             List<string> regionList = CustomizableLogicIni.FUNCCODESETVERSION.GetRegionSpecList();
             if (regionList.Count <= inSelRegion)
             {   // 地域情報リストの数が指定地域index値以下の場合、運転地域を無しとする
@@ -3589,12 +3597,11 @@ namespace ALRIRIO
                 using (XmlTextWriter xmlWriter = encriptedXml.CreateXmlWriter(XML_TAG_CUSTOMIZABLE_LOGIC))
                 {
                     WriteXmlElement(xmlWriter);
-                    // The saved flag is set before Save is known to succeed.
-                    this.SetLayoutFlag(CustomizableLogicDef.LayoutFlags.Saved, true);
 
                     bRet = encriptedXml.Save(strFilePath);
                     if (bRet)
                     {
+                        this.SetLayoutFlag(CustomizableLogicDef.LayoutFlags.Saved, true);
                         // After a successful encrypted save, the plain file that was loaded is
                         // deleted.
                         CustomizableLogicFunc.DeleteNotEncriptedFile(m_strLastLoadPath);
@@ -3777,6 +3784,11 @@ namespace ALRIRIO
 
             switch (xmlReader.Name)
             {
+                case XML_TAG_TARGET_INVERTER:
+                    // The inverter items are the children of this element.
+                    CommonParts.XmlLoopReader.ReadXmlElement(xmlReader, ReadXmlElement);
+                    break;
+
                 case XML_TAG_ASSIGNED:
                     m_bAssigned = ConversionFunc.toBool(xmlReader.ReadElementString(), false);
                     break;
@@ -4247,7 +4259,7 @@ namespace ALRIRIO
                 string strKey = keyStr.getCode();
                 // Drops the last two characters of each code and keeps the codes whose prefix is
                 // listed in TPInitial. For example, "ABC05" is kept when "ABC" is in the list.
-                string str = strKey.Remove(strKey.Length - 2);
+                string str = strKey.Length >= 2 ? strKey.Remove(strKey.Length - 2) : strKey;
                 if (keyValue.Contains(str))
                 {
                     tpWriteFuncCodeList.Add(keyStr);

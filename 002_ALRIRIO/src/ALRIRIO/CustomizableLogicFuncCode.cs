@@ -605,8 +605,7 @@ namespace ALRIRIO
             m_nDestStartFuncNo = reader.GetIniInt(INI_SECTION_TPWRITE, INI_KEY_DESTSTARTFUNCNO, 0);
             m_nDestEndFuncNo = reader.GetIniInt(INI_SECTION_TPWRITE, INI_KEY_DESTENDFUNCNO, 0);
             m_strTPInitial = reader.GetIniString(INI_SECTION_TPFUNCTION, INI_KEY_TPINITIAL);
-            // This reads the Initial key name inside the TPLoging section, not the Logging key.
-            m_nTPLogging = reader.GetIniInt(INI_SECTION_TPLOGGING, INI_KEY_TPINITIAL, 0);
+            m_nTPLogging = reader.GetIniInt(INI_SECTION_TPLOGGING, INI_KEY_LOGGING, 0);
 
             m_funcLogicVersionH.ReadFromFile(reader, INI_SECTION_LOGIC_VERSION_H);
             m_funcLogicVersionL.ReadFromFile(reader, INI_SECTION_LOGIC_VERSION_L);

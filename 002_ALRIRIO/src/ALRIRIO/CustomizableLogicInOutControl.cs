@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
-using ALRIRIO.CommonParts;
+using CommonParts;
 
 namespace ALRIRIO
 {
@@ -596,7 +596,8 @@ namespace ALRIRIO
             LinkFbIn = 6,
             /// <summary>中継子機出力</summary>
             LinkFbOut = 7,
-
+            /// <summary>未設定</summary>
+            None = -1,
         }
 
         /// <summary>

@@ -58,9 +58,21 @@ namespace ALRIRIO
 		/// the executable's folder, not under the working directory. The save helpers further down
 		/// use this to write single keys straight back to that file.
 		/// </summary>
+		private static bool s_bRead = false;
+
+		/// <summary>Reads the settings once (on the first use of the editor), in the UI language.</summary>
+		public static void EnsureRead()
+		{
+			if (s_bRead) return;
+			s_bRead = true;
+			Language = System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName == "ja"
+				? CustomizableLogicDef.Languages.ja_jp : CustomizableLogicDef.Languages.en;
+			Read();
+		}
+
 		internal static CIniReadCustom GetIniReader()
 		{
-			return new CIniReadCustom(Path.Combine(Application.StartupPath, INI_RELATIVE_PATH));
+			return new CIniReadCustom(Path.Combine(Application.StartupPath, INI_RELATIVE_PATH.Replace('\\', Path.DirectorySeparatorChar)));
 		}
 		
 		public static class STARTUP
@@ -217,6 +229,8 @@ namespace ALRIRIO
 				// When the ParamLink key is absent, -1 is stored.
 				key.ParamLink = (short)reader.GetIniInt(SECTION, string.Format(KEY_INVERTER_PARAM_LINK, nIndex), -1);
 				int nKisyuEnum = key.KisyuEnum;
+				// An entry without a valid KisyuEnum (missing key gives 65535) is skipped.
+				if (nKisyuEnum >= aXloaderIni.KisyuList.Count) return;
 				key.KisyuCode = aXloaderIni.KisyuList[nKisyuEnum].KisyuCode;
 				key.GenerationCode = aXloaderIni.KisyuList[nKisyuEnum].Generation;
 				// List entries always get LiftType 0, unlike the startup inverter, which reads it
@@ -959,7 +973,7 @@ namespace ALRIRIO
 			{
 				// The model count and the region settings come from XLoader.INI in the executable
 				// folder. Only the chosen versions come from this tool's INI.
-				CIniReadCustom reader_xLoaderIni = new CIniReadCustom(System.IO.Path.Combine(Application.StartupPath, "XLoader.INI"));
+				CIniReadCustom reader_xLoaderIni = new CIniReadCustom(System.IO.Path.Combine(Application.StartupPath, "XLoader.ini"));
 
 				int iMaxKisyuEnum = reader_xLoaderIni.GetIniInt("KISYUINF", "NumofKisyuInf", 0);
 				// The loop runs from 0 to the model count minus one. A count of 0 or a missing key

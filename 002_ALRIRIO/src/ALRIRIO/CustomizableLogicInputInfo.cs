@@ -35,7 +35,7 @@ namespace ALRIRIO
                 {
                     // Only the exact value "ja" gives Japanese text; any other language setting
                     // falls back to English.
-                    if (MainForm.SettingFile.MainSetting.Default.Language == "ja")
+                    if (FormSource.MainForm.SettingFile.MainSetting.Default.Language == "ja")
                     {
                         return "有";
                     }
@@ -46,7 +46,7 @@ namespace ALRIRIO
                 }
                 else
                 {
-                    if (MainForm.SettingFile.MainSetting.Default.Language == "ja")
+                    if (FormSource.MainForm.SettingFile.MainSetting.Default.Language == "ja")
                     {
                         return "無";
                     }

@@ -399,7 +399,7 @@ namespace ALRIRIO
 				{
 					// The byte cast truncates Parameter1, and values above 255 wrap. The result is
 					// cached in m_strSpecialFunctionCodeType and refreshed on every read.
-					CommonParts.PrdParaFuncCode.GetInitial((byte)m_dParameter1, (int)InverterInfo.Kisyu.GetLoaderKisyuCode(), ref m_strSpecialFunctionCodeType);
+					PrdParaFuncCode.GetInitial((byte)m_dParameter1, (int)InverterInfo.Kisyu.GetLoaderKisyuCode(), ref m_strSpecialFunctionCodeType);
 					return m_strSpecialFunctionCodeType;
 				}
 				else
@@ -1600,21 +1600,21 @@ namespace ALRIRIO
 						LoggingMonitorFunctionCode(funcCodeList[INDEX_MONITOR_U05], m_setting.U05.DataFormat, m_nStepNo);
 					}
 					lstLabel.Add(CustomizableLogicResources.Monitor_TimerCount);
-					lstValue.Add(CommonParts.PrdAdaptor.ToDouble(funcCodeList[INDEX_MONITOR_WA01].Value, KisyuIni.MonitorFunctionCodeGroup.WA01Format).ToString());
+					lstValue.Add(PrdAdaptor.ToDouble(funcCodeList[INDEX_MONITOR_WA01].Value, KisyuIni.MonitorFunctionCodeGroup.WA01Format).ToString());
 				}
 				// ロジック入力条件
 				if (m_setting.U04.IsMonitorVisible())
 				{
 					LoggingMonitorFunctionCode(funcCodeList[INDEX_MONITOR_U04], m_setting.U04.DataFormat, m_nStepNo);
 					lstLabel.Add(CustomizableLogicFunc.ToShortParameterCaption(m_setting.U04.GetMonitorCaption()));
-					lstValue.Add(CommonParts.PrdAdaptor.ToDouble(funcCodeList[INDEX_MONITOR_U04].Value, m_setting.U04.DataFormat).ToString());
+					lstValue.Add(PrdAdaptor.ToDouble(funcCodeList[INDEX_MONITOR_U04].Value, m_setting.U04.DataFormat).ToString());
 				}
 				// ロジック時定数
 				if (m_setting.U05.IsMonitorVisible() && !m_setting.IsParam2Copy)
 				{
 					LoggingMonitorFunctionCode(funcCodeList[INDEX_MONITOR_U05], m_setting.U05.DataFormat, m_nStepNo);
 					lstLabel.Add(CustomizableLogicFunc.ToShortParameterCaption(m_setting.U05.GetMonitorCaption()));
-					lstValue.Add(CommonParts.PrdAdaptor.ToDouble(funcCodeList[INDEX_MONITOR_U05].Value, m_setting.U05.DataFormat).ToString());
+					lstValue.Add(PrdAdaptor.ToDouble(funcCodeList[INDEX_MONITOR_U05].Value, m_setting.U05.DataFormat).ToString());
 				}
 
 				if (lstLabel.Count >= 1)
@@ -2185,7 +2185,7 @@ namespace ALRIRIO
 				item.Code = strFuncCode;
 				// Encoding depends on the host's drive model code, so the same dValue and format
 				// can give different raw words on different models.
-				item.Value = CommonParts.PrdAdaptor.ToUInt16((int)HostConstrol.InverterInfo.Kisyu.GetLoaderKisyuCode(), dValue, usFormat);
+				item.Value = PrdAdaptor.ToUInt16((int)HostConstrol.InverterInfo.Kisyu.GetLoaderKisyuCode(), dValue, usFormat);
 				string logMessage = string.Format(CustomizableLogicResources.FunctionCode_SymbolAndInfo_Format,
 					HostConstrol.SymbolPath, nStepNo, CustomizableLogicFunc.GetFunctionCodeLogMessage(
 					item.Code, usFormat, dValue, item.Value));

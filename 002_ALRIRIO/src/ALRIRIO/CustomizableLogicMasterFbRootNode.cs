@@ -272,7 +272,7 @@ namespace ALRIRIO
             try {
                 foreach (CustomizableLogicMasterFbNode tvnMasterFb in ControlFunc.GetChildNodeList<CustomizableLogicMasterFbNode>(this, VgxTreeNodeSearchMethod.AllNodes)) {
                     foreach (CustomizableLogicMasterFbNode tvnMasterFb2 in tvnMasterFb.CollectSaveNode()) {
-                        if (!NodeList.Contains(tvnMasterFb)) NodeList.Add(tvnMasterFb);
+                        if (!NodeList.Contains(tvnMasterFb2)) NodeList.Add(tvnMasterFb2);
                     }
                 }
             } catch {

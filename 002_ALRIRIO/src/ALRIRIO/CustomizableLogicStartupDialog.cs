@@ -29,6 +29,7 @@ namespace ALRIRIO
         /// </summary>
         public CustomizableLogicStartupDialog()
         {
+            CustomizableLogicIni.EnsureRead();
             InitializeComponent();
 
             // The question icon comes from the system at run time instead of from the form's

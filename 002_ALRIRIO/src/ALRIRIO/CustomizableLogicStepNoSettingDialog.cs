@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CommonParts;
 using Microsoft.VisualBasic;
-using GRPVGLDRLib;
 using ALRIRIO.Properties;
 
 namespace ALRIRIO

@@ -251,8 +251,8 @@ namespace ALRIRIO
 				// are added, so later edits to the control are not reflected in this snapshot.
 				var symbolItem = symbolControl as CustomizableLogicStepControl;
 				if (symbolItem != null) {
-					stepNoUser = symbolItem.Priority;
-					priority = symbolItem.StepNoUserAssign;
+					stepNoUser = symbolItem.StepNoUserAssign;
+					priority = symbolItem.Priority;
 					stepNoAuto = symbolItem.StepNo;
 					fix = symbolItem.StepNoFixed;
 
@@ -452,7 +452,7 @@ namespace ALRIRIO
 				if (stepSymbol is CustomizableLogicFunctionBlockControl) {
 					CustomizableLogicTabPage fbTabPage = CustomizableLogicFunc.GetFunctionBlockTabPageFromStepControl(stepSymbol); //FunctionBlockTabPage
 					if (fbTabPage != null) {
-						stepSymbols2 = GetStepTargetTabNest(fbTabPage);
+						stepSymbols2.AddRange(GetStepTargetTabNest(fbTabPage));
 					}
 				}
 			}

@@ -1764,7 +1764,7 @@ namespace ALRIRIO
                         {
                             Dictionary<string, string> nameMap = new Dictionary<string, string>();
                             Dictionary<string, string> guidMap = new Dictionary<string, string>();
-                            string tmpZipPath = directoryInfo.FullName + "\\export.zip";
+                            string tmpZipPath = Path.Combine(directoryInfo.FullName, "export.zip");
                             // The chosen file is decompressed into a plain zip in the temporary
                             // folder. The zip is then opened from there.
                             ALRIRIO.Common.DecompressionFile(dialog.FileName, tmpZipPath);
@@ -1844,7 +1844,7 @@ namespace ALRIRIO
                         try
                         {
                             List<CustomizableLogicXmlNode> childeNodes = m_tvnMasterFbRoot.GetChildNodeList(true);
-                            using (ZipArchive archive = ZipFile.Open(directoryInfo.FullName + "\\export.zip", ZipArchiveMode.Update))
+                            using (ZipArchive archive = ZipFile.Open(Path.Combine(directoryInfo.FullName, "export.zip"), ZipArchiveMode.Update))
                             {// 圧縮ファイル作成
 								// Collects checked master FBs and their child master FBs, keyed by
 								// FB name. Each name is written to the archive once, even when the
@@ -1893,7 +1893,7 @@ namespace ALRIRIO
                             }
                             // The zip is compressed again into the user's chosen file. Import
                             // undoes this with DecompressionFile before opening the zip.
-                            ALRIRIO.Common.CompressionFile(directoryInfo.FullName + "\\export.zip", dialog.FileName);
+                            ALRIRIO.Common.CompressionFile(Path.Combine(directoryInfo.FullName, "export.zip"), dialog.FileName);
                             Common.dispInfoOK(CustomizableLogicResources.FunctionBlock_Export_Succeeded);
                             // チェックを外す
                             foreach( CustomizableLogicXmlNode node in childeNodes)

@@ -93,9 +93,9 @@ namespace ALRIRIO
         /// </summary>
         private void FuncCode_button_Paint(object sender, PaintEventArgs e)
         {
-            // The language check must run before the rectangles are built. With "en" the tile
+            // The language check must run before the rectangles are built. In English the tile
             // becomes 80x85, for example (0,0,80,85).
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;
@@ -120,7 +120,7 @@ namespace ALRIRIO
 
         private void OprMonitor_button_Paint(object sender, PaintEventArgs e)
         {
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;
@@ -135,7 +135,7 @@ namespace ALRIRIO
 
         private void MltMonitor_button_Paint(object sender, PaintEventArgs e)
         {
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;
@@ -147,7 +147,7 @@ namespace ALRIRIO
 
         private void ComSet_button_Paint(object sender, PaintEventArgs e)
         {
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;
@@ -161,7 +161,7 @@ namespace ALRIRIO
 
         private void ConnectSet_button_Paint(object sender, PaintEventArgs e)
         {
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;
@@ -173,7 +173,7 @@ namespace ALRIRIO
 
         private void TestOpr_button_Paint(object sender, PaintEventArgs e)
         {
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;
@@ -185,7 +185,7 @@ namespace ALRIRIO
 
         private void RealTimer_button_Paint(object sender, PaintEventArgs e)
         {
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;
@@ -197,7 +197,7 @@ namespace ALRIRIO
 
         private void Histrical_button_Paint(object sender, PaintEventArgs e)
         {
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;
@@ -231,7 +231,7 @@ namespace ALRIRIO
 
         private void Exit_button_Paint(object sender, PaintEventArgs e)
         {
-            if (MainSetting.Default.Language == "en")
+            if (MainSetting.Default.Language != "ja")
             {
                 this.WIDTH = this.EN_WIDTH;
                 this.HEIGHT = this.EN_HEIGHT;

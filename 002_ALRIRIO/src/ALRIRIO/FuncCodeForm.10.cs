@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using FRN_LOADER;
 using ALRIRIO.Class;
-using Wrap;
 
 namespace ALRIRIO
 {
@@ -112,10 +110,10 @@ namespace ALRIRIO
             WrapFuncCode funcCode = funcCodeCollection.getFuncCode(LET_dataGridView.CurrentCell.RowIndex);
 
             //変更前の機能コードの値を退避させておく。
-            stUndo.undoMember[0].stroldCodeValTmp = LET_dataGridView.CurrentCell.Value.ToString();　　//設定値
-            stUndo.undoMember[0].droldCodeValTmp = funcCode.getValue();　　//functcodeclasからだと16進数が返ってくる
-            stUndo.undoMember[0].noldChg_Flg = funcCode.getChangeFlg();   // 機能コード通信可否
-            stUndo.undoMember[0].byoldInvWriteflg = funcCode.getErrorFlg(); //機能コード書き込み可否
+            stUndo.CurrentUndo.stroldCodeValTmp = LET_dataGridView.CurrentCell.Value.ToString();　　//設定値
+            stUndo.CurrentUndo.droldCodeValTmp = funcCode.getValue();　　//functcodeclasからだと16進数が返ってくる
+            stUndo.CurrentUndo.noldChg_Flg = funcCode.getChangeFlg();   // 機能コード通信可否
+            stUndo.CurrentUndo.byoldInvWriteflg = funcCode.getErrorFlg(); //機能コード書き込み可否
 
             int row = LET_dataGridView.CurrentCell.RowIndex;
             string value = "";

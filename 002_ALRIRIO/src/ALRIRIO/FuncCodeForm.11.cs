@@ -18,6 +18,12 @@ namespace ALRIRIO
             TAB_SPEED_PARAMETER,
             TAB_FILE_INFORMATION,
             TAB_OPC_ETM,
+            // The names used by FuncCodeForm.6.cs for the same tabs.
+            StandardPlate = TAB_FUNC_EDIT,
+            AttachPlate = TAB_AUTOMATIC_TUNING,
+            SPD = TAB_SPEED_PARAMETER,
+            FIT = TAB_FILE_INFORMATION,
+            OPC = TAB_OPC_ETM,
         }
 
         /// <summary>
@@ -167,9 +173,8 @@ namespace ALRIRIO
             // コード更新
             if (ret)
             {
-                // The collection entry is fetched with CODE_VG_MODE, not with the matched row
-                // index i.
-                WrapFuncCode processingFuncCode = funcCodeCollection.getFuncCode(CODE_VG_MODE);
+                // The collection entry is the one of the matched row i (row index = code index).
+                WrapFuncCode processingFuncCode = funcCodeCollection.getFuncCode(i);
                 processingFuncCode.setValue(value, nInitState);
 
                 if (processingFuncCode.IsUnitChangeCode(processingFuncCode.getCode()))
@@ -271,21 +276,7 @@ namespace ALRIRIO
             return ret;
         }
 
-        #region ファンクションコード トレース取得
-
-        /// <summary>
-        /// プリントで使用する項目クラス
-        /// </summary>
-        private class PrintItem
-        {
-            public PrintItem(int colCount)
-            {
-                _text = new string[colCount];
-            }
-            public string[] _text;
-        }
-
-        #endregion // ファンクションコード トレース取得
+        // PrintItem is defined once, in FuncCodeForm.2.cs.
         private enum Alignment
         {
             Left,
@@ -331,6 +322,7 @@ namespace ALRIRIO
         }
         public enum SECRET_DECODE_STATE : int
         {
+            PRE_CHECK = -1,	// 未チェック (the constructor sets NO)
             NO,			// シークレットデコード状態なし
             DECODE_1,	// シークレットデコード状態1
             DECODE_2,	// シークレットデコード状態2
@@ -338,6 +330,7 @@ namespace ALRIRIO
 
         public enum SECRET_FUNCSAFE_STATE : int
         {
+            PRE_CHECK = -1,	// 未チェック
             NO,			// シークレット解除状態なし
             FUNCSAFE,	// シークレット解除状態閲覧
         }

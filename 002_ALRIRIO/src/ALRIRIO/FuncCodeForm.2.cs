@@ -341,13 +341,13 @@ namespace ALRIRIO
                     _dataItemAlignment.Add(Alignment.Right);
 
                     _dataItems = new List<PrintItem>();
-                    // Each array holds one row per grid row, which covers the worst case. The
-                    // second index is the column on the page.
-                    string[,] data1 = new string[LET_dataGridView.Rows.Count, 3];
-                    string[,] data2 = new string[LET_dataGridView.Rows.Count, 3];
-                    string[,] data3 = new string[LET_dataGridView.Rows.Count, 3];
+                    // Each array holds one row per grid row plus one page of blank rows, which the
+                    // last page reads; the second index is the column on the page.
+                    string[,] data1 = new string[LET_dataGridView.Rows.Count + nLinesPerPage + 9, 3];
+                    string[,] data2 = new string[LET_dataGridView.Rows.Count + nLinesPerPage + 9, 3];
+                    string[,] data3 = new string[LET_dataGridView.Rows.Count + nLinesPerPage + 9, 3];
 
-                    for (int i = 0; i < LET_dataGridView.Rows.Count; i++)
+                    for (int i = 0; i < data1.GetLength(0); i++)
                     {
                         for (int j = 0; j < 3; j++)
                         {
@@ -499,10 +499,10 @@ namespace ALRIRIO
                     _dataItems = new List<PrintItem>();
                     // Two arrays hold the F No and the set value for each of the five column pairs
                     // on a page.
-                    string[,] data1 = new string[LET_dataGridView.Rows.Count, 5];
-                    string[,] data2 = new string[LET_dataGridView.Rows.Count, 5];
+                    string[,] data1 = new string[LET_dataGridView.Rows.Count + nLinesPerPage + 9, 5];
+                    string[,] data2 = new string[LET_dataGridView.Rows.Count + nLinesPerPage + 9, 5];
 
-                    for (int i = 0; i < LET_dataGridView.Rows.Count; i++)
+                    for (int i = 0; i < data1.GetLength(0); i++)
                     {
                         for (int j = 0; j < 5; j++)
                         {

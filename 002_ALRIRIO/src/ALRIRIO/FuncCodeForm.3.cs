@@ -5,13 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 
-using PRD.Ini;
 using ALRIRIO.Class;
-using ALRIRIO.Printer;
-using ALRIRIO.Converters;
-using ALRIRIO.INV_NVMEM;
 using ALRIRIO.Properties;
-using ALRIRIO.SignEntry;
 using System.Threading;
 
 namespace ALRIRIO
@@ -36,7 +31,11 @@ namespace ALRIRIO
             {
                 try
                 {
-                    ret = PrdAdaptor.ReadFuncCode(kyoku, "H03", ref val);
+                    // The value is the return (as at the other callers); a failed read throws, so
+                    // a read that returns counts as successful (ret 0).
+                    ushort sts = 0;
+                    val = PrdAdaptor.ReadFuncCode(kyoku, "H03", ref sts);
+                    ret = 0;
                 }
                 catch
                 {
@@ -206,10 +205,10 @@ namespace ALRIRIO
                     string targetPath = "";
                     // This rebuilds the folder part with a trailing backslash. For example
                     // "C:\d\a.FNL" gives "C:\d\" for the next open dialog.
-                    string[] splitPass = save_f_dialog.FileName.ToString().Split('\\');
+                    string[] splitPass = save_f_dialog.FileName.ToString().Split(Path.DirectorySeparatorChar);
                     while (add1 < splitPass.Length - 1)
                     {
-                        targetPath += splitPass[add1]; targetPath += "\\";
+                        targetPath += splitPass[add1]; targetPath += Path.DirectorySeparatorChar;
                         add1++;
                     }
                     ALRIRIO.FormSource.MainForm.SettingFile.MainSetting.Default.SaveDirectory = targetPath;
@@ -220,10 +219,9 @@ namespace ALRIRIO
                         UpdateFileInfo();
                     }
                 }
-
-                res = true;
             }
 
+            // A failed save returns false, so closing does not discard the changes.
             return res;
         }//end of FileSaveToName
 
@@ -296,10 +294,10 @@ namespace ALRIRIO
                 string exportDir = "";
                 // The export folder is remembered with a trailing backslash, built the same way as
                 // in FileSaveToName.
-                string[] splitPath = export_dialog.FileName.ToString().Split('\\');
+                string[] splitPath = export_dialog.FileName.ToString().Split(Path.DirectorySeparatorChar);
                 for (int index = 0; index < splitPath.Length - 1; index++)
                 {
-                    exportDir += splitPath[index] + "\\";
+                    exportDir += splitPath[index] + Path.DirectorySeparatorChar;
                 }
                 ALRIRIO.FormSource.MainForm.SettingFile.MainSetting.Default.FuncImportExportDir = exportDir;
 
@@ -1015,7 +1013,7 @@ namespace ALRIRIO
             VGX_FuncCode_Dialog.InfoDialog_Communicating info = new VGX_FuncCode_Dialog.InfoDialog_Communicating(kyoku, (ushort)(ATT_comboBox_OperationSelect.SelectedIndex + 1), autoInfo, m_AlarmCodeXML);
             info.ShowDialog();
 
-            if ((int)info.GetExitCase() == (int)VGX_FuncCode_Dialog.InfoDialog_Communicating.ATT_EXIT_STATUS.NORMAL)
+            if ((int)info.GetExitCase() == (int)VGX_FuncCode_Dialog.InfoDialog_Communicating.ATT_EXIT_STATUS.FINISH)
             {
                 ATT_textBox_ProcessingContent.Text = autoInfo.ConvertPresentToString(0);
                 Common.dispInfoOK(Resources.InfoMsg_HVAC_AutoTuningFinished);

@@ -425,7 +425,7 @@ namespace ALRIRIO
             }
             // Text that fails the multi-byte encoding check is refused, because it could not be
             // stored as a name.
-            if (!Common.IsAllowMultiByteText(e.Label, dispError: false))
+            if (!Common.IsAllowMultiByteText(e.Label, bMultiCheck: false))
             {
                 Common.dispWarning(ALRIRIO.Properties.Resources.WarnMsg_EncodingMiss);
                 e.CancelEdit = true;
@@ -524,7 +524,7 @@ namespace ALRIRIO
             TreeNode selectedNode = LET_treeView_FuncCode.SelectedNode;
             if (selectedNode != null)
             {
-                LET_DataGridView_CompChangeColumns(chkFlg: false);
+                LET_DataGridView_CompChangeColumns(switchFlg: false);
                 int num = selectedNode.Level;
                 switch (num)
                 {
@@ -605,7 +605,7 @@ namespace ALRIRIO
                             break;
                         }
                     default:
-                        LET_DataGridView_CompChangeColumns(chkFlg: false);
+                        LET_DataGridView_CompChangeColumns(switchFlg: false);
                         codeNum = FilterAllList();
                         break;
                 }
@@ -985,6 +985,10 @@ namespace ALRIRIO
 
         public bool IsExistMode
         {
+            get
+            {
+                return isExistMode;
+            }
             set
             {
                 isExistMode = value;

@@ -3,8 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using ALRIRIO.Class;
 using ALRIRIO.Properties;
-using ALRIRIO.VGDC_IF;
-using Wrap;
 
 namespace ALRIRIO
 {
@@ -392,8 +390,8 @@ namespace ALRIRIO
 			this.FIT_Label_NowFileData = this.funcCodeCollection.getFilePath();
 			this.FIT_Label_SaveFileData = this.funcCodeCollection.getFilePath();
 			// When the path label is wider than its group box, the text is split into 25-character
-			// lines. A path shorter than 50 characters makes Substring throw here.
-			if (this.FIT_label_NowFileData.Width > this.FIT_groupBox_Property.Width)
+			// lines (only paths longer than 50 characters are split).
+			if (this.FIT_label_NowFileData.Width > this.FIT_groupBox_Property.Width && this.FIT_Label_SaveFileData.Length > 50)
 			{
 				this.FIT_Label_SaveFileData = this.FIT_Label_SaveFileData.Substring(0, 25) + Environment.NewLine + this.FIT_Label_SaveFileData.Substring(25, 25) + Environment.NewLine + this.FIT_Label_SaveFileData.Substring(50);
 			}
@@ -625,13 +623,15 @@ namespace ALRIRIO
 							text += this.FileNamePath;
 						}
 						Common.dispWarning(text);
+						Cursor.Current = current;
+						this.nInitState = -1;
 						return -1;
 					}
 					this.dispFileReadError(false);
 					this.FIT_Label_FileNameData = this.funcCodeCollection.getSaveFilePath();
 					this.FIT_Label_NowFileData = this.funcCodeCollection.getFilePath();
 					this.FIT_Label_SaveFileData = this.funcCodeCollection.getFilePath();
-					if (this.FIT_label_NowFileData.Width > this.FIT_groupBox_Property.Width)
+					if (this.FIT_label_NowFileData.Width > this.FIT_groupBox_Property.Width && this.FIT_Label_SaveFileData.Length > 50)
 					{
 						this.FIT_Label_SaveFileData = this.FIT_Label_SaveFileData.Substring(0, 25) + Environment.NewLine + this.FIT_Label_SaveFileData.Substring(25, 25) + Environment.NewLine + this.FIT_Label_SaveFileData.Substring(50);
 					}
@@ -675,10 +675,14 @@ namespace ALRIRIO
 					num4 = MakeCopyDialog(1);
 					if (num4 != 0)
 					{
+						Cursor.Current = current;
+						this.nInitState = -1;
 						return -1;
 					}
 					if (this.funcCodeCollection.ReadCopyHeaderInfo(this.NAmpNo) != 0)
 					{
+						Cursor.Current = current;
+						this.nInitState = -1;
 						return 6;
 					}
 				}
@@ -730,7 +734,7 @@ namespace ALRIRIO
 				this.Set_UserDefineName();
 				this.FIT_Label_NowFileData = this.funcCodeCollection.getFilePath();
 				this.FIT_Label_SaveFileData = this.funcCodeCollection.getFilePath();
-				if (this.FIT_label_NowFileData.Width > this.FIT_groupBox_Property.Width)
+				if (this.FIT_label_NowFileData.Width > this.FIT_groupBox_Property.Width && this.FIT_Label_SaveFileData.Length > 50)
 				{
 					this.FIT_Label_SaveFileData = this.FIT_Label_SaveFileData.Substring(0, 25) + Environment.NewLine + this.FIT_Label_SaveFileData.Substring(25, 25) + Environment.NewLine + this.FIT_Label_SaveFileData.Substring(50);
 				}

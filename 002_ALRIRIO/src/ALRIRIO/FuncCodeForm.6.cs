@@ -6,7 +6,6 @@ using System.Globalization;
 using ALRIRIO.Properties;
 using ALRIRIO.Class;
 using AlmeTo;
-using Wrap;
 
 namespace ALRIRIO
 {
@@ -19,18 +18,8 @@ namespace ALRIRIO
     ////////////////////////////////////////////////////////////////////////
     public partial class FuncCodeForm : Form
     {
-        /// <summary>
-        /// TabType列挙型
-        /// </summary>
-        /// <remarks></remarks>
-        enum FuncCode_TabType
-        {
-            StandardPlate = 0,
-            SPD = 3,
-            AttachPlate = 1,
-            FIT = 4,				//FIT
-            OPC = 5	// OPC コントロールカード機能　2014/1/21
-        };
+        // FuncCode_TabType (with the names StandardPlate, AttachPlate, SPD, FIT, OPC) is defined
+        // once, in FuncCodeForm.11.cs.
 
         /// <summary>
         /// Tubeタブのイベント登録メソッド
@@ -262,7 +251,7 @@ namespace ALRIRIO
 					if (this.FuncCodeForm_Close() == (int)ResultState.NORMAL)
 					{
 						//自動終了のトレースバックファイル登録対応
-						GetCommentDialog(isAutoTraceDlg : false, isAutoClose : true);
+						GetCommentDialog(new_flg : false, flg_Close : true);
 
 						Dispose();
 					}
@@ -276,7 +265,7 @@ namespace ALRIRIO
 					if (this.FuncCodeForm_Close() == (int)ResultState.NORMAL)
 					{
 						//自動終了のトレースバックファイル登録対応
-						GetCommentDialog(isAutoTraceDlg : false, isAutoClose : true);
+						GetCommentDialog(new_flg : false, flg_Close : true);
 						Dispose();
 					}
 					else

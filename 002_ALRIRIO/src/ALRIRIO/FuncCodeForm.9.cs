@@ -1021,8 +1021,7 @@ namespace ALRIRIO
             componentResourceManager.ApplyResources(this.LET_treeView_FuncCode, "LET_treeView_FuncCode");
             this.LET_treeView_FuncCode.LabelEdit = true;
             this.LET_treeView_FuncCode.Name = "LET_treeView_FuncCode";
-            this.LET_treeView_FuncCode.Nodes.AddRange(new System.Windows.Forms.TreeNode[] {
-            ((System.Windows.Forms.TreeNode)(componentResourceManager.GetObject("LET_treeView_FuncCode.Nodes")))});
+            this.LET_treeView_FuncCode.Nodes.Add(LET_CreateRootNode());
             this.LET_treeView_FuncCode.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.LET_treeView_AfterSelect);
             // 
             // FuncCode_tabControl

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ALRIRIO.FormSource.FuncCodeForm;
+using SettingFile = ALRIRIO.FormSource.MainForm.SettingFile;
 
 namespace ALRIRIO
 {
@@ -85,7 +86,7 @@ namespace ALRIRIO
                 catch (Exception)
                 {
                     Common.dispWarning(Properties.Resources.WarnMsg_OutOfRangeFuncCodeValue_Pre_Value);
-                    setValue = stUndo.undoMember[0].stroldCodeValTmp.ToString();
+                    setValue = stUndo.CurrentUndo.stroldCodeValTmp.ToString();
                     return;
                 }
 
@@ -112,7 +113,7 @@ namespace ALRIRIO
                     else
                     {
                         Common.dispWarning(Properties.Resources.WarnMsg_OutOfRangeFuncCodeValue_Pre_Value);
-                        setValue = stUndo.undoMember[0].stroldCodeValTmp.ToString();
+                        setValue = stUndo.CurrentUndo.stroldCodeValTmp.ToString();
                         return;
                     }
                 }
@@ -300,10 +301,10 @@ namespace ALRIRIO
             }
 
             // This is reached by every rejected entry that was not handled earlier. The fallback
-            // is the undo buffer's temporary old value, and it relies on undoMember[0] having been
+            // is the undo buffer's temporary old value, and it relies on CurrentUndo having been
             // filled by an earlier change.
             Common.dispWarning(Properties.Resources.WarnMsg_OutOfRangeFuncCodeValue_Pre_Value);
-            setValue = stUndo.undoMember[0].stroldCodeValTmp.ToString();
+            setValue = stUndo.CurrentUndo.stroldCodeValTmp.ToString();
         }
 
         /// <summary>
@@ -617,7 +618,7 @@ namespace ALRIRIO
             }
             else if (inCheckFunc.getErrorFlg() == 1)
             {
-                LET_dataGridView.Rows[row_no].Cells[3].Style.ForeColor = System.Drawing.Color.FromArgb(0, 255, 0, 255);
+                LET_dataGridView.Rows[row_no].Cells[3].Style.ForeColor = System.Drawing.Color.FromArgb(255, 255, 0, 255);
             }
             else if (inCheckFunc.getChangeFlg() == 1)
             {
@@ -801,10 +802,10 @@ namespace ALRIRIO
                     }
                     // The temporary undo slot 0 is refreshed to the accepted text. Later
                     // validation failures fall back to this value.
-                    stUndo.undoMember[0].stroldCodeValTmp = LET_dataGridView.CurrentCell.Value.ToString();
-                    stUndo.undoMember[0].droldCodeValTmp = funcCode.getValue();
-                    stUndo.undoMember[0].noldChg_Flg = funcCode.getChangeFlg();
-                    stUndo.undoMember[0].byoldInvWriteflg = funcCode.getErrorFlg();
+                    stUndo.CurrentUndo.stroldCodeValTmp = LET_dataGridView.CurrentCell.Value.ToString();
+                    stUndo.CurrentUndo.droldCodeValTmp = funcCode.getValue();
+                    stUndo.CurrentUndo.noldChg_Flg = funcCode.getChangeFlg();
+                    stUndo.CurrentUndo.byoldInvWriteflg = funcCode.getErrorFlg();
 
                     FuncCodeSetData_UpData(n, FuncCode_ChgDataDlg.GetFuncCodeSetData);
                 }

@@ -1,5 +1,7 @@
 using AxGRPVGLDRLib;
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Drawing;
 using System.IO;
 
@@ -190,6 +192,11 @@ namespace ALRIRIO
                 graph.TrgPntX = 0;
                 graph.TrgPointMove = false;
             }
+        }
+
+        public void Set(RealTimeTraceForm formReal)
+        {
+            Set(formReal, false);
         }
 
         public void Set(RealTimeTraceForm formReal, bool flg)

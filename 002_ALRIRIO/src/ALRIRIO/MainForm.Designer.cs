@@ -1337,7 +1337,7 @@ namespace ALRIRIO
             dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
             dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
             dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
-            this.dockPanel.Skin = dockPanelSkin1;
+            // DockPanelSuite 3.x has no Skin setter; the skin objects above stay unused.
             // 
             // trialRunTerminalControl
             // 

@@ -8,47 +8,18 @@ using System.Collections.Generic;
 using System.Management;
 
 using ALRIRIO;
-using VGX_TextBox;
-using VGX_Print;
 using AlmeTo;
 using ALRIRIO.FormSource;
 using ALRIRIO.FormSource.ConnectionForm;
-using ALRIRIO.FormSource.VG5ConnectionForm;
 using ALRIRIO.FormSource.MainForm.SettingFile;
-using ALRIRIO.FormSource.RealMonitorForm;
-using ALRIRIO.FormSource.F2FMonitorForm;
 using ALRIRIO.FormSource.EasyMenuForm;
-using ALRIRIO.FormSource.MonitorForm;
-using ALRIRIO.FormSource.TrialRunForm;
-using ALRIRIO.FormSource.TrialRunTerminalForm;
 using ALRIRIO.FormSource.FuncCodeForm;
-using ALRIRIO.FormSource.FuncCodeForm.FuncCodeTable;
-using ALRIRIO.FormSource.FuncCodeForm.TouchPanel;
-using ALRIRIO.FormSource.FuncCodeForm.TouchPanel.IOplatform.DataManager;
-using ALRIRIO.FormSource.RealTimeTrace;
-using ALRIRIO.FormSource.TraceDataRetrievalForm;
-using ALRIRIO.FormSource.TraceDataRetrievalForm.TraceBackForm;
-using ALRIRIO.FormSource.LatestFileErrConfirmationForm;
-using ALRIRIO.FormSource.VersionForm;
-using ALRIRIO.FormSource.ExecuteEasyMenuForm;
-using ALRIRIO.FormSource.InputMsgBoxForm;
-using ALRIRIO.FormSource.CustomizableLogicForm;
-using ALRIRIO.FormSource.CustomizableLogicForm.References;
-using ALRIRIO.FormSource.UserLog;
-using ALRIRIO.FormSource.UpdateCheckForm;
-using ALRIRIO.FormSource.MainForm.LanguageFile;
-using ALRIRIO.FormSource.MainForm.Printing;
-using openFileDialog;
 
 using WeifenLuo.WinFormsUI.Docking;
 
 // multi-language by 24.8.9 --> 
-using ALRIRIO.LanguageTexts;
-using ALRIRIO.FormSource.FuncCodeForm.FuncCodeTable.FunctionCode.Communication;
-using ALRIRIO.FormSource.FuncCodeForm.FuncCodeTable.FunctionCode.FunctionList;
 // <--
 
-using ALRIRIO.FormSource.FuncCodeForm.FuncCodeTable.FunctionCode;
 
 namespace ALRIRIO
 {
@@ -93,7 +64,7 @@ namespace ALRIRIO
 
         private ConnectionApi connectData = new ConnectionApi();
         private int m_nInvIndex = 0;
-        private ConnectViewDataLine currentConnect = new ConnectViewDataLine();     // 現在の接続先情報を保持しておく
+        private ConnectViewDataLine currentConnect = new ConnectViewDataLine(new stConnectedSet_View());     // 現在の接続先情報を保持しておく
         /// <summary>
         /// While true, the background online check is meant to stay idle so another function can
         /// own the link.
@@ -538,9 +509,8 @@ namespace ALRIRIO
 	            }
 	            if (form.FileSaveToName())
 	            {
-	                // The title shows only the last path segment, e.g. "C:\\work\\a.fnc" gives
-	                // "a.fnc".
-	                String[] strRet = form.SaveFilePath.Split('\\');
+	                // The title shows only the file name, e.g. "C:\\work\\a.fnc" gives "a.fnc".
+	                String[] strRet = new String[] { Path.GetFileName(form.SaveFilePath) };
 	                // The sheet is marked as holding no unsaved changes once the save-as has
 	                // succeeded.
 	                form.IsSaveFile = false;
@@ -578,7 +548,7 @@ namespace ALRIRIO
 					if (Common.dispInfoOKCancel(strDialogMsg) != DialogResult.OK) {
 				        return;
 				    }
-	                if (form.SaveCommErrListToCsv() == FuncCodeForm.ERRDLG_CSV_RESULT.ERRDLG_CSV_ERROR)
+	                if (form.OutputCommErrListToCsv() == (int)FuncCodeForm.ERRDLG_CSV_RESULT.ERRDLG_CSV_ERROR)
 	                {
 	                	Common.dispWarning(Properties.Resources.InfoMsg_ExportCommError);
 	                }
@@ -642,12 +612,12 @@ namespace ALRIRIO
 		                {
 		                    int iNum = 0;
 		                    String strDir = "";
-		                    arg = ofd.FileName.ToString().Split('\\');
+		                    arg = ofd.FileName.ToString().Split(Path.DirectorySeparatorChar);
 		                    // Rebuilds the folder from every segment except the file name and
-		                    // keeps the trailing backslash, e.g. "C:\\d\\x.csv" gives "C:\\d\\".
+		                    // keeps the trailing separator, e.g. "C:\\d\\x.csv" gives "C:\\d\\".
 		                    for (; iNum < (arg.Length - 1); iNum++)
 		                    {
-		                        strDir += arg[iNum] + "\\";
+		                        strDir += arg[iNum] + Path.DirectorySeparatorChar;
 		                    }
 		                    // The folder is remembered only when the import succeeded.
 		                    MainSetting.Default.FuncImportExportDir = strDir;

@@ -166,6 +166,15 @@ namespace ALRIRIO
             // 運転ステータスのモニタ
             TrialRunInverterAcs.readDriveStatus(m_sTargetKyoku, m_oTrialRunInfoRef, oMonitorData);
 
+            // 起動指令切換のモニタ
+            try
+            {
+                oMonitorData.InstructionSwitch = PrdAdaptor.ReadFuncCode(m_sTargetKyoku, m_oTrialRunInfoRef.InstructionSwitch.FuncNo);
+            }
+            catch
+            {
+            }
+
             if (CancellationPending)
             {
                 return;

@@ -71,7 +71,8 @@ namespace ALRIRIO
 
             //プログラム二重起動確認
             if (System.Diagnostics.Process.GetProcessesByName(
-                System.Diagnostics.Process.GetCurrentProcess().ProcessName).Length > 1) {
+                System.Diagnostics.Process.GetCurrentProcess().ProcessName).Length > 1
+                || IsOtherInstanceRunningOnMono()) {
                     Common.dispInfoOK(Properties.Resources.InfoMsg_Loader_Start);                         
                     return;
             }
@@ -98,6 +99,51 @@ namespace ALRIRIO
 
             //ファンクションコードの絞込み情報が残った場合は削除する。
             WrapFuncCode.ReleaseKwHpTable();
+        }
+
+        /// <summary>
+        /// The duplicate check above compares process names. Under Mono on Linux every other
+        /// instance is listed under the runtime's name (mono-sgen), not the program's, so there
+        /// the same check is made on the command lines in /proc: another process running this
+        /// program's exe counts as a running instance.
+        /// </summary>
+        private static bool IsOtherInstanceRunningOnMono()
+        {
+            if (Type.GetType("Mono.Runtime") == null || !System.IO.Directory.Exists("/proc"))
+            {
+                return false;
+            }
+            string exeName = System.IO.Path.GetFileName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            int self = System.Diagnostics.Process.GetCurrentProcess().Id;
+            foreach (string dir in System.IO.Directory.GetDirectories("/proc"))
+            {
+                int pid;
+                if (!int.TryParse(System.IO.Path.GetFileName(dir), out pid) || pid == self)
+                {
+                    continue;
+                }
+                try
+                {
+                    string[] args = System.IO.File.ReadAllText(System.IO.Path.Combine(dir, "cmdline")).Split('\0');
+                    // args[0] is the runtime; the exe is the first argument that is not an option
+                    for (int i = 1; i < args.Length; i++)
+                    {
+                        if (args[i].StartsWith("-"))
+                        {
+                            continue;
+                        }
+                        if (string.Equals(System.IO.Path.GetFileName(args[i]), exeName, StringComparison.OrdinalIgnoreCase))
+                        {
+                            return true;
+                        }
+                        break;
+                    }
+                }
+                catch
+                {
+                }
+            }
+            return false;
         }
     }
 }

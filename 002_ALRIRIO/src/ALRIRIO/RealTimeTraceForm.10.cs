@@ -1,4 +1,6 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Drawing;
 using System.Windows.Forms;
 using GRPVGLDRLib;
@@ -30,8 +32,8 @@ public partial class RealTimeTraceForm : System.Windows.Forms.Form
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 System.UInt32 tmpColor;
-                System.UInt32 tmpKind;
-                System.UInt32 tmpThickness;
+                System.Int16 tmpKind;
+                System.Int16 tmpThickness;
 
                 dialog.getLineData(out tmpColor, out tmpKind, out tmpThickness);
 
@@ -224,8 +226,8 @@ public partial class RealTimeTraceForm : System.Windows.Forms.Form
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 System.UInt32 tmpColor;
-                System.UInt32 tmpKind;
-                System.UInt32 tmpThickness;
+                System.Int16 tmpKind;
+                System.Int16 tmpThickness;
 
                 dialog.getLineData(out tmpColor, out tmpKind, out tmpThickness);
 

@@ -1,11 +1,10 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using INI_FILE;
-using GPX;
-using GPIB_WRAP;
 
 namespace ALRIRIO
 {

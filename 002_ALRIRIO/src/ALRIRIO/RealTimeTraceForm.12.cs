@@ -1,9 +1,7 @@
 using AxGRPVGLDRLib;
-using CommonClass;
-using CommonClass.COMM_INI;
-using CommonClassLanguage;
-using FRN_MODBUS_CORE;
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Drawing;
 using System.Globalization;
 using System.Runtime.InteropServices;
@@ -553,6 +551,9 @@ namespace ALRIRIO
             RTM_SAVE_OK_CSV = 1,
             RTM_SAVE_OK_IMAGE = 2,
             RTM_SAVE_CANCEL = 100,
+            RTM_SAVE_OK = RTM_SAVE_OK_BIN,
+            RTM_SAVE_KTT_WRITE_ERR = -2,
+            RTM_SAVE_CONVERSION_DATA_NG = -3,
         }
 
         public enum TRACE_MODE : int
@@ -560,6 +561,8 @@ namespace ALRIRIO
             RTM = 0,
             HIM = 1,
             TBM = 2,
+            REALTIME = RTM,
+            CONTINUOUS = RTM,
         }
 
         public enum TRACE_TRG : int

@@ -1,4 +1,6 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.IO;
 using System.IO.Compression;
 using System.Drawing;
@@ -116,7 +118,7 @@ namespace ALRIRIO
         public RealTimeTraceForm(TRACE_MODE mode, bool bOnline, MainForm frmMain, string filePath, int nConnectType, int nUSBConTarget)
         {
             // traceBackInfo is built for the current inverter before the form controls exist.
-            traceBackInfo = new TbmTraceInfo(MainForm.SettingFile.MainSetting.Default.CurrentInv);
+            traceBackInfo = new TbmTraceInfo(FormSource.MainForm.SettingFile.MainSetting.Default.CurrentInv);
 
             bOnlineMode = bOnline;
             // An empty or null path means a new trace. In that case the wave settings dialog is
@@ -137,15 +139,15 @@ namespace ALRIRIO
             {
                 // When connecting, process it.
                 API.Loader_Com_StateReady();
-                ConnectionForm.stConnectedSetData_View connectdialogdata = new ConnectionForm.stConnectedSetData_View();
+                FormSource.ConnectionForm.stConnectedSetData_View connectdialogdata = new FormSource.ConnectionForm.stConnectedSetData_View();
                 API.Loader_Com_ConectSetSet(ref connectdialogdata);
             }
 
             // The buffering-model flag changes how the document loads the model's XML.
-            bool bb = Common.IsBufferingModel(MainForm.SettingFile.MainSetting.Default.CurrentInv);
+            bool bb = Common.IsBufferingModel(FormSource.MainForm.SettingFile.MainSetting.Default.CurrentInv);
 
             // Create object after Loading model's XML
-            doc = new RtmDoc(traceMode, MainForm.SettingFile.MainSetting.Default.CurrentInv,
+            doc = new RtmDoc((TraceMode)traceMode, FormSource.MainForm.SettingFile.MainSetting.Default.CurrentInv,
                 isFileOpen, bb);
 
             // Get Information for use.
@@ -237,6 +239,11 @@ namespace ALRIRIO
                 {
                     return;
                 }
+                dlg.ShowDialog();
+                if (!dlg.isOKClosed())
+                {
+                    return;
+                }
                 //Detailed waveform setting information check
                 dlg.SaveRtmInfo();
             }
@@ -247,9 +254,9 @@ namespace ALRIRIO
             this.timer_RTM.Stop();
 
             // The menu entries for starting another trace are turned off while this form exists.
-            MainForm.SettingFile.MainSetting.Default.RealTraceEnable = false;
-            MainForm.SettingFile.MainSetting.Default.HistTraceEnable = false;
-            MainForm.SettingFile.MainSetting.Default.TraceBackEnable = false;
+            FormSource.MainForm.SettingFile.MainSetting.Default.RealTraceEnable = false;
+            FormSource.MainForm.SettingFile.MainSetting.Default.HistTraceEnable = false;
+            FormSource.MainForm.SettingFile.MainSetting.Default.TraceBackEnable = false;
         }
 
         #region Initialization related
@@ -354,7 +361,7 @@ namespace ALRIRIO
         {
             bool bRet = false;
             this.listView1.Items.Clear();
-            string[] txtInfo = doc.GetTraceBackBankSetting(MainForm.SettingFile.MainSetting.Default.Language);
+            string[] txtInfo = doc.GetTraceBackBankSetting(FormSource.MainForm.SettingFile.MainSetting.Default.Language);
 
             //Fault reject is not possible at initial
             adaptor.setflg = false;
@@ -364,7 +371,7 @@ namespace ALRIRIO
             // The bank number is read from the item text with its "No." prefix removed, not from
             // the combo index. If parsing fails, bankNo stays 0.
             int.TryParse(comboBox_Bank.SelectedItem.ToString().Replace("No.", ""), out bankNo);
-            int result = doc.ReadTraceBackBankInfo(bankNo, traceMode);
+            int result = doc.ReadTraceBackBankInfo(bankNo, (TraceMode)traceMode);
             if (result == (int)WRING.WRING_NOWARNING)
             {
 
@@ -393,7 +400,7 @@ namespace ALRIRIO
                 }
 
                 //Read Func Code
-                string[] txtBankValue = doc.GetTraceBackBankData(MainForm.SettingFile.MainSetting.Default.Language);
+                string[] txtBankValue = doc.GetTraceBackBankData(FormSource.MainForm.SettingFile.MainSetting.Default.Language);
                 // data has 38 slots (7 + 31). The bank setting list must not be longer, and
                 // txtBankValue needs at least as many entries as txtInfo.
                 for (int i = 0; i < txtInfo.Length; ++i)
@@ -567,7 +574,7 @@ namespace ALRIRIO
             // As in ReadBankFuncCode, the bank number comes from the item text.
             int.TryParse(comboBox_Bank.SelectedItem.ToString().Replace("No.", ""), out bank_index);
 
-            if (doc.Start(traceMode, bank_index) == (int)WRING.WRING_NOWARNING)
+            if (doc.Start((TraceMode)traceMode, bank_index) == (int)WRING.WRING_NOWARNING)
             {
                 //Make the tab of settings unavailable
                 tabControl_Setting.Enabled = false;
@@ -684,9 +691,9 @@ namespace ALRIRIO
         private bool ReadBank(string[] data)
         {
             this.listView1.Items.Clear();
-            string[] txtInfo = doc.GetTraceBackBankSetting(MainForm.SettingFile.MainSetting.Default.Language);
+            string[] txtInfo = doc.GetTraceBackBankSetting(FormSource.MainForm.SettingFile.MainSetting.Default.Language);
 
-            string[] bank = doc.GetTraceBackBankInfo(txtInfo, data, MainForm.SettingFile.MainSetting.Default.Language);
+            string[] bank = doc.GetTraceBackBankInfo(txtInfo, data, FormSource.MainForm.SettingFile.MainSetting.Default.Language);
 
             for (int i = 0; i < txtInfo.Length; ++i)
             {
@@ -774,7 +781,7 @@ namespace ALRIRIO
 
             //Trace Back 
             bool success = ReadBankFuncCode(comboBox_Bank.SelectedIndex);
-            SettingInfo.InvInfo invInfo = doc.getSettingInfo().getInvInfoWithKisyu(MainForm.SettingFile.MainSetting.Default.CurrentInv);
+            InvInfo invInfo = doc.getSettingInfo().getInvInfoWithKisyu(FormSource.MainForm.SettingFile.MainSetting.Default.CurrentInv);
             // Waveforms can be read only when the trace back inverter type of the connected model
             // matches the document's type. Deleting still follows the read result alone.
             if (invInfo.m_kisyuInfo.byTraceBackInvType == doc.TraceBackInvType)

@@ -1,11 +1,11 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using System.Drawing;
-using ALRIRIO.GrxCmn;
 using ALRIRIO.FormSource.MainForm.SettingFile;
-using VGY;
 using VGX_RTM_Dialog;
 using ALRIRIO;
 
@@ -50,7 +50,7 @@ namespace ALRIRIO
             adaptor.Set(this);
 
             //See Bug #82979 波形データを保持するクラスにパラメータを送る
-            doc.Access.SetWaveData(rtm.m_stRtmWaveInf, traceMode);
+            doc.Access.SetWaveData(rtm.m_stRtmWaveInf, (TraceMode)traceMode);
 
             try
             {
@@ -59,7 +59,7 @@ namespace ALRIRIO
                 bool bDlgSaveEnable = true;
 
                 // 以下のファイルは、SetUnit()の前に処理する必要があるため、ここで読み込む必要がある
-                data = doc.OpenFile(filePath, traceMode);
+                data = doc.OpenFile(filePath, (TraceMode)traceMode);
 
                 // BUG：82875指定ファイルが有効かどうかを確認し、infコード、対応機能地域、リージョンを確認する
                 if (TRACE_MODE.TBM == traceMode)
@@ -183,7 +183,7 @@ namespace ALRIRIO
                 adaptor.Set(this, true);
 
                 // BUG：81632エラーが発生しました（再ロードを押すと散発的に）
-                doc.Access.SetWaveData(rtm.m_stRtmWaveInf, traceMode);
+                doc.Access.SetWaveData(rtm.m_stRtmWaveInf, (TraceMode)traceMode);
 
 
                 // BUG：84122トレース情報開始時間
@@ -776,7 +776,7 @@ namespace ALRIRIO
                             savebuff = savebuff + "." + sp[i];
                         }
 
-                        allocsize = doc.SaveFile(savebuff, traceMode, StartPoint, StopPoint, 0, 0, data, nMiliSec, size, 
+                        allocsize = doc.SaveFile(savebuff, (TraceMode)traceMode, StartPoint, StopPoint, 0, 0, data, nMiliSec, size, 
                         FormSource.MainForm.SettingFile.MainSetting.Default.Language, 1,StartTime.ToString("yyyy/MM/dd HH:mm:ss"),
                         TriggerTime.ToString("yyyy/MM/dd HH:mm:ss"), richTextBox_fileinfo.Text);
 
@@ -1092,7 +1092,7 @@ namespace ALRIRIO
             gstSTraceTbl.Orand = (int)rtm.m_stRtmWaveInf.byTrgCondition;
 
             // レベルアップ
-            nResult = doc.Start(traceMode, comboBox_Bank.SelectedIndex);
+            nResult = doc.Start((TraceMode)traceMode, comboBox_Bank.SelectedIndex);
 
             if (nResult != 0)
             {

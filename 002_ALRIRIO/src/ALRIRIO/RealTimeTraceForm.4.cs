@@ -1,4 +1,6 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Drawing;
 using System.IO;
 using System.Threading.Tasks;
@@ -258,7 +260,7 @@ namespace ALRIRIO {
                     dlg.SaveRtmInfo();
                     this.rtm.saveRtmWaveFile();
                     dlg.Close();
-                    this.doc.setRtmWaveInfo(traceMode, this.rtm);
+                    this.doc.setRtmWaveInfo((TraceMode)traceMode, this.rtm);
 
                     if (this.rtm.getAutoTraceInf().bAuto == 1) {
                         bAutoTraceFlg = true;
@@ -552,7 +554,7 @@ namespace ALRIRIO {
                 Common.dispInfoOKCancel(Properties.Resources.InfoMsg_TraceReloadConfirmation)) {
                 // Graph data and channel offsets are cleared only after the device takes the
                 // reload command.
-                ret = doc.ReHistricalCommand(traceMode);
+                ret = doc.ReHistricalCommand((TraceMode)traceMode);
                 if (0 != ret) {
                     Common.dispWarning(Properties.Resources.WarnMsg_NotConnectINV);
                     mf.StartConnectionCheck();
@@ -574,7 +576,7 @@ namespace ALRIRIO {
                 m_nNumOfData = 0;
                 m_bGraphFirstFlg = false;
 
-                ret = doc.ReStart(traceMode);
+                ret = doc.ReStart((TraceMode)traceMode);
                 if (0 != ret) {
                     switch (ret) {
                         // -2 and -3 stop as fatal; other failures stop without the fatal flag.

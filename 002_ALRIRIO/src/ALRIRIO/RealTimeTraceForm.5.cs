@@ -1,6 +1,8 @@
 #region Using Directives
 
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.IO;
 using System.Resources;
 using System.Drawing;
@@ -9,11 +11,8 @@ using System.Drawing.Imaging;
 using System.IO.Ports;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using DockSample.Customization;
 using WeifenLuo.WinFormsUI.Docking;
-using ALRIRIO.MenuNamimg;
 using CommonParts;
-using SettingInfo;
 
 #endregion
 
@@ -45,7 +44,7 @@ namespace ALRIRIO
                 // バッファリング機種かどうか
                 bool bBuffering = Common.IsBufferingModel(FormSource.MainForm.SettingFile.MainSetting.Default.CurrentInv);
                 // Docを新しく作成
-                doc2 = new RtmDoc(traceMode, FormSource.MainForm.SettingFile.MainSetting.Default.CurrentInv, isFileOpen, bBuffering);
+                doc2 = new RtmDoc((TraceMode)traceMode, FormSource.MainForm.SettingFile.MainSetting.Default.CurrentInv, isFileOpen, bBuffering);
                 rtm2 = doc2.getRtmWaveInfo();
 
                 adaptor2 = new GraphAdaptor(axGrpVGLdr2, rtm2, traceMode);
@@ -64,12 +63,12 @@ namespace ALRIRIO
             adaptor2.Set(this, false);
 
             // The wave settings are handed to the access object before OpenFile is called.
-            doc2.Access.SetWaveData((SettingInfo.RtmWaveInfo.STRtmWaveInfo)rtm2.m_stRtmWaveInf, traceMode);
+            doc2.Access.SetWaveData((RTM_WAVEINF)rtm2.m_stRtmWaveInf, (TraceMode)traceMode);
             // Any exception from opening or drawing lands in the catch and returns false. Graph
             // settings already changed before the failure are not rolled back.
             try
             {
-                doc2.OpenFile(filePath, traceMode);
+                doc2.OpenFile(filePath, (TraceMode)traceMode);
 
                 ResetGraphScroll();
                 ResetCursolScroll();
@@ -117,9 +116,9 @@ namespace ALRIRIO
                 initGraphLineStatus(axGrpVGLdr2);
 
 
-                SettingInfo.RtmWaveInfo.ANALOG_WAVEINF[] aStAnalogWaveInf = new SettingInfo.RtmWaveInfo.ANALOG_WAVEINF[SettingInfo.RtmWaveInfo.ANALOG_CH_INI_MAX];
+                ANALOG_WAVEINF[] aStAnalogWaveInf = new ANALOG_WAVEINF[RtmWaveInfo.ANALOG_CH_INI_MAX];
 
-                for (int nCntAnaCh = 0; nCntAnaCh < SettingInfo.RtmWaveInfo.ANALOG_CH_INI_MAX; nCntAnaCh++)
+                for (int nCntAnaCh = 0; nCntAnaCh < RtmWaveInfo.ANALOG_CH_INI_MAX; nCntAnaCh++)
                 {
                     aStAnalogWaveInf[nCntAnaCh] = rtm2.getAnalogWaveInf(nCntAnaCh);
                     // Only channels with a nonzero display flag are set up. Labels use the 1-based
@@ -201,9 +200,9 @@ namespace ALRIRIO
                 #endregion
 
                 #region デジタル描画項目
-                SettingInfo.RtmWaveInfo.DIGITAL_WAVEINF[] aStDigitalWaveInf = new SettingInfo.RtmWaveInfo.DIGITAL_WAVEINF[SettingInfo.RtmWaveInfo.DIGITAL_CH_INI_MAX];
+                DIGITAL_WAVEINF[] aStDigitalWaveInf = new DIGITAL_WAVEINF[RtmWaveInfo.DIGITAL_CH_INI_MAX];
                 // デジタル
-                for (int nCntDigCh = 0; nCntDigCh < SettingInfo.RtmWaveInfo.DIGITAL_CH_INI_MAX; nCntDigCh++)
+                for (int nCntDigCh = 0; nCntDigCh < RtmWaveInfo.DIGITAL_CH_INI_MAX; nCntDigCh++)
                 {
                     aStDigitalWaveInf[nCntDigCh] = rtm2.getDigitalWaveInf(nCntDigCh);
                     if (aStDigitalWaveInf[nCntDigCh].bDispFlg != 0)
@@ -335,8 +334,8 @@ namespace ALRIRIO
                 #endregion
 
                 #region バイアス値の初期化
-                SettingInfo.RtmWaveInfo.GRAPH_POSITIONINF stGraphPosInf = rtm2.getGraphPosInf();
-                for (int nCntCh = 0; nCntCh < SettingInfo.RtmWaveInfo.VIEW_CH_MAX; nCntCh++)
+                GRAPH_POSITIONINF stGraphPosInf = rtm2.getGraphPosInf();
+                for (int nCntCh = 0; nCntCh < RtmWaveInfo.VIEW_CH_MAX; nCntCh++)
                 {
                     // The shown scale is the channel scale divided by its zoom, capped at the
                     // scale box maximum. A scale of 100 at zoom 4 gives 25.
@@ -758,7 +757,7 @@ namespace ALRIRIO
         private void ImportCstmzRtmWaveInfo()
         {
 
-            SettingInfo.CstmzRtmWaveInfoImportResult eResult = doc.importCstmzRtmWaveInfo(traceMode);
+            SettingInfo.CstmzRtmWaveInfoImportResult eResult = doc.importCstmzRtmWaveInfo((TraceMode)traceMode);
             ShowImportCstmzRtmWaveInfoResultMsg(eResult, false);
         }
 
@@ -772,7 +771,7 @@ namespace ALRIRIO
             // On success, eResult carries warning bits: 1 for too many analog items, 2 for too
             // many digital blocks, 4 for a different inverter model. Several bits can be set, and
             // each shows its own warning in that order.
-            if (SettingInfo.RtmWaveInfo.IsCstmzRtmWaveInfoImportSucceeded(eResult))
+            if (SettingInfo.IsCstmzRtmWaveInfoImportSucceeded(eResult))
             {
                 // At startup a successful import is silent, apart from the count warnings.
                 if (!bStartupImport)
@@ -812,7 +811,7 @@ namespace ALRIRIO
                 // 失敗した
                 switch (eResult)
                 {
-                    case CstmzRtmWaveInfoImportResult.IMPORT_ERROR_FILE_NOT_EXISTS:
+                    case SettingInfo.CstmzRtmWaveInfoImportResult.FileNotFound:
                         // 存在しない
                         if (!bStartupImport)
                         {
@@ -821,11 +820,11 @@ namespace ALRIRIO
                         break;
                     // A file that cannot be opened is reported even during startup import. The
                     // other failures are silent then.
-                    case CstmzRtmWaveInfoImportResult.IMPORT_ERROR_FILE_OPEN:
+                    case SettingInfo.CstmzRtmWaveInfoImportResult.FileReadFailed:
                         // 開けない
                         CommonParts.CustomizableLogicMsgBox.ShowFileReadFailed(CstmzRtmWaveInfo.GetFilePath());
                         break;
-                    case CstmzRtmWaveInfoImportResult.IMPORT_ERROR_SEQUENCER_MISMATCH:
+                    case SettingInfo.CstmzRtmWaveInfoImportResult.FileInvMismatch:
                     // Any failure code not listed above gets the sequencer mismatch message.
                     default:
                         // シーケンサ不一致
@@ -881,9 +880,9 @@ namespace ALRIRIO
                 string sComment = richTextBox_fileinfo.Text;
                 if (sExt == ".CSV")
                 {
-                    rtm.m_stRtmWaveInf.bySaveKind = (short)RtmWaveInfo.SAVE_KIND.SAVE_KIND_CLEAR;
+                    rtm.m_stRtmWaveInf.bySaveKind = (byte)RtmWaveInfo.SAVE_KIND.SAVE_KIND_CLEAR;
                     // CSV形式
-                    nSaveRet = doc.SaveFile(inFileName, traceMode, 0, (int)gstSTraceTbl.Count, saveCursol, refCursol, data,
+                    nSaveRet = doc.SaveFile(inFileName, (TraceMode)traceMode, 0, (int)gstSTraceTbl.Count, saveCursol, refCursol, data,
                         (int)rtm.getAutoTraceInf().nSaveSize, 0, FormSource.MainForm.SettingFile.MainSetting.Default.Language, 0,
                         StartTime.ToString("yyyy/MM/dd HH:mm:ss"),
                         TriggerTime.ToString("yyyy/MM/dd HH:mm:ss"),
@@ -970,7 +969,7 @@ namespace ALRIRIO
                     if (inDrawSave == true)
                     {
                         // 保存ファイル情報をデータセット
-                        rtm.m_stRtmWaveInf.bySaveKind = (short)RtmWaveInfo.SAVE_KIND.SAVE_KIND_CLEAR;
+                        rtm.m_stRtmWaveInf.bySaveKind = (byte)RtmWaveInfo.SAVE_KIND.SAVE_KIND_CLEAR;
                         // 表示されているグラフの波形を保存
                         int nSaveNo = 0;
                         nSaveRet = 0;
@@ -987,7 +986,7 @@ namespace ALRIRIO
                                     sFileName = sFileName + "." + inFileNameX[nCntPart];
                                 }
                             }
-                            nSaveRet = doc.SaveFile(sFileName, traceMode, nSaveNo, (int)gstSTraceTbl.Count, saveCursol, refCursol, data,
+                            nSaveRet = doc.SaveFile(sFileName, (TraceMode)traceMode, nSaveNo, (int)gstSTraceTbl.Count, saveCursol, refCursol, data,
                                     nDataStartNo, nSaveSize_B, FormSource.MainForm.SettingFile.MainSetting.Default.Language, 0,
                                     StartTime.ToString("yyyy/MM/dd HH:mm:ss"),
                                     TriggerTime.ToString("yyyy/MM/dd HH:mm:ss"),

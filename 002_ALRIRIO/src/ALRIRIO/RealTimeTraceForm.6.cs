@@ -1,4 +1,6 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.IO;
 using System.Windows.Forms;
 
@@ -178,7 +180,7 @@ namespace ALRIRIO
                 //インデックス番号がずれている場合があるので、型式コードを指定して適切なモデルを取得する。
                 int wIndex = API.ToModelIndex(inEnumIndex);
                 // Any failure in the index conversion or list lookup yields "Unknown".
-                return CommonParts.API.GetModelList()[wIndex];
+                return ALRIRIO.API.GetModelList()[wIndex];
             }
             catch
             {

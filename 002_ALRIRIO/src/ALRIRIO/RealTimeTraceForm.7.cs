@@ -2,14 +2,13 @@
 using AxGRPVGLDRLib;
 using Microsoft.VisualBasic.FileIO;
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Drawing.Imaging;
 using System.IO.Compression;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using ALRIRIO.Setup;
-using ALRIRIO.Setup.display;
-using WeCare.Loader;
 using WeifenLuo.WinFormsUI.Docking;
 namespace ALRIRIO
 {

@@ -1,4 +1,6 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Windows.Forms;
 
 namespace ALRIRIO

@@ -1,8 +1,9 @@
 using AxGRPVGLDRLib;
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Lib;
 using ALRIRIO.Properties;
 
 namespace ALRIRIO {
@@ -541,7 +542,7 @@ namespace ALRIRIO {
 
             SettingInfo settingInfo = new SettingInfo();
             settingInfo.readInvInfo();
-            settingInfo.readAnalogSourceInfo(this.traceMode);
+            settingInfo.readAnalogSourceInfo((TraceMode)this.traceMode);
             List<ANALOGUEINF> analogSettingList = settingInfo.getCurrentAnalogSource();
             // With no analog source settings, the trigger ranges cannot be looked up. The method
             // warns and returns after the control's auto-adjust and the bias and zoom copy-back

@@ -1,8 +1,5 @@
 using System;
 
-using ALRIRIO.FormSource.CommonForm;
-using ALRIRIO.FormSource.Inverter.RunSchedule.EditForm.ColorCombo;
-using ALRIRIO.FormSource.Inverter.RunSchedule.EditForm.Controls;
 
 
 namespace ALRIRIO

@@ -10,8 +10,7 @@ using System.Runtime.InteropServices;
 
 using ALRIRIO.FormSource;
 using ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite;
-using ALRIRIO.Class.INITool;
-using ALRIRIO.Class.CINIread;
+using static ALRIRIO.Class.CINIread;
 using ALRIRIO.Properties;
 using Microsoft.VisualBasic.FileIO;
 using System.IO;
@@ -26,7 +25,7 @@ namespace ALRIRIO {
 		/// <summary>
 		/// INIファイルのパス
 		/// </summary>
-		private const string INIFILEPATH = "XLoader.INI";
+		private const string INIFILEPATH = "XLoader.ini";
 		
 		/// <summary>
 		/// 曜日
@@ -574,6 +573,7 @@ namespace ALRIRIO {
 			scheduleRepetation(FRIDAY, m_FriLabel, m_FriDateLabel, listStartStop);
 			scheduleRepetation(SATURDAY, m_SatLabel, m_SatDateLabel, listStartStop);
 			scheduleRepetation(SUNDAY, m_SunLabel, m_SunDateLabel, listStartStop);
+			dateLabelSet(listStartStop);
 
 		}
 
@@ -1791,7 +1791,7 @@ namespace ALRIRIO {
 		private void m_InvReadingForm_StopButtonClicked(object sender, EventArgs e) {
 			//処理停止リクエスト
 			m_bINVReadStopReq = true;
-			m_InvWriteResult = -1;
+			m_InvReadResult = -1;
 		}
 
 		/// <summary>
@@ -1883,15 +1883,15 @@ namespace ALRIRIO {
 				// Holidays are written five per call from T51, so the 20 holidays go to T51, T56,
 				// T61 and T66.
 				formatFC = "T" + ((i*5)+51).ToString("D2");
-	            if(!WriteInverterDatas(invInfo.Kyoku, formatFC,param.Length,param,pSts)) {
-					if(((pSts[0] & MASK_RUNNING)>>BIT_RUNNING) == 0x09) {
+	            if((int)(e.Result = ResultCheck(WriteInverterDatas(invInfo.Kyoku, formatFC,param.Length,param,pSts), pSts)) != 0) {
+					if((int)e.Result == -4) {
 					//インバータ運転中
 						e.Result = -4;
 						break;
 					}
 					else {
 						//その他のエラー
-						e.Result = -3;
+						e.Result = ((int)e.Result == -6) ? -6 : -3;
 						break;
 					}
 				}
@@ -2087,8 +2087,7 @@ namespace ALRIRIO {
 			if((int)e.Result == 0) {
 				// The timers are reset first because uShortToScheduleSetting only sets weekday
 				// flags to true and never clears them.
-				scheduleSetting();
-				scheduleWeekWrite();
+				this.Invoke(new MethodInvoker(delegate { scheduleSetting(); scheduleWeekWrite(); }));
 				// This is set before conversion. Either converter clears it if it throws, and the
 				// result then becomes -2.
 				m_bReadConvert = true;

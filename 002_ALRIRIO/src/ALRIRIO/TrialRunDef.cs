@@ -2,7 +2,6 @@ using System;
 using Microsoft.Win32;
 using System.Windows.Forms;
 
-using ALRIRIO.FormSource.Inverter.Monitor.Base.Usbtp;
 
 namespace ALRIRIO
 {

@@ -205,6 +205,8 @@ namespace ALRIRIO
             // 確認ダイアログを表示
             if (bAsking && showQuitMessageBox() != DialogResult.OK)
             {
+                // 終了要求済みの通信を戻す（パネルは表示のまま）
+                PrdAdaptor.StartCommunicationWithoutPortLock(eControl);
                 return false;
             }
 

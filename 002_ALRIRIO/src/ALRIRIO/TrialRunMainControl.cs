@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using VGW_ComBase;
 using AlmeTo;
 
 namespace ALRIRIO
@@ -193,7 +192,7 @@ namespace ALRIRIO
                 // The switch button is usable only after the first monitor result has arrived and
                 // the user has picked a value that differs from the one last read from the drive.
                 // Selecting the drive's current value disables it again.
-                return ((!m_bFirstMonitor) && (comboBox_InstructionSwitch.SelectedIndex != this.m_usInstructionSwitch));
+                return ((!m_bFirstMonitor) && (comboBox_InstructionSwitch.WriteValue != this.m_usInstructionSwitch));
             }
         }
 
@@ -531,7 +530,7 @@ namespace ALRIRIO
                 upDown_FrequencyInstruction.setValueSafety(oMonitorData.Frequency_Value);
 
                 // 選択コンボボックスに設定
-                comboBox_InstructionSwitch.SelectedIndex = oMonitorData.InstructionSwitch;
+                comboBox_InstructionSwitch.SelectedValue = oMonitorData.InstructionSwitch;
             }
 
             // 起動指令切換を保持
@@ -1050,6 +1049,9 @@ namespace ALRIRIO
                 {
                     showMonitorData(oMonitorData);
                 }
+
+                // 次のスキャンはモニタ再開タイマで開始する
+                timer_MonitorRestart.Start();
             }
             catch
             {

@@ -1,9 +1,8 @@
-using AxWrap;
 using System.Windows.Forms;
 
 using WeifenLuo.WinFormsUI.Docking;
 using System.Management;
-using AxInterop.GRPVGLDRLib;
+using AxGRPVGLDRLib;
 
 namespace ALRIRIO
 {

@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
+using System.Drawing;
 using System.Text;
-using ALRIRIO.Class.CINIread;
+using static ALRIRIO.Class.CINIread;
 
 namespace AlmeTo
 {

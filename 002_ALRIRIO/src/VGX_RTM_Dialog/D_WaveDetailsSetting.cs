@@ -1,4 +1,6 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -778,7 +780,7 @@ namespace VGX_RTM_Dialog
             }
             catch
             {
-                Common.dispError(string.Format(Properties.Resources.WarnMsg_InvAccessFailure, nID));
+                ALRIRIO.Common.dispError(string.Format(Properties.Resources.WarnMsg_InvAccessFailure, nID));
                 return;
             }
 
@@ -893,7 +895,7 @@ namespace VGX_RTM_Dialog
                 //半角英数字OKならデフォルト処理で
                 if ((!String.IsNullOrEmpty(value)) && (-1 != value.IndexOfAny(InvalidCharacter)))
                 {
-                    Common.dispWarning(Properties.Resources.WarnMsg_TraceInhibitChar);
+                    ALRIRIO.Common.dispWarning(Properties.Resources.WarnMsg_TraceInhibitChar);
                     // '#' and '@' are refused because they separate the item name from the
                     // alternate text in szWaveName, and a stray one would break the split in
                     // InitData. Cancel holds focus in the box. Both checks run, so two warnings
@@ -901,9 +903,9 @@ namespace VGX_RTM_Dialog
                     e.Cancel = true;
                 }
 
-                if(!Common.IsAllowMultiByteText(value))
+                if(!ALRIRIO.Common.IsAllowMultiByteText(value))
                 {
-                    Common.dispWarning(Properties.Resources.WarnMsg_EncodingMiss);
+                    ALRIRIO.Common.dispWarning(Properties.Resources.WarnMsg_EncodingMiss);
                     e.Cancel = true;
                 }
             }

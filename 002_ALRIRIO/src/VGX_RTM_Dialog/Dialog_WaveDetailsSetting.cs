@@ -1,4 +1,6 @@
 using System;
+using MileLia.XLoader.DM_x;
+using LoaderAccess;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -9,9 +11,7 @@ using System.Diagnostics;
 
 
 
-using MELVIRIX_API_CLASS.MT_INFO_V9XX_XX1;
 using ALRIRIO.FormSource.ConnectionForm;
-using ALRIRIO.SysResource;
 using ALRIRIO.Properties;
 using ALRIRIO.FormSource.MainForm.SettingFile;
 
@@ -248,7 +248,7 @@ namespace VGX_RTM_Dialog
             }
             numericUpDown_PreTrg.Maximum = trackBar_PreTrg.Maximum;
 
-            if (rtm.Mode == TraceMode.MODE_TBM)
+            if (rtm.Mode == TraceMode.TBM)
             {
                 groupBox_TrgPos.Enabled = false;
                 groupBox_TrgDetect.Enabled = false;
@@ -351,7 +351,7 @@ namespace VGX_RTM_Dialog
                 }
                 this.textBox_fileName.Text = autoTrace.szSaveFile;
 
-                if (this.rtm.Mode == TraceMode.MODE_RTM)
+                if (this.rtm.Mode == TraceMode.RTM)
                 {
                     // Auto Save
                     this.groupBox_TraceMode.Visible = false;
@@ -497,7 +497,7 @@ namespace VGX_RTM_Dialog
         {
             groupBox_AutoSave.Enabled = true;
             // The size group is enabled again only in historical mode.
-            if (rtm.Mode == TraceMode.MODE_HIM)
+            if (rtm.Mode == TraceMode.HIM)
             {
                 groupBox_SaveSize.Enabled = true;
             }
@@ -1825,7 +1825,7 @@ namespace VGX_RTM_Dialog
             string InvNo = "";
 
             // must no show
-            if (rtm.Mode == TraceMode.MODE_TBM)
+            if (rtm.Mode == TraceMode.TBM)
             {
                 this.label101.Visible = false; // Trigger
             }
@@ -1842,7 +1842,7 @@ namespace VGX_RTM_Dialog
                     A_ChSetting[loop].ViewState = AnalogViewState;
                     A_ChSetting[loop].AnalogFilter = AnalogFilter;
                     A_ChSetting[loop].Trigger = AnalogTrigger;
-                    if (rtm.Mode == TraceMode.MODE_TBM)
+                    if (rtm.Mode == TraceMode.TBM)
                     {
                         A_ChSetting[loop].Trigger = "";
                     }
@@ -1940,7 +1940,7 @@ namespace VGX_RTM_Dialog
             this.groupBox_TrgPos.Enabled = bEnable;
 
             //特殊コマンド(Trigger Position)
-            if (rtm.Mode == TraceMode.MODE_TBM)
+            if (rtm.Mode == TraceMode.TBM)
             {
                 this.groupBox_TrgPos.Enabled = false;
             }
@@ -2132,7 +2132,7 @@ namespace VGX_RTM_Dialog
                 bool blIsBufferingModel = ALRIRIO.Common.IsBufferingModel(MainSetting.Default.CurrentInv);
 				
                 // 記録装置情報を新規作成する。
-                rtm = new RtmWaveInfo(mode, MainSetting.Default.CurrentInv, sKisyuSuffix, blIsBufferingModel);
+                rtm = new RtmWaveInfo((TraceMode)mode, MainSetting.Default.CurrentInv, sKisyuSuffix, blIsBufferingModel);
 
 
                 // [Vf,SP5対応]:カレントインバータおよび初期サンプリング設定を再度取得する
@@ -2289,7 +2289,7 @@ namespace VGX_RTM_Dialog
                 }
             }
 
-            if (rtm.Mode == TraceMode.MODE_TBM)
+            if (rtm.Mode == TraceMode.TBM)
             {
                 int index2 = 0;
                 // 用法note:機種情報通りにサンプリングを設定するので、TB中の救済は無い

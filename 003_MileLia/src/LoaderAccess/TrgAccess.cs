@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using LoaderAccess.Models;
+using LoaderDoc;
+using MileLia.XLoader.DM_x;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
@@ -460,7 +461,7 @@ namespace LoaderAccess
         /// </summary>
         private void SetMaxFrequency()
         {
-            stTRACECOMMANDPRM* ptr = &this.traceCommand.data->PRM;
+            stTRACEPRM* ptr = &this.traceCommand.data->PRM;
             for (int i = 0; i < this.channels.Length; i++)
             {
                 int maxFreqPrm = ptr->nMaxFreqPrm[i];

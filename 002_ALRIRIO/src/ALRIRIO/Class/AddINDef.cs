@@ -8,6 +8,7 @@ namespace ALRIRIO.Class
     [Flags]
     public enum AddINState
     {
+        None = 0,
         IsRead = 1,
         IsError = 2,
         Enable = 4

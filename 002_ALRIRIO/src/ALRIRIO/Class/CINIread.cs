@@ -18,17 +18,29 @@ namespace ALRIRIO.Class
         /// </summary>
         public class cIni
         {
-            /// <summary>Windows API</summary>
-            [DllImport("kernel32.dll")]
-            private static extern uint GetPrivateProfileString(string lpApplicationName, string lpKeyName, string lpDefault, StringBuilder StringBuilder, uint nSize, string lpFileName);
+            /// <summary>
+            /// Managed stand-in for kernel32's GetPrivateProfileString/WritePrivateProfileString
+            /// (absent under Mono): the same reader as CIniReadCustom.
+            /// </summary>
+            private static uint GetPrivateProfileString(string lpApplicationName, string lpKeyName, string lpDefault, StringBuilder StringBuilder, uint nSize, string lpFileName)
+            {
+                string value = new CIniReadCustom(lpFileName).GetIniString(lpApplicationName, lpKeyName, lpDefault ?? "");
+                if (value.Length > nSize - 1)
+                {
+                    value = value.Substring(0, (int)nSize - 1);
+                }
+                StringBuilder.Length = 0;
+                StringBuilder.Append(value);
+                return (uint)value.Length;
+            }
 
-            /// <summary>Windows API</summary>
-            [DllImport("kernel32.dll")]
-            private static extern uint WritePrivateProfileString(string lpApplicationName, string lpEntryName, string lpEntryString, string lpFileName);
+            private static uint WritePrivateProfileString(string lpApplicationName, string lpEntryName, string lpEntryString, string lpFileName)
+            {
+                return new CIniReadCustom(lpFileName).SetIniString(lpApplicationName, lpEntryName, lpEntryString) ? 1u : 0u;
+            }
 
             /// <summary>
-            /// Reads return at most this many characters, so longer values come back cut short by
-            /// the Windows API.
+            /// Reads return at most this many characters, so longer values come back cut short.
             /// </summary>
             private const int BUFF_LEN = 256;
             private string m_strIniFileName;
@@ -101,11 +113,10 @@ namespace ALRIRIO.Class
                 if (GetPrivateProfileString(lpszSection, lpszEntry, lpszDefault, RetVal, Convert.ToUInt32(RetVal.Capacity), m_strIniFileName) != 0)
                 {
                     strWork = RetVal.ToString();
-                    // A missing key returns 0, not inDefault; inDefault is only used when the
-                    // stored text fails to parse.
+                    // A missing key returns inDefault, as does stored text that fails to parse.
                     if (lpszDefault == strWork)
                     {
-                        retDef = 0;
+                        retDef = inDefault;
                     }
                     else
                     {

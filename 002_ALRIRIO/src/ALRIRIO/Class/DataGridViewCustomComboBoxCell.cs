@@ -110,7 +110,7 @@ namespace ALRIRIO.Class
                     string displaystring = DefinitionFile.GetListSettingString(itemkey);
                     // Column 7 is taken as the reference value; if its display string differs from
                     // the chosen item, the row counts as changed.
-                    if (displaystring == this.DataGridView.Rows[this.RowIndex].Cells[7].Value.ToString())
+                    if (displaystring == System.Convert.ToString(this.DataGridView.Rows[this.RowIndex].Cells[7].Value))
                     {
                         this.Val_change = false;
                     }

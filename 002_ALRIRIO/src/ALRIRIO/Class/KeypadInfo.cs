@@ -2,7 +2,7 @@ using System;
 
 namespace ALRIRIO.Class
 {
-    class KeypadInfo
+    partial class KeypadInfo
     {
         public enum enKeypadType : int
         {

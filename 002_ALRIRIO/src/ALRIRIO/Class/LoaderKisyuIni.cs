@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Xml;
-using CINIread;
+using static ALRIRIO.Class.CINIread;
 using System.IO;
 using System.Xml.Serialization;
 using System.Collections.Generic;
@@ -405,7 +405,7 @@ namespace ALRIRIO.Class
                         MessageBox.Show("check ini file data.");
                     }
 
-                    rw.RegionIndex = int.Parse(readStr);
+                    int.TryParse(readStr, out rw.RegionIndex);
 
                     ky.RegionInfo.Add(rw);
                 }

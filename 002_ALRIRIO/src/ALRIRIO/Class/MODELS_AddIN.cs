@@ -9,27 +9,6 @@ using System.Windows.Forms;
 namespace ALRIRIO.Class
 {
     /// <summary>
-    /// MODELS UPDATEの実行結果 enum型
-    /// </summary>
-    public enum enAddIN_Result
-    {
-        INIT = 0,           // 初期状態
-        SUCCESS,            // 成功
-        ERR_PATH,           // パス異常
-        ERR_DECODE,         // 復号化エラー
-        ERR_UNZIP,          // 解凍エラー
-        ERR_MERGE,          // ディレクトリ結合エラー
-    };
-    /// <summary>
-    /// MODELS UPDATEファイル種別 enum型
-    /// </summary>
-    public enum enAddIN_FileType
-    {
-        INIT = 0,           // 初期状態
-        SYSTEM,             // システムファイル
-        PARAM,              // パラメータファイル
-    };
-    /// <summary>
     /// Result of executing MODELS UPDATE 
     /// Type_of_MODELS UPDATE file
     /// </summary>

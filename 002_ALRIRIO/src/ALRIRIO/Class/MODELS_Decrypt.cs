@@ -13,67 +13,8 @@ using System.Management;
 using System.IO.Compression;
 
 using ALRIRIO.FormSource;
-using ALRIRIO.FormSource.CommonForm;
-using ALRIRIO.FormSource.CommonForm.CommonWarningDialog;
-using ALRIRIO.FormSource.MonitorBar;
-using ALRIRIO.FormSource.MonitorMSBBar;
-using ALRIRIO.FormSource.MonitorToolBar;
-using ALRIRIO.FormSource.Inverter;
-using ALRIRIO.FormSource.Inverter.Copy;
-using ALRIRIO.FormSource.Inverter.Initialize;
-using ALRIRIO.FormSource.Inverter.Informations;
-using ALRIRIO.FormSource.Inverter.JogRunning;
-using ALRIRIO.FormSource.Inverter.Monitor;
-using ALRIRIO.FormSource.Inverter.Monitor.Base;
-using ALRIRIO.FormSource.Inverter.Monitor.Base.Usbtp;
-using ALRIRIO.FormSource.Inverter.Monitor.GraphicRecorder;
-using ALRIRIO.FormSource.Inverter.Monitor.Trace;
-using ALRIRIO.FormSource.Inverter.Operation.NumericalControl;
-using ALRIRIO.FormSource.Inverter.Parameter;
-using ALRIRIO.FormSource.Inverter.Parameter.Base;
-using ALRIRIO.FormSource.Inverter.RunSchedule;
-using ALRIRIO.FormSource.Inverter.RunSchedule.Appendix;
-using ALRIRIO.FormSource.Inverter.RunSchedule.Calendar;
-using ALRIRIO.FormSource.Inverter.RunSchedule.EditForm;
-using ALRIRIO.FormSource.Inverter.RunSchedule.Schedule;
-using ALRIRIO.FormSource.Parameter;
-using ALRIRIO.FormSource.Parameter.TabShiftType;
-using ALRIRIO.FormSource.Parameter.TabShiftType.Indoor;
-using ALRIRIO.FormSource.Parameter.TabShiftType.Outdoor;
-using ALRIRIO.FormSource.Parameter.Template;
-using ALRIRIO.FormSource.Parameter.Template.LinkToConfDialog;
-using ALRIRIO.FormSource.Parameter.Template.MenuShortcut;
-using ALRIRIO.FormSource.Parameter.Template.SelectTemplateMenuDialog;
-using ALRIRIO.FormSource.Parameter.Template.UpdateParamatersDialog;
-using ALRIRIO.FormSource.Service;
-using ALRIRIO.FormSource.Service.ParamRegister;
-using ALRIRIO.FormSource.Service.ParamRegister.Automatic;
-using ALRIRIO.FormSource.Service.ParamRegister.Manual;
-using ALRIRIO.FormSource.Service.ParamRegister.Preference;
-using ALRIRIO.FormSource.Service.ParamSetting;
-using ALRIRIO.FormSource.Service.ParamSetting.Manual;
-using ALRIRIO.FormSource.Service.ParamSetting.Preference;
-using ALRIRIO.FormSource.CustomizedLogic.Editor;
-using ALRIRIO.FormSource.CustomizedLogic.CommonAction;
-using ALRIRIO.FormSource.CustomizedLogic.CommonAction.Standard;
-using ALRIRIO.FormSource.CustomizedLogic.CommonAction.Lonworks;
 
-using ALRIRIO.FormSource.CustomizedLogic.DownloadUpload;
-using ALRIRIO.FormSource.CustomizedLogic.IncwerweRead;
 using ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite;
-using ALRIRIO.FormSource.CustomizedLogic.Ladder;
-using ALRIRIO.FormSource.CustomizedLogic.PropertySetting;
-using ALRIRIO.FormSource.CustomizedLogic.PropertySetting.Logic;
-using ALRIRIO.FormSource.CustomizedLogic.PropertySetting.Network;
-using ALRIRIO.FormSource.CustomizedLogic.PropertySetting.General;
-using ALRIRIO.FormSource.CustomizedLogic.PropertySetting.Step;
-using ALRIRIO.FormSource.EnergyManagement;
-using ALRIRIO.FormSource.EnergyManagement.Rs485;
-using ALRIRIO.FormSource.EnergyManagement.Loader;
-using ALRIRIO.FormSource.EnergyManagement.EcoOperation;
-using ALRIRIO.FormSource.EnergyManagement.MarginManagement;
-using ALRIRIO.FormSource.EnergyManagement.Supply;
-using ALRIRIO.FormSource.TimeSetting;
 
 namespace ALRIRIO.Class
 {
@@ -112,7 +53,7 @@ namespace ALRIRIO.Class
 
             str = _INIread.GetIniString(INI_CIPFILE, INI_CIPFILENAME);
 
-            return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\" + str;
+            return Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), str);
         }
         
         public static bool IsTempDirOK( string inTempPath )
@@ -172,7 +113,7 @@ namespace ALRIRIO.Class
             }
             Directory.CreateDirectory( tmpPath );
 
-            string outPathZip = Common.getTmpDirPath() + "\\" + TMP_Zip;
+            string outPathZip = Path.Combine(Common.getTmpDirPath(), TMP_Zip);
             if ( !FileDecrypt( inpFilePath, outPathZip, PASSWORD ) )
             {
                 return false;

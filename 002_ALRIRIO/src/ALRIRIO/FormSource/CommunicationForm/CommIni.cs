@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using ALRIRIO.Class;
-using ALRIRIO.Class.CINIread;
+using static ALRIRIO.Class.CINIread;
 
 namespace ALRIRIO.FormSource.CommunicationForm
 {

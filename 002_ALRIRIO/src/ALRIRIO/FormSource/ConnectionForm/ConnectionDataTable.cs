@@ -62,7 +62,7 @@ namespace ALRIRIO.FormSource.ConnectionForm
         public String szName;
         public int nID;
 
-        private ConnectViewDataLine()
+        public ConnectViewDataLine()
         {
             nNo = 0;
             bCheck = false;

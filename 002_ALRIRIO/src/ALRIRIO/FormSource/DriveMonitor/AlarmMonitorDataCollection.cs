@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
-using ALRIRIO.Class.CINIread;
+using static ALRIRIO.Class.CINIread;
 
 namespace ALRIRIO.FormSource.DriveMonitor {
     /// <summary>
@@ -252,9 +252,9 @@ namespace ALRIRIO.FormSource.DriveMonitor {
                 this.gHandle.Dispose();
                 dataList.Clear();
                 dataList = null;
-                itemList.Clear();
+                itemList?.Clear();
                 itemList = null;
-                bitpatternList.Clear();
+                bitpatternList?.Clear();
                 bitpatternList = null;
                 dispList.Clear();
                 dispList = null;

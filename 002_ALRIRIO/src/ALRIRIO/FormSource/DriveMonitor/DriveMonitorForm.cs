@@ -13,7 +13,7 @@ using AlmeTo;
 using ALRIRIO.FormSource.DriveMonitor.Dialog;
 
 using ALRIRIO.Class;
-using ALRIRIO.Class.CINIread;
+using static ALRIRIO.Class.CINIread;
 using System.Runtime.InteropServices;
 
 namespace ALRIRIO.FormSource.DriveMonitor
@@ -87,8 +87,8 @@ namespace ALRIRIO.FormSource.DriveMonitor
         /// 運転モニタ表示項目iniファイル名
         /// </summary>
         private const string MONITOR_SET = "MONITOR.SET";
-        private const string DEFAULT_IO_FILE = "\\IOMonitorDisplay.txt";
-        private const string DEFAULT_OPE_FILE = "\\OperationMonitorDisplay.txt";
+        private static readonly string DEFAULT_IO_FILE = System.IO.Path.DirectorySeparatorChar + "IOMonitorDisplay.txt";
+        private static readonly string DEFAULT_OPE_FILE = System.IO.Path.DirectorySeparatorChar + "OperationMonitorDisplay.txt";
         private const string KEY_IO_FILE = "IOMonitor";
         private const string KEY_OPE_FILE = "OperationMonitor";
 
@@ -113,7 +113,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
         private const string INI_INVERTERTYPE_SECTION = "InverterType";
         private const string INI_INVERTERTYPE_KEY = "Inverter{0}";
         private const string INI_INVERTERTYPE_DIR_KEY = "InverterDir{0}";
-        private const string MONITOR_FILENAME = "{0}\\MONITOR_{1}.ini";
+        private static readonly string MONITOR_FILENAME = "{0}" + System.IO.Path.DirectorySeparatorChar + "MONITOR_{1}.ini";
         //--------
         private const int THREAD_PAUSE_WAITMS = 5000;
 
@@ -177,7 +177,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
         /// <summary>
         /// iniファイルへアクセスする
         /// </summary>
-        private const string APP_INI = "\\XLoader.INI";
+        private static readonly string APP_INI = System.IO.Path.DirectorySeparatorChar + INI_XLOADER_PATH;
         private const int KEY_STATUS_UNKNOWN = 0;
         private const int KEY_NOT_CONNECT = 1;
         private const int KEY_CONNECTED = 2;
@@ -882,11 +882,11 @@ namespace ALRIRIO.FormSource.DriveMonitor
                     {
                         ioScv.Append(Common.CsvSuffDelimiter(alarm.Rows[i][ITEM_COL].ToString()));
                         ioScv.AppendFormat("{0}", (alarm.Rows[i][VALUE_COL].ToString()));
-                        ioScv.Append(Common.CsvSuffDelimiter(alarm.Rows[i][UNIT_COL].ToString()));
+                        ioScv.Append(Common.CsvPreDelimiter(alarm.Rows[i][UNIT_COL].ToString()));
                         ioScv.AppendLine();
                         // Items with a bit pattern get their per-bit breakdown written below their
                         // row; the value is taken from the grid cell.
-                        if (alarmMonitorData.GetBitPattern(i) != "")
+                        if (i < alarmMonitorData.DisplayCount && alarmMonitorData.GetBitPattern(i) != "")
                         {
                             if (Int32.TryParse(alarmMonitorData.GetBitPattern(i), out p_bitpattern))
                             {
@@ -1913,7 +1913,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
 
 
             //入力信号のリストを作成
-            SetIOMonitorItem();
+            this.Invoke(new Action(SetIOMonitorItem));
 
             //DIデータをセットする配列
             inputBuffer = new string[ioMonitorData.InputCount];
@@ -2023,6 +2023,9 @@ namespace ALRIRIO.FormSource.DriveMonitor
             collection.Columns.Add(TERM_FNC_COL, typeof(string));
             collection.Columns.Add(NORMAL_COL, typeof(string));
             collection.Columns.Add(STATE_COL, typeof(string));
+            // Bound again once the columns exist (a grid already shown under Mono adds none otherwise).
+            gridView.DataSource = null;
+            gridView.DataSource = collection;
             foreach (DataGridViewColumn column in gridView.Columns)
             {
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -2069,6 +2072,9 @@ namespace ALRIRIO.FormSource.DriveMonitor
             collection.Columns.Add(TERM_FNC_COL, typeof(string));
             collection.Columns.Add(UNIT_COL, typeof(string));
             collection.Columns.Add(VALUE_COL, typeof(string));
+            // Bound again once the columns exist (a grid already shown under Mono adds none otherwise).
+            gridView.DataSource = null;
+            gridView.DataSource = collection;
             foreach (DataGridViewColumn column in gridView.Columns)
             {
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -2459,6 +2465,9 @@ namespace ALRIRIO.FormSource.DriveMonitor
             collection.Columns.Add(new DataColumn(ITEM_COL, typeof(string)));
             collection.Columns.Add(new DataColumn(VALUE_COL, typeof(string)));
             collection.Columns.Add(new DataColumn(UNIT_COL, typeof(string)));
+            // Bound again once the columns exist (a grid already shown under Mono adds none otherwise).
+            gridView.DataSource = null;
+            gridView.DataSource = collection;
             foreach (DataGridViewColumn column in alarmGridView.Columns)
             {
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -2498,6 +2507,9 @@ namespace ALRIRIO.FormSource.DriveMonitor
             collection.Columns.Clear();
             collection.Columns.Add(new DataColumn(LOG_COL, typeof(string)));
             collection.Columns.Add(new DataColumn(ALARM_COL, typeof(string)));
+            // Bound again once the columns exist (a grid already shown under Mono adds none otherwise).
+            gridView.DataSource = null;
+            gridView.DataSource = collection;
             foreach (DataGridViewColumn column in gridView.Columns)
             {
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -2570,6 +2582,9 @@ namespace ALRIRIO.FormSource.DriveMonitor
             collection.Columns.Clear();
             collection.Columns.Add(new DataColumn(ITEM_COL, typeof(string)));
             collection.Columns.Add(new DataColumn(VALUE_COL, typeof(string)));
+            // Bound again once the columns exist (a grid already shown under Mono adds none otherwise).
+            gridView.DataSource = null;
+            gridView.DataSource = collection;
             foreach (DataGridViewColumn column in gridView.Columns)
             {
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -2639,6 +2654,9 @@ namespace ALRIRIO.FormSource.DriveMonitor
             collection.Columns.Clear();
             collection.Columns.Add(new DataColumn(ITEM_COL, typeof(string)));
             collection.Columns.Add(new DataColumn(VALUE_COL, typeof(string)));
+            // Bound again once the columns exist (a grid already shown under Mono adds none otherwise).
+            gridView.DataSource = null;
+            gridView.DataSource = collection;
             foreach (DataGridViewColumn column in gridView.Columns)
             {
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -2944,7 +2962,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
                         // position. An index below InputAnalogCount goes to the input buffer;
                         // anything after it is shifted down by InputAnalogCount into the output
                         // buffer.
-                        if (i < ioMonitorData.InputAnalogCount)
+                        if ((i + (j * MAX_OPE_CNT)) < ioMonitorData.InputAnalogCount)
                         {
                             inputAnalogBuffer[i + (j * MAX_OPE_CNT)] = NONE_TXT;
                         }
@@ -2957,7 +2975,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
                     {
                         if ((functionResponse[repairingJ] == NONE_TXT) || (functionResponse[repairingJ] == ERR_TXT))
                         {
-                            if (i < ioMonitorData.InputAnalogCount)
+                            if ((i + (j * MAX_OPE_CNT)) < ioMonitorData.InputAnalogCount)
                             {
                                 inputAnalogBuffer[i + (j * MAX_OPE_CNT)] = functionResponse[repairingJ];
                             }
@@ -2970,7 +2988,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
                         {
                             IOMonitorData data = ioMonitorData[i + (j * MAX_OPE_CNT) + trimInOutIndex];
                             string str = FormatInverterData(functionResponse[repairingJ], data.FormatType);
-                            if (i < ioMonitorData.InputAnalogCount)
+                            if ((i + (j * MAX_OPE_CNT)) < ioMonitorData.InputAnalogCount)
                             {
                                 inputAnalogBuffer[i + (j * MAX_OPE_CNT)] = str;
                             }
@@ -3082,6 +3100,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
                                     ushort R_ushort_Model = 0;
                                     //機種名は装置側の機能コード値から編集
                                     tempStr = GetInvTypeDisplay(functionCodes, functionResult, ref R_ushort_Model);
+                                    gStrModel = tempStr;
                                 }
                                 gModelRead = true;
                             }
@@ -3349,7 +3368,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
                 if (str_all == ERR_TXT)
                 {
                     // 履歴のアラームコードが無い場合は通信タイムアウトとして扱わない
-                    if (gLogAlarmCode[selectedAlarmConboIndex] == NONE_TXT)
+                    if (gLogAlarmCode != null && gLogAlarmCode[selectedAlarmConboIndex] == NONE_TXT)
                     {
                         isSuspended = true;
                     }
@@ -4264,7 +4283,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
                     string fileName = ini.GetIniString(key, "File");
                     // The second candidate is the "Default" name from MONITOR.SET, looked up under
                     // the temp folder in a subfolder named after the model folder.
-                    string localFolder = System.IO.Path.Combine(Common.getTmpDirPath() + "\\" + System.IO.Path.GetFileName(folder), ini.GetIniString(key, "Default"));
+                    string localFolder = System.IO.Path.Combine(Common.getTmpDirPath(), System.IO.Path.GetFileName(folder), ini.GetIniString(key, "Default"));
                     if (File.Exists(fileName))
                     {
                         ret = fileName;
@@ -4299,12 +4318,13 @@ namespace ALRIRIO.FormSource.DriveMonitor
                 }
                 int iCheckIniFlag = 0;
 
-                // Only indexes covered by the connection table are checked. Support is read from
-                // XLoader.ini, where only the value 1 counts as supported.
-                if (aStPort.stData.Length > invSelectedIndex)
+                // Only lines covered by the connection table are checked. Support is read from
+                // XLoader.ini for the line's model, where only the value 1 counts as supported.
+                int invStructIndex = ConvInvListIndexToStructIndex(invSelectedIndex);
+                if (invStructIndex >= 0 && aStPort.stData.Length > invStructIndex)
                 {
                     CIniReadCustom cini = new CIniReadCustom(System.IO.Path.Combine(Application.StartupPath, INI_XLOADER_PATH));
-                    string key = string.Format(INI_KISYU_DRIVE_KEY, invSelectedIndex);
+                    string key = string.Format(INI_KISYU_DRIVE_KEY, aStPort.stData[invStructIndex].byKisyuCode);
                     iCheckIniFlag = cini.GetIniInt(INI_KISYU_SECTION, key, 0);
                 }
                 if (iCheckIniFlag == 1)
@@ -4368,7 +4388,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
 
             //機種名から固有フォルダ名取得
             string model = cin.GetIniString(INI_INVERTERTYPE_SECTION, string.Format(INI_INVERTERTYPE_DIR_KEY, PrdAdaptor.GetKisyuFromInverter()));
-            string folder = string.Format( @"{0}\{1}", Common.GetAppDefaultDocument() , model );
+            string folder = System.IO.Path.Combine( Common.GetAppDefaultDocument() , model );
             // Returns an empty string when the model folder does not exist. Path.Combine with
             // MONITOR_SET then points to a file in the current folder.
             if (Directory.Exists(folder) == false)
@@ -4666,7 +4686,7 @@ namespace ALRIRIO.FormSource.DriveMonitor
             {
                 return;
             }
-            if (alarmMonitorData.GetBitPattern(e.RowIndex) == "")
+            if (e.RowIndex >= alarmMonitorData.DisplayCount || alarmMonitorData.GetBitPattern(e.RowIndex) == "")
             {
                 return;
             }
@@ -4924,8 +4944,8 @@ namespace ALRIRIO.FormSource.DriveMonitor
                         if (gAlarmActionRequest == true)
                         {
                             gAlarmActionRequest = false;
-                            // The reset is a write of 1 to the reset function code.
-                            ushort cmd = (1);
+                            // The reset writes the AlarmReset_BitPos bit (1 for bit 0) to the reset function code.
+                            ushort cmd = (ushort)(1 << alarmMonitorData.ResetBitPosition);
                             WriteInverterData(alarmMonitorData.ResetFunctionCode, cmd);
                         }
                     }

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
 using System.IO;
 
-using ALRIRIO.Class.CINIread;
+using static ALRIRIO.Class.CINIread;
 
 namespace ALRIRIO.FormSource.DriveMonitor
 {

@@ -1,5 +1,3 @@
-using FRN_LOADER.sub;
-using FRN_LOADER.TestEmulatorForm;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -238,7 +236,7 @@ namespace ALRIRIO.FormSource.FuncCodeForm {
             if (m_InnerKisyu == -1) return -1;
             if (m_InnerRegion == -1) return -1;
 
-            VoltSpecInfo oneInfo = m_Ini.VSpecInfo[inValue];
+            ALRIRIO.Class.VoltSpecInfo oneInfo = m_Ini.VSpecInfo[inValue];
             // A spec with phase 0 or voltage 0 counts as no voltage, so the result is -1.
             if (oneInfo.Phase == 0) return -1;
             if (oneInfo.Voltage == 0) return -1;
@@ -326,7 +324,7 @@ namespace ALRIRIO.FormSource.FuncCodeForm {
         /// example, with phase 3 and voltage 200, "3相200V" gives phaseIdx 0 and voltIdx 1, so it
         /// matches. Both indexes are first occurrences.
         /// </summary>
-        private bool SearchVoltage(string inVoltList, VoltSpecInfo aInfo) {
+        private bool SearchVoltage(string inVoltList, ALRIRIO.Class.VoltSpecInfo aInfo) {
             bool result = false;
 
             string phase;

@@ -75,7 +75,7 @@ namespace MileLia.XLoader.DM_x
             m_kisyuInfo.byIndex = (byte)(*index);
 
             iniFilePath = Utility.GetApplicationDirectoryPath();
-            iniFilePath += @"\" + LoaderIni;
+            iniFilePath = System.IO.Path.Combine(iniFilePath, LoaderIni);
 
             iKisyuCode = byte.Parse(Utility.ReadStringFromIniFile(iniFilePath, Section, mainkey + "KisyuCode"));
             m_kisyuInfo.byKisyuCode = (byte)iKisyuCode;

@@ -4,7 +4,7 @@ using System.Data;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using ALRIRIO.Class.CINIread;
+using static ALRIRIO.Class.CINIread;
 using ALRIRIO.Properties;
 
 namespace ALRIRIO.FormSource.DriveMonitor.Dialog
@@ -464,6 +464,30 @@ namespace ALRIRIO.FormSource.DriveMonitor.Dialog
             combo.DataSource = allDt;
         }
 
+        /// <summary>
+        /// The cells hold IDs; they are shown as item names (for grids whose combo column does not
+        /// show its DisplayMember by itself).
+        /// </summary>
+        private void DataGridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            int id;
+            if (!int.TryParse(e.Value as string, out id))
+            {
+                return;
+            }
+            DataGridView dg = (DataGridView)sender;
+            List<IOMonitorData> allList = dg == inputDataGridView ? ioMonitorInputAllList
+                : dg == outputDataGridView ? ioMonitorOutputAllList
+                : dg == inputAnalogDataGridView ? ioMonitorInputAnalogAllList
+                : ioMonitorOutputAnalogAllList;
+            string name = getDisplayName(id, allList);
+            if (name != "")
+            {
+                e.Value = name;
+                e.FormattingApplied = true;
+            }
+        }
+
         private void DataGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             // The editing control is reused between cells, so the handler is added here and
@@ -541,6 +565,7 @@ namespace ALRIRIO.FormSource.DriveMonitor.Dialog
             comboBoxColumn.DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing;
             
             gridView.Columns.Add(comboBoxColumn);
+            gridView.CellFormatting += new DataGridViewCellFormattingEventHandler(this.DataGridView_CellFormatting);
             gridView.Columns[ITEM_COL].SortMode = DataGridViewColumnSortMode.NotSortable;
             // The width leaves room for a vertical scroll bar plus a small margin so no horizontal
             // scroll bar appears.

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using ALRIRIO.Class;
 using ALRIRIO.Properties;
-using OpenCLUtilitiePG;
-using static ALRIRIO.Class.MODELS_RunTime;
 
 namespace ALRIRIO.FormSource.MainForm.Dialog
 {

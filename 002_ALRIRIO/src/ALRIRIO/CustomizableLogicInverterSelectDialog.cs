@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace ALRIRIO
+{
+    /// <summary>
+    /// Chooses the target drive of the project: model, capacity and step setting.
+    /// </summary>
+    public class CustomizableLogicInverterSelectDialog : Form
+    {
+        private readonly CustomizableLogicInverterInfo m_inverterInfo = new CustomizableLogicInverterInfo();
+        private ComboBox comboBox_Kisyu;
+        private TextBox textBox_Capacity;
+        private ComboBox comboBox_StepNum;
+        private Button button_OK;
+        private readonly List<CustomizableLogicKisyuInfo> m_kisyuList = new List<CustomizableLogicKisyuInfo>();
+
+        /// <param name="inverterInfo">Start values.</param>
+        /// <param name="bForceSelect">True when the project's drive is not usable and one must be chosen.</param>
+        public CustomizableLogicInverterSelectDialog(CustomizableLogicInverterInfo inverterInfo, bool bForceSelect)
+        {
+            if (inverterInfo != null) m_inverterInfo.CopyFrom(inverterInfo);
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Target Drive", 260);
+            if (bForceSelect) {
+                Label label = layout.AddRow(null, new Label(), 34);
+                label.Text = "The drive of the project is not available. Choose the target drive.";
+            }
+            comboBox_Kisyu = layout.AddRow("Model", new ComboBox());
+            comboBox_Kisyu.DropDownStyle = ComboBoxStyle.DropDownList;
+            textBox_Capacity = layout.AddRow("Capacity", new TextBox());
+            comboBox_StepNum = layout.AddRow("Max. steps (version)", new ComboBox());
+            comboBox_StepNum.DropDownStyle = ComboBoxStyle.DropDownList;
+            button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.None);
+            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
+
+            if (CustomizableLogicIni.KISYU.Ini != null) {
+                foreach (CustomizableLogicKisyuInfo kisyu in CustomizableLogicIni.KISYU.Ini.Keys) {
+                    m_kisyuList.Add(kisyu);
+                    comboBox_Kisyu.Items.Add(kisyu.GetDisplayKisyuName());
+                }
+            }
+            int nIndex = m_kisyuList.FindIndex(k => k.Equals(m_inverterInfo.Kisyu));
+            if (nIndex < 0 && m_kisyuList.Count > 0) nIndex = 0;
+            comboBox_Kisyu.SelectedIndexChanged += delegate { UpdateStepNum(); };
+            if (nIndex >= 0) comboBox_Kisyu.SelectedIndex = nIndex;
+            textBox_Capacity.Text = m_inverterInfo.Capacity.ToString();
+            button_OK.Click += new EventHandler(button_OK_Click);
+        }
+
+        public CustomizableLogicInverterInfo InverterInfo
+        {
+            get { return m_inverterInfo; }
+        }
+
+        private CustomizableLogicKisyuInfo SelectedKisyu
+        {
+            get { return comboBox_Kisyu.SelectedIndex >= 0 ? m_kisyuList[comboBox_Kisyu.SelectedIndex] : null; }
+        }
+
+        private void UpdateStepNum()
+        {
+            comboBox_StepNum.Items.Clear();
+            CustomizableLogicKisyuInfo kisyu = SelectedKisyu;
+            CustomizableLogicKisyuIni ini = kisyu != null ? CustomizableLogicIni.KISYU.GetIni(kisyu) : null;
+            if (ini == null || ini.StepNumList == null) return;
+            int nSelect = -1;
+            for (int i = 0; i < ini.StepNumList.Count; i++) {
+                CustomizableLogicSelectableStepNum stepNum = ini.StepNumList[i];
+                comboBox_StepNum.Items.Add(stepNum);
+                if (stepNum.FuncCodeSetVersion == m_inverterInfo.FuncCodeSetVersion && stepNum.MaxNumStep == m_inverterInfo.MaxNumStep) nSelect = i;
+            }
+            if (nSelect < 0) {
+                CustomizableLogicSelectableStepNum nearest = ini.StepNumList.Find(m_inverterInfo.FuncCodeSetVersion, m_inverterInfo.MaxNumStep);
+                nSelect = nearest != null ? ini.StepNumList.IndexOf(nearest) : (comboBox_StepNum.Items.Count > 0 ? 0 : -1);
+            }
+            if (nSelect >= 0) comboBox_StepNum.SelectedIndex = nSelect;
+        }
+
+        private void button_OK_Click(object sender, EventArgs e)
+        {
+            CustomizableLogicKisyuInfo kisyu = SelectedKisyu;
+            if (kisyu == null) {
+                Common.dispWarning("Choose a model.");
+                return;
+            }
+            double dCapacity;
+            if (!double.TryParse(textBox_Capacity.Text, out dCapacity) || dCapacity < 0) {
+                Common.dispWarning("Enter the capacity as a number.");
+                return;
+            }
+            m_inverterInfo.Kisyu.CopyFrom(kisyu);
+            m_inverterInfo.Capacity = dCapacity;
+            CustomizableLogicSelectableStepNum stepNum = comboBox_StepNum.SelectedItem as CustomizableLogicSelectableStepNum;
+            if (stepNum != null) {
+                m_inverterInfo.FuncCodeSetVersion = stepNum.FuncCodeSetVersion;
+                m_inverterInfo.MaxNumStep = stepNum.MaxNumStep;
+            }
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+    }
+}

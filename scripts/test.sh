@@ -1,0 +1,12 @@
+#!/bin/bash
+# Builds the program and its tests, then runs every test under Xvfb with the xunit console runner on Mono.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build tests/ALRIRIO.Tests.csproj -nologo -v:q -o out/app
+# the runner sits beside the exe, so Application.StartupPath is the program's folder as at a real start
+cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* out/app/
+cd out/app
+# the installer's registry values, in a registry of the tests' own
+export MONO_REGISTRY_PATH="$PWD/registry"
+bash install-registry.sh
+xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe ALRIRIO.Tests.dll -parallel none
