@@ -9,4 +9,4 @@ cd out/app
 # the installer's registry values, in a registry of the tests' own
 export MONO_REGISTRY_PATH="$PWD/registry"
 bash install-registry.sh
-xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe ALRIRIO.Tests.dll -parallel none
+xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain

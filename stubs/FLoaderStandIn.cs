@@ -856,6 +856,7 @@ public static class SimulatedDrives
                 d.CapacityCode = (ushort)IntValue(ini, "Drives", p + "Capacity", 0);
                 d.Serial = Value(ini, "Drives", p + "Serial", "");
                 d.RomVersion = (ushort)IntValue(ini, "Drives", p + "Rom", 0);
+                d.Online = IntValue(ini, "Drives", p + "Online", 1) != 0;
                 d.SetPassword(Value(ini, "Password", p + "Password", ""), Value(ini, "Password", p + "LockedCodes", "").Split(','));
                 var initHistory = new List<ushort>();
                 foreach (string a in Value(ini, "Alarms", p + "History", "").Split(','))

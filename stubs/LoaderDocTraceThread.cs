@@ -463,6 +463,12 @@ namespace LoaderDoc
         private static readonly Dictionary<int, List<ushort[]>> recRing = new Dictionary<int, List<ushort[]>>();
         private static readonly HashSet<SimulatedDrive> recHooked = new HashSet<SimulatedDrive>();
 
+        /// <summary>The drives record their history from the start.</summary>
+        static Module1()
+        {
+            EnsureRecorder();
+        }
+
         private static void EnsureRecorder()
         {
             lock (recRing)

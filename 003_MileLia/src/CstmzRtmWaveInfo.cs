@@ -32,9 +32,6 @@ public static class CstmzXmlLoopReader
             }
             if (xmlReader.NodeType == XmlNodeType.Element && xmlReader.Depth == depth + 1)
             {
-                string name = xmlReader.Name;
-                int line = (xmlReader as IXmlLineInfo) != null ? ((IXmlLineInfo)xmlReader).LinePosition : 0;
-                object before = xmlReader.ReadState;
                 XmlNodeType t = xmlReader.NodeType;
                 string n0 = xmlReader.Name;
                 int d0 = xmlReader.Depth;

@@ -258,14 +258,18 @@ public partial class RealTimeTraceFileParser
         return bankinfo;
     }
 
-    /// <summary>トレースバックの CSV ヘッダ(識別子のみ)</summary>
+    /// <summary>トレースバックの CSV ヘッダ: 開始時刻・トリガ発生時刻(アラーム発生時刻)は波形情報のもの</summary>
     private string CreateHeaderTB()
     {
-        return Identifier;
+        RTM_WAVEINF w = rtmWave.m_stRtmWaveInf;
+        return CreateHeader(string.IsNullOrEmpty(w.Starttime) ? nottime : w.Starttime,
+                            string.IsNullOrEmpty(w.Triggertime) ? defaulttime : w.Triggertime);
     }
 
     private string ECreateHeaderTB()
     {
-        return Identifier;
+        RTM_WAVEINF w = rtmWave.m_stRtmWaveInf;
+        return ECreateHeader(string.IsNullOrEmpty(w.Starttime) ? nottime : w.Starttime,
+                             string.IsNullOrEmpty(w.Triggertime) ? defaulttime : w.Triggertime);
     }
 }

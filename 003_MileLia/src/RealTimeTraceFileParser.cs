@@ -361,7 +361,7 @@ public partial class RealTimeTraceFileParser
         {
             new ArgumentException(ReadErrorMsg);
         }
-        var extention = path.Substring(path.Length - 4, 4);
+        var extention = path.Substring(path.Length - 4, 4).ToUpper();
 
         switch (mode)
         {
@@ -385,7 +385,7 @@ public partial class RealTimeTraceFileParser
 
         if(ExtentionCSV == extention)
         {
-            if(language == "us")
+            if(language != "ja")
             {
                 return (EWriteCSV(path, cursolA, cursolB, data, starttime, triggertime, fileinfo) ? 1 : 0);
             }
@@ -974,7 +974,7 @@ public partial class RealTimeTraceFileParser
                     digitalWave.byBlock = Convert.ToByte(indexBlock[i]);
                     digitalWave.byItem = Convert.ToByte(indexItem[i]);
                     digitalWave.bDispFlg = Convert.ToByte(indexDispFlg[i]);
-                    digitalWave.bTrgFlg = Convert.ToByte(indexTrgEdge[i]);
+                    digitalWave.bTrgFlg = Convert.ToByte(indexTrgFlg[i]);
 
                 }
             }
@@ -997,7 +997,7 @@ public partial class RealTimeTraceFileParser
         
 
         var indexDataNum = lines[index + 26].Split(',');
-        traceData.Count = (uint)Convert.ToInt16(indexDataNum[1]);
+        traceData.Count = (uint)Convert.ToInt32(indexDataNum[1]);
 
 
         var indexTimePerGrid = lines[index+27].Split(',');

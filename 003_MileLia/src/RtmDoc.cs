@@ -711,7 +711,7 @@ public partial class RtmDoc : IDisposable
         // Both languages must keep the same 12 entries in the same order, because callers index
         // the result by position. The English list has "Alarm" at positions 0 and 5.
         List<string> list = new List<string>();
-        if (langage == "us")
+        if (langage != "ja")
         {
             list.Add("Alarm");
             list.Add("Subcode");
@@ -829,7 +829,7 @@ public partial class RtmDoc : IDisposable
         // together.
         string[] allTrgInfList;
 
-        if (language == "us")
+        if (language != "ja")
         {
             allTrgInfList =
                 ("Type,S/N,Date/Time,Runtime,Trigger type,Alarm (Main),Subcode,Alarm (Overlap1),Subcode (Overlap1),Alarm (Overlap2),Sample time,Points before trig.,Points after trig.,A-Ch1,A-Ch2,A-Ch3,A-Ch4,D-Ch1,D-Ch2,D-Ch3,D-Ch4,D-Ch5,D-Ch6,D-Ch7,D-Ch8,A-Ch1 Filter,A-Ch1 Time const.,A-Ch2 Filter,A-Ch2 Time const.,A-Ch3 Filter,A-Ch3 Time const.,A-Ch4 Filter,A-Ch4 Time const.,D-Ch Level trig.,D-Ch Level trig. (H/L),D-Ch Edge trig.,D-Ch Edge trig. (Rise/Fall)").Split(',');
@@ -2922,7 +2922,7 @@ public partial class RtmDoc : IDisposable
             }
             else
             {
-                if (language == "us")
+                if (language != "ja")
                 {
                     retVal = string.Format("Undefined ({0})", m_AlarmCodeNo[itemNo]);
                 }

@@ -91,6 +91,18 @@ public partial class RtmWaveInfo
         }
         for (int i = 0; i < inf.astAnalogCh.Length; i++) if (inf.astAnalogCh[i] == null) inf.astAnalogCh[i] = new ANALOG_WAVEINF();
         for (int i = 0; i < inf.astAnalogCh.Length; i++) if (inf.astAnalogCh[i].conversionFormula == null) inf.astAnalogCh[i].conversionFormula = new ConversionFormula();
+        // 名前・単位は未設定の ch でも空文字列
+        foreach (ANALOG_WAVEINF a in inf.astAnalogCh)
+        {
+            if (a.szWaveName == null) a.szWaveName = "";
+            if (a.szUnitName == null) a.szUnitName = "";
+            if (a.szInvName == null) a.szInvName = "";
+        }
+        foreach (DIGITAL_WAVEINF d in inf.astDigitalCh)
+        {
+            if (d.szWaveName == null) d.szWaveName = "";
+            if (d.szInvName == null) d.szInvName = "";
+        }
         for (int i = 0; i < inf.astDigitalCh.Length; i++) if (inf.astDigitalCh[i] == null) inf.astDigitalCh[i] = new DIGITAL_WAVEINF();
         if (inf.byChKind == null || inf.byChKind.Length != VIEW_CH_MAX) inf.byChKind = new byte[VIEW_CH_MAX];
     }
@@ -181,9 +193,15 @@ public partial class RtmWaveInfo
             pos.nChXBias[i] = 0;
             pos.nChZoom[i] = 1f;
             pos.fChScale[i] = 1;
+            // アナログは信号の最大値が 4 目盛に収まる目盛値
+            if (i < _ANALOG_CH_MAX && analog != null && i < analog.nNumofItem)
+            {
+                pos.fChScale[i] = (ushort)Math.Max(1, Math.Ceiling(analog.astAnalogItem[i].fMaxTrgData / 4f));
+            }
         }
         pos.byGraphTime = 1;
 
+        FixArrays(inf);
         this.m_stRtmWaveInf = inf;
     }
 
@@ -208,6 +226,10 @@ public partial class RtmWaveInfo
         if (bad)
         {
             initData();
+        }
+        else
+        {
+            FixArrays(inf);
         }
     }
 

@@ -491,10 +491,28 @@ public class WrapFuncCodeCollection : IDisposable
             _maxFrequency = (ushort)Math.Max(0, _codes[f03].getMaxValue());
         }
         def->wMaxFrequency = _maxFrequency;
-        int u98;
-        if (_index.TryGetValue("u98", out u98))
+        // The capacity (u98) and the voltage class (low 4 bits of u96) of the sheet follow the
+        // chosen voltage and capacity; they are the sheet's defaults as well.
+        try
         {
-            _capacityValue = _codes[u98].getValue();
+            int u98;
+            if (_index.TryGetValue("u98", out u98))
+            {
+                double code = ALRIRIO.API.ToCapacityCode(_capa, _region, _kisyu, _volt);
+                _codes[u98].setDefaltValue(code);
+                SetRawValue(_codes[u98], code, false);
+            }
+            int u96;
+            if (_index.TryGetValue("u96", out u96))
+            {
+                int word = ((int)_codes[u96].getValue() & 0xFFF0) | (ALRIRIO.API.ToFormat17Voltage(_volt, _region, _kisyu) & 0x0F);
+                _codes[u96].setDefaltValue(word);
+                SetRawValue(_codes[u96], word, false);
+            }
+            _capacityValue = ALRIRIO.API.ToCapacityValue(_capa, _region, _kisyu, _volt);
+        }
+        catch (Exception)
+        {
         }
     }
 

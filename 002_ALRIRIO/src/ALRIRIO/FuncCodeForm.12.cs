@@ -853,6 +853,7 @@ namespace ALRIRIO
             {
                 return -1;
             }
+            FIT_label_ReadDateData.Text = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
             // The sheet takes the drive's voltage (low 4 bits of u96) and capacity (u98).
             try
             {

@@ -243,9 +243,8 @@ namespace ALRIRIO
                     graph.SampleTime = wf.nSamplingTime;
                 }
 
-                // FromArgb reads the stored value as ARGB. The channel colours below use
-                // FromWin32, which reads a Win32 COLORREF (0x00BBGGRR) instead.
-                graph.AxisColor = Color.FromArgb((int)ln.dwGridLineColor);
+                // The stored value is a Win32 COLORREF (0x00BBGGRR), as for the channel colours below.
+                graph.AxisColor = ColorTranslator.FromWin32((int)ln.dwGridLineColor);
                 graph.AxisBorder = (int)ln.nGridLineKind;
                 graph.ACh1Enable = Convert.ToBoolean(awf[0].bDispFlg == 1);
                 graph.ACh2Enable = Convert.ToBoolean(awf[1].bDispFlg == 1);

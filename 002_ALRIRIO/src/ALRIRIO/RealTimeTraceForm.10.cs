@@ -574,7 +574,7 @@ public partial class RealTimeTraceForm : System.Windows.Forms.Form
             int index = 0;
 
 
-            CIniReadCustom cInirwRealTraceparam = new CIniReadCustom(System.Windows.Forms.Application.StartupPath + @"\" + INI_XLOADER_PATH);
+            CIniReadCustom cInirwRealTraceparam = new CIniReadCustom(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, INI_XLOADER_PATH));
             // The fallback of 5 is used when the INI key is missing.
             int divSetting = 5;
             if (traceMode == RealTimeTraceForm.TRACE_MODE.REALTIME)   //リアルタイムトレース
@@ -628,7 +628,7 @@ public partial class RealTimeTraceForm : System.Windows.Forms.Form
         /// </summary>
         private int getViewGraphTimeAddOffset()
         {
-            CIniReadCustom cInirwRealTraceparam = new CIniReadCustom(System.Windows.Forms.Application.StartupPath + @"\" + INI_XLOADER_PATH);
+            CIniReadCustom cInirwRealTraceparam = new CIniReadCustom(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, INI_XLOADER_PATH));
             int divSetting = 0;
             if (traceMode == RealTimeTraceForm.TRACE_MODE.REALTIME)   //リアルタイムトレース
             {

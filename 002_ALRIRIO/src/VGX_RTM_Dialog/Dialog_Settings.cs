@@ -253,7 +253,7 @@ namespace VGX_RTM_Dialog
 
                         // Substring(0, 1) needs at least one character. For example, kisyu "K1"
                         // and region "EU" give "<app dir>\K1\E".
-                        currentDir += "\\" + orgKisyu + "\\" + orgRegion.Substring(0, 1);
+                        currentDir = Path.Combine(currentDir, orgKisyu, orgRegion.Substring(0, 1));
                         if (Directory.Exists(currentDir))
                         {
                             // queæ[W§xªÙÈçêÎóÌÝèÅÝèµÄ±êæ¢æ¤

@@ -1265,6 +1265,11 @@ namespace VGX_RTM_Dialog
             // OK only hides the form, so the caller can still read the results. Closing, which
             // releases the channel controls, is left to the caller.
             this.Hide();
+            // Under Mono, hiding a modal form ends ShowDialog but leaves the other forms disabled.
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form != this) form.Enabled = true;
+            }
         }
 
         /// <summary>

@@ -80,7 +80,7 @@ namespace LoaderAccess
             this.adaptor = new TrgAdaptor(this.data, this.digitalDataArea, this.digitalGritchArea);
             this.traceCommand = new WrapTraceCommand(mode, invName);
             this.traceCommand.data->unTracingSts = 1;
-            this.traceCommand.ApplicationDirectoryPath = Utility.GetApplicationDirectoryPath() + "\\";
+            this.traceCommand.ApplicationDirectoryPath = Utility.GetApplicationDirectoryPath() + System.IO.Path.DirectorySeparatorChar;
             this.bInitial = true;
             this.bCancel = false;
         }
