@@ -241,6 +241,12 @@ namespace LoaderDoc
                             info[3327 + 5] = (byte)b.Time.Second;
                             info[3327 + 8] = 0;
                             info[3327 + 48] = (byte)(b.Alarm & 0xFF);
+                            // channels recorded: analog (number, group M) at 70..77, digital
+                            // (word number << 4 | bit) at 78..85; 66..69 filter/function 0
+                            int[] an = { 1, 2, 3, 21 };
+                            for (int c = 0; c < 4; c++) { info[3327 + 70 + 2 * c] = (byte)an[c]; info[3327 + 71 + 2 * c] = 8; }
+                            int[] bit = { 0, 1, 2, 3, 4, 5, 8 };
+                            for (int c = 0; c < 8; c++) info[3327 + 78 + c] = c < bit.Length ? (byte)((6 << 4) | bit[c]) : (byte)0xFF;
                             return 1;
                         }
                     case 9: // delete BankNo
@@ -271,6 +277,7 @@ namespace LoaderDoc
                 trcStop = false;
                 trcStatus = 0;
                 trcTriggerStatus = HasTrigger() ? 0x0004 : 0x0001;
+                prevBits = -1;
                 trcArea->Count = 0;
                 trcArea->Savecount = 0;
                 trcArea->StartPosition = 0;
@@ -407,6 +414,12 @@ namespace LoaderDoc
             }
         }
 
+        private static int prevBits = -1;
+
+        /// <summary>
+        /// Trigger check: analog edge 1 rising / 2 falling through the level (raw value); digital
+        /// 1 rising, 2 falling, 3 low level, 4 high level. Any channel set triggers (OR).
+        /// </summary>
         private static bool Triggered(int[] s, ref int prev)
         {
             bool hit = false;
@@ -415,10 +428,9 @@ namespace LoaderDoc
                 int v = s[trgAnalogCh - 1];
                 if (prev != int.MinValue)
                 {
-                    // 0: rising, 1: falling, else both
                     bool up = prev < trgValue && v >= trgValue;
                     bool down = prev > trgValue && v <= trgValue;
-                    hit = trgAnalogType == 0 ? up : trgAnalogType == 1 ? down : (up || down);
+                    hit = trgAnalogType == 1 ? up : trgAnalogType == 2 ? down : (up || down);
                 }
                 prev = v;
             }
@@ -426,8 +438,16 @@ namespace LoaderDoc
             {
                 if (trgDigitalCh[i] == 0) continue;
                 bool on = ((s[8] >> i) & 1) != 0;
-                if (trgDigitalType[i] == 0 ? on : !on) hit = true;
+                bool was = prevBits >= 0 && ((prevBits >> i) & 1) != 0;
+                switch (trgDigitalType[i])
+                {
+                    case 1: if (prevBits >= 0 && !was && on) hit = true; break;
+                    case 2: if (prevBits >= 0 && was && !on) hit = true; break;
+                    case 3: if (!on) hit = true; break;
+                    case 4: if (on) hit = true; break;
+                }
             }
+            prevBits = s[8];
             return hit;
         }
 

@@ -1,7 +1,7 @@
 #!/bin/bash
 # Writes the registry values an installer writes: which drive models each region enables
-# (HKLM\SOFTWARE\Brilanix Electric\FRENIC Loader4\EnableInverter, values Inverter<region>_<model>,
-# regions 0..5, one per model of XLoader.ini [KISYUINF]). The program reads them through
+# (the HKLM key ending in \EnableInverter that the program names, read from ALRIRIO.exe beside this
+# script; values Inverter<region>_<model>, regions 0..5, one per model of XLoader.ini [KISYUINF]). The program reads them through
 # Microsoft.Win32.Registry, which under Mono keeps HKLM in files: one folder per key (names in
 # lower case) holding a values.xml, under $MONO_REGISTRY_PATH/LocalMachine, or
 # /etc/mono/registry/LocalMachine when MONO_REGISTRY_PATH is unset (writing there needs root).
@@ -20,7 +20,13 @@ if [ ! -f "$ini" ]; then
 fi
 
 store="${MONO_REGISTRY_PATH:-/etc/mono/registry}"
-keydir="$store/LocalMachine/software/brilanix electric/frenic loader4/enableinverter"
+exe="$(dirname "$ini")/ALRIRIO.exe"
+key=$(strings -el "$exe" | grep -m1 '\\EnableInverter$' || true)
+if [ -z "$key" ]; then
+    echo "install-registry.sh: no EnableInverter key found in $exe" >&2
+    exit 1
+fi
+keydir="$store/LocalMachine/$(printf '%s' "$key" | tr 'A-Z\\' 'a-z/')"
 
 # value of key $2 in section $1 (case-insensitive names, CR and spaces trimmed)
 ini_get() {

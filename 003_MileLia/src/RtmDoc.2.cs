@@ -89,6 +89,22 @@ public partial class RtmDoc
     }
 
     /// <summary>
+    /// バンクの ch 設定から ch の有無を決める(0xFF は ch なし): アナログは AddInfo 70..77(番号, グループ)、
+    /// ディジタルは 78..85(ファイル番号 &lt;&lt; 4 | ビット位置)
+    /// </summary>
+    private void UpdateTraceBackChEnable(WrapTraceBackBankReadInfo readInfo)
+    {
+        for (int ch = 0; ch < 4; ch++)
+        {
+            m_AnalogChIsEnable[ch] = readInfo.get_AddInfoData(70 + ch * 2) != 0xFF || readInfo.get_AddInfoData(71 + ch * 2) != 0xFF;
+        }
+        for (int ch = 0; ch < 8; ch++)
+        {
+            m_DigitalChIsEnable[ch] = readInfo.get_AddInfoData(78 + ch) != 0xFF;
+        }
+    }
+
+    /// <summary>
     /// 最後に読んだバンクのアラーム発生日時("yyyy/MM/dd HH:mm:ss")
     /// </summary>
     public string GetLastReadAlarmDateTime()

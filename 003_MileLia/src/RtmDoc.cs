@@ -799,6 +799,7 @@ public partial class RtmDoc : IDisposable
         {
             m_DigitalChIsEnable[ch] = false;
         }
+        UpdateTraceBackChEnable(readInfo);
 
         return 0;
     }

@@ -50,9 +50,14 @@ namespace ALRIRIO
         private const string EXT_FNL = ".fnl";
         private const string EXT_FNX = ".fnx";
         private const string EXT_FN1 = ".fn1";
-        private const string EXT_XRT = ".xrt";
-        private const string EXT_XHI = ".xhi";
-        private const string EXT_XTB = ".xtb";
+        private const string EXT_RT1 = ".rt1";
+        private const string EXT_RT2 = ".rt2";
+        private const string EXT_RTM = ".rtm";
+        private const string EXT_HT1 = ".ht1";
+        private const string EXT_HT2 = ".ht2";
+        private const string EXT_HIM = ".him";
+        private const string EXT_TB1 = ".tb1";
+        private const string EXT_TB2 = ".tb2";
         private const string EXT_FBL = ".fbl";
 
         private const int MAX_LATEST_FILE = 6;
@@ -883,13 +888,18 @@ namespace ALRIRIO
                     }
                     FuncCodeForm_OpenFile(strFilePath);
                     break;
-                case EXT_XRT:
+                case EXT_RT1:
+                case EXT_RT2:
+                case EXT_RTM:
                     RealTimeTraceForm_Making(strFilePath, RealTimeTraceForm.TRACE_MODE.RTM);
                     break;
-                case EXT_XHI:
+                case EXT_HT1:
+                case EXT_HT2:
+                case EXT_HIM:
                     RealTimeTraceForm_Making(strFilePath, RealTimeTraceForm.TRACE_MODE.HIM);
                     break;
-                case EXT_XTB:
+                case EXT_TB1:
+                case EXT_TB2:
                     RealTimeTraceForm_Making(strFilePath, RealTimeTraceForm.TRACE_MODE.TBM);
                     break;
                 case EXT_FBL:
@@ -902,25 +912,44 @@ namespace ALRIRIO
         }
 
         /// <summary>
-        /// ファイルを開くダイアログ
+        /// ファイルを開くダイアログ.
+        /// Function-code sheets always; with bFuncCodeOnly false also trace data and, where
+        /// XLoader.ini [FuncFS] enables them (1), the customizable-logic sheets (FNL) and projects
+        /// (FBL).
         /// </summary>
         private void OpenFileWithDialog(bool bFuncCodeOnly)
         {
+            CIniReadCustom ini = new CIniReadCustom(Path.Combine(Application.StartupPath, INI_XLOADER_PATH));
+            bool bFnl = ini.GetIniInt(INI_SECTION_FuncFS, INI_Value_FNL, 0) != 0;
+            bool bFbl = ini.GetIniInt(INI_SECTION_FuncFS, INI_Value_FBL, 0) != 0;
+
+            List<string> filters = new List<string>();
+            filters.Add(Properties.Resources.OpenDlg_Filter_FNC_Files_Name + Properties.Resources.OpenDlg_Filter_FNC_Files_Filter);
+            filters.Add(Properties.Resources.OpenDlg_Filter_FNX_Files_Name + Properties.Resources.OpenDlg_Filter_FNX_Files_Filter);
+            if (bFnl)
+            {
+                filters.Add(Properties.Resources.OpenDlg_Filter_FNL_Files_Name + Properties.Resources.OpenDlg_Filter_FNL_Files_Filter);
+            }
+            if (!bFuncCodeOnly)
+            {
+                filters.Add(Properties.Resources.SaveDlg_Filter_RealTimeTrace_RTX_File + "|*.RT2;*.RT1;*.RTM");
+                filters.Add(Properties.Resources.SaveDlg_Filter_RealTimeTrace_HTX_File + "|*.HT2;*.HT1;*.HIM");
+                filters.Add(Properties.Resources.SaveDlg_Filter_RealTimeTrace_TBX_File + "|*.TB2;*.TB1");
+                if (bFbl)
+                {
+                    filters.Add(Properties.Resources.OpenDlg_Filter_FBL_Files_Name + Properties.Resources.OpenDlg_Filter_FBL_Files_Filter);
+                }
+            }
+            filters.Add(Properties.Resources.OpenDlg_Filter_All_Files + Properties.Resources.OpenDlg_Filter_All_Files_Filter);
+
             using (OpenFileDialog ofd = new OpenFileDialog())
             {
                 ofd.InitialDirectory = Common.GetInitialDir();
-                string filter = Properties.Resources.OpenDlg_Filter_FNC_Files_Name + Properties.Resources.OpenDlg_Filter_FNC_Files_Filter;
-                if (!bFuncCodeOnly)
-                {
-                    filter += "|" + Properties.Resources.OpenDlg_Filter_XRT_Files_Name + Properties.Resources.OpenDlg_Filter_XRT_Files_Filter
-                            + "|" + Properties.Resources.OpenDlg_Filter_XHI_Files_Name + Properties.Resources.OpenDlg_Filter_XHI_Files_Filter
-                            + "|" + Properties.Resources.OpenDlg_Filter_XTB_Files_Name + Properties.Resources.OpenDlg_Filter_XTB_Files_Filter
-                            + "|" + Properties.Resources.OpenDlg_Filter_FBL_Files_Name + Properties.Resources.OpenDlg_Filter_FBL_Files_Filter;
-                }
-                filter += "|" + Properties.Resources.OpenDlg_Filter_All_Files + Properties.Resources.OpenDlg_Filter_All_Files_Filter;
+                // an entry whose texts are missing ("|" alone, or no "|") is left out
+                filters.RemoveAll(f => string.IsNullOrEmpty(f) || f.IndexOf('|') <= 0 || f.EndsWith("|"));
                 try
                 {
-                    ofd.Filter = filter;
+                    ofd.Filter = string.Join("|", filters.ToArray());
                 }
                 catch (ArgumentException)
                 {

@@ -807,11 +807,10 @@ namespace ALRIRIO
         }
 
         /// <summary>
-        /// The write button is drawn highlighted while it can be used.
+        /// The write button's look follows its Enabled state by itself; nothing more is done here.
         /// </summary>
         private void CustomizableLogic_WriteToInverter_ToolStripButton_EnabledChanged(object sender, EventArgs e)
         {
-            CustomizableLogic_WriteToInverter_ToolStripButton.Checked = CustomizableLogic_WriteToInverter_ToolStripButton.Enabled && IsActive_CustomizableLogicForm();
         }
 
         private void CustomizableLogic_Compare_ToolStripButton_Click(object sender, EventArgs e)

@@ -101,7 +101,12 @@ namespace LoaderAccess
                 {
                     aTrgCh = (short)(i + 1);
                     dataType = a.nDataFomat;
+                    // トリガレベルは表示値。ドライブの生データ(変換式の逆)で比較する
                     trgValue = a.fTrgValue;
+                    if (a.conversionFormula != null && a.conversionFormula.Multiplication != 0)
+                    {
+                        trgValue = a.fTrgValue * a.conversionFormula.Division / a.conversionFormula.Multiplication;
+                    }
                     aTrgType = a.byTrgEdge;
                     break;
                 }

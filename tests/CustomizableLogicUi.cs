@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ALRIRIO.Tests
+{
+    /// <summary>What a user does in the customizable-logic editor: its menu/toolbar items, tool box, file dialogs.</summary>
+    internal static partial class Ui
+    {
+        /// <summary>A main-window menu or toolbar item by its Designer name.</summary>
+        internal static ToolStripItem ClItem(MainForm main, string name)
+        {
+            foreach (ToolStrip strip in ClAllStrips(main))
+            {
+                ToolStripItem[] found = strip.Items.Find(name, true);
+                if (found.Length > 0)
+                {
+                    return found[0];
+                }
+            }
+            throw new Exception("no item " + name);
+        }
+
+        private static IEnumerable<ToolStrip> ClAllStrips(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                if (c is ToolStrip)
+                {
+                    yield return (ToolStrip)c;
+                }
+                foreach (ToolStrip s in ClAllStrips(c))
+                {
+                    yield return s;
+                }
+            }
+        }
+
+        /// <summary>Clicks a main-window item and asserts it was enabled.</summary>
+        internal static void ClClick(MainForm main, string name)
+        {
+            ToolStripItem item = ClItem(main, name);
+            Assert.True(item.Enabled, name + " is disabled");
+            item.PerformClick();
+        }
+
+        /// <summary>Answers the next modal dialog of type T with <paramref name="act"/>.</summary>
+        internal static void ClAnswerDialog<T>(Action<T> act) where T : Form
+        {
+            Answer(f =>
+            {
+                T t = f as T;
+                if (t == null)
+                {
+                    return false;
+                }
+                act(t);
+                return true;
+            });
+        }
+
+        /// <summary>Menu Customizable logic → startup dialog "Create new" → the new editor window.</summary>
+        internal static CustomizableLogicForm ClNewLogicProject(MainForm main)
+        {
+            ClAnswerDialog<CustomizableLogicStartupDialog>(d => Find<Button>(d, "button_CreateNew").PerformClick());
+            ClClick(main, "CustomizableLogic_ToolStripMenuItem");
+            var form = main.ActiveMdiChild as CustomizableLogicForm;
+            Assert.NotNull(form);
+            return form;
+        }
+
+        /// <summary>Menu Customizable logic → startup dialog "Open file" → file dialog → the editor window.</summary>
+        internal static CustomizableLogicForm ClOpenLogicProject(MainForm main, string path)
+        {
+            ClAnswerDialog<CustomizableLogicStartupDialog>(d => { ClAnswerFileDialog(path); Find<Button>(d, "button_ReadFile").PerformClick(); });
+            ClClick(main, "CustomizableLogic_ToolStripMenuItem");
+            var form = main.ActiveMdiChild as CustomizableLogicForm;
+            Assert.NotNull(form);
+            return form;
+        }
+
+        /// <summary>Types <paramref name="path"/> into the next open/save file dialog and presses its Open/Save button.</summary>
+        internal static void ClAnswerFileDialog(string path)
+        {
+            Answer(f =>
+            {
+                FieldInfo ownerField = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
+                var dialog = ownerField == null ? null : ownerField.GetValue(f) as FileDialog;
+                if (dialog == null)
+                {
+                    return false;
+                }
+                Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                ((ComboBox)field("fileNameComboBox")).Text = path;
+                ((Button)field("openSaveButton")).PerformClick();
+                return true;
+            });
+        }
+
+        /// <summary>The canvas of the editor's open tab.</summary>
+        internal static CustomizableLogicCanvasControl ClCanvas(CustomizableLogicForm form)
+        {
+            return CustomizableLogicTabControl.FindIn(form).SelectedCustomizableLogicTabPage.CanvasControl;
+        }
+
+        /// <summary>Opens the tool box (toolbar button) and double-clicks its item <paramref name="caption"/>: the symbol lands on the open tab.</summary>
+        internal static T ClPlace<T>(MainForm main, string caption) where T : CustomizableLogicSymbolControl
+        {
+            CustomizableLogicToolBox toolBox = CustomizableLogicToolBox.GetInstance();
+            if (toolBox == null || !toolBox.Visible)
+            {
+                ClClick(main, "CustomizableLogic_ToolBox_ToolStripButton");
+                toolBox = CustomizableLogicToolBox.GetInstance();
+            }
+            CustomizableLogicToolBoxItem item = ClToolBoxItems(toolBox).First(i => i.Caption == caption);
+            return (T)item.PlaceOnActiveCanvas();
+        }
+
+        private static IEnumerable<CustomizableLogicToolBoxItem> ClToolBoxItems(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                if (c is CustomizableLogicToolBoxItem)
+                {
+                    yield return (CustomizableLogicToolBoxItem)c;
+                }
+                foreach (CustomizableLogicToolBoxItem i in ClToolBoxItems(c))
+                {
+                    yield return i;
+                }
+            }
+        }
+
+        /// <summary>Drags with the mouse from an output connector to an input connector.</summary>
+        internal static void ClWire(CustomizableLogicConnectInfo from, CustomizableLogicConnectInfo to)
+        {
+            CustomizableLogicSymbolControl s = from.ParentSymbol;
+            CustomizableLogicCanvasControl canvas = s.CanvasControl;
+            canvas.OnSymbolMouseDown(s, new MouseEventArgs(MouseButtons.Left, 1, from.Location.X - s.Left, from.Location.Y - s.Top, 0));
+            canvas.OnSymbolMouseUp(s, new MouseEventArgs(MouseButtons.Left, 1, to.Location.X - s.Left, to.Location.Y - s.Top, 0));
+            Assert.True(to.IsConnected, "wire not drawn");
+        }
+
+        /// <summary>Opens the terminal's property dialog and types its signal number.</summary>
+        internal static void ClSetSignal(CustomizableLogicInOutControl symbol, string number)
+        {
+            Answer(f =>
+            {
+                if (!(f is CustomizableLogicInOutPropertyDialog))
+                {
+                    return false;
+                }
+                Find<CustomizableLogicInOutPropertyControl>(f, "inoutPropertyControl").TextBoxNo.Text = number;
+                Find<Button>(f, "button_OK").PerformClick();
+                return true;
+            });
+            symbol.ShowPropertyDialog();
+            Assert.Equal(number, symbol.InOutNo);
+        }
+
+        /// <summary>The rows of the editor's output grid as "type|code|message".</summary>
+        internal static List<string> ClOutputRows(CustomizableLogicForm form)
+        {
+            var grid = Find<DataGridView>(form, "dataGridView_Output");
+            return grid.Rows.Cast<DataGridViewRow>()
+                .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Skip(1).Select(c => Convert.ToString(c.FormattedValue))))
+                .ToList();
+        }
+
+        internal static string ClTempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cltest_" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+}

@@ -1,0 +1,440 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using ALRIRIO;
+using Xunit;
+
+namespace ALRIRIO.Tests
+{
+    /// <summary>
+    /// The function-code sheet: new sheet, edit with range check, undo, factory value, save/open,
+    /// CSV export/import, print preview, read/write/compare with the drive, locks and safety unlock.
+    /// </summary>
+    public class FuncCodeTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        // ---------------------------------------------------------------- jobs
+
+        [Fact]
+        public void NewSheetListsTheDefinitionsCodesWithTheirFactoryValues()
+        {
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = NewSheet(main);
+                DataGridView grid = Grid(sheet);
+                Assert.Equal("60.0", Value(grid, "F03"));
+                Assert.Equal("6.0", Value(grid, "F07"));
+                Assert.Equal("4", Value(grid, "P01"));
+                Assert.True(Row(grid, "F03").Visible);
+                // monitor words are not part of the sheet's value list
+                Assert.Null(Row(grid, "M01", false) is DataGridViewRow r && r.Visible ? r : null);
+            });
+        }
+
+        [Fact]
+        public void EditTakesAValueInRangeRefusesOneOutsideThenUndoAndFactoryValueRestore()
+        {
+            var messages = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = NewSheet(main);
+                DataGridView grid = Grid(sheet);
+
+                // out of range (F03: 25.0 .. 500.0): the dialog stays with the range message, then 50.0 is taken
+                Ui.AnswerMessageBox(messages);
+                EditValue(grid, "F03", 600m, 50m);
+                Assert.Equal(new[] { Properties.Resources.WarnMsg_OutOfRangeFuncCodeValue }, messages);
+                Assert.Equal("50.0", Value(grid, "F03"));
+                Assert.Equal("*", Row(grid, "F03").Cells[0].Value);
+
+                Click(main, "Returns_ToolStripMenuItem");       // Edit > Undo
+                Assert.Equal("60.0", Value(grid, "F03"));
+                Assert.Equal("", Row(grid, "F03").Cells[0].Value);
+
+                EditValue(grid, "F07", 12.5m);
+                Assert.Equal("12.5", Value(grid, "F07"));
+                Click(main, "InitialValue_ToolStripMenuItem"); // Edit > Factory value
+                Assert.Equal("6.0", Value(grid, "F07"));
+            });
+        }
+
+        [Fact]
+        public void SaveAsThenOpenShowsTheChangedValue()
+        {
+            string dir = TempDir();
+            string path = Path.Combine(dir, "sheet1.FNL");
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = NewSheet(main);
+                EditValue(Grid(sheet), "F07", 20.5m);
+                AnswerFileDialog(path);
+                Click(main, "SaveAs_ToolStripMenuItem");
+                Ui.WaitUntil(() => File.Exists(path));
+                sheet.Close();
+                Ui.WaitUntil(() => main.MdiChildren.Length == 0);
+
+                AnswerFileDialog(path);
+                Click(main, "Open_ToolStripMenuItem");
+                Ui.WaitUntil(() => main.MdiChildren.OfType<FuncCodeForm>().Any());
+                FuncCodeForm opened = main.MdiChildren.OfType<FuncCodeForm>().Single();
+                Assert.Equal("20.5", Value(Grid(opened), "F07"));
+                Assert.Equal("60.0", Value(Grid(opened), "F03"));
+            });
+            // the sheet file is the [HEADER]/[DATA] text, gzipped
+            Assert.Equal(new byte[] { 0x1f, 0x8b }, File.ReadAllBytes(path).Take(2).ToArray());
+        }
+
+        [Fact]
+        public void CsvExportWritesHeaderAndRowsAndAnEditedCsvImports()
+        {
+            string dir = TempDir();
+            string csv = Path.Combine(dir, "export.csv");
+            var messages = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = NewSheet(main);
+                EditValue(Grid(sheet), "F08", 7.5m);
+                Ui.AnswerMessageBox(messages);              // "export the displayed information?" OK
+                AnswerFileDialog(csv);
+                Click(main, "CsvExport_ToolStripMenuItem");
+                Ui.WaitUntil(() => File.Exists(csv));
+
+                string[] lines = File.ReadAllLines(csv, Encoding.GetEncoding(932));
+                Assert.StartsWith(WrapFuncCodeCollection.CSV_HEAD_KEY + ",", lines[0]);
+                Assert.Equal("Func,Item Name, Setting value,Initial value", lines[1]);
+                Assert.Contains(lines, l => l.StartsWith("F08,") && l.Contains(",7.5,6.0"));
+                Assert.Contains("[comment]", lines);
+
+                // the user edits F03 in the CSV and imports it
+                File.WriteAllLines(csv, lines.Select(l => l.StartsWith("F03,") ? "F03,Maximum frequency,80.0,60.0" : l).ToArray(), Encoding.GetEncoding(932));
+                string warning = null;
+                Ui.Answer(f =>
+                {
+                    if (!(f is WarningDialog_ImportRead)) return false;
+                    warning = Ui.Find<Label>(f, "label_Warning").Text;
+                    Ui.Find<Button>(f, "button_Continue").PerformClick();
+                    return true;
+                });
+                AnswerFileDialog(csv);
+                Click(main, "CsvImport_ToolStripMenuItem");
+                Ui.WaitUntil(() => warning != null && Value(Grid(sheet), "F03") == "80.0");
+                Assert.Equal("", warning.Trim());              // same model: no mismatch listed
+                Assert.Equal("7.5", Value(Grid(sheet), "F08"));
+            });
+        }
+
+        [Fact]
+        public void PrintPreviewShowsPages()
+        {
+            int pages = 0;
+            Ui.RunProgram(main =>
+            {
+                NewSheet(main);
+                Ui.Answer(f =>
+                {
+                    var preview = f as PrintPreviewDialog;
+                    if (preview == null) return false;
+                    var infos = (Array)typeof(PrintPreviewControl).GetField("page_infos", Any).GetValue(preview.PrintPreviewControl);
+                    if (infos == null) return false;            // still rendering: asked again on the next tick
+                    pages = infos.Length;
+                    preview.Close();
+                    return true;
+                });
+                Click(main, "PrintPreview_ToolStripMenuItem");
+            });
+            Assert.True(pages >= 1, "pages: " + pages);
+        }
+
+        [Fact]
+        public void WriteToTheDriveThenReadItBackAndCompareListsTheDifference()
+        {
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = ReadSheetFromDrive(main, 0);
+                DataGridView grid = Grid(sheet);
+                decimal now = decimal.Parse(Value(grid, "F16"), CultureInfo.InvariantCulture);
+                decimal next = now == 5.5m ? 4.5m : 5.5m;
+                EditValue(grid, "F16", next);
+
+                var answers = new List<string>();
+                Ui.AnswerMessageBox(answers, DialogResult.No);  // write only the edited codes
+                Ui.Find<Button>(sheet, "LET_button_Writ").PerformClick();
+                Assert.Single(answers);
+
+                FuncCodeForm back = ReadSheetFromDrive(main, 0);
+                Assert.Equal(next.ToString("0.0", CultureInfo.InvariantCulture), Value(Grid(back), "F16"));
+
+                // an edit in the sheet read back, then compare with the drive: only that code is listed
+                string onDrive = Value(Grid(back), "F15");
+                EditValue(Grid(back), "F15", onDrive == "65.0" ? 66.0m : 65.0m);
+                Ui.AnswerMessageBox(answers, DialogResult.Yes); // compare with the connected drive
+                Ui.Find<Button>(back, "LET_button_Comp").PerformClick();
+                DataGridView bg = Grid(back);
+                Assert.True(bg.Columns[4].Visible);
+                List<string> listed = bg.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[1].Value).ToList();
+                Assert.Equal(new[] { "F15" }, listed);
+                Assert.Equal(onDrive, Convert.ToString(Row(bg, "F15").Cells[4].Value));
+            });
+        }
+
+        [Fact]
+        public void PasswordLockedDriveCodesAreRefusedOnReadAndWriteAndReadOnlyCodesCannotBeEdited()
+        {
+            Ui.RunProgram(main =>
+            {
+                // drive 2 (stand-in settings) locks F07/F08 behind its password: read refuses them
+                var errors = new List<Form>();
+                Ui.Answer(f => { if (!(f is ErrorDialog_WriteReadErr)) return false; errors.Add(f); f.Close(); return true; });
+                FuncCodeForm sheet = ReadSheetFromDrive(main, 1);
+                Ui.WaitUntil(() => errors.Count == 1);
+                WrapFuncCodeCollection codes = Collection(sheet);
+                Assert.Equal(19, codes.getFuncCode("F07").getErrorCode());
+                Assert.Equal(0, codes.getFuncCode("F03").getErrorCode());
+
+                // a write of a locked code is refused and listed
+                EditValue(Grid(sheet), "F08", 9.0m);
+                Ui.Answer(f => { if (!(f is ErrorDialog_WriteReadErr)) return false; errors.Add(f); f.Close(); return true; });
+                Ui.AnswerMessageBox(new List<string>(), DialogResult.No);
+                Ui.Find<Button>(sheet, "LET_button_Writ").PerformClick();
+                Ui.WaitUntil(() => errors.Count == 2);
+                Assert.Equal(18, codes.getFuncCode("F08").getErrorCode());
+
+                // a read-only code (H101) opens no set dialog and keeps its value
+                DataGridView grid = Grid(sheet);
+                string before = Value(grid, "H101");
+                var opened = new List<Form>();
+                Ui.Answer(f => { if (!(f is AlmeTo.Dialog_FuncCodeSet)) return false; opened.Add(f); f.Close(); return true; });
+                DoubleClickValue(grid, "H101");
+                Ui.WaitUntil(() => true, 300);
+                Assert.Empty(opened);
+                Assert.Equal(before, Value(grid, "H101"));
+            });
+        }
+
+        [Fact]
+        public void FunctionalSafetyUnlockNeedsTheDrivesPassword()
+        {
+            var messages = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = ReadSheetFromDrive(main, 0);
+                DataGridView grid = Grid(sheet);
+                Assert.False(Row(grid, "SF10").Visible);
+
+                // a wrong password: the password error, the codes stay hidden
+                Ui.Answer(f => AnswerSafety(f, "1111"));
+                Ui.AnswerMessageBox(messages);
+                Ui.Answer(f => { if (!(f is AlmeTo.Dialog_FuncSafeUnlock)) return false; f.DialogResult = DialogResult.Cancel; return true; });
+                Click(main, "FuncSafe_ToolStripMenuItem");
+                Assert.Equal(new[] { Properties.Resources.InfoMsg_PasswordError }, messages);
+                Assert.False(Row(grid, "SF10").Visible);
+
+                // the drive's password (SF01, default 0) unlocks them
+                Ui.Answer(f => AnswerSafety(f, "0"));
+                Click(main, "FuncSafe_ToolStripMenuItem");
+                Assert.True(Row(Grid(sheet), "SF10").Visible);
+            });
+        }
+
+        // ---------------------------------------------------------------- rules and error paths
+
+        [Fact]
+        public void CsvOfAnotherModelRaisesTheImportWarningWithTheMismatches()
+        {
+            string dir = TempDir();
+            string csv = Path.Combine(dir, "other.csv");
+            string warning = null;
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = NewSheet(main);
+                File.WriteAllLines(csv, new[]
+                {
+                    WrapFuncCodeCollection.CSV_HEAD_KEY + ",Model Z,9,3,2100,A,4,2026/01/01 - 00:00:00",
+                    "Func,Item Name, Setting value,Initial value",
+                    "F03,Maximum frequency,90.0,60.0",
+                    "[comment]",
+                    "\"\"",
+                }, Encoding.GetEncoding(932));
+                Ui.Answer(f =>
+                {
+                    if (!(f is WarningDialog_ImportRead)) return false;
+                    warning = Ui.Find<Label>(f, "label_Warning").Text;
+                    Ui.Find<Button>(f, "button_Cancel").PerformClick();
+                    return true;
+                });
+                AnswerFileDialog(csv);
+                Click(main, "CsvImport_ToolStripMenuItem");
+                Ui.WaitUntil(() => warning != null);
+                Assert.Equal("60.0", Value(Grid(sheet), "F03"));      // cancelled: nothing imported
+            });
+            Assert.Contains(Properties.Resources.WarnMsg_ReadHeaderModel, warning);
+            Assert.Contains(Properties.Resources.WarnMsg_ReadHeaderCapa, warning);
+            Assert.Contains(Properties.Resources.WarnMsg_ReadHeaderVolt, warning);
+            Assert.DoesNotContain(Properties.Resources.WarnMsg_ReadHeaderVersion, warning);
+        }
+
+        [Fact]
+        public void CsvImportOfAnOutOfRangeValueOrUnknownCodeListsThemAndKeepsTheValue()
+        {
+            string dir = TempDir();
+            string csv = Path.Combine(dir, "bad.csv");
+            Form errors = null;
+            string[] listed = null;
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = NewSheet(main);
+                File.WriteAllLines(csv, new[]
+                {
+                    WrapFuncCodeCollection.CSV_HEAD_KEY + ",AUTO,0,0,3,J,4,2026/01/01 - 00:00:00",
+                    "Func,Item Name, Setting value,Initial value",
+                    "F03,Maximum frequency,900.0,60.0",
+                    "Q99,No such code,1,1",
+                    "F07,Acceleration time 1,30.0,6.0",
+                    "[comment]",
+                    "\"imported\"",
+                }, Encoding.GetEncoding(932));
+                Ui.Answer(f => { if (!(f is WarningDialog_ImportRead)) return false; Ui.Find<Button>(f, "button_Continue").PerformClick(); return true; });
+                Ui.Answer(f =>
+                {
+                    if (!(f is ErrorDialog_WriteReadErr)) return false;
+                    errors = f;
+                    listed = f.Controls.Find("dataGridView1", true).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>())
+                        .Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
+                    f.Close();
+                    return true;
+                });
+                AnswerFileDialog(csv);
+                Click(main, "CsvImport_ToolStripMenuItem");
+                Ui.WaitUntil(() => errors != null);
+                Ui.WaitUntil(() => Value(Grid(sheet), "F07") == "30.0");
+                Assert.Equal("60.0", Value(Grid(sheet), "F03"));
+                Assert.Equal(2, Collection(sheet).getFuncCode("F03").getErrorFlg());
+            });
+        }
+
+        // ---------------------------------------------------------------- helpers
+
+        /// <summary>File > New, the model dialog answered with its defaults (the one model).</summary>
+        private static FuncCodeForm NewSheet(MainForm main)
+        {
+            Ui.Answer(f =>
+            {
+                if (!(f is AlmeTo.Dialog_Initialization)) return false;
+                Ui.Find<Button>(f, "button_OK").PerformClick();
+                return true;
+            });
+            int before = main.MdiChildren.Length;
+            Click(main, "New_ToolStripMenuItem");
+            Ui.WaitUntil(() => main.MdiChildren.Length > before);
+            return (FuncCodeForm)main.MdiChildren.Last();
+        }
+
+        /// <summary>The toolbar's "read the sheet from the drive" for the drive in the given slot.</summary>
+        private static FuncCodeForm ReadSheetFromDrive(MainForm main, int slot)
+        {
+            int before = main.MdiChildren.Length;
+            Assert.True(main.CreateFuncCodeFormByInverterRead(slot, true, false));
+            Ui.WaitUntil(() => main.MdiChildren.Length > before);
+            return (FuncCodeForm)main.MdiChildren.Last();
+        }
+
+        private static void Click(MainForm main, string itemName)
+        {
+            foreach (ToolStrip strip in main.Controls.OfType<ToolStrip>())
+            {
+                ToolStripItem[] found = strip.Items.Find(itemName, true);
+                if (found.Length > 0)
+                {
+                    found[0].PerformClick();
+                    return;
+                }
+            }
+            throw new InvalidOperationException("no menu item " + itemName);
+        }
+
+        private static DataGridView Grid(FuncCodeForm sheet)
+        {
+            return Ui.Find<DataGridView>(sheet, "LET_dataGridView");
+        }
+
+        private static WrapFuncCodeCollection Collection(FuncCodeForm sheet)
+        {
+            return (WrapFuncCodeCollection)typeof(FuncCodeForm).GetField("funcCodeCollection", Any).GetValue(sheet);
+        }
+
+        private static DataGridViewRow Row(DataGridView grid, string code, bool required = true)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Cells[1].Value) == code);
+            if (required) Assert.True(row != null, "no row " + code);
+            return row;
+        }
+
+        private static string Value(DataGridView grid, string code)
+        {
+            return Convert.ToString(Row(grid, code).Cells[3].Value);
+        }
+
+        private static void DoubleClickValue(DataGridView grid, string code)
+        {
+            DataGridViewRow row = Row(grid, code);
+            grid.CurrentCell = row.Cells[3];
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", Any).Invoke(grid, new object[] { new DataGridViewCellEventArgs(3, row.Index) });
+        }
+
+        /// <summary>Double-clicks the code's value and enters the values in turn in the set dialog (OK each time).</summary>
+        private static void EditValue(DataGridView grid, string code, params decimal[] values)
+        {
+            bool answered = false;
+            Ui.Answer(f =>
+            {
+                var dlg = f as AlmeTo.Dialog_FuncCodeSet;
+                if (dlg == null) return false;
+                Button ok = Ui.Find<Button>(f, "button_OK");
+                foreach (decimal v in values)
+                {
+                    dlg.ValueSpinBox = v;
+                    ok.PerformClick();
+                }
+                answered = true;
+                return true;
+            });
+            DoubleClickValue(grid, code);
+            Assert.True(answered, "the set dialog of " + code + " did not open");
+        }
+
+        private static bool AnswerSafety(Form f, string password)
+        {
+            if (!(f is AlmeTo.Dialog_FuncSafeUnlock)) return false;
+            f.Controls.OfType<TextBox>().Single().Text = password;
+            f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            return true;
+        }
+
+        /// <summary>Answers the next open/save file dialog with the given path.</summary>
+        private static void AnswerFileDialog(string path)
+        {
+            Ui.Answer(f =>
+            {
+                FieldInfo owner = f.GetType().GetField("owner", Any);
+                var dialog = owner == null ? null : owner.GetValue(f) as FileDialog;
+                if (dialog == null) return false;
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+                return true;
+            });
+        }
+
+        private static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "tfunc_" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+}

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ALRIRIO;
+using ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite;
+using Xunit;
+
+namespace ALRIRIO.Tests
+{
+    /// <summary>The schedule jobs (issue 7): timers and holidays, CSV, write to and read from the drive.</summary>
+    public class ScheduleTests
+    {
+        /// <summary>Opens the schedule window from the toolbar.</summary>
+        private static ScheduleForm Open(MainForm main)
+        {
+            Ui.ClickItem(main, "Schedule_ToolStripButton");
+            return Ui.Child<ScheduleForm>(main);
+        }
+
+        /// <summary>Timer 1: Run, Monday-Friday 08:00-17:30, through the timer dialog.</summary>
+        private static void SetTimer1(ScheduleForm form)
+        {
+            Ui.Answer<ScheduleSetting>(d =>
+            {
+                Ui.Find<ComboBox>(d, "comboBox_Type").SelectedIndex = 1;
+                Ui.Find<DateTimePicker>(d, "dateTimePicker_Start").Value = DateTime.Today.AddHours(8);
+                Ui.Find<DateTimePicker>(d, "dateTimePicker_Stop").Value = DateTime.Today.AddHours(17.5);
+                foreach (string day in new[] { "Mon", "Tue", "Wed", "Thu", "Fri", "Sat", "Sun" })
+                {
+                    Ui.Find<CheckBox>(d, "checkBox_" + day).Checked = day != "Sat" && day != "Sun";
+                }
+                Ui.Find<Button>(d, "button_OK").PerformClick();
+            });
+            Ui.Find<Button>(form, "button_Timer1").PerformClick();
+        }
+
+        /// <summary>Holiday row 1: valid, 3 May, through the grid and the holiday dialog.</summary>
+        private static void SetHoliday3May(ScheduleForm form)
+        {
+            DataGridView grid = Ui.Find<DataGridView>(form, "dataGridView_Holiday");
+            Ui.Answer<HolidaySetting>(d =>
+            {
+                Ui.Find<RadioButton>(d, "radioButton_Day").Checked = true;
+                Ui.Find<ComboBox>(d, "comboBox_Month").SelectedIndex = 4;
+                Ui.Find<NumericUpDown>(d, "numericUpDown_Day").Value = 3;
+                Ui.Find<Button>(d, "button_OK").PerformClick();
+            });
+            Ui.ClickCell(grid, 2, 0);
+            Ui.ClickCell(grid, 1, 0);
+        }
+
+        /// <summary>What the chart and grid show: the Monday/Saturday bars of timer 1 and holiday row 1.</summary>
+        private static string Shown(ScheduleForm form)
+        {
+            Func<string, string> bars = day => string.Join(",", Ui.Find<Panel>(form, "panel_" + day + "_Schedule").Controls.OfType<ScheduleLabel>()
+                .Where(l => l.Visible && l.TimerNo == 0).Select(l => l.StartTime.ToString("HH:mm") + "-" + l.StopTime.ToString("HH:mm")));
+            DataGridViewRow row = Ui.Find<DataGridView>(form, "dataGridView_Holiday").Rows[0];
+            return "Mon " + bars("Mon") + " Sat " + bars("Sat") + " Holiday " + row.Cells[1].Value + " " + row.Cells[2].Value + " " + row.Cells[3].Value;
+        }
+
+        private const string Expected = "Mon 08:00-17:30 Sat  Holiday 1 May 03";
+
+        [Fact]
+        public void TimersAndHolidaysShowInChartAndGrid_CsvSaveClearLoadRestoresThem()
+        {
+            string dir = Ui.TempDir();
+            string csv = Path.Combine(dir, "week.csv");
+            var shown = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                ScheduleForm form = Open(main);
+                SetTimer1(form);
+                SetHoliday3May(form);
+                shown.Add(Shown(form));
+
+                Ui.AnswerFileDialog(csv);
+                Ui.Find<Button>(form, "button_Save").PerformClick();
+
+                var texts = new List<string>();
+                Ui.AnswerMessageBox(texts, DialogResult.Yes);
+                Ui.Find<Button>(form, "button_ScheduleClear").PerformClick();
+                Ui.AnswerMessageBox(texts, DialogResult.Yes);
+                Ui.Find<Button>(form, "button_HolidayClear").PerformClick();
+                shown.Add(Shown(form));
+
+                Ui.AnswerMessageBox(texts, DialogResult.No);   // do not save the changed settings first
+                Ui.AnswerFileDialog(csv);
+                Ui.Find<Button>(form, "button_Load").PerformClick();
+                shown.Add(Shown(form));
+            });
+
+            Assert.Equal(Expected, shown[0]);
+            Assert.Equal("Mon  Sat  Holiday 0 January 01", shown[1]);
+            Assert.Equal(Expected, shown[2]);
+            string[] lines = File.ReadAllLines(csv);
+            Assert.Contains(lines, l => l.StartsWith("1,") && l.Contains("08:00,17:30,True,True,True,True,True,False,False"));
+        }
+
+        [Fact]
+        public void WriteToDrive_ThenNewWindowReadsSameTimersAndHoliday()
+        {
+            var shown = new List<string>();
+            var texts = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                ScheduleForm form = Open(main);
+                SetTimer1(form);
+                SetHoliday3May(form);
+                Ui.AnswerMessageBox(texts, DialogResult.OK);
+                Ui.Find<Button>(form, "button_Write").PerformClick();
+                Button ok = null;
+                Ui.WaitUntil(() => (ok = Application.OpenForms.OfType<InverterWritingForm>().Select(f => Ui.Find<Button>(f, "button_OK")).FirstOrDefault(b => b.Enabled)) != null);
+                ok.PerformClick();
+                form.Close();
+                Ui.WaitUntil(() => form.IsDisposed);
+
+                form = Open(main);
+                shown.Add(Shown(form));
+                Ui.AnswerMessageBox(texts, DialogResult.OK);
+                Ui.Find<Button>(form, "button_ReadInverter").PerformClick();
+                Ui.WaitUntil(() => (ok = Application.OpenForms.OfType<InverterWritingForm>().Select(f => Ui.Find<Button>(f, "button_OK")).FirstOrDefault(b => b.Enabled)) != null);
+                ok.PerformClick();
+                shown.Add(Shown(form));
+                form.Close();
+            });
+
+            Assert.Equal("Mon  Sat  Holiday 0 January 01", shown[0]);
+            Assert.Equal(Expected, shown[1]);
+            Assert.Equal(2, texts.Count);
+        }
+
+        [Fact]
+        public void CsvWithInvalidTime_GetsOpenErrorAndKeepsSettings()
+        {
+            string dir = Ui.TempDir();
+            string csv = Path.Combine(dir, "bad.csv");
+            var texts = new List<string>();
+            string shown = null;
+            Ui.RunProgram(main =>
+            {
+                ScheduleForm form = Open(main);
+                SetTimer1(form);
+                SetHoliday3May(form);
+                Ui.AnswerFileDialog(csv);
+                Ui.Find<Button>(form, "button_Save").PerformClick();
+                File.WriteAllLines(csv, File.ReadAllLines(csv).Select(l => l.Replace("17:30", "25:90")));
+
+                Ui.AnswerMessageBox(texts, DialogResult.No);
+                Ui.AnswerFileDialog(csv);
+                Ui.AnswerMessageBox(texts);
+                Ui.Find<Button>(form, "button_Load").PerformClick();
+                shown = Shown(form);
+            });
+
+            Assert.Equal(2, texts.Count);
+            Assert.Equal(ALRIRIO.Properties.Resources.Schedule_CSVOpenError, texts[1]);
+            Assert.Equal(Expected, shown);
+        }
+    }
+}
