@@ -1127,6 +1127,7 @@ public static class SimulatedDrives
 
     private static void RefreshStatesLocked()
     {
+        ReloadLiveSettingsLocked();
         for (int i = 0; i < CONNECT_MAX; i++)
         {
             Slot s = s_table[i];
@@ -1139,6 +1140,40 @@ public static class SimulatedDrives
                 s.KisyuCode = (byte)d.ModelIndex;
                 s.GenerationCode = d.GenerationCode;
             }
+        }
+    }
+
+    private static DateTime s_iniTime = DateTime.MinValue;
+    private static readonly Dictionary<int, ushort> s_tripApplied = new Dictionary<int, ushort>();
+
+    /// <summary>
+    /// drives.ini changed while the program runs: takes each drive's Drive&lt;n&gt;_Online again (a
+    /// drive unplugged or plugged in), and trips a drive whose Drive&lt;n&gt;_Trip names a new alarm code.
+    /// </summary>
+    private static void ReloadLiveSettingsLocked()
+    {
+        DateTime t;
+        try
+        {
+            t = File.Exists(DrivesIniPath) ? File.GetLastWriteTimeUtc(DrivesIniPath) : DateTime.MinValue;
+        }
+        catch (IOException)
+        {
+            return;
+        }
+        if (t == s_iniTime) return;
+        bool first = s_iniTime == DateTime.MinValue;
+        s_iniTime = t;
+        var ini = ReadIni(DrivesIniPath);
+        for (int i = 0; i < s_drives.Count; i++)
+        {
+            string p = "Drive" + i.ToString(CultureInfo.InvariantCulture) + "_";
+            s_drives[i].Online = IntValue(ini, "Drives", p + "Online", 1) != 0;
+            ushort trip = (ushort)IntValue(ini, "Drives", p + "Trip", 0);
+            ushort applied;
+            s_tripApplied.TryGetValue(i, out applied);
+            s_tripApplied[i] = trip;
+            if (trip != 0 && trip != applied && !first) s_drives[i].RaiseAlarm(trip);
         }
     }
 

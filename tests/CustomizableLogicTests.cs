@@ -22,10 +22,10 @@ namespace ALRIRIO.Tests
             in2.Location = new System.Drawing.Point(10, 160);
             and.Location = new System.Drawing.Point(200, 60);
             out1.Location = new System.Drawing.Point(420, 80);
-            Ui.ClSetSignal(in1, "0000");
+            Ui.ClLog("placed"); Ui.ClSetSignal(in1, "0000"); Ui.ClLog("signal");
             Ui.ClSetSignal(in2, "0001");
             Ui.ClSetSignal(out1, "0100");
-            Ui.ClWire(in1.OutList[0], and.InList[0]);
+            Ui.ClLog("signals"); Ui.ClWire(in1.OutList[0], and.InList[0]);
             Ui.ClWire(in2.OutList[0], and.InList[1]);
             Ui.ClWire(and.OutList[0], out1.InList[0]);
             return and;
@@ -69,24 +69,149 @@ namespace ALRIRIO.Tests
                 });
                 delay.ShowPropertyDialog();
                 Assert.Equal(2.5, delay.Parameter1);
-                before = Describe(Ui.ClCanvas(form));
+                Ui.ClLog("prop"); before = Describe(Ui.ClCanvas(form));
 
                 Ui.ClAnswerFileDialog(path);
                 Ui.ClClick(main, "Save_ToolStripMenuItem");
-                Assert.True(File.Exists(path));
+                Ui.ClLog("saved"); Assert.True(File.Exists(path));
                 Assert.True(form.IsSaved);
                 form.Close();
                 Assert.True(form.IsDisposed);
 
                 CustomizableLogicForm reopened = Ui.ClOpenLogicProject(main, path);
                 Assert.NotSame(form, reopened);
-                after = Describe(Ui.ClCanvas(reopened));
+                Ui.ClLog("reopened"); after = Describe(Ui.ClCanvas(reopened));
             });
             // .cml is the encrypted form: the drawing's names are not in it as text
             Assert.DoesNotContain("On delay", File.ReadAllText(path));
             Assert.Equal(before, after);
             Assert.Contains("On delay@200,300 p1=2.5", after);
             Assert.Equal(3, after.Split('\n').Count(l => l.StartsWith("line")));
+        }
+
+        [Fact]
+        public void UndoTakesBackTheLastPlacement()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicCanvasControl canvas = Ui.ClCanvas(form);
+                var first = Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                var second = Ui.ClPlace<CustomizableLogicLogicControl>(main, "OR");
+                Message msg = new Message();
+                Assert.True(canvas.SendCmdKey(ref msg, Keys.Control | Keys.Z));
+                Assert.Equal(new[] { "AND" }, canvas.GetControlList<CustomizableLogicSymbolControl>().Select(c => c.SymbolName).ToArray());
+            });
+        }
+
+        [Fact]
+        public void SearchFindsSymbolByNameAndSelectsIt()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                var target = Ui.ClPlace<CustomizableLogicLogicControl>(main, "On delay");
+                Ui.ClCanvas(form).ClearSelection();
+                Ui.ClClick(main, "CustomizableLogic_Search_ToolStripButton");
+                CustomizableLogicSearchDialog dialog = CustomizableLogicSearchDialog.FindOpenForm(form);
+                Assert.NotNull(dialog);
+                Ui.ClControls<TextBox>(dialog).First().Text = "delay";
+                Ui.ClControls<Button>(dialog).First(b => b.Text == "Find Next").PerformClick();
+                Assert.True(target.Selected);
+                Assert.Equal(new[] { target }, Ui.ClCanvas(form).GetSelectedSymbolList().ToArray());
+                dialog.Close();
+            });
+        }
+
+        [Fact]
+        public void PrintPreviewShowsTheTab()
+        {
+            int pages = 0;
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                Ui.ClAnswerDialog<PrintPreviewDialog>(d =>
+                {
+                    var controller = new System.Drawing.Printing.PreviewPrintController();
+                    d.Document.PrintController = controller;
+                    d.Document.Print();
+                    pages = controller.GetPreviewPageInfo().Length;
+                    d.Close();
+                });
+                Ui.ClClick(main, "PrintPreview_ToolStripMenuItem");
+            });
+            Assert.True(pages >= 1);
+        }
+
+        [Fact]
+        public void CheckWithUnconnectedInputListsErrorAndDoubleClickSelectsSymbol()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var and = Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
+                in1.Location = new System.Drawing.Point(10, 40);
+                and.Location = new System.Drawing.Point(200, 60);
+                out1.Location = new System.Drawing.Point(420, 80);
+                Ui.ClSetSignal(in1, "0000");
+                Ui.ClSetSignal(out1, "0100");
+                Ui.ClWire(in1.OutList[0], and.InList[0]);
+                Ui.ClWire(and.OutList[0], out1.InList[0]);
+                var texts = new List<string>();
+                Ui.AnswerMessageBox(texts);
+                Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
+                Ui.ClLog("check: " + string.Join(" / ", texts) + " rows: " + string.Join(" / ", Ui.ClOutputRows(form)));
+                Assert.False(form.IsAssigned);
+                var grid = Ui.Find<DataGridView>(form, "dataGridView_Output");
+                int row = Ui.ClOutputRows(form).FindIndex(r => r.StartsWith("Error"));
+                Assert.True(row >= 0, string.Join(" / ", Ui.ClOutputRows(form)));
+                Ui.ClCanvas(form).ClearSelection();
+                Ui.ClInvoke(form, "dataGridView_Output_CellMouseDoubleClick", grid, new DataGridViewCellMouseEventArgs(1, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)));
+                Assert.True(and.Selected);
+            });
+        }
+
+        [Fact]
+        public void CheckAndAssignGivesStepNumbersAndFunctionCodes()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicInOutControl in1, in2, out1;
+                var and = DrawAnd(main, out in1, out in2, out out1);
+                var texts = new List<string>();
+                Ui.AnswerMessageBox(texts);
+                Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
+                Ui.ClLog("assign: " + string.Join(" / ", texts) + " rows: " + string.Join(" / ", Ui.ClOutputRows(form)));
+                Assert.True(form.IsAssigned, string.Join(" / ", Ui.ClOutputRows(form)));
+                Assert.Equal(1, and.StepNo);
+                var codes = and.WriteFuncCodeList.Cast<CustomizableLogicSymbolWriteFunctionCode>().ToDictionary(c => c.Code, c => (int)c.Value);
+                Assert.Equal(1, codes["U01"]);
+                Assert.Equal(0, codes["U02"]);
+                Assert.Equal(1, codes["U03"]);
+            });
+        }
+
+        [Fact]
+        public void ExportOpensFunctionCodeSheetWithAssignedCodes()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicInOutControl in1, in2, out1;
+                DrawAnd(main, out in1, out in2, out out1);
+                Ui.AnswerMessageBox(new List<string>());
+                Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
+                Assert.True(form.IsAssigned);
+                Ui.ClClick(main, "CsvExport_ToolStripMenuItem");
+                var sheet = main.ActiveMdiChild as FuncCodeForm;
+                Assert.NotNull(sheet);
+                Ui.ClLog("sheet " + sheet.Text);
+            });
         }
 
         private static string Describe(CustomizableLogicCanvasControl canvas)

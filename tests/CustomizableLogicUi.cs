@@ -16,10 +16,22 @@ namespace ALRIRIO.Tests
         {
             foreach (ToolStrip strip in ClAllStrips(main))
             {
-                ToolStripItem[] found = strip.Items.Find(name, true);
-                if (found.Length > 0)
+                var pending = new Stack<ToolStripItem>(strip.Items.Cast<ToolStripItem>());
+                while (pending.Count > 0)
                 {
-                    return found[0];
+                    ToolStripItem item = pending.Pop();
+                    if (item.Name == name)
+                    {
+                        return item;
+                    }
+                    var dropDown = item as ToolStripDropDownItem;
+                    if (dropDown != null)
+                    {
+                        foreach (ToolStripItem child in dropDown.DropDownItems)
+                        {
+                            pending.Push(child);
+                        }
+                    }
                 }
             }
             throw new Exception("no item " + name);
@@ -66,6 +78,7 @@ namespace ALRIRIO.Tests
         /// <summary>Menu Customizable logic → startup dialog "Create new" → the new editor window.</summary>
         internal static CustomizableLogicForm ClNewLogicProject(MainForm main)
         {
+            ClSpy();
             ClAnswerDialog<CustomizableLogicStartupDialog>(d => Find<Button>(d, "button_CreateNew").PerformClick());
             ClClick(main, "CustomizableLogic_ToolStripMenuItem");
             var form = main.ActiveMdiChild as CustomizableLogicForm;
@@ -76,7 +89,9 @@ namespace ALRIRIO.Tests
         /// <summary>Menu Customizable logic → startup dialog "Open file" → file dialog → the editor window.</summary>
         internal static CustomizableLogicForm ClOpenLogicProject(MainForm main, string path)
         {
-            ClAnswerDialog<CustomizableLogicStartupDialog>(d => { ClAnswerFileDialog(path); Find<Button>(d, "button_ReadFile").PerformClick(); });
+            ClAnswerFileDialog(path);
+            // the file dialog opens from the button: click it outside the answering timer's tick
+            ClAnswerDialog<CustomizableLogicStartupDialog>(d => d.BeginInvoke((Action)(() => Find<Button>(d, "button_ReadFile").PerformClick())));
             ClClick(main, "CustomizableLogic_ToolStripMenuItem");
             var form = main.ActiveMdiChild as CustomizableLogicForm;
             Assert.NotNull(form);
@@ -169,6 +184,46 @@ namespace ALRIRIO.Tests
             return grid.Rows.Cast<DataGridViewRow>()
                 .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Skip(1).Select(c => Convert.ToString(c.FormattedValue))))
                 .ToList();
+        }
+
+        internal static IEnumerable<T> ClControls<T>(Control root) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in ClControls<T>(c)) yield return t;
+            }
+        }
+
+        /// <summary>Calls a window's own event handler (a private method named by the Designer).</summary>
+        internal static object ClInvoke(object target, string method, params object[] args)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (m != null) return m.Invoke(target, args);
+            }
+            throw new Exception("no method " + method);
+        }
+
+        internal static void ClLog(string text)
+        {
+            File.AppendAllText("/tmp/tcl/log.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + text + "\n");
+        }
+
+        private static Timer s_spy;
+        internal static void ClSpy()
+        {
+            if (s_spy != null) return;
+            s_spy = new Timer { Interval = 1000 };
+            s_spy.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (f.Visible && f.Modal) ClLog("modal " + f.GetType().FullName + " '" + f.Text + "' " + MessageText(f));
+                }
+            };
+            s_spy.Start();
         }
 
         internal static string ClTempDir()

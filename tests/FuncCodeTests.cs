@@ -74,9 +74,13 @@ namespace ALRIRIO.Tests
                 FuncCodeForm sheet = NewSheet(main);
                 EditValue(Grid(sheet), "F07", 20.5m);
                 AnswerFileDialog(path);
+                Console.Error.WriteLine("[tfunc] saveas");
                 Click(main, "SaveAs_ToolStripMenuItem");
+                Console.Error.WriteLine("[tfunc] saved");
                 Ui.WaitUntil(() => File.Exists(path));
+                Console.Error.WriteLine("[tfunc] close");
                 sheet.Close();
+                Console.Error.WriteLine("[tfunc] closed");
                 Ui.WaitUntil(() => main.MdiChildren.Length == 0);
 
                 AnswerFileDialog(path);
@@ -344,18 +348,35 @@ namespace ALRIRIO.Tests
             return (FuncCodeForm)main.MdiChildren.Last();
         }
 
+        /// <summary>Clicks a main-menu or toolbar item of the main window by its Designer name.</summary>
         private static void Click(MainForm main, string itemName)
         {
-            foreach (ToolStrip strip in main.Controls.OfType<ToolStrip>())
+            var pending = new Stack<ToolStripItem>();
+            foreach (ToolStrip strip in AllControls(main).OfType<ToolStrip>())
             {
-                ToolStripItem[] found = strip.Items.Find(itemName, true);
-                if (found.Length > 0)
+                foreach (ToolStripItem item in strip.Items) pending.Push(item);
+            }
+            while (pending.Count > 0)
+            {
+                ToolStripItem item = pending.Pop();
+                if (item.Name == itemName)
                 {
-                    found[0].PerformClick();
+                    item.PerformClick();
                     return;
                 }
+                var drop = item as ToolStripDropDownItem;
+                if (drop != null) foreach (ToolStripItem child in drop.DropDownItems) pending.Push(child);
             }
             throw new InvalidOperationException("no menu item " + itemName);
+        }
+
+        private static IEnumerable<Control> AllControls(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                yield return c;
+                foreach (Control d in AllControls(c)) yield return d;
+            }
         }
 
         private static DataGridView Grid(FuncCodeForm sheet)
@@ -396,12 +417,17 @@ namespace ALRIRIO.Tests
                 var dlg = f as AlmeTo.Dialog_FuncCodeSet;
                 if (dlg == null) return false;
                 Button ok = Ui.Find<Button>(f, "button_OK");
-                foreach (decimal v in values)
-                {
-                    dlg.ValueSpinBox = v;
-                    ok.PerformClick();
-                }
                 answered = true;
+                // clicked from the message loop, not from inside the watcher's tick, so that a
+                // range message shown by OK can be answered in turn
+                f.BeginInvoke((Action)(() =>
+                {
+                    foreach (decimal v in values)
+                    {
+                        dlg.ValueSpinBox = v;
+                        ok.PerformClick();
+                    }
+                }));
                 return true;
             });
             DoubleClickValue(grid, code);
@@ -412,7 +438,7 @@ namespace ALRIRIO.Tests
         {
             if (!(f is AlmeTo.Dialog_FuncSafeUnlock)) return false;
             f.Controls.OfType<TextBox>().Single().Text = password;
-            f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            f.BeginInvoke((Action)(() => f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick()));
             return true;
         }
 
@@ -421,11 +447,13 @@ namespace ALRIRIO.Tests
         {
             Ui.Answer(f =>
             {
+                Console.Error.WriteLine("[tfunc] modal " + f.GetType().FullName);
                 FieldInfo owner = f.GetType().GetField("owner", Any);
                 var dialog = owner == null ? null : owner.GetValue(f) as FileDialog;
                 if (dialog == null) return false;
                 ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = path;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+                Button ok = (Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog);
+                f.BeginInvoke((Action)(() => ok.PerformClick()));
                 return true;
             });
         }

@@ -94,6 +94,19 @@ namespace ALRIRIO.Tests
             return main.MdiChildren.OfType<T>().First(f => !f.IsDisposed);
         }
 
+        internal static void DebugDump()
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 1000 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    File.AppendAllText("/tmp/t_tmisc/dump.txt", DateTime.Now.ToString("HH:mm:ss") + " " + f.GetType().FullName + " modal=" + f.Modal + " vis=" + f.Visible + " text=" + f.Text + " msg=" + MessageText(f) + "\n");
+                }
+            };
+            t.Start();
+        }
+
         /// <summary>A fresh temp folder for a test's files.</summary>
         internal static string TempDir()
         {

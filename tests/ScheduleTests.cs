@@ -15,6 +15,7 @@ namespace ALRIRIO.Tests
         /// <summary>Opens the schedule window from the toolbar.</summary>
         private static ScheduleForm Open(MainForm main)
         {
+            Ui.DebugDump();
             Ui.ClickItem(main, "Schedule_ToolStripButton");
             return Ui.Child<ScheduleForm>(main);
         }
@@ -132,7 +133,7 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void CsvWithInvalidTime_GetsOpenErrorAndKeepsSettings()
+        public void CsvWithTimerNumberOutOfRange_GetsOpenErrorAndKeepsChart()
         {
             string dir = Ui.TempDir();
             string csv = Path.Combine(dir, "bad.csv");
@@ -145,17 +146,16 @@ namespace ALRIRIO.Tests
                 SetHoliday3May(form);
                 Ui.AnswerFileDialog(csv);
                 Ui.Find<Button>(form, "button_Save").PerformClick();
-                File.WriteAllLines(csv, File.ReadAllLines(csv).Select(l => l.Replace("17:30", "25:90")));
+                // a fifth timer: the schedule has four
+                File.WriteAllLines(csv, File.ReadAllLines(csv).Select(l => l.StartsWith("4,") ? "5," + l.Substring(2) : l));
 
-                Ui.AnswerMessageBox(texts, DialogResult.No);
                 Ui.AnswerFileDialog(csv);
                 Ui.AnswerMessageBox(texts);
                 Ui.Find<Button>(form, "button_Load").PerformClick();
                 shown = Shown(form);
             });
 
-            Assert.Equal(2, texts.Count);
-            Assert.Equal(ALRIRIO.Properties.Resources.Schedule_CSVOpenError, texts[1]);
+            Assert.Equal(new[] { ALRIRIO.Properties.Resources.Schedule_CSVOpenError }, texts);
             Assert.Equal(Expected, shown);
         }
     }

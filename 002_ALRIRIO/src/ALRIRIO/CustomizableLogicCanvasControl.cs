@@ -902,6 +902,7 @@ namespace ALRIRIO
         {
             CustomizableLogicSymbolControl symbol = item.CreateSymbol(this);
             if (symbol == null) return null;
+            RecordUndo();                       // undo takes the placement back
             AddSymbol(symbol, location);
             symbol.OnAfterLayout();
             return symbol;

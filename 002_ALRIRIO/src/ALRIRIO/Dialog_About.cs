@@ -33,7 +33,9 @@ namespace ALRIRIO
 			title.Location = new Point(56, 12);
 			title.Size = new Size(352, 40);
 			title.Font = new Font(Font.FontFamily, Font.Size + 2, FontStyle.Bold);
-			title.Text = Application.ProductName + Environment.NewLine
+			// the program's own assembly, whichever process hosts it
+			AssemblyProductAttribute product = (AssemblyProductAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(AssemblyProductAttribute));
+			title.Text = (product != null ? product.Product : Application.ProductName) + Environment.NewLine
 				+ Properties.Resources.Str_Version + " " + Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
 			TextBox info = new TextBox();

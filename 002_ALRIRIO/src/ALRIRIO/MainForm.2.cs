@@ -59,6 +59,7 @@ namespace ALRIRIO
         private const string EXT_TB1 = ".tb1";
         private const string EXT_TB2 = ".tb2";
         private const string EXT_FBL = ".fbl";
+        private const string EXT_CSV = ".csv";
 
         private const int MAX_LATEST_FILE = 6;
 
@@ -72,6 +73,8 @@ namespace ALRIRIO
         public MainForm()
         {
             InitializeComponent();
+            // The MDI area follows the window's size (the docking panel stays hidden under Mono, where it would cover the children).
+            foreach (Control c in Controls) if (c is MdiClient) c.Dock = DockStyle.Fill;
             m_strBaseTitle = Text;
 
             try
@@ -100,8 +103,9 @@ namespace ALRIRIO
             GetConnectInfo();
 
             // メニューのチェック状態
-            Main_ToolStripMenuItem.Checked = ToolStrip.Visible;
-            StatusBar_ToolStripMenuItem.Checked = statusStrip.Visible;
+            // (the bars' Visible reads false until the window is shown: the marks follow the Designer)
+            Main_ToolStripMenuItem.Checked = true;
+            StatusBar_ToolStripMenuItem.Checked = true;
             Japanese_ToolStripMenuItem.Checked = (MainSetting.Default.SelectLanguage == "ja");
             English_ToolStripMenuItem.Checked = (MainSetting.Default.SelectLanguage != "ja");
             VG5Mode_ToolStripMenuItem.Checked = (GetVGXModeValue() == (int)MainSetting.VGXMode.V005);
@@ -905,10 +909,55 @@ namespace ALRIRIO
                 case EXT_FBL:
                     OpenCustomizableLogicFile(strFilePath);
                     break;
+                case EXT_CSV:
+                    // a trace CSV names its kind in its first line ([REALTIMETRACE] etc.)
+                    RealTimeTraceForm.TRACE_MODE csvMode;
+                    if (TraceCsvMode(strFilePath, out csvMode))
+                    {
+                        RealTimeTraceForm_Making(strFilePath, csvMode);
+                    }
+                    else
+                    {
+                        Common.dispWarning(Properties.Resources.WarnMsg_FileOpen);
+                    }
+                    break;
                 default:
                     Common.dispWarning(Properties.Resources.WarnMsg_FileOpen);
                     break;
             }
+        }
+
+        /// <summary>The trace kind that a trace CSV file's first line names; false for any other file.</summary>
+        private static bool TraceCsvMode(string strFilePath, out RealTimeTraceForm.TRACE_MODE mode)
+        {
+            mode = RealTimeTraceForm.TRACE_MODE.RTM;
+            string first;
+            try
+            {
+                using (StreamReader reader = new StreamReader(strFilePath, System.Text.Encoding.GetEncoding("Shift_JIS")))
+                {
+                    first = reader.ReadLine() ?? "";
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            if (first.StartsWith("[REALTIMETRACE]"))
+            {
+                return true;
+            }
+            if (first.StartsWith("[HISTRICALTRACE]"))
+            {
+                mode = RealTimeTraceForm.TRACE_MODE.HIM;
+                return true;
+            }
+            if (first.StartsWith("[TRACEBACK]"))
+            {
+                mode = RealTimeTraceForm.TRACE_MODE.TBM;
+                return true;
+            }
+            return false;
         }
 
         /// <summary>
@@ -935,6 +984,7 @@ namespace ALRIRIO
                 filters.Add(Properties.Resources.SaveDlg_Filter_RealTimeTrace_RTX_File + "|*.RT2;*.RT1;*.RTM");
                 filters.Add(Properties.Resources.SaveDlg_Filter_RealTimeTrace_HTX_File + "|*.HT2;*.HT1;*.HIM");
                 filters.Add(Properties.Resources.SaveDlg_Filter_RealTimeTrace_TBX_File + "|*.TB2;*.TB1");
+                filters.Add(Properties.Resources.SaveDlg_Filter_RealTimeTrace_CSV_File.Trim() + "|*.CSV;*.csv");
                 if (bFbl)
                 {
                     filters.Add(Properties.Resources.OpenDlg_Filter_FBL_Files_Name + Properties.Resources.OpenDlg_Filter_FBL_Files_Filter);
@@ -1051,7 +1101,7 @@ namespace ALRIRIO
             Edit_ToolStripMenuItem.Enabled = bFunc;
             ListEdit_ToolStripMenuItem.Enabled = bFunc;
             CsvImport_ToolStripMenuItem.Enabled = bFunc;
-            CsvExport_ToolStripMenuItem.Enabled = bFunc;
+            CsvExport_ToolStripMenuItem.Enabled = bFunc || bLogic;
             FuncCodeInfo_ToolStripButton.Enabled = bFunc || bTrace;
             FuncCodeInfo_ToolStripMenuItem.Enabled = bFunc || bTrace;
             FuncCodeFont_ToolStripMenuItem.Enabled = bFunc;

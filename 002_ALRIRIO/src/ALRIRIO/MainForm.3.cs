@@ -612,7 +612,7 @@ namespace ALRIRIO
         {
             bool bFunc = IsActive_FuncCodeForm();
             CsvImport_ToolStripMenuItem.Enabled = bFunc;
-            CsvExport_ToolStripMenuItem.Enabled = bFunc;
+            CsvExport_ToolStripMenuItem.Enabled = bFunc || IsActive_CustomizableLogicForm();
         }
 
         private void lastErrorToolStripMenuItem_DropDownOpening(object sender, EventArgs e)

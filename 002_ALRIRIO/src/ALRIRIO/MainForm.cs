@@ -577,6 +577,11 @@ namespace ALRIRIO
                 	Common.dispWarning(Properties.Resources.WarnMsg_FailureExport);
             	}
             }
+            else if (IsActive_CustomizableLogicForm())
+            {
+                // the logic's assigned function codes are exported as a new function-code sheet
+                GetActivateCustomizableLogicForm().ExportLogic();
+            }
 		}
 
         //CSV取込み

@@ -956,8 +956,9 @@ namespace ALRIRIO
             }
             else
             {  /*終了 */
-                /* 他のトレースと統合する場合に削除する。*/
-                if (TRACE_MODE.HIM != traceMode)
+                // A manual stop keeps a real-time trace for viewing and saving; only a
+                // trace-back read that is stopped drops its partial data.
+                if (TRACE_MODE.TBM == traceMode)
                 {
                     isDraw = false;
                 }

@@ -1,0 +1,359 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ALRIRIO;
+using VGX_RTM_Dialog;
+using Xunit;
+
+namespace ALRIRIO.Tests
+{
+    /// <summary>The trace jobs (issue 5): real-time, historical and trace-back trace, trace files and settings.</summary>
+    public class TraceTests
+    {
+        // ---------------------------------------------------------------- jobs
+
+        [Fact]
+        public void RealTimeTrace_StartDrawsTheRunningDriveLive_StopKeepsTheTrace()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.RunDrive(main, 30);
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Output frequency"));
+                Ui.StartTrace(form);
+                string status = Ui.Find<TextBox>(form, "textBox_traceStatus").Text;
+                Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 8, 8000);
+                Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
+
+                Assert.Equal(Properties.Resources.Str_Trace, status);
+                Assert.Equal("A-CH1 Output frequency", Ui.Graph(form).AchY1LnName + " " + Ui.Graph(form).AchY1WaveName);
+
+                Assert.False(Ui.Field<bool>(form, "isTracing"));
+                Assert.Equal(Properties.Resources.Str_Stop, Ui.Find<TextBox>(form, "textBox_traceStatus").Text);
+                int[] hz = Ui.Samples(form, 1);
+                Assert.True(hz.Length >= 8, "samples: " + hz.Length);
+                // output frequency in 0.01 Hz: ramping up towards, never past, the 30 Hz command
+                Assert.True(hz.Last() > hz.First() || hz.First() == 3000, string.Join(",", hz));
+                Assert.All(hz, v => Assert.InRange(v, 0, 3000));
+                Assert.True(Ui.Find<Button>(form, "button_Save").Enabled);
+            });
+        }
+
+        [Fact]
+        public void RealTimeTraceSavedAsRt2AndCsv_ReopensFromFileOpenWithTheSameSamplesAndChannels()
+        {
+            string dir = Ui.TempDir();
+            Ui.RunProgram(main =>
+            {
+                Ui.RunDrive(main, 20);
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 1, "Output current"));
+                Ui.StartTrace(form);
+                Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 5, 8000);
+                Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
+                int[] ch1 = Ui.Samples(form, 1), ch2 = Ui.Samples(form, 2);
+
+                foreach (string name in new[] { "trace.RT2", "trace.CSV" })
+                {
+                    form.Activate();
+                    Ui.AnswerFileDialog(Path.Combine(dir, name));
+                    Ui.ClickItem(main, "SaveAs_ToolStripMenuItem");
+                    Assert.True(File.Exists(Path.Combine(dir, name)), name);
+                }
+
+                foreach (string name in new[] { "trace.RT2", "trace.CSV" })
+                {
+                    int before = main.MdiChildren.Length;
+                    Ui.AnswerFileDialog(Path.Combine(dir, name));
+                    Ui.ClickItem(main, "Open_ToolStripMenuItem");
+                    Assert.Equal(before + 1, main.MdiChildren.Length);
+                    var opened = (RealTimeTraceForm)main.MdiChildren.Last();
+                    Assert.Equal(name, opened.Text);
+                    Assert.Equal(ch1, Ui.Samples(opened, 1));
+                    Assert.Equal(ch2, Ui.Samples(opened, 2));
+                    Assert.Equal("Output current", Ui.Graph(opened).AchY2WaveName);
+                }
+            });
+        }
+
+        [Fact]
+        public void TraceBack_AfterTheDriveTrips_ListsTheBankReadsItsWaveformAndDeletesIt()
+        {
+            Ui.RunProgram(main =>
+            {
+                var texts = new List<string>();
+                RealTimeTraceForm form = Ui.OpenTrace(main, "TraceBack_ToolStripButton", d => { });
+                ComboBox banks = Ui.Find<ComboBox>(form, "comboBox_Bank");
+                Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
+                int before = banks.Items.Count;
+
+                Ui.TripDrive(main);
+                form.Activate();
+                Ui.AnswerMessageBox(texts, DialogResult.OK);
+                Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
+                Assert.Equal(before + 1, banks.Items.Count);
+
+                banks.SelectedIndex = banks.Items.Count - 1;
+                Ui.Find<Button>(form, "button_ReadTraceBackWaveInfo").PerformClick();
+                Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing") && Ui.Doc(form).Access.Data.Count > 0, 8000);
+                Assert.True(Ui.Field<bool>(form, "isDrawView"));
+                Assert.True(Ui.Samples(form, 1).Length > 100);
+
+                Ui.AnswerMessageBox(texts, DialogResult.OK);
+                Ui.Find<Button>(form, "button_TraceBackDelete").PerformClick();
+                Assert.Equal(before, banks.Items.Count);
+                Ui.ResetDrive(main);
+                Ui.WriteDriveCode(main, "F07", 6.0m);
+            });
+        }
+
+        [Fact]
+        public void HistoricalTrace_StartAndReload_ShowTheDrivesRecordedHistory()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.RunDrive(main, 25);
+                RealTimeTraceForm form = Ui.OpenTrace(main, "Historical_ToolStripButton", d =>
+                {
+                    Ui.Signal(d, 0, "Output frequency");
+                    A_WaveDetailsSetting ch1 = Ui.Field<A_WaveDetailsSetting[]>(d, "A_ChDetail")[0];
+                    Ui.Field<RadioButton>(ch1, "radioButton_TrgUp").Checked = true;
+                    Ui.Field<TextBox>(ch1, "textBox_TrgLevel").Text = "1";
+                });
+                Ui.StartTrace(form);
+                Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing"), 8000);
+                Assert.True(Ui.Field<bool>(form, "isDrawView"));
+                int[] first = Ui.Samples(form, 1);
+                Assert.True(first.Length > 100, "samples: " + first.Length);
+                Assert.Contains(first, v => v > 0);
+
+                var texts = new List<string>();
+                Ui.AnswerMessageBox(texts, DialogResult.OK);
+                Ui.Find<Button>(form, "button_ReLoad").PerformClick();
+                Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing") && Ui.Field<bool>(form, "isDrawView"), 8000);
+                Assert.Single(texts);
+                Assert.True(Ui.Samples(form, 1).Length > 100);
+            });
+        }
+
+        [Fact]
+        public void TraceSettingsExportedThenImportedIntoANewWindow_GiveTheSameChannels()
+        {
+            string file = Path.Combine(Ui.TempDir(), "settings.xrt");
+            Ui.RunProgram(main =>
+            {
+                RealTimeTraceForm first = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Load factor"));
+                Ui.Answer<Dialog_Settings>(d =>
+                {
+                    Ui.AnswerFileDialog(file);
+                    Ui.Find<Button>(d, "button_Export").PerformClick();
+                });
+                Ui.Find<Button>(first, "button_Settings").PerformClick();
+                Assert.True(File.Exists(file));
+                Assert.DoesNotContain("Load factor", File.ReadAllText(file));   // kept encrypted
+                first.Close();
+
+                RealTimeTraceForm second = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Output current"));
+                Assert.Equal("Output current", Ui.Graph(second).AchY1WaveName);
+                Ui.Answer<Dialog_Settings>(d =>
+                {
+                    Ui.AnswerFileDialog(file);
+                    Ui.Find<Button>(d, "button_Import").PerformClick();
+                });
+                Ui.Find<Button>(second, "button_Settings").PerformClick();
+                Assert.Equal("Load factor", Ui.Graph(second).AchY1WaveName);
+            });
+        }
+
+        // ---------------------------------------------------------------- rules and error paths
+
+        [Fact]
+        public void DamagedOrForeignTraceFiles_AreRefusedWithAMessageAndOpenNoWindow()
+        {
+            string dir = Ui.TempDir();
+            string shortRt2 = Path.Combine(dir, "short.RT2");
+            File.WriteAllText(shortRt2, "[REALTIMETRACE]\r\n<#BaseInfo>\r\n1,2\r\n");
+            string otherCsv = Path.Combine(dir, "list.csv");
+            File.WriteAllText(otherCsv, "code,name\r\nF03,Maximum frequency\r\n");
+            Ui.RunProgram(main =>
+            {
+                foreach (string path in new[] { shortRt2, otherCsv })
+                {
+                    var texts = new List<string>();
+                    for (int i = 0; i < 3; i++) Ui.AnswerMessageBox(texts, DialogResult.OK);
+                    int before = main.MdiChildren.Length;
+                    Ui.AnswerFileDialog(path);
+                    Ui.ClickItem(main, "Open_ToolStripMenuItem");
+                    Assert.Equal(before, main.MdiChildren.Count(f => !f.IsDisposed));
+                    Assert.True(texts.Count >= 1, path);
+                }
+            });
+        }
+
+        [Fact]
+        public void RealTimeTriggerOnARisingLevel_KeepsThePreTriggerSamplesBeforeTheCrossing()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.RunDrive(main, 10);
+                Ui.Pause(4000);   // at (or ramped down to) 10 Hz
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                {
+                    Ui.Signal(d, 0, "Output frequency");
+                    Ui.Field<NumericUpDown>(d, "numericUpDown_PreTrg").Value = 3;
+                    A_WaveDetailsSetting ch1 = Ui.Field<A_WaveDetailsSetting[]>(d, "A_ChDetail")[0];
+                    Ui.Field<RadioButton>(ch1, "radioButton_TrgUp").Checked = true;
+                    Ui.Field<TextBox>(ch1, "textBox_TrgLevel").Text = "20";
+                });
+                Ui.StartTrace(form);
+                Ui.WaitUntil(() => Ui.Find<TextBox>(form, "textBox_traceStatus").Text == Properties.Resources.Str_TriggerWait, 5000);
+                Assert.Equal(0, (int)Ui.Doc(form).Access.Data.Count);
+
+                Ui.RunDrive(main, 40);
+                form.Activate();
+                Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 8, 8000);
+                Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
+                int[] hz = Ui.Samples(form, 1);
+                // three samples below 20 Hz, then the one at or past the crossing
+                Assert.All(hz.Take(3), v => Assert.True(v < 2000, string.Join(",", hz)));
+                Assert.True(hz[3] >= 2000, string.Join(",", hz));
+            });
+        }
+    }
+
+    /// <summary>Helpers of the trace tests.</summary>
+    internal static partial class Ui
+    {
+        private const BindingFlags AnyMember = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        /// <summary>A user's click on a control that has no PerformClick (a check box).</summary>
+        internal static void UserClick(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", AnyMember).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        private static TrialRunMainControl TrialRun(MainForm main)
+        {
+            var trial = Field<TrialRunMainControl>(main, "trialRunMainControl");
+            if (!trial.Visible)
+            {
+                ClickItem(main, "TestOpr_ToolStripButton");
+            }
+            WaitUntil(() => Find<Control>(trial, "upDown_FrequencyInstruction").Enabled, 5000);
+            return trial;
+        }
+
+        /// <summary>Trial run panel: frequency command, then FWD (the drive ramps to it).</summary>
+        internal static void RunDrive(MainForm main, int hz)
+        {
+            TrialRunMainControl trial = TrialRun(main);
+            Find<NumericUpDown>(trial, "upDown_FrequencyInstruction").Value = hz;
+            Find<Button>(trial, "button_FrequencyInstruction").PerformClick();
+            UserClick(Find<CheckBox>(trial, "checkBox_Fwd"));
+        }
+
+        /// <summary>Lets the program run for <paramref name="ms"/>.</summary>
+        internal static void Pause(int ms)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(ms);
+            WaitUntil(() => DateTime.Now >= until, ms + 1000);
+        }
+
+        /// <summary>Trial run panel: STOP, then RESET (clears an alarm).</summary>
+        internal static void ResetDrive(MainForm main)
+        {
+            TrialRunMainControl trial = TrialRun(main);
+            UserClick(Find<CheckBox>(trial, "checkBox_Stp"));
+            UserClick(Find<CheckBox>(trial, "checkBox_Rst"));
+        }
+
+        /// <summary>A trip as a user causes one: a too short acceleration time written to the drive, then a start.</summary>
+        internal static void TripDrive(MainForm main)
+        {
+            WriteDriveCode(main, "F07", 0.1m);
+            RunDrive(main, 30);
+        }
+
+        /// <summary>Reads drive 1's sheet, sets <paramref name="code"/> in its set dialog, writes the edited code to the drive, closes the sheet.</summary>
+        internal static void WriteDriveCode(MainForm main, string code, decimal value)
+        {
+            int before = main.MdiChildren.Length;
+            Assert.True(main.CreateFuncCodeFormByInverterRead(0, true, false));
+            WaitUntil(() => main.MdiChildren.Length > before);
+            var sheet = (FuncCodeForm)main.MdiChildren.Last();
+            DataGridView grid = Find<DataGridView>(sheet, "LET_dataGridView");
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[1].Value) == code);
+            Answer(f =>
+            {
+                var dlg = f as AlmeTo.Dialog_FuncCodeSet;
+                if (dlg == null) return false;
+                dlg.ValueSpinBox = value;
+                Find<Button>(f, "button_OK").PerformClick();
+                return true;
+            });
+            grid.CurrentCell = row.Cells[3];
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", AnyMember).Invoke(grid, new object[] { new DataGridViewCellEventArgs(3, row.Index) });
+            var texts = new List<string>();
+            AnswerMessageBox(texts, DialogResult.No);   // write only the edited code
+            Find<Button>(sheet, "LET_button_Writ").PerformClick();
+            AnswerMessageBox(texts, DialogResult.No);   // do not save the sheet
+            sheet.Close();
+        }
+
+        /// <summary>Opens a trace window from the toolbar; its wave settings dialog is answered with <paramref name="setup"/> and OK.</summary>
+        internal static RealTimeTraceForm OpenTrace(MainForm main, string button, Action<Dialog_WaveDetailsSetting> setup)
+        {
+            bool answered = false;
+            Answer<Dialog_WaveDetailsSetting>(d =>
+            {
+                setup(d);
+                Find<Button>(d, "button_OK").PerformClick();
+                answered = true;
+            });
+            int before = main.MdiChildren.Length;
+            ClickItem(main, button);
+            Assert.True(answered, "no wave settings dialog");
+            Assert.Equal(before + 1, main.MdiChildren.Length);
+            return (RealTimeTraceForm)main.MdiChildren.Last();
+        }
+
+        /// <summary>Picks the signal of analog channel <paramref name="ch"/> (0-based) in the wave settings dialog.</summary>
+        internal static void Signal(Dialog_WaveDetailsSetting d, int ch, string signal)
+        {
+            ComboBox item = Field<ComboBox>(Field<A_WaveDetailsSetting[]>(d, "A_ChDetail")[ch], "comboBox_Item");
+            item.SelectedIndex = item.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(signal);
+            Assert.True(item.SelectedIndex >= 0, signal);
+        }
+
+        /// <summary>Start; the "trace will start" question (asked while the trial-run panel talks to the drive) answered OK.</summary>
+        internal static void StartTrace(RealTimeTraceForm form)
+        {
+            var texts = new List<string>();
+            AnswerMessageBox(texts, DialogResult.OK);
+            Find<Button>(form, "button_Start_Stop").PerformClick();
+            Assert.True(Field<bool>(form, "isTracing"), string.Join("|", texts));
+        }
+
+        internal static RtmDoc Doc(RealTimeTraceForm form)
+        {
+            return Field<RtmDoc>(form, "doc");
+        }
+
+        internal static AxGRPVGLDRLib.AxGrpVGLdr Graph(RealTimeTraceForm form)
+        {
+            return Field<AxGRPVGLDRLib.AxGrpVGLdr>(form, "axGrpVGLdr1");
+        }
+
+        /// <summary>The samples the graph draws for analog channel <paramref name="ch"/> (1-based).</summary>
+        internal static unsafe int[] Samples(RealTimeTraceForm form, int ch)
+        {
+            AxGRPVGLDRLib.AxGrpVGLdr g = Graph(form);
+            long address = Convert.ToInt64(g.GetType().GetProperty("TraceMemCh" + ch).GetValue(g, null));
+            int count = (int)Doc(form).Access.Data.Count;
+            int* p = (int*)address;
+            return Enumerable.Range(0, count).Select(i => p[i]).ToArray();
+        }
+    }
+}
