@@ -54,10 +54,10 @@ internal static class ModelData
         {
             return false;
         }
-        var defaults = new Dictionary<string, ushort>(StringComparer.OrdinalIgnoreCase);
+        var defaults = new Dictionary<string, ushort>(StringComparer.Ordinal);
         var readOnly = new List<string>();
-        var steps = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
-        var ranges = new Dictionary<string, SimulatedDrive.CodeRange>(StringComparer.OrdinalIgnoreCase);
+        var steps = new Dictionary<string, double>(StringComparer.Ordinal);
+        var ranges = new Dictionary<string, SimulatedDrive.CodeRange>(StringComparer.Ordinal);
         try
         {
             foreach (string raw in File.ReadAllLines(path, Encoding.UTF8))

@@ -44,12 +44,12 @@ public enum DriveAccessResult
 public class SimulatedDrive
 {
     private readonly object m_lock = new object();
-    private readonly Dictionary<string, ushort> m_codes = new Dictionary<string, ushort>(StringComparer.OrdinalIgnoreCase);
-    private readonly HashSet<string> m_readOnly = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-    private readonly HashSet<string> m_defined = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-    private readonly HashSet<string> m_locked = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-    private readonly Dictionary<string, double> m_steps = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
-    private readonly Dictionary<string, CodeRange> m_ranges = new Dictionary<string, CodeRange>(StringComparer.OrdinalIgnoreCase);
+    private readonly Dictionary<string, ushort> m_codes = new Dictionary<string, ushort>(StringComparer.Ordinal);
+    private readonly HashSet<string> m_readOnly = new HashSet<string>(StringComparer.Ordinal);
+    private readonly HashSet<string> m_defined = new HashSet<string>(StringComparer.Ordinal);
+    private readonly HashSet<string> m_locked = new HashSet<string>(StringComparer.Ordinal);
+    private readonly Dictionary<string, double> m_steps = new Dictionary<string, double>(StringComparer.Ordinal);
+    private readonly Dictionary<string, CodeRange> m_ranges = new Dictionary<string, CodeRange>(StringComparer.Ordinal);
 
     /// <summary>Range of a code in its units, with the format and step that turn the word into a value.</summary>
     public class CodeRange
@@ -682,7 +682,7 @@ public static class SimulatedDrives
     private static readonly Slot[] s_table = new Slot[CONNECT_MAX];
     private static int s_tableCount;
     private static int s_target;            // slot index of the current target
-    private static readonly Dictionary<string, MonitorKind> s_monitor = new Dictionary<string, MonitorKind>(StringComparer.OrdinalIgnoreCase);
+    private static readonly Dictionary<string, MonitorKind> s_monitor = new Dictionary<string, MonitorKind>(StringComparer.Ordinal);
 
     // link state
     private static int s_linkType;

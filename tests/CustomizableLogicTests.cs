@@ -134,15 +134,24 @@ namespace ALRIRIO.Tests
                 Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
                 Ui.ClAnswerDialog<PrintPreviewDialog>(d =>
                 {
-                    var controller = new System.Drawing.Printing.PreviewPrintController();
-                    d.Document.PrintController = controller;
-                    d.Document.Print();
-                    pages = controller.GetPreviewPageInfo().Length;
+                    // no printer under the test display: the document's page handler draws into a bitmap
+                    using (var bitmap = new System.Drawing.Bitmap(1100, 850))
+                    using (var g = System.Drawing.Graphics.FromImage(bitmap))
+                    {
+                        g.Clear(System.Drawing.Color.White);
+                        var doc = d.Document;
+                        Ui.ClInvoke(doc, "OnBeginPrint", new System.Drawing.Printing.PrintEventArgs());
+                        var page = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(50, 50, 1000, 750), new System.Drawing.Rectangle(0, 0, 1100, 850), null);
+                        Ui.ClInvoke(doc, "OnPrintPage", page);
+                        for (int x = 0; x < bitmap.Width; x += 2)
+                            for (int y = 0; y < bitmap.Height; y += 2)
+                                if (bitmap.GetPixel(x, y).ToArgb() != System.Drawing.Color.White.ToArgb()) pages++;
+                    }
                     d.Close();
                 });
                 Ui.ClClick(main, "PrintPreview_ToolStripMenuItem");
             });
-            Assert.True(pages >= 1);
+            Assert.True(pages > 100, "drawn pixels: " + pages);
         }
 
         [Fact]
@@ -188,8 +197,10 @@ namespace ALRIRIO.Tests
                 Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
                 Ui.ClLog("assign: " + string.Join(" / ", texts) + " rows: " + string.Join(" / ", Ui.ClOutputRows(form)));
                 Assert.True(form.IsAssigned, string.Join(" / ", Ui.ClOutputRows(form)));
+                Ui.ClLog(Describe(Ui.ClCanvas(form)));
+                Ui.ClLog("step " + and.StepNo + " codes " + string.Join(",", and.WriteFuncCodeList.Cast<CustomizableLogicSymbolWriteFunctionCode>().Select(c => c.Code + "=" + c.Value)));
                 Assert.Equal(1, and.StepNo);
-                var codes = and.WriteFuncCodeList.Cast<CustomizableLogicSymbolWriteFunctionCode>().ToDictionary(c => c.Code, c => (int)c.Value);
+                var codes = and.WriteFuncCodeList.Cast<CustomizableLogicSymbolWriteFunctionCode>().Where(c => !string.IsNullOrEmpty(c.Code)).ToDictionary(c => c.Code, c => (int)c.Value);
                 Assert.Equal(1, codes["U01"]);
                 Assert.Equal(0, codes["U02"]);
                 Assert.Equal(1, codes["U03"]);
@@ -210,8 +221,174 @@ namespace ALRIRIO.Tests
                 Ui.ClClick(main, "CsvExport_ToolStripMenuItem");
                 var sheet = main.ActiveMdiChild as FuncCodeForm;
                 Assert.NotNull(sheet);
-                Ui.ClLog("sheet " + sheet.Text);
+                Assert.Equal(1, CodeOnSheet(sheet, "U01"));
+                Assert.Equal(0, CodeOnSheet(sheet, "U02"));
+                Assert.Equal(1, CodeOnSheet(sheet, "U03"));
             });
+        }
+
+        /// <summary>Input 0000 → On delay (time <paramref name="time"/>) → output 0100, checked and assigned (FunctionCode button).</summary>
+        private static CustomizableLogicLogicControl DrawAssignedDelay(MainForm main, CustomizableLogicForm form, decimal time)
+        {
+            var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+            var delay = Ui.ClPlace<CustomizableLogicLogicControl>(main, "On delay");
+            var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
+            in1.Location = new System.Drawing.Point(10, 40);
+            delay.Location = new System.Drawing.Point(200, 40);
+            out1.Location = new System.Drawing.Point(420, 40);
+            Ui.ClSetSignal(in1, "0000");
+            Ui.ClSetSignal(out1, "0100");
+            Ui.ClWire(in1.OutList[0], delay.InList[0]);
+            Ui.ClWire(delay.OutList[0], out1.InList[0]);
+            SetTime(delay, time);
+            Assign(main, form);
+            return delay;
+        }
+
+        private static void SetTime(CustomizableLogicLogicControl delay, decimal time)
+        {
+            Ui.ClAnswerDialog<CustomizableLogicLogicPropertyDialog>(d =>
+            {
+                d.Controls.OfType<CustomizableLogicParameterNumericUpDown>().First(c => c.Visible).Value = time;
+                d.AcceptButton.PerformClick();
+            });
+            delay.ShowPropertyDialog();
+        }
+
+        private static void Assign(MainForm main, CustomizableLogicForm form)
+        {
+            Ui.AnswerMessageBox(new List<string>());
+            Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
+            Assert.True(form.IsAssigned, string.Join(" / ", Ui.ClOutputRows(form)));
+        }
+
+        /// <summary>Write button → write dialog "Write" → its messages answered OK.</summary>
+        private static List<string> WriteToDrive(MainForm main)
+        {
+            var texts = new List<string>();
+            Ui.ClAnswerMessageBoxes(texts, 4);
+            Ui.ClAnswerDialog<CustomizableLogicInverterWriteDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "Write").PerformClick())));
+            Ui.ClClick(main, "CustomizableLogic_WriteToInverter_ToolStripButton");
+            Ui.ClLog("write: " + string.Join(" / ", texts));
+            return texts;
+        }
+
+        /// <summary>Compare button → "with the drive" → the result dialog's differing codes (and its CSV when a path is given).</summary>
+        private static List<string> CompareWithDrive(MainForm main, List<string> texts, string csvPath = null)
+        {
+            List<string> codes = null;
+            Ui.ClAnswerMessageBoxes(texts, 4);
+            Ui.ClAnswerDialog<CustomizableLogicCompareSelectDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick())));
+            Ui.ClAnswerDialog<CustomizableLogicCompareResultDialog>(d =>
+            {
+                codes = d.ClRows();
+                d.BeginInvoke((Action)(() =>
+                {
+                    if (csvPath != null)
+                    {
+                        Ui.ClAnswerFileDialog(csvPath);
+                        Ui.Find<Button>(d, "button_Save").PerformClick();
+                    }
+                    d.Close();
+                }));
+            });
+            Ui.ClClick(main, "CustomizableLogic_Compare_ToolStripButton");
+            Ui.ClLog("compare: " + string.Join(" / ", texts) + " codes " + (codes == null ? "none" : string.Join(",", codes)));
+            return codes;
+        }
+
+        private static ushort ReadFromDrive(string code)
+        {
+            var online = new CustomizableLogicOnline((short)1);
+            var funcCode = new PrdParaFuncCode(code);
+            Assert.True(online.ReadFunctionCode(funcCode, false));
+            return (ushort)funcCode.Value;
+        }
+
+        [Fact]
+        public void WriteToDriveThenCompareReportsNoDifference()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                DrawAssignedDelay(main, form, 3.5m);
+                WriteToDrive(main);
+                Assert.Equal(10, ReadFromDrive("U01"));
+                Assert.Equal(350, ReadFromDrive("U04"));
+                var codes = CompareWithDrive(main, new List<string>());
+                Assert.True(codes == null || codes.Count == 0, codes == null ? "" : string.Join(",", codes));
+            });
+        }
+
+        [Fact]
+        public void ChangedParameterIsTheOnlyDifferenceInCompareAndItsCsv()
+        {
+            string csv = Path.Combine(Ui.ClTempDir(), "compare.csv");
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var delay = DrawAssignedDelay(main, form, 1.5m);
+                WriteToDrive(main);
+                SetTime(delay, 4.25m);
+                Assign(main, form);
+                var codes = CompareWithDrive(main, new List<string>(), csv);
+                Assert.Equal(new[] { "U04" }, codes.ToArray());
+            });
+            string text = File.ReadAllText(csv);
+            Ui.ClLog("csv: " + text);
+            Assert.Contains("U04", text);
+            Assert.DoesNotContain("U01", text);
+        }
+
+        [Fact]
+        public void StartStopChangesTheDriveRunCode()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var texts = new List<string>();
+                int afterRun = -1;
+                Ui.ClAnswerMessageBoxes(texts, 4);
+                Ui.ClAnswerDialog<CustomizableLogicStartStopDialog>(d => d.BeginInvoke((Action)(() =>
+                {
+                    Ui.ClControls<Button>(d).First(b => b.Text == "Run").PerformClick();
+                    afterRun = ReadFromDrive("U00");
+                    Ui.ClControls<Button>(d).First(b => b.Text == "Stop").PerformClick();
+                    d.Close();
+                })));
+                Assert.Equal(0, ReadFromDrive("U00"));
+                Ui.ClClick(main, "CustomizableLogic_U00StartStop_ToolStripButton");
+                Ui.ClLog("startstop: " + string.Join(" / ", texts));
+                Assert.Equal(1, afterRun);
+                Assert.Equal(2, texts.Count);
+                Assert.Equal(0, ReadFromDrive("U00"));
+            });
+        }
+
+        [Fact]
+        public void MonitorStartsAndStops()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                DrawAssignedDelay(main, form, 2m);
+                WriteToDrive(main);
+                var texts = new List<string>();
+                Ui.ClAnswerMessageBoxes(texts, 4);
+                Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
+                Ui.ClLog("monitor: " + form.IsMonitoring + " " + string.Join(" / ", texts));
+                Assert.True(form.IsMonitoring);
+                System.Threading.Thread.Sleep(300);
+                Ui.WaitUntil(() => true, 500);
+                Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
+                Ui.WaitUntil(() => !form.IsMonitoring, 5000);
+            });
+        }
+
+        private static int CodeOnSheet(FuncCodeForm sheet, string code)
+        {
+            var collection = (WrapFuncCodeCollection)typeof(FuncCodeForm).GetField("funcCodeCollection", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(sheet);
+            return collection.getFuncCode(code).getValueUInt16();
         }
 
         private static string Describe(CustomizableLogicCanvasControl canvas)

@@ -78,7 +78,9 @@ namespace ALRIRIO.Tests
         /// <summary>Menu Customizable logic → startup dialog "Create new" → the new editor window.</summary>
         internal static CustomizableLogicForm ClNewLogicProject(MainForm main)
         {
+            ClFreshWatcher();
             ClSpy();
+            ClLog("new project");
             ClAnswerDialog<CustomizableLogicStartupDialog>(d => Find<Button>(d, "button_CreateNew").PerformClick());
             ClClick(main, "CustomizableLogic_ToolStripMenuItem");
             var form = main.ActiveMdiChild as CustomizableLogicForm;
@@ -126,11 +128,16 @@ namespace ALRIRIO.Tests
         internal static T ClPlace<T>(MainForm main, string caption) where T : CustomizableLogicSymbolControl
         {
             CustomizableLogicToolBox toolBox = CustomizableLogicToolBox.GetInstance();
+            if (toolBox != null && toolBox.Visible && toolBox.Project != main.ActiveMdiChild)
+            {
+                ClClick(main, "CustomizableLogic_ToolBox_ToolStripButton");     // hides it
+            }
             if (toolBox == null || !toolBox.Visible)
             {
                 ClClick(main, "CustomizableLogic_ToolBox_ToolStripButton");
                 toolBox = CustomizableLogicToolBox.GetInstance();
             }
+            ClLog("toolbox " + toolBox.Visible + " " + toolBox.IsDisposed + " " + caption);
             CustomizableLogicToolBoxItem item = ClToolBoxItems(toolBox).First(i => i.Caption == caption);
             return (T)item.PlaceOnActiveCanvas();
         }
@@ -206,9 +213,51 @@ namespace ALRIRIO.Tests
             throw new Exception("no method " + method);
         }
 
+        /// <summary>Answers the next <paramref name="count"/> message boxes with OK, noting their texts.</summary>
+        internal static void ClAnswerMessageBoxes(List<string> texts, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                AnswerMessageBox(texts);
+            }
+        }
+
+        /// <summary>The differing function codes listed by a compare result dialog.</summary>
+        internal static List<string> ClRows(this CustomizableLogicCompareResultDialog dialog)
+        {
+            var grid = Find<DataGridView>(dialog, "dataGridView");
+            var list = grid.DataSource as System.Collections.IEnumerable;
+            if (list == null) return new List<string>();
+            ClLog("rows: " + string.Join(", ", list.Cast<CustomizableLogicCompareResultItem>().Select(i => i.FunctionCode + " " + i.SourceDisplayValue + "/" + i.DestinationDisplayValue)));
+            return list.Cast<CustomizableLogicCompareResultItem>().Select(i => i.FunctionCode).ToList();
+        }
+
         internal static void ClLog(string text)
         {
             File.AppendAllText("/tmp/tcl/log.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + text + "\n");
+        }
+
+        /// <summary>
+        /// Ui.Answer's timer is made on the UI thread of the first program run in this process; each
+        /// RunProgram has a new UI thread, so the timer is made anew for it.
+        /// </summary>
+        internal static void ClFreshWatcher()
+        {
+            FieldInfo w = typeof(Ui).GetField("watcher", BindingFlags.Static | BindingFlags.NonPublic);
+            var timer = (Timer)w.GetValue(null);
+            if (timer != null)
+            {
+                timer.Stop();
+                w.SetValue(null, null);
+            }
+            // the tool box is a process-wide singleton made on the previous run's (ended) UI thread
+            FieldInfo tb = typeof(CustomizableLogicToolBox).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic);
+            tb.SetValue(null, null);
+            if (s_spy != null)
+            {
+                s_spy.Stop();
+                s_spy = null;
+            }
         }
 
         private static Timer s_spy;
@@ -220,7 +269,7 @@ namespace ALRIRIO.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    if (f.Visible && f.Modal) ClLog("modal " + f.GetType().FullName + " '" + f.Text + "' " + MessageText(f));
+                    if (f.Visible && f.Modal) ClLog("modal " + f.Modal + " " + f.GetType().FullName + " '" + f.Text + "' " + MessageText(f));
                 }
             };
             s_spy.Start();

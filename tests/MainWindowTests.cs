@@ -495,6 +495,20 @@ namespace ALRIRIO.Tests
         /// <summary>Ui.RunProgram, with the dialog watcher bound to this run's UI thread.</summary>
         private static void Run(Action<MainForm> body)
         {
+            var dbgDone = new ManualResetEvent(false);
+            new Thread(() =>
+            {
+                if (dbgDone.WaitOne(30000)) return;
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    try { Console.WriteLine("DBG open: " + f.GetType().FullName + " modal=" + f.Modal + " vis=" + f.Visible + " text=" + Ui.MessageText(f)); } catch (Exception ex) { Console.WriteLine("DBG " + ex.Message); }
+                }
+            }) { IsBackground = true }.Start();
+            try { RunInner(body); } finally { dbgDone.Set(); }
+        }
+
+        private static void RunInner(Action<MainForm> body)
+        {
             Ui.RunProgram(main =>
             {
                 Ui.UnbindWatcher();

@@ -94,11 +94,13 @@ namespace ALRIRIO.Tests
             return main.MdiChildren.OfType<T>().First(f => !f.IsDisposed);
         }
 
+        internal static List<string> DebugTexts = new List<string>();
         internal static void DebugDump()
         {
             var t = new System.Windows.Forms.Timer { Interval = 1000 };
             t.Tick += (s, e) =>
             {
+                File.AppendAllText("/tmp/t_tmisc/dump.txt", "texts: " + string.Join(" | ", DebugTexts) + "\n");
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     File.AppendAllText("/tmp/t_tmisc/dump.txt", DateTime.Now.ToString("HH:mm:ss") + " " + f.GetType().FullName + " modal=" + f.Modal + " vis=" + f.Visible + " text=" + f.Text + " msg=" + MessageText(f) + "\n");

@@ -15,8 +15,8 @@ namespace ALRIRIO.Tests
         /// <summary>Opens the schedule window from the toolbar.</summary>
         private static ScheduleForm Open(MainForm main)
         {
-            Ui.DebugDump();
             Ui.ClickItem(main, "Schedule_ToolStripButton");
+            ShowTab(Ui.Child<ScheduleForm>(main), "tabPage_Schdule");
             return Ui.Child<ScheduleForm>(main);
         }
 
@@ -40,6 +40,7 @@ namespace ALRIRIO.Tests
         /// <summary>Holiday row 1: valid, 3 May, through the grid and the holiday dialog.</summary>
         private static void SetHoliday3May(ScheduleForm form)
         {
+            ShowTab(form, "tabPage_Holiday");
             DataGridView grid = Ui.Find<DataGridView>(form, "dataGridView_Holiday");
             Ui.Answer<HolidaySetting>(d =>
             {
@@ -53,8 +54,15 @@ namespace ALRIRIO.Tests
         }
 
         /// <summary>What the chart and grid show: the Monday/Saturday bars of timer 1 and holiday row 1.</summary>
+        private static void ShowTab(ScheduleForm form, string page)
+        {
+            TabControl tabs = Ui.Find<TabControl>(form, "tabControl");
+            tabs.SelectedTab = tabs.TabPages[page];
+        }
+
         private static string Shown(ScheduleForm form)
         {
+            ShowTab(form, "tabPage_Schdule");
             Func<string, string> bars = day => string.Join(",", Ui.Find<Panel>(form, "panel_" + day + "_Schedule").Controls.OfType<ScheduleLabel>()
                 .Where(l => l.Visible && l.TimerNo == 0).Select(l => l.StartTime.ToString("HH:mm") + "-" + l.StopTime.ToString("HH:mm")));
             DataGridViewRow row = Ui.Find<DataGridView>(form, "dataGridView_Holiday").Rows[0];
@@ -82,6 +90,7 @@ namespace ALRIRIO.Tests
                 var texts = new List<string>();
                 Ui.AnswerMessageBox(texts, DialogResult.Yes);
                 Ui.Find<Button>(form, "button_ScheduleClear").PerformClick();
+                ShowTab(form, "tabPage_Holiday");
                 Ui.AnswerMessageBox(texts, DialogResult.Yes);
                 Ui.Find<Button>(form, "button_HolidayClear").PerformClick();
                 shown.Add(Shown(form));

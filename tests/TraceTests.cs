@@ -84,17 +84,31 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 var texts = new List<string>();
+                Ui.LogModals();
+                Ui.Step("tb open");
                 RealTimeTraceForm form = Ui.OpenTrace(main, "TraceBack_ToolStripButton", d => { });
+                Ui.Step("tb opened");
                 ComboBox banks = Ui.Find<ComboBox>(form, "comboBox_Bank");
                 Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
                 int before = banks.Items.Count;
 
+                Ui.Step("before " + before);
                 Ui.TripDrive(main);
+                { ushort v; SimulatedDrives.Current.Read("F07", out v); Ui.Step("tripped alarm " + SimulatedDrives.Current.AlarmCode + " f07 " + v + " run " + SimulatedDrives.Current.IsRunning + " hz " + SimulatedDrives.Current.OutputFrequency + " st " + SimulatedDrives.Current.Station); }
+                Ui.Pause(1000);
+                { var m1 = typeof(LoaderDoc.Module1); var bk = (System.Collections.IDictionary)m1.GetField("banks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); var rr = (System.Collections.IDictionary)m1.GetField("recRing", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); object hk0 = m1.GetField("recHooked", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); var hk = new { Count = hk0.GetType().GetProperty("Count").GetValue(hk0, null) }; Ui.Step("banks=" + bk.Count + " rings=" + rr.Count + " hooked " + hk.Count + " thread " + m1.GetField("recThread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)); foreach (System.Collections.DictionaryEntry e in rr) Ui.Step("ring " + e.Key + " " + ((System.Collections.ICollection)e.Value).Count); }
+                { ushort v; SimulatedDrives.Current.Read("F07", out v); Ui.Step("tripped alarm " + SimulatedDrives.Current.AlarmCode + " f07 " + v + " run " + SimulatedDrives.Current.IsRunning + " hz " + SimulatedDrives.Current.OutputFrequency + " st " + SimulatedDrives.Current.Station); }
+                unsafe { var acc = Ui.Doc(form).Access; Ui.Step("exist " + acc.TraceBackFileExistCheck() + " files " + string.Join(",", Ui.Doc(form).GetTraceBackFileNo()) + " cmd+248 " + *(int*)((byte*)acc.TraceCommand.GetReference() + 248) + " amp " + acc.TraceCommand.GetReference()->PRM.nAmpNo); }
                 form.Activate();
-                Ui.AnswerMessageBox(texts, DialogResult.OK);
-                Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
+                Ui.WaitUntil(() =>
+                {
+                    Ui.Pause(300);
+                    Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
+                    return banks.Items.Count > before;
+                }, 8000);
                 Assert.Equal(before + 1, banks.Items.Count);
 
+                Ui.Step("banks " + banks.Items.Count);
                 banks.SelectedIndex = banks.Items.Count - 1;
                 Ui.Find<Button>(form, "button_ReadTraceBackWaveInfo").PerformClick();
                 Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing") && Ui.Doc(form).Access.Data.Count > 0, 8000);
@@ -228,6 +242,24 @@ namespace ALRIRIO.Tests
     {
         private const BindingFlags AnyMember = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
+        internal static void Step(string text)
+        {
+            File.AppendAllText("/tmp/ttrace_steps.txt", DateTime.Now.ToString("HH:mm:ss ") + text + "\n");
+        }
+
+        internal static void LogModals()
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 1000 };
+            t.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (f.Visible && f.Modal) Step("modal " + f.GetType().Name + " " + f.Text + " " + MessageText(f));
+                }
+            };
+            t.Start();
+        }
+
         /// <summary>A user's click on a control that has no PerformClick (a check box).</summary>
         internal static void UserClick(Control c)
         {
@@ -295,11 +327,20 @@ namespace ALRIRIO.Tests
             });
             grid.CurrentCell = row.Cells[3];
             typeof(DataGridView).GetMethod("OnCellDoubleClick", AnyMember).Invoke(grid, new object[] { new DataGridViewCellEventArgs(3, row.Index) });
+            Step("edited " + row.Cells[3].Value);
             var texts = new List<string>();
             AnswerMessageBox(texts, DialogResult.No);   // write only the edited code
             Find<Button>(sheet, "LET_button_Writ").PerformClick();
-            AnswerMessageBox(texts, DialogResult.No);   // do not save the sheet
+            Step("write asked " + string.Join("|", texts));
+            Answer(f =>
+            {
+                if (!(f is AlmeTo.Dialog_SaveConfirmation)) return false;
+                f.DialogResult = DialogResult.No;   // do not save the sheet
+                return true;
+            });
+            AnswerMessageBox(texts, DialogResult.Yes);   // close without saving
             sheet.Close();
+            Step("written " + string.Join("|", texts));
         }
 
         /// <summary>Opens a trace window from the toolbar; its wave settings dialog is answered with <paramref name="setup"/> and OK.</summary>

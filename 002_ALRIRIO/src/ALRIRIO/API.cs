@@ -480,6 +480,10 @@ namespace ALRIRIO
 
         public static string ToCapacityString(int capaIndex, int regionIndex, int listIndex, int voltIndex)
         {
+            if (capaIndex >= GetVolt(voltIndex, regionIndex, listIndex).Capa.Count)
+            {
+                return "";      // past the last capacity: callers loop until the empty name
+            }
             return GetCapa(capaIndex, regionIndex, listIndex, voltIndex).Name;
         }
 

@@ -45,6 +45,17 @@ namespace ALRIRIO
                     if (form != null) form.LogWriterDebug(string.Format("SetInOutFunctionCode failed (StepNo.{0} {1}\\{2})", stepControl.StepNo, stepControl.ProgramName, stepControl.SymbolName), 1);
                 }
             }
+            if (!bResult) return false;
+
+            // The input values (U02/U03) are resolved by SetInOutFunctionCode only; the write
+            // slots take them in a second assignment pass.
+            foreach (CustomizableLogicStepInfo info in this) {
+                CustomizableLogicStepControl stepControl = info.StepControl;
+                if (stepControl != null && !stepControl.AssignFunctionCode(kisyuIni)) {
+                    bResult = false;
+                    AddError(errorList, info);
+                }
+            }
             return bResult;
         }
 

@@ -277,6 +277,13 @@ namespace ALRIRIO
         public void Clear()
         {
             List<CustomizableLogicTabPage> pages = GetAllTabPages();
+            // Focus inside a page moves to the tab control first: Mono's TabControl re-enters its
+            // own Enter handler for a removed focused page and fails on the emptied page list.
+            ContainerControl container = this.GetContainerControl() as ContainerControl;
+            if (container != null && this.ContainsFocus)
+            {
+                container.ActiveControl = this;
+            }
             this.TabPages.Clear();
             foreach (CustomizableLogicTabPage page in pages)
             {
