@@ -571,6 +571,50 @@ public class SimulatedDrive
         return DriveAccessResult.Ok;
     }
 
+    /// <summary>
+    /// The customizable logic's monitor words WA(5n-5)..WA(5n-1) of step n, computed from the logic
+    /// held in U(5n-4) (function: 1 AND, 2 OR, 3 NOT, 10 on delay) and U(5n-3)/U(5n-2) (input
+    /// signals: 0..15 input terminal bits, 2001.. output of a step, 3001.. its inverse) while the run
+    /// code U00 is 1: WA(5n-5) bit0 input 1, bit1 input 2, bit8 output; the others 0. All 0 when stopped.
+    /// </summary>
+    private ushort LogicMonitorWord(int wa)
+    {
+        if (Get("U00") != 1 || wa % 5 != 0) return 0;
+        int step = wa / 5 + 1;
+        bool in1 = LogicSignal(Get(StepCode(step, 1)), 0);
+        bool in2 = LogicSignal(Get(StepCode(step, 2)), 0);
+        bool output = LogicOutput(step, 0);
+        return (ushort)((in1 ? 1 : 0) | (in2 ? 2 : 0) | (output ? 0x100 : 0));
+    }
+
+    private static string StepCode(int step, int k)
+    {
+        return "U" + (5 * step - 4 + k).ToString("00", CultureInfo.InvariantCulture);
+    }
+
+    private bool LogicOutput(int step, int depth)
+    {
+        if (step < 1 || depth > 20) return false;
+        bool a = LogicSignal(Get(StepCode(step, 1)), depth + 1);
+        bool b = LogicSignal(Get(StepCode(step, 2)), depth + 1);
+        switch (Get(StepCode(step, 0)))
+        {
+            case 1: return a && b;
+            case 2: return a || b;
+            case 3: return !a;
+            case 10: return a;
+            default: return false;
+        }
+    }
+
+    private bool LogicSignal(ushort signal, int depth)
+    {
+        if (signal < 16) return (InputTerminals & (1 << signal)) != 0;
+        if (signal > 2000 && signal < 3000) return LogicOutput(signal - 2000, depth);
+        if (signal > 3000 && signal < 4000) return !LogicOutput(signal - 3000, depth);
+        return false;
+    }
+
     private static bool IsIdentityCode(string code)
     {
         SimulatedDrives.MonitorKind kind;
@@ -581,6 +625,13 @@ public class SimulatedDrive
     private bool TryMonitor(string code, out ushort value)
     {
         value = 0;
+        int wa;
+        if (code != null && code.Length == 4 && code.StartsWith("WA", StringComparison.Ordinal)
+            && int.TryParse(code.Substring(2), NumberStyles.None, CultureInfo.InvariantCulture, out wa))
+        {
+            value = LogicMonitorWord(wa);
+            return true;
+        }
         SimulatedDrives.MonitorKind kind;
         if (!SimulatedDrives.TryGetMonitorKind(code, out kind)) return false;
         switch (kind)

@@ -130,7 +130,20 @@ namespace LoaderDoc
             }
         }
         /// <summary>0x0001 tracing, 0x0004 waiting for the trigger, 0x0002 buffer full, 0x1000/0x2000 count reset.</summary>
-        public static int GetTriggerStatus() { return trcTriggerStatus; }
+        public static int GetTriggerStatus()
+        {
+            // a historical read is "tracing" while the drive hands its record over, then full
+            lock (trcLock)
+            {
+                if (histReadUntil != DateTime.MinValue && DateTime.UtcNow >= histReadUntil)
+                {
+                    histReadUntil = DateTime.MinValue;
+                    trcTriggerStatus = 0x0003;
+                }
+                return trcTriggerStatus;
+            }
+        }
+        private static DateTime histReadUntil = DateTime.MinValue;
         public static void ResetTriggerStatusBit(int bit) { lock (trcLock) trcTriggerStatus &= ~(1 << bit); }
         /// <summary>0x8000 timeout, 0x4000 reset, 0x2000 restart error, 0x0100 discontinuous.</summary>
         public static ushort getStatus() { return trcStatus; }
@@ -277,6 +290,7 @@ namespace LoaderDoc
                 trcStop = false;
                 trcStatus = 0;
                 trcTriggerStatus = HasTrigger() ? 0x0004 : 0x0001;
+                histReadUntil = DateTime.MinValue;
                 prevBits = -1;
                 trcArea->Count = 0;
                 trcArea->Savecount = 0;
@@ -296,7 +310,8 @@ namespace LoaderDoc
                         rec = recRing.TryGetValue(st, out ring) ? ring.ToArray() : new ushort[0][];
                     }
                     FillFromRecord(trcArea, cmd, rec, cmd->PRM.nAmpNo);
-                    trcTriggerStatus = 0x0003;
+                    trcTriggerStatus = 0x0001;
+                    histReadUntil = DateTime.UtcNow.AddMilliseconds(200);
                     trcArea->Status = 2;
                     return true;
                 }

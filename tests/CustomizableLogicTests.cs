@@ -371,8 +371,9 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
-                DrawAssignedDelay(main, form, 2m);
+                var delay = DrawAssignedDelay(main, form, 2m);
                 WriteToDrive(main);
+                form.SwitchMonitorTarget(delay);        // the symbol's context menu "Monitor"
                 var texts = new List<string>();
                 Ui.ClAnswerMessageBoxes(texts, 4);
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
@@ -383,6 +384,146 @@ namespace ALRIRIO.Tests
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
                 Ui.WaitUntil(() => !form.IsMonitoring, 5000);
             });
+        }
+
+        [Fact]
+        public void LockedProjectAsksForItsPassword()
+        {
+            string path = Path.Combine(Ui.ClTempDir(), "Locked.cml");
+            var messages = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                var tree = Ui.Find<CustomizableLogicTreeView>(form, "treeView");
+                Ui.ClAnswerDialog<CustomizableLogicPasswordLockDialog>(d =>
+                {
+                    var boxes = Ui.ClControls<TextBox>(d).ToList();
+                    boxes[0].Text = "secret";
+                    boxes[1].Text = "secret";
+                    Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick();
+                });
+                Ui.AnswerMessageBox(new List<string>());        // save before locking
+                Ui.ClAnswerFileDialog(path);
+                Ui.ClInvoke(tree, "menuItem_Project_PasswordLock_Click", tree, EventArgs.Empty);
+                Assert.True(form.IsProjectLocked);
+                Assert.True(File.Exists(path));
+                Assert.Equal(0, CustomizableLogicTabControl.FindIn(form).TabCount);
+                form.Close();
+
+                CustomizableLogicForm reopened = Ui.ClOpenLogicProject(main, path);
+                Assert.True(reopened.IsProjectLocked);
+                var tree2 = Ui.Find<CustomizableLogicTreeView>(reopened, "treeView");
+                Ui.AnswerMessageBox(messages);
+                Ui.ClAnswerDialog<CustomizableLogicPasswordUnlockDialog>(d => d.BeginInvoke((Action)(() =>
+                {
+                    TextBox box = Ui.ClControls<TextBox>(d).First();
+                    Button ok = Ui.ClControls<Button>(d).First(b => b.Text == "OK");
+                    box.Text = "wrong";
+                    ok.PerformClick();
+                    box.Text = "secret";
+                    ok.PerformClick();
+                })));
+                Ui.ClInvoke(tree2, "menuItem_Project_PasswordUnlock_Click", tree2, EventArgs.Empty);
+                Assert.False(reopened.IsProjectLocked);
+                Assert.Equal(new[] { "AND" }, Ui.ClCanvas(reopened).GetControlList<CustomizableLogicSymbolControl>().Select(c => c.SymbolName).ToArray());
+            });
+            Assert.Equal(new[] { "The password is not correct." }, messages.ToArray());
+        }
+
+        [Fact]
+        public void MasterFbSavedFromOneProjectIsUsedInAnother()
+        {
+            string name = "MFB" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm first = Ui.ClNewLogicProject(main);
+                var tree = Ui.Find<CustomizableLogicTreeView>(first, "treeView");
+                Ui.ClAnswerDialog<CustomizableLogicFunctionBlockPropertyDialog>(d =>
+                {
+                    Ui.ClControls<TextBox>(d).First().Text = name;
+                    var counts = Ui.ClControls<NumericUpDown>(d).ToList();
+                    counts[0].Value = 2;
+                    counts[1].Value = 1;
+                    Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick();
+                });
+                Ui.ClInvoke(tree, "menuItem_MasterFbRoot_New_Click", tree, EventArgs.Empty);
+                var node = tree.MasterFbRootNode.Nodes.Cast<TreeNode>().OfType<CustomizableLogicMasterFbNode>().Single(n => n.FunctionBlockName == name);
+                tree.SelectedNode = node;
+                Ui.ClInvoke(tree, "menuItem_MasterFb_Save_Click", tree, EventArgs.Empty);
+                Assert.NotEmpty(Directory.GetFiles(CustomizableLogicIni.CSTMINF.MasterFBFullPath, name + ".*"));
+
+                CustomizableLogicForm second = Ui.ClNewLogicProject(main);
+                Assert.NotSame(first, second);
+                var fb = Ui.ClPlace<CustomizableLogicFunctionBlockControl>(main, name);
+                Assert.Same(second, fb.CanvasControl.CustomizableLogicForm);
+                Assert.Equal(2, fb.InList.Count);
+                Assert.Equal(1, fb.OutList.Count);
+            });
+        }
+
+        [Fact]
+        public void UserFunctionCsvRoundTripThroughTheDriveRestoresValues()
+        {
+            string csv = Path.Combine(Ui.ClTempDir(), "user.csv");
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var texts = new List<string>();
+                Ui.ClClick(main, "CustomizableLogic_UserFunction_ToolStripButton");
+                CustomizableLogicUserFunctionDialog dialog = CustomizableLogicUserFunctionDialog.FindOpenForm(form);
+                Assert.NotNull(dialog);
+                Func<string, Button> button = t => Ui.ClControls<Button>(dialog).First(b => b.Text == t);
+                var grid = Ui.ClControls<DataGridView>(dialog).First();
+                Action<string> setU05 = v =>
+                {
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => ((CustomizableLogicUserFunctionCode)r.DataBoundItem).Code == "U05");
+                    row.Cells["Value"].Value = v;
+                    Ui.ClAnswerMessageBoxes(texts, 2);                  // confirm, written
+                    button("Write").PerformClick();
+                };
+                setU05("1.25");
+                Assert.Equal(125, ReadFromDrive("U05"));
+                Ui.ClAnswerFileDialog(csv);
+                button("Save CSV...").PerformClick();
+                Assert.True(File.Exists(csv));
+                setU05("3.50");
+                Assert.Equal(350, ReadFromDrive("U05"));
+                Ui.ClAnswerFileDialog(csv);
+                button("Load CSV...").PerformClick();
+                Ui.ClAnswerMessageBoxes(texts, 2);
+                button("Write").PerformClick();
+                Assert.Equal(125, ReadFromDrive("U05"));
+                Ui.ClLog("user function: " + string.Join(" / ", texts));
+                dialog.Close();
+            });
+            Assert.StartsWith("[CustomizableLogicUserFunctionCodeList]", File.ReadAllText(csv));
+        }
+
+        [Fact]
+        public void CompareWithAnOfflineDriveGivesTheMessageAndNoResult()
+        {
+            // the stand-in's own settings file: drive 1 (station 1) unplugged while the program runs
+            string ini = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "drives.ini");
+            string original = File.ReadAllText(ini);
+            var texts = new List<string>();
+            List<string> codes = new List<string>();
+            try
+            {
+                Ui.RunProgram(main =>
+                {
+                    CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                    DrawAssignedDelay(main, form, 1m);
+                    File.WriteAllText(ini, original.Replace("Drive0_Station=1", "Drive0_Station=1\nDrive0_Online=0"));
+                    codes = CompareWithDrive(main, texts);
+                });
+            }
+            finally
+            {
+                File.WriteAllText(ini, original);
+            }
+            Assert.Null(codes);
+            Assert.NotEmpty(texts);
         }
 
         private static int CodeOnSheet(FuncCodeForm sheet, string code)

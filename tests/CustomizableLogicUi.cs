@@ -250,6 +250,16 @@ namespace ALRIRIO.Tests
                 timer.Stop();
                 w.SetValue(null, null);
             }
+            // Mono posts every WinForms synchronization-context call (BackgroundWorker progress and
+            // completion) through one control made on the first run's UI thread: make it on this one
+            FieldInfo ic = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            if (ic != null)
+            {
+                var control = new Control();
+                control.CreateControl();
+                IntPtr handle = control.Handle;
+                ic.SetValue(null, control);
+            }
             // the tool box is a process-wide singleton made on the previous run's (ended) UI thread
             FieldInfo tb = typeof(CustomizableLogicToolBox).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic);
             tb.SetValue(null, null);

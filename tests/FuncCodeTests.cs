@@ -74,13 +74,15 @@ namespace ALRIRIO.Tests
                 FuncCodeForm sheet = NewSheet(main);
                 EditValue(Grid(sheet), "F07", 20.5m);
                 AnswerFileDialog(path);
-                Console.Error.WriteLine("[tfunc] saveas");
                 Click(main, "SaveAs_ToolStripMenuItem");
-                Console.Error.WriteLine("[tfunc] saved");
                 Ui.WaitUntil(() => File.Exists(path));
-                Console.Error.WriteLine("[tfunc] close");
+                Assert.Equal("sheet1.FNL", sheet.FuncCodeName);
+
+                // closing: the value still differs from the drive, so the sheet asks; "No" and OK close it
+                var asked = new List<string>();
+                Ui.Answer(f => { if (!(f is AlmeTo.Dialog_SaveConfirmation)) return false; f.DialogResult = DialogResult.No; return true; });
+                Ui.AnswerMessageBox(asked, DialogResult.OK);
                 sheet.Close();
-                Console.Error.WriteLine("[tfunc] closed");
                 Ui.WaitUntil(() => main.MdiChildren.Length == 0);
 
                 AnswerFileDialog(path);
@@ -447,7 +449,6 @@ namespace ALRIRIO.Tests
         {
             Ui.Answer(f =>
             {
-                Console.Error.WriteLine("[tfunc] modal " + f.GetType().FullName);
                 FieldInfo owner = f.GetType().GetField("owner", Any);
                 var dialog = owner == null ? null : owner.GetValue(f) as FileDialog;
                 if (dialog == null) return false;

@@ -201,16 +201,12 @@ namespace ALRIRIO.Tests
                 Assert.NotNull(Ui.Child<FormSource.DriveMonitor.DriveMonitorForm>(main));
                 Tile(menu, "ConnectSet_button");
                 Assert.NotNull(Ui.Child<ScheduleForm>(main));
-                Tile(menu, "RealTimer_button");
-                Tile(menu, "Histrical_button");
-                Tile(menu, "Back_button");
-                Assert.Equal(3, main.MdiChildren.OfType<RealTimeTraceForm>().Count());
                 Tile(menu, "TestOpr_button");
                 Assert.True(Ui.Field<Control>(main, "trialRunMainControl").Visible);
 
                 // the tiles that open dialogs
                 var dialogs = new List<string>();
-                foreach (string tile in new[] { "FuncCode_button", "ComSet_button", "MltMonitor_button" })
+                foreach (string tile in new[] { "FuncCode_button", "ComSet_button", "MltMonitor_button", "RealTimer_button" })
                 {
                     Ui.Answer(f =>
                     {
@@ -221,7 +217,8 @@ namespace ALRIRIO.Tests
                     });
                     Tile(menu, tile);
                 }
-                Assert.Equal(new[] { "Dialog_FileOrAmp", "CommunicationForm", "CustomizableLogicStartupDialog" }, dialogs);
+                // the real-time trace opens with its trace settings
+                Assert.Equal(new[] { "Dialog_FileOrAmp", "CommunicationForm", "CustomizableLogicStartupDialog", "Dialog_WaveDetailsSetting" }, dialogs);
             });
         }
 

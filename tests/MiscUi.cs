@@ -94,19 +94,50 @@ namespace ALRIRIO.Tests
             return main.MdiChildren.OfType<T>().First(f => !f.IsDisposed);
         }
 
-        internal static List<string> DebugTexts = new List<string>();
-        internal static void DebugDump()
+        /// <summary>
+        /// Closes every modal window left open for <paramref name="seconds"/> (one nobody answered)
+        /// and notes it in <paramref name="left"/>, so that a broken job fails fast.
+        /// </summary>
+        internal static void Watchdog(List<string> left, int seconds = 15)
         {
-            var t = new System.Windows.Forms.Timer { Interval = 1000 };
+            // Answer's watcher timer belongs to the thread of the program run that made it: a
+            // later run (a restart, the next test) needs its own.
+            watcher = null;
+            var first = new Dictionary<Form, DateTime>();
+            var t = new System.Windows.Forms.Timer { Interval = 500 };
             t.Tick += (s, e) =>
             {
-                File.AppendAllText("/tmp/t_tmisc/dump.txt", "texts: " + string.Join(" | ", DebugTexts) + "\n");
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
                 {
-                    File.AppendAllText("/tmp/t_tmisc/dump.txt", DateTime.Now.ToString("HH:mm:ss") + " " + f.GetType().FullName + " modal=" + f.Modal + " vis=" + f.Visible + " text=" + f.Text + " msg=" + MessageText(f) + "\n");
+                    DateTime seen;
+                    if (!first.TryGetValue(f, out seen))
+                    {
+                        first[f] = DateTime.Now;
+                    }
+                    else if (DateTime.Now - seen > TimeSpan.FromSeconds(seconds))
+                    {
+                        left.Add(f.GetType().Name + " " + f.Text + " " + MessageText(f));
+                        f.DialogResult = DialogResult.Cancel;
+                    }
                 }
             };
             t.Start();
+        }
+
+        /// <summary>Like WaitUntil, but says whether the condition came true (no assert).</summary>
+        internal static bool WaitFor(Func<bool> condition, int timeoutMs = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
         }
 
         /// <summary>A fresh temp folder for a test's files.</summary>

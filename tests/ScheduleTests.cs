@@ -13,8 +13,11 @@ namespace ALRIRIO.Tests
     public class ScheduleTests
     {
         /// <summary>Opens the schedule window from the toolbar.</summary>
-        private static ScheduleForm Open(MainForm main)
+        private readonly List<string> unanswered = new List<string>();
+
+        private ScheduleForm Open(MainForm main)
         {
+            Ui.Watchdog(unanswered);
             Ui.ClickItem(main, "Schedule_ToolStripButton");
             ShowTab(Ui.Child<ScheduleForm>(main), "tabPage_Schdule");
             return Ui.Child<ScheduleForm>(main);
@@ -101,6 +104,7 @@ namespace ALRIRIO.Tests
                 shown.Add(Shown(form));
             });
 
+            Assert.Empty(unanswered);
             Assert.Equal(Expected, shown[0]);
             Assert.Equal("Mon  Sat  Holiday 0 January 01", shown[1]);
             Assert.Equal(Expected, shown[2]);
@@ -121,8 +125,12 @@ namespace ALRIRIO.Tests
                 Ui.AnswerMessageBox(texts, DialogResult.OK);
                 Ui.Find<Button>(form, "button_Write").PerformClick();
                 Button ok = null;
-                Ui.WaitUntil(() => (ok = Application.OpenForms.OfType<InverterWritingForm>().Select(f => Ui.Find<Button>(f, "button_OK")).FirstOrDefault(b => b.Enabled)) != null);
+                if (!Ui.WaitFor(() => (ok = Application.OpenForms.OfType<InverterWritingForm>().Select(f => Ui.Find<Button>(f, "button_OK")).FirstOrDefault(b => b.Enabled)) != null))
+                {
+                    return;
+                }
                 ok.PerformClick();
+                Ui.AnswerMessageBox(texts, DialogResult.No);   // closing: do not save to a file
                 form.Close();
                 Ui.WaitUntil(() => form.IsDisposed);
 
@@ -133,12 +141,13 @@ namespace ALRIRIO.Tests
                 Ui.WaitUntil(() => (ok = Application.OpenForms.OfType<InverterWritingForm>().Select(f => Ui.Find<Button>(f, "button_OK")).FirstOrDefault(b => b.Enabled)) != null);
                 ok.PerformClick();
                 shown.Add(Shown(form));
-                form.Close();
             });
 
+            Assert.Empty(unanswered);
+            Assert.Equal(2, shown.Count);
             Assert.Equal("Mon  Sat  Holiday 0 January 01", shown[0]);
             Assert.Equal(Expected, shown[1]);
-            Assert.Equal(2, texts.Count);
+            Assert.Equal(3, texts.Count);
         }
 
         [Fact]

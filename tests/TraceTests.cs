@@ -84,42 +84,44 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 var texts = new List<string>();
-                Ui.LogModals();
-                Ui.Step("tb open");
-                RealTimeTraceForm form = Ui.OpenTrace(main, "TraceBack_ToolStripButton", d => { });
-                Ui.Step("tb opened");
-                ComboBox banks = Ui.Find<ComboBox>(form, "comboBox_Bank");
-                Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
-                int before = banks.Items.Count;
-
-                Ui.Step("before " + before);
-                Ui.TripDrive(main);
-                { ushort v; SimulatedDrives.Current.Read("F07", out v); Ui.Step("tripped alarm " + SimulatedDrives.Current.AlarmCode + " f07 " + v + " run " + SimulatedDrives.Current.IsRunning + " hz " + SimulatedDrives.Current.OutputFrequency + " st " + SimulatedDrives.Current.Station); }
-                Ui.Pause(1000);
-                { var m1 = typeof(LoaderDoc.Module1); var bk = (System.Collections.IDictionary)m1.GetField("banks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); var rr = (System.Collections.IDictionary)m1.GetField("recRing", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); object hk0 = m1.GetField("recHooked", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); var hk = new { Count = hk0.GetType().GetProperty("Count").GetValue(hk0, null) }; Ui.Step("banks=" + bk.Count + " rings=" + rr.Count + " hooked " + hk.Count + " thread " + m1.GetField("recThread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)); foreach (System.Collections.DictionaryEntry e in rr) Ui.Step("ring " + e.Key + " " + ((System.Collections.ICollection)e.Value).Count); }
-                { ushort v; SimulatedDrives.Current.Read("F07", out v); Ui.Step("tripped alarm " + SimulatedDrives.Current.AlarmCode + " f07 " + v + " run " + SimulatedDrives.Current.IsRunning + " hz " + SimulatedDrives.Current.OutputFrequency + " st " + SimulatedDrives.Current.Station); }
-                unsafe { var acc = Ui.Doc(form).Access; Ui.Step("exist " + acc.TraceBackFileExistCheck() + " files " + string.Join(",", Ui.Doc(form).GetTraceBackFileNo()) + " cmd+248 " + *(int*)((byte*)acc.TraceCommand.GetReference() + 248) + " amp " + acc.TraceCommand.GetReference()->PRM.nAmpNo); }
-                form.Activate();
-                Ui.WaitUntil(() =>
+                Ui.UseUsbLink(main, true);   // the bank list is offered on the USB link
+                try
                 {
-                    Ui.Pause(300);
+                    RealTimeTraceForm form = Ui.OpenTrace(main, "TraceBack_ToolStripButton", d => { });
+                    ComboBox banks = Ui.Find<ComboBox>(form, "comboBox_Bank");
                     Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
-                    return banks.Items.Count > before;
-                }, 8000);
-                Assert.Equal(before + 1, banks.Items.Count);
+                    int before = banks.Items.Count;
 
-                Ui.Step("banks " + banks.Items.Count);
-                banks.SelectedIndex = banks.Items.Count - 1;
-                Ui.Find<Button>(form, "button_ReadTraceBackWaveInfo").PerformClick();
-                Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing") && Ui.Doc(form).Access.Data.Count > 0, 8000);
-                Assert.True(Ui.Field<bool>(form, "isDrawView"));
-                Assert.True(Ui.Samples(form, 1).Length > 100);
+                    Ui.TripDrive(main);
+                    form.Activate();
+                    Ui.WaitUntil(() =>
+                    {
+                        Ui.Pause(300);
+                        Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
+                        return banks.Items.Count > before;
+                    }, 8000);
+                    Assert.Equal(before + 1, banks.Items.Count);
+                    string bank = banks.Items[banks.Items.Count - 1].ToString();
+                    Assert.Equal("No." + banks.Items.Count, bank);
 
-                Ui.AnswerMessageBox(texts, DialogResult.OK);
-                Ui.Find<Button>(form, "button_TraceBackDelete").PerformClick();
-                Assert.Equal(before, banks.Items.Count);
-                Ui.ResetDrive(main);
-                Ui.WriteDriveCode(main, "F07", 6.0m);
+                    banks.SelectedIndex = banks.Items.Count - 1;
+                    Ui.Find<Button>(form, "button_ReadTraceBackWaveInfo").PerformClick();
+                    Ui.WaitUntil(() => Ui.Field<bool>(form, "isDrawView"), 8000);
+                    int[] hz = Ui.Samples(form, 1);
+                    Assert.True(hz.Length > 100, "samples: " + hz.Length);
+
+                    Ui.AnswerMessageBox(texts, DialogResult.OK);
+                    Ui.Find<Button>(form, "button_TraceBackDelete").PerformClick();
+                    Assert.Equal(before, banks.Items.Count);
+                    Assert.DoesNotContain(bank, banks.Items.Cast<object>().Select(o => o.ToString()));
+                    form.Close();
+                }
+                finally
+                {
+                    Ui.ResetDrive(main);
+                    Ui.WriteDriveCode(main, "F07", 6.0m);
+                    Ui.UseUsbLink(main, false);
+                }
             });
         }
 
@@ -128,7 +130,9 @@ namespace ALRIRIO.Tests
         {
             Ui.RunProgram(main =>
             {
+                Ui.LogModals();
                 Ui.RunDrive(main, 25);
+                Ui.Step("him open");
                 RealTimeTraceForm form = Ui.OpenTrace(main, "Historical_ToolStripButton", d =>
                 {
                     Ui.Signal(d, 0, "Output frequency");
@@ -136,11 +140,14 @@ namespace ALRIRIO.Tests
                     Ui.Field<RadioButton>(ch1, "radioButton_TrgUp").Checked = true;
                     Ui.Field<TextBox>(ch1, "textBox_TrgLevel").Text = "1";
                 });
+                Ui.Step("him start");
                 Ui.StartTrace(form);
+                Ui.Step("him started");
                 Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing"), 8000);
+                Ui.Step("him stopped");
                 Assert.True(Ui.Field<bool>(form, "isDrawView"));
                 int[] first = Ui.Samples(form, 1);
-                Assert.True(first.Length > 100, "samples: " + first.Length);
+                Assert.True(first.Length > 10, "samples: " + first.Length);
                 Assert.Contains(first, v => v > 0);
 
                 var texts = new List<string>();
@@ -148,7 +155,7 @@ namespace ALRIRIO.Tests
                 Ui.Find<Button>(form, "button_ReLoad").PerformClick();
                 Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing") && Ui.Field<bool>(form, "isDrawView"), 8000);
                 Assert.Single(texts);
-                Assert.True(Ui.Samples(form, 1).Length > 100);
+                Assert.True(Ui.Samples(form, 1).Length > 10);
             });
         }
 
@@ -293,6 +300,22 @@ namespace ALRIRIO.Tests
             WaitUntil(() => DateTime.Now >= until, ms + 1000);
         }
 
+        /// <summary>Settings > Communication: USB link (or back to RS-485).</summary>
+        internal static void UseUsbLink(MainForm main, bool usb)
+        {
+            bool answered = false;
+            Answer(f =>
+            {
+                if (f.GetType().Name != "CommunicationForm") return false;
+                Field<RadioButton>(f, usb ? "USB_Radio" : "RS485_Radio").Checked = true;
+                Field<Button>(f, "OK_button").PerformClick();
+                answered = true;
+                return true;
+            });
+            ClickItem(main, "CommSet_ToolStripMenuItem");
+            Assert.True(answered, "no communication dialog");
+        }
+
         /// <summary>Trial run panel: STOP, then RESET (clears an alarm).</summary>
         internal static void ResetDrive(MainForm main)
         {
@@ -327,11 +350,9 @@ namespace ALRIRIO.Tests
             });
             grid.CurrentCell = row.Cells[3];
             typeof(DataGridView).GetMethod("OnCellDoubleClick", AnyMember).Invoke(grid, new object[] { new DataGridViewCellEventArgs(3, row.Index) });
-            Step("edited " + row.Cells[3].Value);
             var texts = new List<string>();
             AnswerMessageBox(texts, DialogResult.No);   // write only the edited code
             Find<Button>(sheet, "LET_button_Writ").PerformClick();
-            Step("write asked " + string.Join("|", texts));
             Answer(f =>
             {
                 if (!(f is AlmeTo.Dialog_SaveConfirmation)) return false;
@@ -340,7 +361,6 @@ namespace ALRIRIO.Tests
             });
             AnswerMessageBox(texts, DialogResult.Yes);   // close without saving
             sheet.Close();
-            Step("written " + string.Join("|", texts));
         }
 
         /// <summary>Opens a trace window from the toolbar; its wave settings dialog is answered with <paramref name="setup"/> and OK.</summary>

@@ -166,6 +166,9 @@ public partial class RtmWaveInfo
         inf.nNumOfPreTrig = 0;
         inf.INVModel = m_InvName;
         inf.nTraceMode = (short)m_mode;
+        // 自動保存サイズは設定ダイアログの下限(全体 1MB、1 ファイル 2)から
+        inf.stAutoTrace.nSaveSizeAll = Math.Max(inf.stAutoTrace.nSaveSizeAll, (short)1);
+        inf.stAutoTrace.nSaveSize = Math.Max(inf.stAutoTrace.nSaveSize, (short)2);
 
         uint[] colors = { 0x0000FF, 0x00A000, 0xFF0000, 0x00A0A0, 0xA000A0, 0x808000, 0x404040, 0x0080FF };
         GRAPH_LINEINF line = inf.stGrpLine;

@@ -277,12 +277,16 @@ namespace ALRIRIO
         public void Clear()
         {
             List<CustomizableLogicTabPage> pages = GetAllTabPages();
-            // Focus inside a page moves to the tab control first: Mono's TabControl re-enters its
-            // own Enter handler for a removed focused page and fails on the emptied page list.
-            ContainerControl container = this.GetContainerControl() as ContainerControl;
-            if (container != null && this.ContainsFocus)
+            // The active control inside a page moves to the tab control first: Mono's TabControl
+            // re-enters its own Enter handler for a removed active page and fails on the emptied
+            // page list.
+            for (Control parent = this.Parent; parent != null; parent = parent.Parent)
             {
-                container.ActiveControl = this;
+                ContainerControl container = parent as ContainerControl;
+                if (container != null && container.ActiveControl != null && container.ActiveControl != this && this.Contains(container.ActiveControl))
+                {
+                    container.ActiveControl = this;
+                }
             }
             this.TabPages.Clear();
             foreach (CustomizableLogicTabPage page in pages)
