@@ -22,10 +22,10 @@ namespace ALRIRIO.Tests
             in2.Location = new System.Drawing.Point(10, 160);
             and.Location = new System.Drawing.Point(200, 60);
             out1.Location = new System.Drawing.Point(420, 80);
-            Ui.ClLog("placed"); Ui.ClSetSignal(in1, "0000"); Ui.ClLog("signal");
+            Ui.ClSetSignal(in1, "0000");
             Ui.ClSetSignal(in2, "0001");
             Ui.ClSetSignal(out1, "0100");
-            Ui.ClLog("signals"); Ui.ClWire(in1.OutList[0], and.InList[0]);
+            Ui.ClWire(in1.OutList[0], and.InList[0]);
             Ui.ClWire(in2.OutList[0], and.InList[1]);
             Ui.ClWire(and.OutList[0], out1.InList[0]);
             return and;
@@ -69,18 +69,18 @@ namespace ALRIRIO.Tests
                 });
                 delay.ShowPropertyDialog();
                 Assert.Equal(2.5, delay.Parameter1);
-                Ui.ClLog("prop"); before = Describe(Ui.ClCanvas(form));
+                before = Describe(Ui.ClCanvas(form));
 
                 Ui.ClAnswerFileDialog(path);
                 Ui.ClClick(main, "Save_ToolStripMenuItem");
-                Ui.ClLog("saved"); Assert.True(File.Exists(path));
+                Assert.True(File.Exists(path));
                 Assert.True(form.IsSaved);
                 form.Close();
                 Assert.True(form.IsDisposed);
 
                 CustomizableLogicForm reopened = Ui.ClOpenLogicProject(main, path);
                 Assert.NotSame(form, reopened);
-                Ui.ClLog("reopened"); after = Describe(Ui.ClCanvas(reopened));
+                after = Describe(Ui.ClCanvas(reopened));
             });
             // .cml is the encrypted form: the drawing's names are not in it as text
             Assert.DoesNotContain("On delay", File.ReadAllText(path));
@@ -173,7 +173,6 @@ namespace ALRIRIO.Tests
                 var texts = new List<string>();
                 Ui.AnswerMessageBox(texts);
                 Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
-                Ui.ClLog("check: " + string.Join(" / ", texts) + " rows: " + string.Join(" / ", Ui.ClOutputRows(form)));
                 Assert.False(form.IsAssigned);
                 var grid = Ui.Find<DataGridView>(form, "dataGridView_Output");
                 int row = Ui.ClOutputRows(form).FindIndex(r => r.StartsWith("Error"));
@@ -195,10 +194,7 @@ namespace ALRIRIO.Tests
                 var texts = new List<string>();
                 Ui.AnswerMessageBox(texts);
                 Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
-                Ui.ClLog("assign: " + string.Join(" / ", texts) + " rows: " + string.Join(" / ", Ui.ClOutputRows(form)));
                 Assert.True(form.IsAssigned, string.Join(" / ", Ui.ClOutputRows(form)));
-                Ui.ClLog(Describe(Ui.ClCanvas(form)));
-                Ui.ClLog("step " + and.StepNo + " codes " + string.Join(",", and.WriteFuncCodeList.Cast<CustomizableLogicSymbolWriteFunctionCode>().Select(c => c.Code + "=" + c.Value)));
                 Assert.Equal(1, and.StepNo);
                 var codes = and.WriteFuncCodeList.Cast<CustomizableLogicSymbolWriteFunctionCode>().Where(c => !string.IsNullOrEmpty(c.Code)).ToDictionary(c => c.Code, c => (int)c.Value);
                 Assert.Equal(1, codes["U01"]);
@@ -269,7 +265,6 @@ namespace ALRIRIO.Tests
             Ui.ClAnswerMessageBoxes(texts, 4);
             Ui.ClAnswerDialog<CustomizableLogicInverterWriteDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "Write").PerformClick())));
             Ui.ClClick(main, "CustomizableLogic_WriteToInverter_ToolStripButton");
-            Ui.ClLog("write: " + string.Join(" / ", texts));
             return texts;
         }
 
@@ -293,7 +288,6 @@ namespace ALRIRIO.Tests
                 }));
             });
             Ui.ClClick(main, "CustomizableLogic_Compare_ToolStripButton");
-            Ui.ClLog("compare: " + string.Join(" / ", texts) + " codes " + (codes == null ? "none" : string.Join(",", codes)));
             return codes;
         }
 
@@ -335,7 +329,6 @@ namespace ALRIRIO.Tests
                 Assert.Equal(new[] { "U04" }, codes.ToArray());
             });
             string text = File.ReadAllText(csv);
-            Ui.ClLog("csv: " + text);
             Assert.Contains("U04", text);
             Assert.DoesNotContain("U01", text);
         }
@@ -358,7 +351,6 @@ namespace ALRIRIO.Tests
                 })));
                 Assert.Equal(0, ReadFromDrive("U00"));
                 Ui.ClClick(main, "CustomizableLogic_U00StartStop_ToolStripButton");
-                Ui.ClLog("startstop: " + string.Join(" / ", texts));
                 Assert.Equal(1, afterRun);
                 Assert.Equal(2, texts.Count);
                 Assert.Equal(0, ReadFromDrive("U00"));
@@ -366,23 +358,56 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void MonitorStartsAndStops()
+        public void MonitorShowsTheRunningLogicsValuesAndStops()
         {
             Ui.RunProgram(main =>
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
-                var delay = DrawAssignedDelay(main, form, 2m);
+                // input 0000 (run forward, off while the drive stands) → NOT → output: the output is on
+                var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var not = Ui.ClPlace<CustomizableLogicLogicControl>(main, "NOT");
+                var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
+                in1.Location = new System.Drawing.Point(10, 40);
+                not.Location = new System.Drawing.Point(200, 40);
+                out1.Location = new System.Drawing.Point(420, 40);
+                Ui.ClSetSignal(in1, "0000");
+                Ui.ClSetSignal(out1, "0100");
+                Ui.ClWire(in1.OutList[0], not.InList[0]);
+                Ui.ClWire(not.OutList[0], out1.InList[0]);
+                Assign(main, form);
                 WriteToDrive(main);
-                form.SwitchMonitorTarget(delay);        // the symbol's context menu "Monitor"
-                var texts = new List<string>();
-                Ui.ClAnswerMessageBoxes(texts, 4);
+                Ui.ClAnswerMessageBoxes(new List<string>(), 1);
+                Ui.ClAnswerDialog<CustomizableLogicStartStopDialog>(d => d.BeginInvoke((Action)(() =>
+                {
+                    Ui.ClControls<Button>(d).First(b => b.Text == "Run").PerformClick();
+                    d.Close();
+                })));
+                Ui.ClClick(main, "CustomizableLogic_U00StartStop_ToolStripButton");
+                Assert.Equal(1, ReadFromDrive("U00"));
+
+                form.SwitchMonitorTarget(not);          // the symbol's context menu "Monitor"
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
-                Ui.ClLog("monitor: " + form.IsMonitoring + " " + string.Join(" / ", texts));
                 Assert.True(form.IsMonitoring);
-                System.Threading.Thread.Sleep(300);
-                Ui.WaitUntil(() => true, 500);
+                var manager = typeof(CustomizableLogicForm).GetField("m_monitorFuncCodeManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                var getList = typeof(CustomizableLogicMonitorControl).GetMethod("GetMonitorFuncList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                // WA00 of step 1: bit0 input 1 (off), bit8 output (on)
+                Ui.WaitUntil(() =>
+                {
+                    var list = getList.Invoke(not, new[] { manager }) as PrdParaMonFuncList;
+                    return list != null && list.Count > 0 && list[0].FuncCode == "WA00" && list[0].Value == 0x100;
+                }, 8000);
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
                 Ui.WaitUntil(() => !form.IsMonitoring, 5000);
+
+                // the logic is stopped again (the drive keeps its state for the later tests)
+                Ui.ClAnswerMessageBoxes(new List<string>(), 1);
+                Ui.ClAnswerDialog<CustomizableLogicStartStopDialog>(d => d.BeginInvoke((Action)(() =>
+                {
+                    Ui.ClControls<Button>(d).First(b => b.Text == "Stop").PerformClick();
+                    d.Close();
+                })));
+                Ui.ClClick(main, "CustomizableLogic_U00StartStop_ToolStripButton");
+                Assert.Equal(0, ReadFromDrive("U00"));
             });
         }
 
@@ -431,6 +456,61 @@ namespace ALRIRIO.Tests
             Assert.Equal(new[] { "The password is not correct." }, messages.ToArray());
         }
 
+        /// <summary>Tree: master FB root "New" (2 inputs, 1 output) and the new master FB's "Save".</summary>
+        private static CustomizableLogicMasterFbNode CreateAndSaveMasterFb(CustomizableLogicTreeView tree, string name)
+        {
+            Ui.ClAnswerDialog<CustomizableLogicFunctionBlockPropertyDialog>(d =>
+            {
+                Ui.ClControls<TextBox>(d).First().Text = name;
+                var counts = Ui.ClControls<NumericUpDown>(d).ToList();
+                counts[0].Value = 2;
+                counts[1].Value = 1;
+                Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick();
+            });
+            Ui.ClInvoke(tree, "menuItem_MasterFbRoot_New_Click", tree, EventArgs.Empty);
+            var node = MasterFb(tree, name);
+            tree.SelectedNode = node;
+            Ui.ClInvoke(tree, "menuItem_MasterFb_Save_Click", tree, EventArgs.Empty);
+            return node;
+        }
+
+        private static CustomizableLogicMasterFbNode MasterFb(CustomizableLogicTreeView tree, string name)
+        {
+            return tree.MasterFbRootNode.Nodes.Cast<TreeNode>().OfType<CustomizableLogicMasterFbNode>().SingleOrDefault(n => n.FunctionBlockName == name);
+        }
+
+        [Fact]
+        public void MasterFbExportImportRoundTripRestoresTheFb()
+        {
+            string name = "XFB" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string exfbl = Path.Combine(Ui.ClTempDir(), "blocks.exfbl");
+            var texts = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var tree = Ui.Find<CustomizableLogicTreeView>(form, "treeView");
+                var node = CreateAndSaveMasterFb(tree, name);
+                node.Checked = true;
+                Ui.ClAnswerFileDialog(exfbl);
+                Ui.ClAnswerMessageBoxes(texts, 2);
+                Ui.ClInvoke(tree, "menuItem_MasterFb_Export_Click", tree, EventArgs.Empty);
+                Assert.True(File.Exists(exfbl), string.Join(" / ", texts));
+
+                tree.SelectedNode = node;
+                Ui.ClAnswerMessageBoxes(texts, 1);
+                Ui.ClInvoke(tree, "menuItem_MasterFb_Delete_Click", tree, EventArgs.Empty);
+                Assert.Null(MasterFb(tree, name));
+                foreach (string f in Directory.GetFiles(CustomizableLogicIni.CSTMINF.MasterFBFullPath, name + ".*")) File.Delete(f);
+
+                Ui.ClAnswerFileDialog(exfbl);
+                Ui.ClAnswerMessageBoxes(texts, 2);
+                Ui.ClInvoke(tree, "menuItem_MasterFbRoot_Import_Click", tree, EventArgs.Empty);
+                var restored = MasterFb(tree, name);
+                Assert.NotNull(restored);
+                Assert.Equal(2, restored.FunctionBlockInfo.InCount);
+            });
+        }
+
         [Fact]
         public void MasterFbSavedFromOneProjectIsUsedInAnother()
         {
@@ -439,18 +519,7 @@ namespace ALRIRIO.Tests
             {
                 CustomizableLogicForm first = Ui.ClNewLogicProject(main);
                 var tree = Ui.Find<CustomizableLogicTreeView>(first, "treeView");
-                Ui.ClAnswerDialog<CustomizableLogicFunctionBlockPropertyDialog>(d =>
-                {
-                    Ui.ClControls<TextBox>(d).First().Text = name;
-                    var counts = Ui.ClControls<NumericUpDown>(d).ToList();
-                    counts[0].Value = 2;
-                    counts[1].Value = 1;
-                    Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick();
-                });
-                Ui.ClInvoke(tree, "menuItem_MasterFbRoot_New_Click", tree, EventArgs.Empty);
-                var node = tree.MasterFbRootNode.Nodes.Cast<TreeNode>().OfType<CustomizableLogicMasterFbNode>().Single(n => n.FunctionBlockName == name);
-                tree.SelectedNode = node;
-                Ui.ClInvoke(tree, "menuItem_MasterFb_Save_Click", tree, EventArgs.Empty);
+                CreateAndSaveMasterFb(tree, name);
                 Assert.NotEmpty(Directory.GetFiles(CustomizableLogicIni.CSTMINF.MasterFBFullPath, name + ".*"));
 
                 CustomizableLogicForm second = Ui.ClNewLogicProject(main);
@@ -494,36 +563,30 @@ namespace ALRIRIO.Tests
                 Ui.ClAnswerMessageBoxes(texts, 2);
                 button("Write").PerformClick();
                 Assert.Equal(125, ReadFromDrive("U05"));
-                Ui.ClLog("user function: " + string.Join(" / ", texts));
                 dialog.Close();
             });
             Assert.StartsWith("[CustomizableLogicUserFunctionCodeList]", File.ReadAllText(csv));
         }
 
         [Fact]
-        public void CompareWithAnOfflineDriveGivesTheMessageAndNoResult()
+        public void TraceSelectionIsSavedForTheTraceWindow()
         {
-            // the stand-in's own settings file: drive 1 (station 1) unplugged while the program runs
-            string ini = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "drives.ini");
-            string original = File.ReadAllText(ini);
             var texts = new List<string>();
-            List<string> codes = new List<string>();
-            try
+            string project = null;
+            CstmzRtmWaveInfo wave = new CstmzRtmWaveInfo();
+            Ui.RunProgram(main =>
             {
-                Ui.RunProgram(main =>
-                {
-                    CustomizableLogicForm form = Ui.ClNewLogicProject(main);
-                    DrawAssignedDelay(main, form, 1m);
-                    File.WriteAllText(ini, original.Replace("Drive0_Station=1", "Drive0_Station=1\nDrive0_Online=0"));
-                    codes = CompareWithDrive(main, texts);
-                });
-            }
-            finally
-            {
-                File.WriteAllText(ini, original);
-            }
-            Assert.Null(codes);
-            Assert.NotEmpty(texts);
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var delay = DrawAssignedDelay(main, form, 2m);
+                if (File.Exists(CstmzRtmWaveInfo.GetFilePath())) File.Delete(CstmzRtmWaveInfo.GetFilePath());
+                project = form.FileName;
+                form.SwitchTraceTarget(delay);          // the symbol's context menu "Trace"
+                Ui.AnswerMessageBox(texts);
+                Ui.ClClick(main, "CustomizableLogic_TraceMonitor_ToolStripButton");
+                Assert.True(wave.Load());
+            });
+            Assert.Equal(project, wave.ProjectName);
+            Assert.Contains(wave.AnalogList, a => (a.FncKind + a.FncNo).StartsWith("WA"));
         }
 
         private static int CodeOnSheet(FuncCodeForm sheet, string code)

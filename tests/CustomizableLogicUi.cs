@@ -79,8 +79,6 @@ namespace ALRIRIO.Tests
         internal static CustomizableLogicForm ClNewLogicProject(MainForm main)
         {
             ClFreshWatcher();
-            ClSpy();
-            ClLog("new project");
             ClAnswerDialog<CustomizableLogicStartupDialog>(d => Find<Button>(d, "button_CreateNew").PerformClick());
             ClClick(main, "CustomizableLogic_ToolStripMenuItem");
             var form = main.ActiveMdiChild as CustomizableLogicForm;
@@ -137,7 +135,6 @@ namespace ALRIRIO.Tests
                 ClClick(main, "CustomizableLogic_ToolBox_ToolStripButton");
                 toolBox = CustomizableLogicToolBox.GetInstance();
             }
-            ClLog("toolbox " + toolBox.Visible + " " + toolBox.IsDisposed + " " + caption);
             CustomizableLogicToolBoxItem item = ClToolBoxItems(toolBox).First(i => i.Caption == caption);
             return (T)item.PlaceOnActiveCanvas();
         }
@@ -228,13 +225,7 @@ namespace ALRIRIO.Tests
             var grid = Find<DataGridView>(dialog, "dataGridView");
             var list = grid.DataSource as System.Collections.IEnumerable;
             if (list == null) return new List<string>();
-            ClLog("rows: " + string.Join(", ", list.Cast<CustomizableLogicCompareResultItem>().Select(i => i.FunctionCode + " " + i.SourceDisplayValue + "/" + i.DestinationDisplayValue)));
             return list.Cast<CustomizableLogicCompareResultItem>().Select(i => i.FunctionCode).ToList();
-        }
-
-        internal static void ClLog(string text)
-        {
-            File.AppendAllText("/tmp/tcl/log.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + text + "\n");
         }
 
         /// <summary>
@@ -263,26 +254,6 @@ namespace ALRIRIO.Tests
             // the tool box is a process-wide singleton made on the previous run's (ended) UI thread
             FieldInfo tb = typeof(CustomizableLogicToolBox).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic);
             tb.SetValue(null, null);
-            if (s_spy != null)
-            {
-                s_spy.Stop();
-                s_spy = null;
-            }
-        }
-
-        private static Timer s_spy;
-        internal static void ClSpy()
-        {
-            if (s_spy != null) return;
-            s_spy = new Timer { Interval = 1000 };
-            s_spy.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (f.Visible && f.Modal) ClLog("modal " + f.Modal + " " + f.GetType().FullName + " '" + f.Text + "' " + MessageText(f));
-                }
-            };
-            s_spy.Start();
         }
 
         internal static string ClTempDir()

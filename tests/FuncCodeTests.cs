@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -136,25 +138,58 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void PrintPreviewShowsPages()
+        public void PrintPreviewShowsPagesAndTheDocumentPrintsToImages()
         {
-            int pages = 0;
+            int previewPages = -1;
+            PrintDocument document = null;
+            var pages = new List<Bitmap>();
             Ui.RunProgram(main =>
             {
                 NewSheet(main);
+                int ticks = 0;
                 Ui.Answer(f =>
                 {
                     var preview = f as PrintPreviewDialog;
                     if (preview == null) return false;
                     var infos = (Array)typeof(PrintPreviewControl).GetField("page_infos", Any).GetValue(preview.PrintPreviewControl);
-                    if (infos == null) return false;            // still rendering: asked again on the next tick
-                    pages = infos.Length;
+                    if (infos == null && ++ticks < 30) return false;   // still rendering: asked again on the next tick
+                    previewPages = infos == null ? 0 : infos.Length;
+                    document = preview.Document;
                     preview.Close();
                     return true;
                 });
                 Click(main, "PrintPreview_ToolStripMenuItem");
+                Assert.NotNull(document);
+                // the previewed document printed to images, one per page
+                document.PrintController = new ImagePrintController(pages);
+                document.Print();
             });
-            Assert.True(pages >= 1, "pages: " + pages);
+            Console.Error.WriteLine("[tfunc] preview pages " + previewPages + ", printed " + pages.Count);
+            Assert.True(pages.Count >= 2, "pages: " + pages.Count);
+            Assert.True(previewPages != 0, "the preview showed no page");
+        }
+
+        /// <summary>Prints each page into a bitmap (a printer that writes images).</summary>
+        private sealed class ImagePrintController : PrintController
+        {
+            private readonly List<Bitmap> m_pages;
+            private Graphics m_graphics;
+
+            public ImagePrintController(List<Bitmap> pages) { m_pages = pages; }
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                var page = new Bitmap(850, 1100);
+                m_pages.Add(page);
+                m_graphics = Graphics.FromImage(page);
+                m_graphics.Clear(Color.White);
+                return m_graphics;
+            }
+
+            public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                m_graphics.Dispose();
+            }
         }
 
         [Fact]

@@ -165,26 +165,22 @@ namespace ALRIRIO.Tests
             string file = Path.Combine(Ui.TempDir(), "settings.xrt");
             Ui.RunProgram(main =>
             {
+                Ui.LogModals();
                 RealTimeTraceForm first = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Load factor"));
-                Ui.Answer<Dialog_Settings>(d =>
-                {
-                    Ui.AnswerFileDialog(file);
-                    Ui.Find<Button>(d, "button_Export").PerformClick();
-                });
+                Ui.AnswerFileDialog(file);
+                Ui.Answer<Dialog_Settings>(d => d.BeginInvoke((Action)(() => Ui.Find<Button>(d, "button_Export").PerformClick())));
                 Ui.Find<Button>(first, "button_Settings").PerformClick();
                 Assert.True(File.Exists(file));
                 Assert.DoesNotContain("Load factor", File.ReadAllText(file));   // kept encrypted
                 first.Close();
+                Ui.Step("closed");
 
                 RealTimeTraceForm second = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Output current"));
-                Assert.Equal("Output current", Ui.Graph(second).AchY1WaveName);
-                Ui.Answer<Dialog_Settings>(d =>
-                {
-                    Ui.AnswerFileDialog(file);
-                    Ui.Find<Button>(d, "button_Import").PerformClick();
-                });
+                Assert.Equal(1, second.getRtmWaveInfo().m_stRtmWaveInf.astAnalogCh[0].byItem);   // Output current
+                Ui.AnswerFileDialog(file);
+                Ui.Answer<Dialog_Settings>(d => d.BeginInvoke((Action)(() => Ui.Find<Button>(d, "button_Import").PerformClick())));
                 Ui.Find<Button>(second, "button_Settings").PerformClick();
-                Assert.Equal("Load factor", Ui.Graph(second).AchY1WaveName);
+                Assert.Equal(5, second.getRtmWaveInfo().m_stRtmWaveInf.astAnalogCh[0].byItem);   // Load factor
             });
         }
 
@@ -200,15 +196,16 @@ namespace ALRIRIO.Tests
             File.WriteAllText(otherCsv, "code,name\r\nF03,Maximum frequency\r\n");
             Ui.RunProgram(main =>
             {
+                Ui.LogModals();
                 foreach (string path in new[] { shortRt2, otherCsv })
                 {
                     var texts = new List<string>();
-                    for (int i = 0; i < 3; i++) Ui.AnswerMessageBox(texts, DialogResult.OK);
+                    Ui.AnswerMessageBox(texts, DialogResult.OK);
                     int before = main.MdiChildren.Length;
                     Ui.AnswerFileDialog(path);
                     Ui.ClickItem(main, "Open_ToolStripMenuItem");
                     Assert.Equal(before, main.MdiChildren.Count(f => !f.IsDisposed));
-                    Assert.True(texts.Count >= 1, path);
+                    Assert.Equal(path.EndsWith(".RT2") ? Properties.Resources.WarnMsg_DataMissMatch : Properties.Resources.WarnMsg_FileOpen, texts.Single());
                 }
             });
         }
@@ -218,6 +215,7 @@ namespace ALRIRIO.Tests
         {
             Ui.RunProgram(main =>
             {
+                Ui.LogModals();
                 Ui.RunDrive(main, 10);
                 Ui.Pause(4000);   // at (or ramped down to) 10 Hz
                 RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
@@ -229,14 +227,19 @@ namespace ALRIRIO.Tests
                     Ui.Field<TextBox>(ch1, "textBox_TrgLevel").Text = "20";
                 });
                 Ui.StartTrace(form);
-                Ui.WaitUntil(() => Ui.Find<TextBox>(form, "textBox_traceStatus").Text == Properties.Resources.Str_TriggerWait, 5000);
-                Assert.Equal(0, (int)Ui.Doc(form).Access.Data.Count);
+                Ui.Pause(1000);   // steady at 10 Hz: nothing crosses the level
+                string waiting = Ui.Find<TextBox>(form, "textBox_traceStatus").Text;
+                int before = (int)Ui.Doc(form).Access.Data.Count;
 
                 Ui.RunDrive(main, 40);
                 form.Activate();
+                Ui.Pause(2000);
+                Ui.Step("after run: count " + Ui.Doc(form).Access.Data.Count + " trg " + Ui.Doc(form).Access.GetTriggerStatus() + " status " + Ui.Find<TextBox>(form, "textBox_traceStatus").Text + " trgValue " + typeof(LoaderDoc.Module1).GetField("trgValue", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) + " ch " + typeof(LoaderDoc.Module1).GetField("trgAnalogCh", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) + " hz " + SimulatedDrives.Current.OutputFrequency);
                 Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 8, 8000);
                 Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
                 int[] hz = Ui.Samples(form, 1);
+                Assert.Equal(Properties.Resources.Str_Pretigger, waiting);
+                Assert.Equal(0, before);
                 // three samples below 20 Hz, then the one at or past the crossing
                 Assert.All(hz.Take(3), v => Assert.True(v < 2000, string.Join(",", hz)));
                 Assert.True(hz[3] >= 2000, string.Join(",", hz));

@@ -302,6 +302,8 @@ public partial class RealTimeTraceFileParser
                 }
         }
 
+        try
+        {
         if (ExtentionCSV == extention)
         {
             bankinfo = ReadCSV(path);
@@ -349,6 +351,13 @@ public partial class RealTimeTraceFileParser
         else
         {
             new ArgumentException(ReadErrorMsg);
+        }
+        }
+        catch (Exception)
+        {
+            // a damaged or foreign file: the caller shows the data mismatch message
+            bankinfo = EmptyBankInfo();
+            bankinfo[0] = "illigal";
         }
 
         return bankinfo;

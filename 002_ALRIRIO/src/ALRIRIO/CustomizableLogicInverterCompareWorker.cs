@@ -51,7 +51,9 @@ namespace ALRIRIO
                     funcCodeList.AddRange(funcCodes.GetFuncCodeList());
                     // Progress advances by the batch size, and the batch's codes go out as user
                     // state for comparison.
-                    OnProgressChanged(new ProgressChangedEventArgs(UpdateProgress(funcCodes.Count), funcCodeList));
+                    // ReportProgress hands the batch to the dialog's thread (OnProgressChanged would run
+                    // the dialog's handler on this worker thread, beside the dialog's own updates).
+                    ReportProgress(UpdateProgress(funcCodes.Count), funcCodeList);
                 }
                 else
                 {
