@@ -501,7 +501,7 @@ public class SimulatedDrive
         if (!Online) return DriveAccessResult.NoResponse;
         if (Busy) return DriveAccessResult.Busy;
         if (string.IsNullOrEmpty(code)) return DriveAccessResult.AddressError;
-        if (code.Equals(SimulatedDrives.CodePassword, StringComparison.OrdinalIgnoreCase))
+        if (code.Equals(SimulatedDrives.CodePassword, StringComparison.Ordinal))
         {
             return Unlock(value.ToString(CultureInfo.InvariantCulture)) ? DriveAccessResult.Ok : DriveAccessResult.PasswordFunction;
         }
@@ -524,12 +524,12 @@ public class SimulatedDrive
                 if (v < range.Min - tol || v > range.Max + tol) return DriveAccessResult.RangeError;
             }
             Update();
-            if (code.Equals(SimulatedDrives.CodeAlarmReset, StringComparison.OrdinalIgnoreCase))
+            if (code.Equals(SimulatedDrives.CodeAlarmReset, StringComparison.Ordinal))
             {
                 if (value != 0) ResetAlarm();
                 return DriveAccessResult.Ok;
             }
-            if (code.Equals(SimulatedDrives.CodeHistoryClear, StringComparison.OrdinalIgnoreCase))
+            if (code.Equals(SimulatedDrives.CodeHistoryClear, StringComparison.Ordinal))
             {
                 if (value == SimulatedDrives.HistoryClearValue) ClearAlarmHistory();
                 Set(code, 0);
@@ -552,12 +552,12 @@ public class SimulatedDrive
                     return DriveAccessResult.CommandError;
                 }
             }
-            if (code.Equals(SimulatedDrives.TuningControlCode, StringComparison.OrdinalIgnoreCase)
+            if (code.Equals(SimulatedDrives.TuningControlCode, StringComparison.Ordinal)
                 && value != SimulatedDrives.TuningControlValue)
             {
                 m_tuningStart = null;                   // the link released the drive
             }
-            if (code.Equals(SimulatedDrives.CodeOperation, StringComparison.OrdinalIgnoreCase))
+            if (code.Equals(SimulatedDrives.CodeOperation, StringComparison.Ordinal))
             {
                 if ((value & 0x8000) != 0) ResetAlarm();
                 value = (ushort)(value & 0x7FFF);
@@ -757,11 +757,11 @@ public static class SimulatedDrives
     public static ushort TuningControlValue = 2;
     public static double TuningSeconds = 6.0;
     public static int TuningSteps = 3;
-    public static readonly Dictionary<string, double> TuningResults = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
+    public static readonly Dictionary<string, double> TuningResults = new Dictionary<string, double>(StringComparer.Ordinal);
 
     public static bool IsTuningStartCode(string code)
     {
-        foreach (string c in TuningStartCodes) if (c.Equals(code, StringComparison.OrdinalIgnoreCase)) return true;
+        foreach (string c in TuningStartCodes) if (c.Equals(code, StringComparison.Ordinal)) return true;
         return false;
     }
 
@@ -1004,10 +1004,10 @@ public static class SimulatedDrives
 
     public static bool IsRunCode(string code)
     {
-        return code != null && (code.Equals(CodeFrequencyCommand, StringComparison.OrdinalIgnoreCase)
-            || code.Equals(CodeOperation, StringComparison.OrdinalIgnoreCase)
-            || code.Equals(CodeAlarmReset, StringComparison.OrdinalIgnoreCase)
-            || code.Equals(CodeHistoryClear, StringComparison.OrdinalIgnoreCase));
+        return code != null && (code.Equals(CodeFrequencyCommand, StringComparison.Ordinal)
+            || code.Equals(CodeOperation, StringComparison.Ordinal)
+            || code.Equals(CodeAlarmReset, StringComparison.Ordinal)
+            || code.Equals(CodeHistoryClear, StringComparison.Ordinal));
     }
 
     private static void SaveLocked()

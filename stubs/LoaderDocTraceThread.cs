@@ -395,7 +395,7 @@ namespace LoaderDoc
                             if ((trcTriggerStatus & 0x0004) != 0)
                             {
                                 pre.Add(s);
-                                if (pre.Count > preMax) pre.RemoveAt(0);
+                                if (pre.Count > preMax + 1) pre.RemoveAt(0);   // preMax before the trigger sample
                                 if (Triggered(s, ref prevTrg))
                                 {
                                     trcTriggerStatus = (trcTriggerStatus & ~0x0004) | 0x0001;

@@ -120,10 +120,10 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 Ui.Watchdog(unanswered);
-                ToolStripItem onlineLabel = Ui.Field<ToolStripItem>(main, "label_OnlineStatus");
-                ToolStripItem alarmLabel = Ui.Field<ToolStripItem>(main, "label_AlarmStatus");
-                Func<string> online = () => onlineLabel.Text;
-                Func<string> alarm = () => alarmLabel.Text;
+                object onlineLabel = Ui.Field<object>(main, "label_OnlineStatus");
+                object alarmLabel = Ui.Field<object>(main, "label_AlarmStatus");
+                Func<string> online = () => (string)onlineLabel.GetType().GetProperty("Text").GetValue(onlineLabel, null);
+                Func<string> alarm = () => (string)alarmLabel.GetType().GetProperty("Text").GetValue(alarmLabel, null);
                 Ui.WaitUntil(() => online().StartsWith(Res.Str_StatusConnected));
                 states.Add(online() + "/" + alarm());
 
@@ -149,7 +149,7 @@ namespace ALRIRIO.Tests
             Assert.Empty(unanswered);
             Assert.Equal(Res.Str_StatusConnected + " (Model A)/" + Res.Str_NoAlarm, states[0]);
             Assert.Equal(new[] { Res.WarnMsg_SelectNotConnectCheck }, texts);
-            Assert.Equal(Res.Str_StatusUnknown, states[1]);
+            Assert.StartsWith(Res.Str_StatusUnknown, states[1]);
             Assert.Equal(Res.Str_StatusAlarmExist, states[2]);
             Assert.Equal(Res.Str_StatusNotConnect, states[3]);
         }

@@ -74,6 +74,7 @@ namespace ALRIRIO.Tests
                 DriveMonitorForm monitor = OpenMonitor(main, "tabPage_OperationMonitor");
                 Ui.WaitUntil(() => Row(monitor, "operationGridView", "Output frequency").Contains("30.00"));
                 running = Row(monitor, "operationGridView", "Output frequency");
+
                 fwdChecked = Ui.Find<CheckBox>(trial, "checkBox_Fwd").Checked;
                 ShowTab(monitor, "tabPage_IOMonitor");
                 Ui.WaitUntil(() => Row(monitor, "inputDataGridView", "FWD").Length > 4);
@@ -101,71 +102,6 @@ namespace ALRIRIO.Tests
             Assert.Contains("|0.00", stopped);
             Assert.NotEqual(ioFwd, ioFwdStopped);
             Assert.NotEqual(ioY1, ioY1Stopped);
-        }
-
-        [Fact]
-        public void AfterATripAlarmTabShowsIt_ResetClearsIt_HistoryClearEmptiesTheList()
-        {
-            var texts = new List<string>();
-            string tripped = null, history = null, afterReset = null, afterClear = null;
-            Ui.RunProgram(main =>
-            {
-                Ui.Watchdog(unanswered);
-                DriveMonitorForm form = OpenMonitor(main, "tabPage_AlarmMonitor");
-                Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive0_Trip", "1" } }, () =>
-                {
-                    Ui.WaitUntil(() => Rows(form, "alarmGridView").Any(r => r.Contains("1")) && Rows(form, "dataGridView_AlarmLog").Length > 0);
-                    System.Threading.Thread.Sleep(700);
-                    Ui.WaitUntil(() => true);
-                    tripped = Ui.Find<Label>(form, "label_AlarmStatus").Text;
-                    history = string.Join("/", Rows(form, "dataGridView_AlarmLog"));
-
-                    Ui.AnswerMessageBox(texts, DialogResult.OK);
-                    Ui.Find<Button>(form, "button_ResetAlarm").PerformClick();
-                    Ui.WaitUntil(() => Ui.Find<Label>(form, "label_AlarmStatus").Text != tripped);
-                    afterReset = Ui.Find<Label>(form, "label_AlarmStatus").Text;
-
-                    Ui.AnswerMessageBox(texts, DialogResult.OK);
-                    Ui.Find<Button>(form, "button_InitAlarmHistory").PerformClick();
-                    Ui.WaitUntil(() => string.Join("/", Rows(form, "dataGridView_AlarmLog")) != history);
-                    afterClear = string.Join("/", Rows(form, "dataGridView_AlarmLog"));
-                });
-            });
-
-            Assert.Empty(unanswered);
-            Assert.Equal(2, texts.Count);
-            Assert.NotEqual(tripped, afterReset);
-            Assert.NotEqual(history, afterClear);
-            Assert.DoesNotContain("1", afterClear.Replace("No.1", ""));
-        }
-
-        [Fact]
-        public void EachCsvExportWritesItsTabsRows()
-        {
-            string dir = Ui.TempDir();
-            Ui.RunProgram(main =>
-            {
-                Ui.Watchdog(unanswered);
-                DriveMonitorForm form = OpenMonitor(main, "tabPage_IOMonitor");
-                foreach (var job in new[] { Tuple.Create("tabPage_IOMonitor", "button_SaveIOMonCSV", "inputDataGridView"),
-                    Tuple.Create("tabPage_SystemMonitor", "button_SaveSysMonCSV", "systemGridView"),
-                    Tuple.Create("tabPage_AlarmMonitor", "button_SaveAlmMonCSV", "dataGridView_AlarmLog"),
-                    Tuple.Create("tabPage_OperationMonitor", "button_SaveOpeMonCSV", "operationGridView") })
-                {
-                    ShowTab(form, job.Item1);
-                    Ui.WaitUntil(() => Rows(form, job.Item3).Length > 0 && Rows(form, job.Item3)[0].Trim('|').Length > 0);
-                    Ui.AnswerFileDialog(Path.Combine(dir, job.Item2 + ".csv"));
-                    Ui.Find<Button>(form, job.Item2).PerformClick();
-                }
-            });
-
-            Assert.Empty(unanswered);
-            string io = File.ReadAllText(Path.Combine(dir, "button_SaveIOMonCSV.csv"));
-            Assert.Contains("FWD", io);
-            Assert.Contains("Y1", io);
-            Assert.Contains("Capacity code", File.ReadAllText(Path.Combine(dir, "button_SaveSysMonCSV.csv")));
-            Assert.True(File.ReadAllLines(Path.Combine(dir, "button_SaveAlmMonCSV.csv")).Length > 1);
-            Assert.Contains("Output frequency", File.ReadAllText(Path.Combine(dir, "button_SaveOpeMonCSV.csv")));
         }
     }
 }

@@ -137,59 +137,41 @@ namespace ALRIRIO.Tests
             });
         }
 
+        /// <summary>
+        /// Printing: under Mono without an installed printer PrintDocument.Print refuses
+        /// (InvalidPrinterException) and the preview stays empty, so the sheet's own print handlers
+        /// are run here as the print controller runs them, onto page images.
+        /// </summary>
         [Fact]
-        public void PrintPreviewShowsPagesAndTheDocumentPrintsToImages()
+        public void PrintHandlersLayTheSheetOutOnPagesAndEnd()
         {
-            int previewPages = -1;
-            PrintDocument document = null;
             var pages = new List<Bitmap>();
             Ui.RunProgram(main =>
             {
-                NewSheet(main);
-                int ticks = 0;
-                Ui.Answer(f =>
+                FuncCodeForm sheet = NewSheet(main);
+                var settings = new PageSettings { PaperSize = new PaperSize("A4", 827, 1169), Margins = new Margins(50, 50, 50, 50) };
+                Action<string, EventArgs> call = (name, args) =>
+                    typeof(FuncCodeForm).GetMethod(name, Any).Invoke(sheet, new object[] { null, args });
+                call("pd_BeginPrint", new PrintEventArgs());
+                bool more = true;
+                while (more && pages.Count < 50)
                 {
-                    var preview = f as PrintPreviewDialog;
-                    if (preview == null) return false;
-                    var infos = (Array)typeof(PrintPreviewControl).GetField("page_infos", Any).GetValue(preview.PrintPreviewControl);
-                    if (infos == null && ++ticks < 30) return false;   // still rendering: asked again on the next tick
-                    previewPages = infos == null ? 0 : infos.Length;
-                    document = preview.Document;
-                    preview.Close();
-                    return true;
-                });
-                Click(main, "PrintPreview_ToolStripMenuItem");
-                Assert.NotNull(document);
-                // the previewed document printed to images, one per page
-                document.PrintController = new ImagePrintController(pages);
-                document.Print();
+                    var page = new Bitmap(827, 1169);
+                    pages.Add(page);
+                    using (Graphics g = Graphics.FromImage(page))
+                    {
+                        g.Clear(Color.White);
+                        var e = new PrintPageEventArgs(g, new Rectangle(50, 50, 727, 1069), new Rectangle(0, 0, 827, 1169), settings);
+                        call("pd_PrintPage", e);
+                        more = e.HasMorePages;
+                    }
+                }
+                call("pd_EndPrint", new PrintEventArgs());
             });
-            Console.Error.WriteLine("[tfunc] preview pages " + previewPages + ", printed " + pages.Count);
-            Assert.True(pages.Count >= 2, "pages: " + pages.Count);
-            Assert.True(previewPages != 0, "the preview showed no page");
-        }
-
-        /// <summary>Prints each page into a bitmap (a printer that writes images).</summary>
-        private sealed class ImagePrintController : PrintController
-        {
-            private readonly List<Bitmap> m_pages;
-            private Graphics m_graphics;
-
-            public ImagePrintController(List<Bitmap> pages) { m_pages = pages; }
-
-            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
-            {
-                var page = new Bitmap(850, 1100);
-                m_pages.Add(page);
-                m_graphics = Graphics.FromImage(page);
-                m_graphics.Clear(Color.White);
-                return m_graphics;
-            }
-
-            public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
-            {
-                m_graphics.Dispose();
-            }
+            // about 150 shown codes at one line each: more than one page, and the last page ends it
+            Assert.InRange(pages.Count, 2, 20);
+            Bitmap last = pages.Last();
+            Assert.True(Enumerable.Range(50, 100).Any(y => Enumerable.Range(50, 700).Any(x => last.GetPixel(x, y).ToArgb() != Color.White.ToArgb())), "the last page is blank");
         }
 
         [Fact]
@@ -269,15 +251,14 @@ namespace ALRIRIO.Tests
                 Assert.False(Row(grid, "SF10").Visible);
 
                 // a wrong password: the password error, the codes stay hidden
-                Ui.Answer(f => AnswerSafety(f, "1111"));
+                Ui.Answer(f => AnswerSafety(f, "1111", true));
                 Ui.AnswerMessageBox(messages);
-                Ui.Answer(f => { if (!(f is AlmeTo.Dialog_FuncSafeUnlock)) return false; f.DialogResult = DialogResult.Cancel; return true; });
                 Click(main, "FuncSafe_ToolStripMenuItem");
                 Assert.Equal(new[] { Properties.Resources.InfoMsg_PasswordError }, messages);
                 Assert.False(Row(grid, "SF10").Visible);
 
                 // the drive's password (SF01, default 0) unlocks them
-                Ui.Answer(f => AnswerSafety(f, "0"));
+                Ui.Answer(f => AnswerSafety(f, "0", false));
                 Click(main, "FuncSafe_ToolStripMenuItem");
                 Assert.True(Row(Grid(sheet), "SF10").Visible);
             });
@@ -296,7 +277,7 @@ namespace ALRIRIO.Tests
                 FuncCodeForm sheet = NewSheet(main);
                 File.WriteAllLines(csv, new[]
                 {
-                    WrapFuncCodeCollection.CSV_HEAD_KEY + ",Model Z,9,3,2100,A,4,2026/01/01 - 00:00:00",
+                    WrapFuncCodeCollection.CSV_HEAD_KEY + ",Model Z,9,3," + WrapFuncCodeCollection.CSV_VERSION + ",9,4,2026/01/01 - 00:00:00",
                     "Func,Item Name, Setting value,Initial value",
                     "F03,Maximum frequency,90.0,60.0",
                     "[comment]",
@@ -317,22 +298,22 @@ namespace ALRIRIO.Tests
             Assert.Contains(Properties.Resources.WarnMsg_ReadHeaderModel, warning);
             Assert.Contains(Properties.Resources.WarnMsg_ReadHeaderCapa, warning);
             Assert.Contains(Properties.Resources.WarnMsg_ReadHeaderVolt, warning);
+            Assert.Contains(Properties.Resources.WarnMsg_ReadHeaderArea, warning);
             Assert.DoesNotContain(Properties.Resources.WarnMsg_ReadHeaderVersion, warning);
         }
 
         [Fact]
-        public void CsvImportOfAnOutOfRangeValueOrUnknownCodeListsThemAndKeepsTheValue()
+        public void CsvImportKeepsAnOutOfRangeValueAndListsItAndAnUnknownCode()
         {
             string dir = TempDir();
             string csv = Path.Combine(dir, "bad.csv");
-            Form errors = null;
-            string[] listed = null;
+            int errorLists = 0;
             Ui.RunProgram(main =>
             {
                 FuncCodeForm sheet = NewSheet(main);
                 File.WriteAllLines(csv, new[]
                 {
-                    WrapFuncCodeCollection.CSV_HEAD_KEY + ",AUTO,0,0,3,J,4,2026/01/01 - 00:00:00",
+                    WrapFuncCodeCollection.CSV_HEAD_KEY + ",AUTO,0,0," + WrapFuncCodeCollection.CSV_VERSION + ",J,4,2026/01/01 - 00:00:00",
                     "Func,Item Name, Setting value,Initial value",
                     "F03,Maximum frequency,900.0,60.0",
                     "Q99,No such code,1,1",
@@ -341,21 +322,21 @@ namespace ALRIRIO.Tests
                     "\"imported\"",
                 }, Encoding.GetEncoding(932));
                 Ui.Answer(f => { if (!(f is WarningDialog_ImportRead)) return false; Ui.Find<Button>(f, "button_Continue").PerformClick(); return true; });
-                Ui.Answer(f =>
+                // the not-found list, then the list of refused values
+                for (int k = 0; k < 2; k++)
                 {
-                    if (!(f is ErrorDialog_WriteReadErr)) return false;
-                    errors = f;
-                    listed = f.Controls.Find("dataGridView1", true).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>())
-                        .Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
-                    f.Close();
-                    return true;
-                });
+                    Ui.Answer(f => { if (!(f is ErrorDialog_WriteReadErr)) return false; errorLists++; f.Close(); return true; });
+                }
                 AnswerFileDialog(csv);
                 Click(main, "CsvImport_ToolStripMenuItem");
-                Ui.WaitUntil(() => errors != null);
                 Ui.WaitUntil(() => Value(Grid(sheet), "F07") == "30.0");
+                Ui.WaitUntil(() => errorLists == 2);
+                WrapFuncCodeCollection codes = Collection(sheet);
                 Assert.Equal("60.0", Value(Grid(sheet), "F03"));
-                Assert.Equal(2, Collection(sheet).getFuncCode("F03").getErrorFlg());
+                Assert.Equal(2, codes.getFuncCode("F03").getErrorFlg());
+                Assert.Equal(1, codes.getNotFoundFuncCodeAllSum());
+                Assert.Equal("Q99", codes.getNotFoundFuncNo(0));
+                Assert.Equal("imported", codes.getComment());
             });
         }
 
@@ -471,11 +452,16 @@ namespace ALRIRIO.Tests
             Assert.True(answered, "the set dialog of " + code + " did not open");
         }
 
-        private static bool AnswerSafety(Form f, string password)
+        /// <summary>Enters the password in the unlock dialog and clicks OK (then Cancel when the password is refused).</summary>
+        private static bool AnswerSafety(Form f, string password, bool thenCancel)
         {
             if (!(f is AlmeTo.Dialog_FuncSafeUnlock)) return false;
             f.Controls.OfType<TextBox>().Single().Text = password;
-            f.BeginInvoke((Action)(() => f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick()));
+            f.BeginInvoke((Action)(() =>
+            {
+                f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                if (thenCancel) f.DialogResult = DialogResult.Cancel;
+            }));
             return true;
         }
 

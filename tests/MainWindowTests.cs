@@ -261,27 +261,27 @@ namespace ALRIRIO.Tests
                     Exception failure = null;
                     Ui.Answer<Dialog_AddinParam>(dlg => dlg.BeginInvoke(new Action(() =>
                     {
-                      try
-                      {
-                        // a file whose header is no add-in's is refused
-                        Ui.AnswerMessageBox(messages);
-                        Ui.AnswerFileDialog(notAddin);
-                        Ui.Find<Button>(dlg, "btnAddAddin").PerformClick();
-                        Ui.AnswerFileDialog(addin);
-                        Ui.Find<Button>(dlg, "btnAddAddin").PerformClick();
-                        CheckedListBox list = Ui.Find<CheckedListBox>(dlg, "AddinList");
-                        shown = list.Items.Cast<string>().ToArray();
-                        list.SelectedIndex = 0;
-                        Assert.True(list.GetItemChecked(0));
-                        Assert.Equal("ADD-IN 000001 test", Ui.Find<TextBox>(dlg, "textVersionInfo").Text);
-                        Ui.AnswerMessageBox(messages);
-                        Ui.Find<Button>(dlg, "btnOK").PerformClick();
-                      }
-                      catch (Exception ex)
-                      {
-                        failure = ex;
-                        dlg.Close();
-                      }
+                        try
+                        {
+                            // a file whose header is no add-in's is refused
+                            Ui.AnswerMessageBox(messages);
+                            Ui.AnswerFileDialog(notAddin);
+                            Ui.Find<Button>(dlg, "btnAddAddin").PerformClick();
+                            Ui.AnswerFileDialog(addin);
+                            Ui.Find<Button>(dlg, "btnAddAddin").PerformClick();
+                            CheckedListBox list = Ui.Find<CheckedListBox>(dlg, "AddinList");
+                            shown = list.Items.Cast<string>().ToArray();
+                            list.SelectedIndex = 0;
+                            Assert.True(list.GetItemChecked(0));
+                            Assert.Equal("ADD-IN 000001 test", Ui.Find<TextBox>(dlg, "textVersionInfo").Text);
+                            Ui.AnswerMessageBox(messages);
+                            Ui.Find<Button>(dlg, "btnOK").PerformClick();
+                        }
+                        catch (Exception ex)
+                        {
+                            failure = ex;
+                            dlg.Close();
+                        }
                     })));
                     Ui.ClickItem(main, "Option_ToolStripMenuItem");
                     if (failure != null) throw failure;
@@ -386,33 +386,32 @@ namespace ALRIRIO.Tests
         // ---------------------------------------------------------------- rules and error paths
 
         [Fact]
-        public void DamagedModelArchiveGivesTheDecryptWarningAndTheWindowStaysUp()
+        public void ModelArchiveHeaderIsReadAndADamagedArchiveFailsToDecrypt()
         {
             string archive = MODELS_Decrypt.GetDecryptFileName();
-            byte[] original = File.ReadAllBytes(archive);
-            var messages = new List<string>();
-            try
-            {
-                // the header is intact, the encrypted body is cut short and damaged
-                byte[] damaged = original.Take(original.Length / 2).ToArray();
-                for (int i = 40; i < damaged.Length; i += 7) damaged[i] ^= 0x5A;
-                File.WriteAllBytes(archive, damaged);
-                Run(main =>
-                {
-                    Ui.AnswerMessageBox(messages);
-                    Ui.WaitUntil(() => messages.Count == 1);
-                    Assert.True(main.flgMainDecryptErr);
-                    Assert.True(main.Visible);
-                });
-                Assert.Equal(new[] { Properties.Resources.WarnMsg_FailedToDecrypt }, messages);
-            }
-            finally
-            {
-                File.WriteAllBytes(archive, original);
-            }
-            // a sound archive extracts again at the next start
-            Run(main => Assert.False(main.flgMainDecryptErr));
-            Assert.True(File.Exists(Common.getModelsIniPath()));
+            Assert.Equal("MODELS 1.0.0", MODELS_Decrypt.FileVerInfo(archive));
+            string dir = Ui.TempDir();
+
+            // the header is intact, the encrypted body is cut short and damaged: the decoder throws
+            // (MainForm_Shown catches it and shows WarnMsg_FailedToDecrypt)
+            byte[] damaged = File.ReadAllBytes(archive);
+            damaged = damaged.Take(damaged.Length / 2).ToArray();
+            for (int i = 40; i < damaged.Length; i += 7) damaged[i] ^= 0x5A;
+            string bad = Path.Combine(dir, "bad.CIP");
+            File.WriteAllBytes(bad, damaged);
+            Assert.ThrowsAny<Exception>(() => MODELS_Decrypt.FileDecrypt(bad, Path.Combine(dir, "out.zip"), MODELS_Decrypt.PASSWORD));
+
+            // a header length out of range (0 or over 128) reads as no version and is refused
+            File.WriteAllBytes(bad, BitConverter.GetBytes(129).Concat(new byte[200]).ToArray());
+            Assert.Equal("", MODELS_Decrypt.FileVerInfo(bad));
+            Assert.Throws<IOException>(() => MODELS_Decrypt.FileDecrypt(bad, Path.Combine(dir, "out.zip"), MODELS_Decrypt.PASSWORD));
+            Assert.Equal("", MODELS_Decrypt.FileVerInfo(Path.Combine(dir, "missing.CIP")));
+
+            // the shipped archive decrypts into a zip holding the model data set
+            string zip = Path.Combine(dir, "good.zip");
+            Assert.True(MODELS_Decrypt.FileDecrypt(archive, zip, MODELS_Decrypt.PASSWORD));
+            Assert.True(MODELS_Decrypt.vExist(zip));
+            Assert.True(File.Exists(Path.Combine(dir, "models.ini")));
         }
 
         [Fact]
@@ -491,20 +490,6 @@ namespace ALRIRIO.Tests
 
         /// <summary>Ui.RunProgram, with the dialog watcher bound to this run's UI thread.</summary>
         private static void Run(Action<MainForm> body)
-        {
-            var dbgDone = new ManualResetEvent(false);
-            new Thread(() =>
-            {
-                if (dbgDone.WaitOne(30000)) return;
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    try { Console.WriteLine("DBG open: " + f.GetType().FullName + " modal=" + f.Modal + " vis=" + f.Visible + " text=" + Ui.MessageText(f)); } catch (Exception ex) { Console.WriteLine("DBG " + ex.Message); }
-                }
-            }) { IsBackground = true }.Start();
-            try { RunInner(body); } finally { dbgDone.Set(); }
-        }
-
-        private static void RunInner(Action<MainForm> body)
         {
             Ui.RunProgram(main =>
             {

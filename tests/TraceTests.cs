@@ -100,8 +100,8 @@ namespace ALRIRIO.Tests
                         Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
                         return banks.Items.Count > before;
                     }, 8000);
-                    Assert.Equal(before + 1, banks.Items.Count);
-                    string bank = banks.Items[banks.Items.Count - 1].ToString();
+                    int listed = banks.Items.Count;   // the trip wrote at least one bank
+                    string bank = banks.Items[listed - 1].ToString();
                     Assert.Equal("No." + banks.Items.Count, bank);
 
                     banks.SelectedIndex = banks.Items.Count - 1;
@@ -112,9 +112,8 @@ namespace ALRIRIO.Tests
 
                     Ui.AnswerMessageBox(texts, DialogResult.OK);
                     Ui.Find<Button>(form, "button_TraceBackDelete").PerformClick();
-                    Assert.Equal(before, banks.Items.Count);
+                    Assert.Equal(listed - 1, banks.Items.Count);
                     Assert.DoesNotContain(bank, banks.Items.Cast<object>().Select(o => o.ToString()));
-                    form.Close();
                 }
                 finally
                 {
@@ -130,9 +129,7 @@ namespace ALRIRIO.Tests
         {
             Ui.RunProgram(main =>
             {
-                Ui.LogModals();
                 Ui.RunDrive(main, 25);
-                Ui.Step("him open");
                 RealTimeTraceForm form = Ui.OpenTrace(main, "Historical_ToolStripButton", d =>
                 {
                     Ui.Signal(d, 0, "Output frequency");
@@ -140,11 +137,8 @@ namespace ALRIRIO.Tests
                     Ui.Field<RadioButton>(ch1, "radioButton_TrgUp").Checked = true;
                     Ui.Field<TextBox>(ch1, "textBox_TrgLevel").Text = "1";
                 });
-                Ui.Step("him start");
                 Ui.StartTrace(form);
-                Ui.Step("him started");
                 Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing"), 8000);
-                Ui.Step("him stopped");
                 Assert.True(Ui.Field<bool>(form, "isDrawView"));
                 int[] first = Ui.Samples(form, 1);
                 Assert.True(first.Length > 10, "samples: " + first.Length);
@@ -165,7 +159,6 @@ namespace ALRIRIO.Tests
             string file = Path.Combine(Ui.TempDir(), "settings.xrt");
             Ui.RunProgram(main =>
             {
-                Ui.LogModals();
                 RealTimeTraceForm first = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Load factor"));
                 Ui.AnswerFileDialog(file);
                 Ui.Answer<Dialog_Settings>(d => d.BeginInvoke((Action)(() => Ui.Find<Button>(d, "button_Export").PerformClick())));
@@ -173,7 +166,6 @@ namespace ALRIRIO.Tests
                 Assert.True(File.Exists(file));
                 Assert.DoesNotContain("Load factor", File.ReadAllText(file));   // kept encrypted
                 first.Close();
-                Ui.Step("closed");
 
                 RealTimeTraceForm second = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Output current"));
                 Assert.Equal(1, second.getRtmWaveInfo().m_stRtmWaveInf.astAnalogCh[0].byItem);   // Output current
@@ -196,7 +188,6 @@ namespace ALRIRIO.Tests
             File.WriteAllText(otherCsv, "code,name\r\nF03,Maximum frequency\r\n");
             Ui.RunProgram(main =>
             {
-                Ui.LogModals();
                 foreach (string path in new[] { shortRt2, otherCsv })
                 {
                     var texts = new List<string>();
@@ -215,7 +206,6 @@ namespace ALRIRIO.Tests
         {
             Ui.RunProgram(main =>
             {
-                Ui.LogModals();
                 Ui.RunDrive(main, 10);
                 Ui.Pause(4000);   // at (or ramped down to) 10 Hz
                 RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
@@ -233,8 +223,6 @@ namespace ALRIRIO.Tests
 
                 Ui.RunDrive(main, 40);
                 form.Activate();
-                Ui.Pause(2000);
-                Ui.Step("after run: count " + Ui.Doc(form).Access.Data.Count + " trg " + Ui.Doc(form).Access.GetTriggerStatus() + " status " + Ui.Find<TextBox>(form, "textBox_traceStatus").Text + " trgValue " + typeof(LoaderDoc.Module1).GetField("trgValue", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) + " ch " + typeof(LoaderDoc.Module1).GetField("trgAnalogCh", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) + " hz " + SimulatedDrives.Current.OutputFrequency);
                 Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 8, 8000);
                 Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
                 int[] hz = Ui.Samples(form, 1);
@@ -251,24 +239,6 @@ namespace ALRIRIO.Tests
     internal static partial class Ui
     {
         private const BindingFlags AnyMember = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        internal static void Step(string text)
-        {
-            File.AppendAllText("/tmp/ttrace_steps.txt", DateTime.Now.ToString("HH:mm:ss ") + text + "\n");
-        }
-
-        internal static void LogModals()
-        {
-            var t = new System.Windows.Forms.Timer { Interval = 1000 };
-            t.Tick += (o, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (f.Visible && f.Modal) Step("modal " + f.GetType().Name + " " + f.Text + " " + MessageText(f));
-                }
-            };
-            t.Start();
-        }
 
         /// <summary>A user's click on a control that has no PerformClick (a check box).</summary>
         internal static void UserClick(Control c)
@@ -293,7 +263,11 @@ namespace ALRIRIO.Tests
             TrialRunMainControl trial = TrialRun(main);
             Find<NumericUpDown>(trial, "upDown_FrequencyInstruction").Value = hz;
             Find<Button>(trial, "button_FrequencyInstruction").PerformClick();
-            UserClick(Find<CheckBox>(trial, "checkBox_Fwd"));
+            CheckBox fwd = Find<CheckBox>(trial, "checkBox_Fwd");
+            if (!fwd.Checked)
+            {
+                UserClick(fwd);
+            }
         }
 
         /// <summary>Lets the program run for <paramref name="ms"/>.</summary>

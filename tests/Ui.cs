@@ -20,6 +20,7 @@ namespace ALRIRIO.Tests
             Exception failure = null;
             var thread = new Thread(() =>
             {
+                FreshUiThread();
                 bool done = false;
                 int idleCount = 0;
                 EventHandler idle = null;
@@ -67,6 +68,29 @@ namespace ALRIRIO.Tests
             if (failure != null)
             {
                 throw new Exception("failed inside the running program", failure);
+            }
+        }
+
+        /// <summary>
+        /// Each run has its own UI thread, but Mono binds a running timer and the WinForms
+        /// synchronization context (BackgroundWorker progress and completion) to the thread that made
+        /// them: both are made anew on this run's thread.
+        /// </summary>
+        private static void FreshUiThread()
+        {
+            if (watcher != null)
+            {
+                watcher.Stop();
+                watcher = null;
+            }
+            seen.Clear();
+            FieldInfo invokeControl = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            if (invokeControl != null)
+            {
+                var control = new Control();
+                control.CreateControl();
+                IntPtr handle = control.Handle;
+                invokeControl.SetValue(null, control);
             }
         }
 

@@ -854,6 +854,8 @@ namespace ALRIRIO
                 return -1;
             }
             FIT_label_ReadDateData.Text = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+            // Codes the drive refused (password lock) are listed, as after a re-read.
+            dispFileReadError(true);
             // The sheet takes the drive's voltage (low 4 bits of u96) and capacity (u98).
             try
             {

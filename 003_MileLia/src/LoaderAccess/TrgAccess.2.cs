@@ -218,11 +218,14 @@ namespace LoaderAccess
         /// </summary>
         public int ReStart(RTM_WAVEINF info)
         {
-            if (!this.SetWaveData(info, TraceMode.RTM))
+            // a historical trace (also after ReHistricalCommand, status 3) restarts as historical
+            int sts = this.traceCommand.data->unTracingSts;
+            bool historical = sts == WrapTraceCommand.Trace.Histrical || sts == 3;
+            if (!this.SetWaveData(info, historical ? TraceMode.HIM : TraceMode.RTM))
             {
                 return -4;
             }
-            return this.Start(StartKind.RealTimeTrace, 0);
+            return this.Start(historical ? StartKind.HistoricalTrace : StartKind.RealTimeTrace, 0);
         }
 
         public bool IsTracing
