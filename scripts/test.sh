@@ -11,11 +11,17 @@ cd out/app
 # the installer's registry values, in a registry of the tests' own
 export MONO_REGISTRY_PATH="$PWD/registry"
 bash install-registry.sh || exit 1
+# one X server for all classes
+display=":$((100 + RANDOM % 400))"
+Xvfb "$display" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+xvfb=$!
+trap 'kill $xvfb 2>/dev/null' EXIT
+sleep 2
+export DISPLAY="$display"
 failed=0
 for file in ../../tests/*Tests.cs; do
   class="ALRIRIO.Tests.$(basename "$file" .cs)"
   echo "== $class"
-  timeout -k 10 900 xvfb-run -a -s "-screen 0 1280x1024x24" \
-    mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain -class "$class" || failed=1
+  timeout -k 10 900 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain -class "$class" || failed=1
 done
 exit $failed

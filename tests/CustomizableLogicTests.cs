@@ -587,6 +587,7 @@ namespace ALRIRIO.Tests
             });
             Assert.Equal(project, wave.ProjectName);
             Assert.Contains(wave.AnalogList, a => (a.FncKind + a.FncNo).StartsWith("WA"));
+            File.Delete(CstmzRtmWaveInfo.GetFilePath());    // a later trace window would import it at its start
         }
 
         private static int CodeOnSheet(FuncCodeForm sheet, string code)

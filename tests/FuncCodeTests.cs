@@ -34,8 +34,9 @@ namespace ALRIRIO.Tests
                 Assert.Equal("6.0", Value(grid, "F07"));
                 Assert.Equal("4", Value(grid, "P01"));
                 Assert.True(Row(grid, "F03").Visible);
-                // monitor words are not part of the sheet's value list
-                Assert.Null(Row(grid, "M01", false) is DataGridViewRow r && r.Visible ? r : null);
+                // monitor words are not listed among the sheet's values
+                DataGridViewRow monitor = Row(grid, "M01", false);
+                Assert.True(monitor == null || !monitor.Visible);
             });
         }
 
@@ -228,14 +229,15 @@ namespace ALRIRIO.Tests
                 Ui.WaitUntil(() => errors.Count == 2);
                 Assert.Equal(18, codes.getFuncCode("F08").getErrorCode());
 
-                // a read-only code (H101) opens no set dialog and keeps its value
+                // a read-only code (H101): the read-only message instead of the set dialog, value kept
                 DataGridView grid = Grid(sheet);
                 string before = Value(grid, "H101");
-                var opened = new List<Form>();
-                Ui.Answer(f => { if (!(f is AlmeTo.Dialog_FuncCodeSet)) return false; opened.Add(f); f.Close(); return true; });
+                var messages = new List<string>();
+                Ui.AnswerMessageBox(messages);                  // on entering the cell
+                Ui.AnswerMessageBox(messages);                  // on the double click
                 DoubleClickValue(grid, "H101");
-                Ui.WaitUntil(() => true, 300);
-                Assert.Empty(opened);
+                Assert.NotEmpty(messages);
+                Assert.All(messages, m => Assert.Equal(Properties.Resources.WarnMsg_ReadOnly, m));
                 Assert.Equal(before, Value(grid, "H101"));
             });
         }

@@ -351,8 +351,10 @@ namespace ALRIRIO
                 }
                 LET_MakeTree_GroupNode();
                 LET_MakeTree_CommNode();
-                // Setting SelectedNode raises AfterSelect, which refills the grid.
+                // The grid is refilled here too: AfterSelect is not raised when the root was
+                // already selected.
                 LET_treeView_FuncCode.SelectedNode = LET_treeView_FuncCode.Nodes[0];
+                treeView_Upload();
             }
         }
 
