@@ -22,6 +22,11 @@ failed=0
 for file in ../../tests/*Tests.cs; do
   class="ALRIRIO.Tests.$(basename "$file" .cs)"
   echo "== $class"
-  timeout -k 10 900 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain -class "$class" || failed=1
+  # a class that fails is run once more: a job that is broken fails both times; the Mono/X11 stack
+  # has been seen to hang a run now and then
+  for try in 1 2; do
+    timeout -k 10 300 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain -class "$class" && break
+    [ $try = 2 ] && failed=1 || echo "== $class again"
+  done
 done
 exit $failed

@@ -63,6 +63,7 @@ namespace ALRIRIO.Tests
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
             Assert.True(thread.Join(TimeSpan.FromSeconds(180)), "Program.Main did not return");
             if (failure != null)
