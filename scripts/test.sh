@@ -11,21 +11,34 @@ cd out/app
 # the installer's registry values, in a registry of the tests' own
 export MONO_REGISTRY_PATH="$PWD/registry"
 bash install-registry.sh || exit 1
-# one X server for all classes
-display=":$((100 + RANDOM % 400))"
-Xvfb "$display" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
-xvfb=$!
+# an X server of its own for each class run (one that has gone or hung takes no other class with it)
+xvfb=
+start_x() {
+  [ -n "$xvfb" ] && kill "$xvfb" 2>/dev/null
+  local n=$((100 + RANDOM % 400))
+  while [ -e "/tmp/.X11-unix/X$n" ] || [ -e "/tmp/.X$n-lock" ]; do n=$((n + 1)); done
+  Xvfb ":$n" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+  xvfb=$!
+  export DISPLAY=":$n"
+  sleep 2
+}
 trap 'kill $xvfb 2>/dev/null' EXIT
-sleep 2
-export DISPLAY="$display"
 failed=0
 for file in ../../tests/*Tests.cs; do
   class="ALRIRIO.Tests.$(basename "$file" .cs)"
   echo "== $class"
-  # a class that fails is run once more: a job that is broken fails both times; the Mono/X11 stack
-  # has been seen to hang a run now and then
+  # a class passes when its results say so: Mono has been seen to abort on the way out, after the
+  # results were written, while it stops the program's background threads. A class that fails is
+  # run once more (a job that is broken fails both times), a hung run ends after 5 minutes.
   for try in 1 2; do
-    timeout -k 10 300 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain -class "$class" && break
+    rm -rf result.xml home tmp
+    # a home and temp folder of the run's own: the user settings, link settings and the model folder
+    # the program keeps there start from nothing in each class, and the user's own stay untouched
+    mkdir home tmp
+    start_x
+    HOME="$PWD/home" XDG_CONFIG_HOME="$PWD/home/.config" TMPDIR="$PWD/tmp" \
+    timeout -k 10 300 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain -class "$class" -xml result.xml
+    grep -q '<assembly .* failed="0" .*errors="0"' result.xml 2>/dev/null && break
     [ $try = 2 ] && failed=1 || echo "== $class again"
   done
 done

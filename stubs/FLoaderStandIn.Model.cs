@@ -24,7 +24,6 @@ internal static class ModelData
                 d.KisyuCode = kc;
                 d.GenerationCode = gen;
             }
-            d.SetModelWord(ALRIRIO.API.GetRegionCode(d.ModelIndex), ALRIRIO.API.GetVoltageCodeOfCapacity(d.ModelIndex, d.CapacityCode));
         }
         catch (Exception)
         {
@@ -94,6 +93,14 @@ internal static class ModelData
             return false;
         }
         d.LoadDefinition(defaults, readOnly, steps, ranges);
+        // the voltage of the capacity comes from the model data too
+        try
+        {
+            d.SetModelWord(ALRIRIO.API.GetRegionCode(d.ModelIndex), ALRIRIO.API.GetVoltageCodeOfCapacity(d.ModelIndex, d.CapacityCode));
+        }
+        catch (Exception)
+        {
+        }
         return true;
     }
 

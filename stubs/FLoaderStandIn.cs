@@ -446,14 +446,11 @@ public class SimulatedDrive
         return !m_unlocked && code != null && m_locked.Contains(code);
     }
 
-    private DateTime m_nextDefinitionTry = DateTime.MinValue;
-
     /// <summary>Loads the model's defaults when they can be found (the model data is extracted at
-    /// start; tried again at most every few seconds until found).</summary>
+    /// start; tried again at each access until found, so no read after the extraction misses them).</summary>
     private void EnsureDefinition()
     {
-        if (HasDefinition || DateTime.UtcNow < m_nextDefinitionTry) return;
-        m_nextDefinitionTry = DateTime.UtcNow.AddSeconds(5);
+        if (HasDefinition) return;
         ModelData.LoadDefinition(this);
     }
 
@@ -684,8 +681,11 @@ public class SimulatedDrive
 
     internal void SetModelWord(int region, int voltage)
     {
-        m_codes["~region"] = (ushort)region;
-        m_codes["~volt"] = (ushort)voltage;
+        lock (m_lock)
+        {
+            m_codes["~region"] = (ushort)region;
+            m_codes["~volt"] = (ushort)voltage;
+        }
     }
 
     private static ushort Word(double v)

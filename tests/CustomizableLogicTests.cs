@@ -49,7 +49,7 @@ namespace ALRIRIO.Tests
             });
         }
 
-        [Fact(Skip = "fails now and then in a whole run; not yet found why")]
+        [Fact]
         public void DrawConnectSetPropertySaveCmlAndReopenGivesSameDrawing()
         {
             string path = Path.Combine(Ui.ClTempDir(), "Drawing.cml");
@@ -104,7 +104,7 @@ namespace ALRIRIO.Tests
             });
         }
 
-        [Fact(Skip = "fails now and then in a whole run; not yet found why")]
+        [Fact]
         public void SearchFindsSymbolByNameAndSelectsIt()
         {
             Ui.RunProgram(main =>
@@ -299,7 +299,7 @@ namespace ALRIRIO.Tests
             return (ushort)funcCode.Value;
         }
 
-        [Fact(Skip = "fails now and then in a whole run; not yet found why")]
+        [Fact]
         public void WriteToDriveThenCompareReportsNoDifference()
         {
             Ui.RunProgram(main =>
@@ -314,7 +314,7 @@ namespace ALRIRIO.Tests
             });
         }
 
-        [Fact(Skip = "fails now and then in a whole run; not yet found why")]
+        [Fact]
         public void ChangedParameterIsTheOnlyDifferenceInCompareAndItsCsv()
         {
             string csv = Path.Combine(Ui.ClTempDir(), "compare.csv");
@@ -568,7 +568,7 @@ namespace ALRIRIO.Tests
             Assert.StartsWith("[CustomizableLogicUserFunctionCodeList]", File.ReadAllText(csv));
         }
 
-        [Fact(Skip = "fails now and then in a whole run; not yet found why")]
+        [Fact]
         public void TraceSelectionIsSavedForTheTraceWindow()
         {
             var texts = new List<string>();

@@ -25,6 +25,9 @@ namespace ALRIRIO.Tests
         {
             Ui.ClickItem(main, "OprMonitor_ToolStripButton");
             DriveMonitorForm form = Ui.Child<DriveMonitorForm>(main);
+            // the monitor has read the drive's model and set up its tabs
+            TextBox state = Ui.Find<TextBox>(form, "textbox_Connecting");
+            Ui.WaitUntil(() => state.Text == Res.Str_InverterStatusConnect);
             ShowTab(form, tab);
             return form;
         }
@@ -102,6 +105,103 @@ namespace ALRIRIO.Tests
             Assert.Contains("|0.00", stopped);
             Assert.NotEqual(ioFwd, ioFwdStopped);
             Assert.NotEqual(ioY1, ioY1Stopped);
+        }
+
+        /// <summary>
+        /// A trip shows in the alarm tab (history and latest alarm); reset ends the active alarm (the
+        /// status bar's alarm) and keeps the history; history clear empties the list.
+        /// </summary>
+        [Fact]
+        public void AfterATripTheAlarmTabShowsItsHistory_ResetClearsTheAlarm_HistoryClearEmptiesTheList()
+        {
+            var texts = new List<string>();
+            string[] tripped = null, afterReset = null, afterClear = null;
+            string latestTripped = null, latestCleared = null, barTripped = null, barReset = null;
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                object alarmLabel = Ui.Field<object>(main, "label_AlarmStatus");
+                Func<string> bar = () => (string)alarmLabel.GetType().GetProperty("Text").GetValue(alarmLabel, null);
+                DriveMonitorForm monitor = OpenMonitor(main, "tabPage_AlarmMonitor");
+                TextBox latest = Ui.Find<TextBox>(monitor, "textBox_AlarmStatus");
+                Func<string[]> log = () => Rows(monitor, "dataGridView_AlarmLog");
+                Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive0_Trip", "1" } }, () =>
+                {
+                    Ui.WaitUntil(() => log().Length > 0 && log()[0].Contains("OC1") && bar() == Res.Str_StatusAlarmExist);
+                    tripped = log();
+                    latestTripped = latest.Text;
+                    barTripped = bar();
+
+                    Ui.AnswerMessageBox(texts, DialogResult.OK);
+                    Ui.Find<Button>(monitor, "button_ResetAlarm").PerformClick();
+                    Ui.WaitUntil(() => bar() == Res.Str_NoAlarm);
+                    barReset = bar();
+                    afterReset = log();
+
+                    Ui.AnswerMessageBox(texts, DialogResult.OK);
+                    Ui.Find<Button>(monitor, "button_InitAlarmHistory").PerformClick();
+                    Ui.WaitUntil(() => !log()[0].Contains("OC1"));
+                    afterClear = log();
+                    latestCleared = latest.Text;
+                });
+            });
+
+            Assert.Empty(unanswered);
+            Assert.Equal(new[] { Res.InfoMsg_AlarmReset, Res.InfoMsg_AlarmInit }, texts);
+            Assert.Equal(new[] { "Latest alarm|OC1", "Last alarm|---", "2nd last alarm (2)|---", "3rd last alarm (3)|---" }, tripped);
+            Assert.Equal("OC1", latestTripped);
+            Assert.Equal(Res.Str_StatusAlarmExist, barTripped);
+            Assert.Equal(Res.Str_NoAlarm, barReset);
+            Assert.Equal(tripped, afterReset);
+            Assert.Equal(new[] { "Latest alarm|---", "Last alarm|---", "2nd last alarm (2)|---", "3rd last alarm (3)|---" }, afterClear);
+            Assert.Equal(Res.Str_NoAlarm, latestCleared);
+        }
+
+        /// <summary>Each tab's CSV export writes the tab's header and rows to the file chosen.</summary>
+        [Fact]
+        public void EachTabsCsvExportWritesTheTabsRows()
+        {
+            string dir = Ui.TempDir();
+            var files = new Dictionary<string, string[]>();
+            var shown = new Dictionary<string, string[]>();
+            var tabs = new[]
+            {
+                new[] { "tabPage_IOMonitor", "button_SaveIOMonCSV", "inputDataGridView" },
+                new[] { "tabPage_SystemMonitor", "button_SaveSysMonCSV", "systemGridView" },
+                new[] { "tabPage_AlarmMonitor", "button_SaveAlmMonCSV", "alarmGridView" },
+                new[] { "tabPage_OperationMonitor", "button_SaveOpeMonCSV", "operationGridView" },
+            };
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                DriveMonitorForm monitor = OpenMonitor(main, tabs[0][0]);
+                foreach (string[] tab in tabs)
+                {
+                    ShowTab(monitor, tab[0]);
+                    Ui.WaitUntil(() => Rows(monitor, tab[2]).Length > 0 && Rows(monitor, tab[2])[0].Split('|')[1] != "");
+                    string path = Path.Combine(dir, tab[0] + ".csv");
+                    Ui.AnswerFileDialog(path);
+                    Ui.Find<Button>(monitor, tab[1]).PerformClick();
+                    Ui.WaitUntil(() => File.Exists(path));
+                    files[tab[0]] = File.ReadAllLines(path, System.Text.Encoding.GetEncoding("shift_jis"));
+                    shown[tab[0]] = Rows(monitor, tab[2]);
+                }
+            });
+
+            Assert.Empty(unanswered);
+            // header, then the tab's rows as the grids show them
+            Assert.Equal("Terminal,Function,Normal,Status,Terminal,Function,Normal,Status,Terminal,Function,Unit,Value,Terminal,Function,Unit,Value", files["tabPage_IOMonitor"][0]);
+            Assert.StartsWith("FWD,---,Open,Open,Y1,Running,Open,Open,", files["tabPage_IOMonitor"][1]);
+            Assert.StartsWith("X1,Multi-step 1,Open,", files["tabPage_IOMonitor"][3]);
+            Assert.Equal("Item,Value,Item,Value", files["tabPage_SystemMonitor"][0]);
+            Assert.Equal("Model,Model A 1.5 kW 3-phase 200V,Cumulative run time (h),0", files["tabPage_SystemMonitor"][1]);
+            Assert.StartsWith("Maximum frequency (Hz),60.0,", files["tabPage_SystemMonitor"][4]);
+            Assert.Equal(new[] { "Item,Value,Unit", "Alarm,---," }, files["tabPage_AlarmMonitor"].Take(2));
+            Assert.Equal("Item,Value", files["tabPage_OperationMonitor"][0]);
+            foreach (string row in shown["tabPage_OperationMonitor"].Where(r => r != "|"))
+            {
+                Assert.Contains(row.Replace('|', ','), files["tabPage_OperationMonitor"]);
+            }
         }
     }
 }

@@ -78,7 +78,7 @@ namespace ALRIRIO.Tests
             });
         }
 
-        [Fact(Skip = "fails now and then in a whole run; not yet found why")]
+        [Fact]
         public void SavedSheetAppearsInRecentFilesAndReopensFromThereAfterRestart()
         {
             string path = Path.Combine(Ui.TempDir(), "recent1.FNL");
@@ -107,7 +107,7 @@ namespace ALRIRIO.Tests
             });
         }
 
-        [Fact(Skip = "fails now and then in a whole run; not yet found why")]
+        [Fact]
         public void LanguageChoiceWarnsAndTheNextStartRunsInThatCulture()
         {
             var messages = new List<string>();
@@ -186,7 +186,7 @@ namespace ALRIRIO.Tests
             });
         }
 
-        [Fact(Skip = "fails now and then in a whole run; not yet found why")]
+        [Fact]
         public void EasyMenuTilesOpenTheJobsWindowsWithTheEnglishTiles()
         {
             Run(main =>

@@ -228,9 +228,13 @@ namespace ALRIRIO
                 }
                 table.Volt.Add(vi);
             }
-            lock (s_lock)
+            // a file read while the model data is being extracted is not kept
+            if (vcount > 0)
             {
-                s_capaCache[path] = table;
+                lock (s_lock)
+                {
+                    s_capaCache[path] = table;
+                }
             }
             return table;
         }

@@ -100,7 +100,6 @@ namespace ALRIRIO
             ToolBarEventInit();
             MainMenuEventInit();
             LatestFileInit();
-            GetConnectInfo();
 
             // メニューのチェック状態
             // (the bars' Visible reads false until the window is shown: the marks follow the Designer)
@@ -1446,6 +1445,8 @@ namespace ALRIRIO
                 opForm.Dispose();
                 opForm = null;
             }
+            // the trace settings it reads lie in the model data, extracted above
+            GetConnectInfo();
 
             // かんたんメニュー
             if (!flgMainDecryptErr && EasyMenuFormSettings.Default.EasyMenu_Flg)
