@@ -504,7 +504,7 @@ namespace LoaderDoc
             EnsureRecorder();
         }
 
-        private static void EnsureRecorder()
+        internal static void EnsureRecorder()
         {
             lock (recRing)
             {

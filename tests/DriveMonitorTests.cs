@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ALRIRIO;
 using ALRIRIO.FormSource.DriveMonitor;
+using ALRIRIO.FormSource.DriveMonitor.Dialog;
 using Xunit;
 using Res = ALRIRIO.Properties.Resources;
 
@@ -127,7 +129,7 @@ namespace ALRIRIO.Tests
                 Func<string[]> log = () => Rows(monitor, "dataGridView_AlarmLog");
                 Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive0_Trip", "1" } }, () =>
                 {
-                    Ui.WaitUntil(() => log().Length > 0 && log()[0].Contains("OC1") && bar() == Res.Str_StatusAlarmExist);
+                    Ui.WaitUntil(() => log().Length > 0 && log()[0].Contains("OC1") && log().All(r => !r.EndsWith("|")) && bar() == Res.Str_StatusAlarmExist);
                     tripped = log();
                     latestTripped = latest.Text;
                     barTripped = bar();
@@ -140,7 +142,7 @@ namespace ALRIRIO.Tests
 
                     Ui.AnswerMessageBox(texts, DialogResult.OK);
                     Ui.Find<Button>(monitor, "button_InitAlarmHistory").PerformClick();
-                    Ui.WaitUntil(() => !log()[0].Contains("OC1"));
+                    Ui.WaitUntil(() => !log()[0].Contains("OC1") && log().All(r => !r.EndsWith("|")));
                     afterClear = log();
                     latestCleared = latest.Text;
                 });
@@ -178,7 +180,7 @@ namespace ALRIRIO.Tests
                 foreach (string[] tab in tabs)
                 {
                     ShowTab(monitor, tab[0]);
-                    Ui.WaitUntil(() => Rows(monitor, tab[2]).Length > 0 && Rows(monitor, tab[2])[0].Split('|')[1] != "");
+                    Ui.WaitUntil(() => Rows(monitor, tab[2]).Length > 0 && Rows(monitor, tab[2]).All(r => r.Split('|')[0] == "" || r.Split('|')[1] != ""));
                     string path = Path.Combine(dir, tab[0] + ".csv");
                     Ui.AnswerFileDialog(path);
                     Ui.Find<Button>(monitor, tab[1]).PerformClick();
@@ -202,6 +204,45 @@ namespace ALRIRIO.Tests
             {
                 Assert.Contains(row.Replace('|', ','), files["tabPage_OperationMonitor"]);
             }
+        }
+
+        /// <summary>
+        /// The I/O layout dialog: an input taken out of the list and the layout saved, the I/O tab
+        /// shows the inputs without it.
+        /// </summary>
+        [Fact]
+        public void IoLayoutDialogChangesTheInputsShown()
+        {
+            string dir = Ui.TempDir();
+            string[] before = null, after = null;
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                DriveMonitorForm monitor = OpenMonitor(main, "tabPage_IOMonitor");
+                Func<string[]> inputs = () => Rows(monitor, "inputDataGridView").Select(r => r.Split('|')[0]).Where(n => n != "").ToArray();
+                Ui.WaitUntil(() => inputs().Length > 0);
+                before = inputs();
+                Ui.Answer<Dialog_SelectIOMonitor>(dlg =>
+                {
+                    // the REV row's item set to the empty choice
+                    DataTable input = Ui.Field<DataSet>(dlg, "dataSet").Tables[0];
+                    input.Rows[1][0] = "";
+                    Ui.AnswerFileDialog(Path.Combine(dir, "layout.txt"));
+                    // clicked once the watcher is free again to answer the save dialog
+                    dlg.BeginInvoke(new Action(() =>
+                    {
+                        Ui.Find<Button>(dlg, "button_saveIOFile").PerformClick();
+                        Ui.Find<Button>(dlg, "button_closeIOForm").PerformClick();
+                    }));
+                });
+                Ui.Find<Button>(monitor, "button_LoadIOFile").PerformClick();
+                Ui.WaitUntil(() => !inputs().SequenceEqual(before));
+                after = inputs();
+            });
+
+            Assert.Empty(unanswered);
+            Assert.Equal(new[] { "FWD", "REV", "X1", "X2", "X3", "X4", "X5" }, before);
+            Assert.Equal(new[] { "FWD", "X1", "X2", "X3", "X4", "X5" }, after);
         }
     }
 }

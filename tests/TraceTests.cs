@@ -43,7 +43,7 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void RealTimeTraceSavedAsRt2AndCsv_ReopensFromFileOpenWithTheSameSamplesAndChannels()
+        public void RealTimeTraceSavedAsRt2AndCsv_ReopensFromFileOpenWithTheSameSamplesAndChannels_JpgBmpAndCopyGiveImages()
         {
             string dir = Ui.TempDir();
             Ui.RunProgram(main =>
@@ -55,13 +55,23 @@ namespace ALRIRIO.Tests
                 Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
                 int[] ch1 = Ui.Samples(form, 1), ch2 = Ui.Samples(form, 2);
 
-                foreach (string name in new[] { "trace.RT2", "trace.CSV" })
+                foreach (string name in new[] { "trace.RT2", "trace.CSV", "trace.JPG", "trace.BMP" })
                 {
                     form.Activate();
                     Ui.AnswerFileDialog(Path.Combine(dir, name));
                     Ui.ClickItem(main, "SaveAs_ToolStripMenuItem");
                     Assert.True(File.Exists(Path.Combine(dir, name)), name);
                 }
+                using (var jpg = System.Drawing.Image.FromFile(Path.Combine(dir, "trace.JPG")))
+                using (var bmp = System.Drawing.Image.FromFile(Path.Combine(dir, "trace.BMP")))
+                {
+                    Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, jpg.RawFormat);
+                    Assert.Equal(System.Drawing.Imaging.ImageFormat.Bmp, bmp.RawFormat);
+                    Assert.True(jpg.Width > 100 && bmp.Width > 100);
+                }
+                Clipboard.Clear();
+                Ui.Find<Button>(form, "button_Copy").PerformClick();
+                Assert.True(Clipboard.ContainsImage(), "no image on the clipboard");
 
                 foreach (string name in new[] { "trace.RT2", "trace.CSV" })
                 {

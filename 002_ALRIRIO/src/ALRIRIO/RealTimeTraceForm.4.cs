@@ -201,7 +201,8 @@ namespace ALRIRIO {
             graGra.Dispose();
             Clipboard.SetImage(bmp);
             gra.Dispose();
-            bmp.Dispose();
+            // bmp is not disposed: Mono keeps the clipboard's image by reference and reads it when
+            // it is pasted
         }
 
         private void button_RtmDetailInfo_Click(object sender, EventArgs e) {
