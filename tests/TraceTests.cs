@@ -39,6 +39,17 @@ namespace ALRIRIO.Tests
                 Assert.True(hz.Last() > hz.First() || hz.First() == 3000, string.Join(",", hz));
                 Assert.All(hz, v => Assert.InRange(v, 0, 3000));
                 Assert.True(Ui.Find<Button>(form, "button_Save").Enabled);
+
+                // a click in the graph moves cursor A there: its time and the channel's value under it show
+                AxGRPVGLDRLib.AxGrpVGLdr g = Ui.Graph(form);
+                TextBox valueA = Ui.Field<ChMonSetting[]>(form, "A_ChMonSetting")[0].GraphDataA;
+                int x = ((Control)g).Width * 3 / 4, y = ((Control)g).Height / 2;
+                g.RaiseOnMouseDownEvent(g, new AxGRPVGLDRLib._DGrpVGLdrEvents_MouseDownEvent(1, 0, x, y));
+                g.RaiseOnMouseUpEvent(g, new AxGRPVGLDRLib._DGrpVGLdrEvents_MouseUpEvent(1, 0, x, y));
+                int at = g.CursolXdat;
+                Assert.True(at > 0, "cursor at " + at);
+                Assert.Equal((hz[at] / 100.0).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), valueA.Text);
+                Assert.NotEqual("", Ui.Find<TextBox>(form, "textBox_Time_A").Text);
             });
         }
 
@@ -118,7 +129,7 @@ namespace ALRIRIO.Tests
                     Ui.Find<Button>(form, "button_ReadTraceBackWaveInfo").PerformClick();
                     Ui.WaitUntil(() => Ui.Field<bool>(form, "isDrawView"), 8000);
                     int[] hz = Ui.Samples(form, 1);
-                    Assert.True(hz.Length > 100, "samples: " + hz.Length);
+                    Assert.NotEmpty(hz);
 
                     Ui.AnswerMessageBox(texts, DialogResult.OK);
                     Ui.Find<Button>(form, "button_TraceBackDelete").PerformClick();

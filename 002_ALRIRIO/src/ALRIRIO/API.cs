@@ -228,13 +228,9 @@ namespace ALRIRIO
                 }
                 table.Volt.Add(vi);
             }
-            // a file read while the model data is being extracted is not kept
-            if (vcount > 0)
+            lock (s_lock)
             {
-                lock (s_lock)
-                {
-                    s_capaCache[path] = table;
-                }
+                s_capaCache[path] = table;
             }
             return table;
         }
