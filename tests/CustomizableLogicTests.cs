@@ -147,8 +147,11 @@ namespace ALRIRIO.Tests
                             for (int y = 0; y < bitmap.Height; y += 2)
                                 if (bitmap.GetPixel(x, y).ToArgb() != System.Drawing.Color.White.ToArgb()) pages++;
                     }
-                    d.Close();
+                    // closed once the dialog has finished coming up (a Close while it still shows is lost)
+                    d.BeginInvoke(new Action(d.Close));
                 });
+                // Mono's preview, when it gets to render before the dialog is answered, reports the missing printer
+                Ui.AnswerMessageBox(new List<string>());
                 Ui.ClClick(main, "PrintPreview_ToolStripMenuItem");
             });
             Assert.True(pages > 100, "drawn pixels: " + pages);
