@@ -920,8 +920,6 @@ public static class SimulatedDrives
                 ModelData.ApplyModel(d);
                 s_drives.Add(d);
             }
-            // a drive keeps its history from power-on
-            LoaderDoc.Module1.EnsureRecorder();
 
             // connection table: the kept one, else one checked slot per simulated drive
             for (int i = 0; i < CONNECT_MAX; i++) s_table[i] = new Slot { No = i + 1 };

@@ -504,7 +504,7 @@ namespace LoaderDoc
             EnsureRecorder();
         }
 
-        internal static void EnsureRecorder()
+        private static void EnsureRecorder()
         {
             lock (recRing)
             {
