@@ -100,6 +100,7 @@ internal static class ModelData
         }
         catch (Exception)
         {
+            // without the model's capacity list the drive keeps its model word
         }
         return true;
     }
