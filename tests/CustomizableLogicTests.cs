@@ -163,16 +163,7 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
-                var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
-                var and = Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
-                var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
-                in1.Location = new System.Drawing.Point(10, 40);
-                and.Location = new System.Drawing.Point(200, 60);
-                out1.Location = new System.Drawing.Point(420, 80);
-                Ui.ClSetSignal(in1, "0000");
-                Ui.ClSetSignal(out1, "0100");
-                Ui.ClWire(in1.OutList[0], and.InList[0]);
-                Ui.ClWire(and.OutList[0], out1.InList[0]);
+                var and = DrawInGateOut(main, "AND");     // its second input left unconnected
                 var texts = new List<string>();
                 Ui.AnswerMessageBox(texts);
                 Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
@@ -229,19 +220,26 @@ namespace ALRIRIO.Tests
         /// <summary>Input 0000 → On delay (time <paramref name="time"/>) → output 0100, checked and assigned (FunctionCode button).</summary>
         private static CustomizableLogicLogicControl DrawAssignedDelay(MainForm main, CustomizableLogicForm form, decimal time)
         {
-            var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
-            var delay = Ui.ClPlace<CustomizableLogicLogicControl>(main, "On delay");
-            var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
-            in1.Location = new System.Drawing.Point(10, 40);
-            delay.Location = new System.Drawing.Point(200, 40);
-            out1.Location = new System.Drawing.Point(420, 40);
-            Ui.ClSetSignal(in1, "0000");
-            Ui.ClSetSignal(out1, "0100");
-            Ui.ClWire(in1.OutList[0], delay.InList[0]);
-            Ui.ClWire(delay.OutList[0], out1.InList[0]);
+            var delay = DrawInGateOut(main, "On delay");
             SetTime(delay, time);
             Assign(main, form);
             return delay;
+        }
+
+        /// <summary>Input 0000 → the tool box's <paramref name="gate"/> (its first input) → output 0100.</summary>
+        private static CustomizableLogicLogicControl DrawInGateOut(MainForm main, string gate)
+        {
+            var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+            var logic = Ui.ClPlace<CustomizableLogicLogicControl>(main, gate);
+            var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
+            in1.Location = new System.Drawing.Point(10, 40);
+            logic.Location = new System.Drawing.Point(200, 40);
+            out1.Location = new System.Drawing.Point(420, 40);
+            Ui.ClSetSignal(in1, "0000");
+            Ui.ClSetSignal(out1, "0100");
+            Ui.ClWire(in1.OutList[0], logic.InList[0]);
+            Ui.ClWire(logic.OutList[0], out1.InList[0]);
+            return logic;
         }
 
         private static void SetTime(CustomizableLogicLogicControl delay, decimal time)
@@ -367,16 +365,7 @@ namespace ALRIRIO.Tests
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
                 // input 0000 (run forward, off while the drive stands) → NOT → output: the output is on
-                var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
-                var not = Ui.ClPlace<CustomizableLogicLogicControl>(main, "NOT");
-                var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
-                in1.Location = new System.Drawing.Point(10, 40);
-                not.Location = new System.Drawing.Point(200, 40);
-                out1.Location = new System.Drawing.Point(420, 40);
-                Ui.ClSetSignal(in1, "0000");
-                Ui.ClSetSignal(out1, "0100");
-                Ui.ClWire(in1.OutList[0], not.InList[0]);
-                Ui.ClWire(not.OutList[0], out1.InList[0]);
+                var not = DrawInGateOut(main, "NOT");
                 Assign(main, form);
                 WriteToDrive(main);
                 Ui.ClAnswerMessageBoxes(new List<string>(), 1);

@@ -78,7 +78,7 @@ namespace ALRIRIO.Tests
         /// <summary>Menu Customizable logic → startup dialog "Create new" → the new editor window.</summary>
         internal static CustomizableLogicForm ClNewLogicProject(MainForm main)
         {
-            ClFreshWatcher();
+            ClFreshToolBox();
             ClAnswerDialog<CustomizableLogicStartupDialog>(d => Find<Button>(d, "button_CreateNew").PerformClick());
             ClClick(main, "CustomizableLogic_ToolStripMenuItem");
             var form = main.ActiveMdiChild as CustomizableLogicForm;
@@ -229,29 +229,11 @@ namespace ALRIRIO.Tests
         }
 
         /// <summary>
-        /// Ui.Answer's timer is made on the UI thread of the first program run in this process; each
-        /// RunProgram has a new UI thread, so the timer is made anew for it.
+        /// The tool box is a process-wide singleton made on an earlier run's (ended) UI thread: a
+        /// new one is made on this run's (Ui.RunProgram renews the dialog watcher itself).
         /// </summary>
-        internal static void ClFreshWatcher()
+        internal static void ClFreshToolBox()
         {
-            FieldInfo w = typeof(Ui).GetField("watcher", BindingFlags.Static | BindingFlags.NonPublic);
-            var timer = (Timer)w.GetValue(null);
-            if (timer != null)
-            {
-                timer.Stop();
-                w.SetValue(null, null);
-            }
-            // Mono posts every WinForms synchronization-context call (BackgroundWorker progress and
-            // completion) through one control made on the first run's UI thread: make it on this one
-            FieldInfo ic = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
-            if (ic != null)
-            {
-                var control = new Control();
-                control.CreateControl();
-                IntPtr handle = control.Handle;
-                ic.SetValue(null, control);
-            }
-            // the tool box is a process-wide singleton made on the previous run's (ended) UI thread
             FieldInfo tb = typeof(CustomizableLogicToolBox).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic);
             tb.SetValue(null, null);
         }

@@ -28,7 +28,7 @@ namespace ALRIRIO.Tests
         {
             Ui.RunProgram(main =>
             {
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 DataGridView grid = Grid(sheet);
                 Assert.Equal("60.0", Value(grid, "F03"));
                 Assert.Equal("6.0", Value(grid, "F07"));
@@ -46,7 +46,7 @@ namespace ALRIRIO.Tests
             var messages = new List<string>();
             Ui.RunProgram(main =>
             {
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 DataGridView grid = Grid(sheet);
 
                 // out of range (F03: 25.0 .. 500.0): the dialog stays with the range message, then 50.0 is taken
@@ -74,7 +74,7 @@ namespace ALRIRIO.Tests
             string path = Path.Combine(dir, "sheet1.FNL");
             Ui.RunProgram(main =>
             {
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 EditValue(Grid(sheet), "F07", 20.5m);
                 AnswerFileDialog(path);
                 Click(main, "SaveAs_ToolStripMenuItem");
@@ -107,7 +107,7 @@ namespace ALRIRIO.Tests
             var messages = new List<string>();
             Ui.RunProgram(main =>
             {
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 EditValue(Grid(sheet), "F08", 7.5m);
                 Ui.AnswerMessageBox(messages);              // "export the displayed information?" OK
                 AnswerFileDialog(csv);
@@ -149,7 +149,7 @@ namespace ALRIRIO.Tests
             var pages = new List<Bitmap>();
             Ui.RunProgram(main =>
             {
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 var settings = new PageSettings { PaperSize = new PaperSize("A4", 827, 1169), Margins = new Margins(50, 50, 50, 50) };
                 Action<string, EventArgs> call = (name, args) =>
                     typeof(FuncCodeForm).GetMethod(name, Any).Invoke(sheet, new object[] { null, args });
@@ -276,7 +276,7 @@ namespace ALRIRIO.Tests
             string warning = null;
             Ui.RunProgram(main =>
             {
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 File.WriteAllLines(csv, new[]
                 {
                     WrapFuncCodeCollection.CSV_HEAD_KEY + ",Model Z,9,3," + WrapFuncCodeCollection.CSV_VERSION + ",9,4,2026/01/01 - 00:00:00",
@@ -312,7 +312,7 @@ namespace ALRIRIO.Tests
             int errorLists = 0;
             Ui.RunProgram(main =>
             {
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 File.WriteAllLines(csv, new[]
                 {
                     WrapFuncCodeCollection.CSV_HEAD_KEY + ",AUTO,0,0," + WrapFuncCodeCollection.CSV_VERSION + ",J,4,2026/01/01 - 00:00:00",
@@ -343,21 +343,6 @@ namespace ALRIRIO.Tests
         }
 
         // ---------------------------------------------------------------- helpers
-
-        /// <summary>File > New, the model dialog answered with its defaults (the one model).</summary>
-        private static FuncCodeForm NewSheet(MainForm main)
-        {
-            Ui.Answer(f =>
-            {
-                if (!(f is AlmeTo.Dialog_Initialization)) return false;
-                Ui.Find<Button>(f, "button_OK").PerformClick();
-                return true;
-            });
-            int before = main.MdiChildren.Length;
-            Click(main, "New_ToolStripMenuItem");
-            Ui.WaitUntil(() => main.MdiChildren.Length > before);
-            return (FuncCodeForm)main.MdiChildren.Last();
-        }
 
         /// <summary>The toolbar's "read the sheet from the drive" for the drive in the given slot.</summary>
         private static FuncCodeForm ReadSheetFromDrive(MainForm main, int slot)

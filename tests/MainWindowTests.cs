@@ -86,7 +86,7 @@ namespace ALRIRIO.Tests
             {
                 Run(main =>
                 {
-                    FuncCodeForm sheet = NewSheet(main);
+                    FuncCodeForm sheet = Ui.NewSheet(main);
                     Ui.AnswerFileDialog(path);
                     Ui.ClickItem(main, "SaveAs_ToolStripMenuItem");
                     Ui.WaitUntil(() => File.Exists(path));
@@ -334,7 +334,7 @@ namespace ALRIRIO.Tests
             var messages = new List<string>();
             Run(main =>
             {
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 Ui.AnswerFileDialog(sheetPath);
                 Ui.ClickItem(main, "SaveAs_ToolStripMenuItem");
                 Ui.WaitUntil(() => File.Exists(sheetPath));
@@ -360,7 +360,7 @@ namespace ALRIRIO.Tests
             Run(main =>
             {
                 main.FormClosed += (s, e) => closed = true;
-                FuncCodeForm sheet = NewSheet(main);
+                FuncCodeForm sheet = Ui.NewSheet(main);
                 sheet.IsSaveFile = true; // the sheet holds unsaved changes
 
                 // File > Close, then Cancel in the sheet's save question: the sheet stays
@@ -514,20 +514,6 @@ namespace ALRIRIO.Tests
             item.HideDropDown();
             owner.HideDropDown();
             return item;
-        }
-
-        private static FuncCodeForm NewSheet(MainForm main)
-        {
-            Ui.Answer(f =>
-            {
-                if (!(f is AlmeTo.Dialog_Initialization)) return false;
-                Ui.Find<Button>(f, "button_OK").PerformClick();
-                return true;
-            });
-            int before = main.MdiChildren.Length;
-            Ui.ClickItem(main, "New_ToolStripMenuItem");
-            Ui.WaitUntil(() => main.MdiChildren.Length > before);
-            return (FuncCodeForm)main.MdiChildren.Last();
         }
 
         private static void AnswerSaveQuestion(DialogResult result)

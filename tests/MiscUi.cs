@@ -63,6 +63,21 @@ namespace ALRIRIO.Tests
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
         }
 
+        /// <summary>File > New, the model dialog answered with its defaults (the one model).</summary>
+        internal static FuncCodeForm NewSheet(MainForm main)
+        {
+            Answer(f =>
+            {
+                if (!(f is AlmeTo.Dialog_Initialization)) return false;
+                Find<Button>(f, "button_OK").PerformClick();
+                return true;
+            });
+            int before = main.MdiChildren.Length;
+            ClickItem(main, "New_ToolStripMenuItem");
+            WaitUntil(() => main.MdiChildren.Length > before);
+            return (FuncCodeForm)main.MdiChildren.Last();
+        }
+
         /// <summary>A user's click on a menu or tool strip item of the main window.</summary>
         internal static void ClickItem(MainForm main, string name)
         {
