@@ -115,11 +115,15 @@ namespace LoaderDoc
         private static readonly Dictionary<long, long> blocks = new Dictionary<long, long>();
         private static long nextHint = 0x20000000;
 
-        /// <summary>Allocates a zeroed block below 2 GB and returns its address.</summary>
+        /// <summary>
+        /// Allocates a zeroed block below 2 GB and returns its address. As in a heap, the bytes just
+        /// before a block can be read (a leading page): the relocation of a trace without
+        /// pre-trigger reads one sample before its buffer.
+        /// </summary>
         private static IntPtr LowAlloc(long size)
         {
             if (size <= 0) size = 1;
-            long len = (size + 4095) & ~4095L;
+            long len = ((size + 4095) & ~4095L) + 4096;
             lock (memLock)
             {
                 if (Environment.OSVersion.Platform != PlatformID.Unix)
@@ -137,8 +141,8 @@ namespace LoaderDoc
                     if (a != -1 && a != 0 && a + len < 0x7FFF0000L)
                     {
                         nextHint = a + len + 4096;
-                        blocks[a] = len;
-                        return p;
+                        blocks[a + 4096] = len;
+                        return (IntPtr)(a + 4096);
                     }
                     if (a != -1) munmap(p, (UIntPtr)(ulong)len);
                     nextHint += 0x01000000;
@@ -157,7 +161,7 @@ namespace LoaderDoc
                 if (!blocks.TryGetValue(a, out len)) return;
                 blocks.Remove(a);
                 if (len < 0) Marshal.FreeHGlobal((IntPtr)a);
-                else munmap((IntPtr)a, (UIntPtr)(ulong)len);
+                else munmap((IntPtr)(a - 4096), (UIntPtr)(ulong)len);
             }
         }
 

@@ -22,7 +22,11 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 Ui.RunDrive(main, 30);
-                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Output frequency"));
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                {
+                    Ui.Signal(d, 0, "Output frequency");
+                    Ui.DigitalSignal(d, "Run status", "FWD");
+                });
                 Ui.StartTrace(form);
                 string status = Ui.Find<TextBox>(form, "textBox_traceStatus").Text;
                 Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 8, 8000);
@@ -30,6 +34,9 @@ namespace ALRIRIO.Tests
 
                 Assert.Equal(Properties.Resources.Str_Trace, status);
                 Assert.Equal("A-CH1 Output frequency", Ui.Graph(form).AchY1LnName + " " + Ui.Graph(form).AchY1WaveName);
+                Assert.Equal("D-CH1 FWD", Ui.Graph(form).DchY1LnName + " " + Ui.Graph(form).DchY1WaveName);
+                // the FWD terminal, on through the run
+                Assert.Matches("^1{8,}$", string.Concat(Ui.DigitalSamples(form)));
 
                 Assert.False(Ui.Field<bool>(form, "isTracing"));
                 Assert.Equal(Properties.Resources.Str_Stop, Ui.Find<TextBox>(form, "textBox_traceStatus").Text);
@@ -60,11 +67,17 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 Ui.RunDrive(main, 20);
-                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 1, "Output current"));
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                {
+                    Ui.Signal(d, 1, "Output current");
+                    Ui.DigitalSignal(d, "Run status", "Running");
+                });
                 Ui.StartTrace(form);
                 Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 5, 8000);
                 Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
                 int[] ch1 = Ui.Samples(form, 1), ch2 = Ui.Samples(form, 2);
+                byte[] d1 = Ui.DigitalSamples(form);
+                Assert.Contains((byte)1, d1);
 
                 foreach (string name in new[] { "trace.RT2", "trace.CSV", "trace.JPG", "trace.BMP" })
                 {
@@ -95,6 +108,8 @@ namespace ALRIRIO.Tests
                     Assert.Equal(ch1, Ui.Samples(opened, 1));
                     Assert.Equal(ch2, Ui.Samples(opened, 2));
                     Assert.Equal("Output current", Ui.Graph(opened).AchY2WaveName);
+                    Assert.Equal(d1, Ui.DigitalSamples(opened));
+                    Assert.Equal("Running", Ui.Graph(opened).DchY1WaveName);
                 }
             });
         }
@@ -386,6 +401,20 @@ namespace ALRIRIO.Tests
             Assert.True(item.SelectedIndex >= 0, signal);
         }
 
+        /// <summary>Three analog channels and one digital one, D-CH1 showing <paramref name="item"/> of <paramref name="block"/>.</summary>
+        internal static void DigitalSignal(Dialog_WaveDetailsSetting d, string block, string item)
+        {
+            Field<RadioButton>(d, "radioButton_A3").Checked = true;
+            Field<RadioButton>(d, "radioButton_A3_D1").Checked = true;
+            D_WaveDetailsSetting ch = Field<D_WaveDetailsSetting[]>(d, "D_ChDetail")[0];
+            foreach (var pick in new[] { Tuple.Create("comboBox_Block", block), Tuple.Create("comboBox_Item", item) })
+            {
+                ComboBox box = Field<ComboBox>(ch, pick.Item1);
+                box.SelectedIndex = box.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(pick.Item2);
+                Assert.True(box.SelectedIndex >= 0, pick.Item2);
+            }
+        }
+
         /// <summary>Start; the "trace will start" question (asked while the trial-run panel talks to the drive) answered OK.</summary>
         internal static void StartTrace(RealTimeTraceForm form)
         {
@@ -403,6 +432,13 @@ namespace ALRIRIO.Tests
         internal static AxGRPVGLDRLib.AxGrpVGLdr Graph(RealTimeTraceForm form)
         {
             return Field<AxGRPVGLDRLib.AxGrpVGLdr>(form, "axGrpVGLdr1");
+        }
+
+        /// <summary>The samples the graph draws for digital channel 1.</summary>
+        internal static unsafe byte[] DigitalSamples(RealTimeTraceForm form)
+        {
+            byte* p = (byte*)Graph(form).TraceMemDg1;
+            return Enumerable.Range(0, (int)Doc(form).Access.Data.Count).Select(i => p[i]).ToArray();
         }
 
         /// <summary>The samples the graph draws for analog channel <paramref name="ch"/> (1-based).</summary>
