@@ -210,6 +210,31 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void AutoTuningRunsOnTheDriveAndTheSheetTakesTheMeasuredMotorConstants()
+        {
+            var texts = new List<string>();
+            var left = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = ReadSheetFromDrive(main, 0);
+                Ui.Watchdog(left, 30);
+                Ui.Find<TabControl>(sheet, "FuncCode_tabControl").SelectedTab = Ui.Field<TabPage>(sheet, "ATT_tabPage");
+                Ui.AnswerMessageBox(texts);     // "tuning will start"
+                Ui.AnswerMessageBox(texts);     // "tuning finished"
+                Ui.Find<Button>(sheet, "ATT_button_Start").PerformClick();
+
+                Assert.Empty(left);
+                Assert.Equal(new[] { Properties.Resources.InfoMsg_AutoTuningIsStart, Properties.Resources.InfoMsg_HVAC_AutoTuningFinished }, texts);
+                Assert.Equal("Finished", Ui.Find<TextBox>(sheet, "ATT_textBox_ProcessingContent").Text);
+                DataGridViewRow noLoad = Ui.Find<DataGridView>(sheet, "ATT_dataGridView").Rows[0];
+                Assert.Equal("No-load current", noLoad.Cells[0].Value);
+                Assert.NotEqual(noLoad.Cells[1].Value, noLoad.Cells[2].Value);
+                // the measured value is in the drive and in the sheet
+                Assert.Equal(PrdAdaptor.ReadFuncCode("P06"), Collection(sheet).getFuncCode("P06").getValueUInt16());
+            });
+        }
+
+        [Fact]
         public void PasswordLockedDriveCodesAreRefusedOnReadAndWriteAndReadOnlyCodesCannotBeEdited()
         {
             Ui.RunProgram(main =>

@@ -1025,9 +1025,8 @@ namespace ALRIRIO
                 ATT_ShowAutoTuningItem(tuningItem);
                 ATT_UpdateMotorCapacityUnit(kyoku, tuningItem);
                 ATT_textBox_Motor.Text = motorType2.GetValue(motorType).ToString();
-                // The "after" values are read from tuningItem, not tuningResult.
-                double[] update_after = ATT_ReadTuningValue(tuningItem);
-                ATT_UpdateFuncGridView(update_befor, update_after, tuningItem);
+                double[] update_after = ATT_ReadTuningValue(tuningResult);
+                ATT_UpdateFuncGridView(update_befor, update_after, tuningResult);
                 ATT_ShowAutoTuningResult(tuningResult, true);
 
                 #endregion
