@@ -576,9 +576,16 @@ namespace ALRIRIO.Tests
                 Ui.AnswerMessageBox(texts);
                 Ui.ClClick(main, "CustomizableLogic_TraceMonitor_ToolStripButton");
                 Assert.True(wave.Load());
+                Assert.Contains(wave.AnalogList, a => (a.FncKind + a.FncNo).StartsWith("WA"));
+
+                // a real-time trace window opened now offers the selected symbol's output as a signal
+                string name = wave.AnalogList.First(a => (a.FncKind + a.FncNo).StartsWith("WA")).Name;
+                RealTimeTraceForm trace = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 1, name));
+                var ch2 = Ui.Field<RtmWaveInfo>(trace, "rtm").m_stRtmWaveInf.astAnalogCh[1];
+                Assert.Equal(name + "#", ch2.szWaveName);
+                Assert.Equal(name.Split(' ').Last(), PrdParaFuncCode.FromAddress((ushort)((ch2.byFuncCodeKind << 8) | ch2.byFuncCodeNo)));
             });
             Assert.Equal(project, wave.ProjectName);
-            Assert.Contains(wave.AnalogList, a => (a.FncKind + a.FncNo).StartsWith("WA"));
             File.Delete(CstmzRtmWaveInfo.GetFilePath());    // a later trace window would import it at its start
         }
 

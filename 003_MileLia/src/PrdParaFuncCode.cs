@@ -12,7 +12,7 @@ public class PrdParaFuncCode
     /// <summary>Group letters in address order (the group number is the position).</summary>
     private static readonly string[] GROUPS = {
         "F", "E", "C", "P", "H", "A", "o", "S", "M", "J", "y", "W", "X", "Z", "b", "r",
-        "d", "U", "u", "K", "k", "L", "N", "T", "V", "G", "Q", "R", "O", "D", "I", "B" };
+        "d", "U", "u", "K", "k", "L", "N", "T", "V", "G", "Q", "R", "O", "D", "I", "B", "WA" };
 
     public PrdParaFuncCode()
     {

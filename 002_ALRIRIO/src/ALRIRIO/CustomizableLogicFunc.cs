@@ -326,6 +326,8 @@ namespace ALRIRIO
             analog.FncKind = code.Length >= 1 ? code.Substring(0, code.Length >= 2 ? code.Length - 2 : 0) : string.Empty;
             analog.FncNo = code.Length >= 2 ? code.Substring(code.Length - 2) : code;
             analog.DataFormat = usDataFormat;
+            // the trace window lists the signal under this name, e.g. "Step 2 WA06"
+            analog.Name = string.Format(CustomizableLogicResources.Output_So_Format, nStepNo) + " " + code;
             return analog;
         }
 
