@@ -198,6 +198,33 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void StepNumberDialogListsTheAssignedStepAndAFixedUserNumberIsTakenByTheNextAssignment()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicInOutControl in1, in2, out1;
+                var and = DrawAnd(main, out in1, out in2, out out1);
+                var texts = new List<string>();
+                Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
+                Assert.Equal(1, and.StepNo);
+
+                Ui.ClClick(main, "CustomizableLogic_StepNo_ToolStripButton");
+                var dialog = Application.OpenForms.OfType<CustomizableLogicStepNoSettingDialog>().Single();
+                var grid = Ui.ClControls<DataGridView>(dialog).Single();
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["Column_StepNoAutoAssign"].Value) == "1");
+                row.Cells["Column_Fix"].Value = true;
+                row.Cells["Column_StepNoUserAssign"].Value = "3";
+
+                Ui.AnswerMessageBox(texts, DialogResult.Yes);   // keep the changes
+                dialog.Close();
+                Assert.Equal(new[] { CustomizableLogicResources.Assign_FormCancel }, texts);
+                Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
+                Assert.Equal(3, and.StepNo);
+            });
+        }
+
+        [Fact]
         public void ExportOpensFunctionCodeSheetWithAssignedCodes()
         {
             Ui.RunProgram(main =>
@@ -254,7 +281,6 @@ namespace ALRIRIO.Tests
 
         private static void Assign(MainForm main, CustomizableLogicForm form)
         {
-            Ui.AnswerMessageBox(new List<string>());
             Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
             Assert.True(form.IsAssigned, string.Join(" / ", Ui.ClOutputRows(form)));
         }
@@ -313,6 +339,27 @@ namespace ALRIRIO.Tests
                 var codes = CompareWithDrive(main, new List<string>());
                 Assert.True(codes == null || codes.Count == 0, codes == null ? "" : string.Join(",", codes));
             });
+        }
+
+        [Fact]
+        public void CompareWithADriveThatDoesNotAnswerGetsTheCommunicationMessage()
+        {
+            var texts = new List<string>();
+            List<string> codes = null;
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                DrawAssignedDelay(main, form, 1.5m);
+                Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive0_Online", "0" } }, () =>
+                {
+                    Ui.Pause(1500);
+                    // the model check cannot ask the drive and asks whether to go on
+                    Ui.ClAnswerDialog<AlmeTo.Dialog_GModel>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick())));
+                    codes = CompareWithDrive(main, texts);
+                });
+            });
+            Assert.Null(codes);     // no result
+            Assert.Equal(new[] { "The drive does not answer. Check the connection and the station number." }, texts);
         }
 
         [Fact]
