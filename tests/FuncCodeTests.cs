@@ -233,6 +233,28 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void EthernetOptionTabWritesTheIpSettingsToTheDriveAndASheetReadAgainShowsThem()
+        {
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = ReadSheetFromDrive(main, 0);
+                Ui.Find<TabControl>(sheet, "FuncCode_tabControl").SelectedTab = Ui.Field<TabPage>(sheet, "OPC_TabPage");
+                Assert.Equal(PrdAdaptor.ReadFuncCode("o201").ToString(), Ui.Find<TextBox>(sheet, "textBox_ip1").Text);
+                string ip4 = PrdAdaptor.ReadFuncCode("o204") == 77 ? "78" : "77";
+                Ui.Find<TextBox>(sheet, "textBox_ip4").Text = ip4;
+                Ui.Find<ComboBox>(sheet, "comboBox_ipset").SelectedIndex = 1;
+                Ui.Find<Button>(sheet, "button_set").PerformClick();
+                Assert.Equal(ip4, PrdAdaptor.ReadFuncCode("o204").ToString());
+                Assert.Equal(1, PrdAdaptor.ReadFuncCode("o213"));
+
+                FuncCodeForm back = ReadSheetFromDrive(main, 0);
+                Ui.Find<TabControl>(back, "FuncCode_tabControl").SelectedTab = Ui.Field<TabPage>(back, "OPC_TabPage");
+                Assert.Equal(ip4, Ui.Find<TextBox>(back, "textBox_ip4").Text);
+                Assert.Equal(1, Ui.Find<ComboBox>(back, "comboBox_ipset").SelectedIndex);
+            });
+        }
+
+        [Fact]
         public void PasswordLockedDriveCodesAreRefusedOnReadAndWriteAndReadOnlyCodesCannotBeEdited()
         {
             Ui.RunProgram(main =>
