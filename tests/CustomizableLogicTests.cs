@@ -205,10 +205,10 @@ namespace ALRIRIO.Tests
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
                 CustomizableLogicInOutControl in1, in2, out1;
                 var and = DrawAnd(main, out in1, out in2, out out1);
-                var texts = new List<string>();
-                Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
+                Assign(main, form);
                 Assert.Equal(1, and.StepNo);
 
+                var texts = new List<string>();
                 Ui.ClClick(main, "CustomizableLogic_StepNo_ToolStripButton");
                 var dialog = Application.OpenForms.OfType<CustomizableLogicStepNoSettingDialog>().Single();
                 var grid = Ui.ClControls<DataGridView>(dialog).Single();
