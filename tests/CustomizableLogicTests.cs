@@ -451,6 +451,40 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void OnlineOperationAssignsComparesWritesRunsAndMonitors()
+        {
+            var texts = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var not = DrawInGateOut(main, "NOT");
+                form.SwitchMonitorTarget(not);
+                // the drive holds another logic: the compare finds differences
+                Assert.True(new CustomizableLogicOnline((short)1).WriteFunctionCode(new PrdParaFuncCode("U01", 0), false));
+                List<string> codes = null;
+                Ui.ClAnswerMessageBoxes(texts, 6);
+                Ui.ClAnswerDialog<CustomizableLogicCompareResultDialog>(d =>
+                {
+                    codes = d.ClRows();
+                    d.BeginInvoke((Action)(() => Ui.Find<Button>(d, "button_WriteToInverter").PerformClick()));
+                });
+                Ui.ClAnswerDialog<CustomizableLogicInverterWriteDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "Write").PerformClick())));
+                Ui.ClClick(main, "CustomizableLogic_OnlineOperation_ToolStripButton");
+                Assert.True(form.IsAssigned);
+                Assert.Contains("U01", codes);
+                Assert.Equal(3, ReadFromDrive("U01"));
+                Assert.Equal(1, ReadFromDrive("U00"));
+                Assert.True(form.IsMonitoring);
+                Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
+                Ui.WaitUntil(() => !form.IsMonitoring, 5000);
+                Assert.True(new CustomizableLogicOnline((short)1).WriteFunctionCode(new PrdParaFuncCode("U00", 0), false));
+            });
+            // the write's end, then the user function codes written after the logic
+            Assert.Equal("Writing to the drive finished.", texts[0]);
+            Assert.Equal(3, texts.Count);
+        }
+
+        [Fact]
         public void LockedProjectAsksForItsPassword()
         {
             string path = Path.Combine(Ui.ClTempDir(), "Locked.cml");
