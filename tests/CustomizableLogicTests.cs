@@ -295,12 +295,20 @@ namespace ALRIRIO.Tests
             return texts;
         }
 
-        /// <summary>Compare button → "with the drive" → the result dialog's differing codes (and its CSV when a path is given).</summary>
-        private static List<string> CompareWithDrive(MainForm main, List<string> texts, string csvPath = null)
+        /// <summary>Compare button → "with the drive" (or with <paramref name="file"/>) → the result dialog's differing codes (and its CSV when a path is given).</summary>
+        private static List<string> CompareWithDrive(MainForm main, List<string> texts, string csvPath = null, string file = null)
         {
             List<string> codes = null;
             Ui.ClAnswerMessageBoxes(texts, 4);
-            Ui.ClAnswerDialog<CustomizableLogicCompareSelectDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick())));
+            Ui.ClAnswerDialog<CustomizableLogicCompareSelectDialog>(d => d.BeginInvoke((Action)(() =>
+            {
+                if (file != null)
+                {
+                    Ui.ClControls<RadioButton>(d).First(r => r.Text.StartsWith("Compare with a file")).Checked = true;
+                    Ui.ClControls<TextBox>(d).First().Text = file;
+                }
+                Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick();
+            })));
             Ui.ClAnswerDialog<CustomizableLogicCompareResultDialog>(d =>
             {
                 codes = d.ClRows();
@@ -379,6 +387,25 @@ namespace ALRIRIO.Tests
             string text = File.ReadAllText(csv);
             Assert.Contains("U04", text);
             Assert.DoesNotContain("U01", text);
+        }
+
+        [Fact]
+        public void CompareWithASavedProjectListsTheChangedCode()
+        {
+            string path = Path.Combine(Ui.ClTempDir(), "Compared.cml");
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var delay = DrawAssignedDelay(main, form, 1.5m);
+                Ui.ClAnswerFileDialog(path);
+                Ui.ClClick(main, "Save_ToolStripMenuItem");
+                SetTime(delay, 4.25m);
+                Assign(main, form);
+                var texts = new List<string>();
+                var codes = CompareWithDrive(main, texts, null, path);
+                Assert.Equal(new[] { "U04" }, codes.ToArray());
+                Assert.Empty(texts);
+            });
         }
 
         [Fact]

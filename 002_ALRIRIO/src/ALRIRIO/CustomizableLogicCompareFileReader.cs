@@ -75,10 +75,12 @@ namespace ALRIRIO
             string strCode = null;
             string strValue = null;
             using (XmlReader sub = xmlReader.ReadSubtree()) {
-                while (sub.Read()) {
-                    if (sub.NodeType != XmlNodeType.Element) continue;
-                    if (sub.Name == "Code") strCode = sub.ReadElementContentAsString();
-                    else if (sub.Name == "Value") strValue = sub.ReadElementContentAsString();
+                sub.Read();
+                while (!sub.EOF) {
+                    // reading an element's content already moves to the next node
+                    if (sub.NodeType == XmlNodeType.Element && sub.Name == "Code") strCode = sub.ReadElementContentAsString();
+                    else if (sub.NodeType == XmlNodeType.Element && sub.Name == "Value") strValue = sub.ReadElementContentAsString();
+                    else sub.Read();
                 }
             }
             ushort usValue;
