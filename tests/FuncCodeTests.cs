@@ -190,6 +190,8 @@ namespace ALRIRIO.Tests
                 Ui.AnswerMessageBox(answers, DialogResult.No);  // write only the edited codes
                 Ui.Find<Button>(sheet, "LET_button_Writ").PerformClick();
                 Assert.Single(answers);
+                Assert.Equal(3, ALRIRIO.Class.Singleton.Instance.Flg);   // the progress dialog ran and ended with the write
+                Assert.True(main.Enabled && sheet.Enabled);
 
                 FuncCodeForm back = ReadSheetFromDrive(main, 0);
                 Assert.Equal(next.ToString("0.0", CultureInfo.InvariantCulture), Value(Grid(back), "F16"));

@@ -922,13 +922,36 @@ namespace ALRIRIO
             return WriteSheetToInverter(WriteType.Changed);
         }
 
-        private int WriteSheetToInverter(WriteType type)
+        /// <summary>
+        /// Writes on a worker while the progress dialog (InfoDialog_CommWrite) polls the counts and
+        /// can cancel; the worker's end (Singleton.Flg = 2) closes the dialog.
+        /// </summary>
+        private unsafe int WriteSheetToInverter(WriteType type)
         {
-            Cursor current = Cursor.Current;
-            Cursor.Current = Cursors.WaitCursor;
-            int ret = funcCodeCollection.writeToInverter(NAmpNo, type != WriteType.All);
-            Cursor.Current = current;
+            int ret = 0, all = 0, end = 0;
+            Singleton.Instance.Flg = 0;
+            Singleton.Instance.NCancelFlg = 0;
+            var worker = new System.Threading.Thread(() =>
+            {
+                ret = funcCodeCollection.writeToInverter(NAmpNo, type != WriteType.All);
+                Singleton.Instance.Flg = 2;
+            });
+            using (var progress = new InfoDialog_CommWrite(0, &all, &end, funcCodeCollection, TouchPanel_Connect_Check(), UsbRtuTP))
+            {
+                worker.Start();
+                progress.ShowDialog(this);
+            }
+            // The dialog disposes itself at the end; under Mono that leaves the other forms disabled.
+            foreach (Form form in Application.OpenForms)
+            {
+                form.Enabled = true;
+            }
+            worker.Join();
             UpdateAllFuncCodeDataGridView("");
+            if (ret == WrapFuncCodeCollection.RET_USER_CANCEL)
+            {
+                return ret;
+            }
             if (ret < 0)
             {
                 Common.dispWarning(Resources.WarnMsg_NotConnectINV);
