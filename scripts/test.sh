@@ -20,8 +20,12 @@ start_x() {
   Xvfb ":$n" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
   xvfb=$!
   export DISPLAY=":$n"
-  # ready once its socket is there
-  for _ in $(seq 50); do [ -e "/tmp/.X11-unix/X$n" ] && break; sleep 0.2; done
+  # ready once it answers (or, without xdpyinfo, once its socket is there)
+  for _ in $(seq 50); do
+    if command -v xdpyinfo >/dev/null; then xdpyinfo -display ":$n" >/dev/null 2>&1 && break
+    else [ -e "/tmp/.X11-unix/X$n" ] && break; fi
+    sleep 0.2
+  done
   sleep 0.5
 }
 trap 'kill $xvfb 2>/dev/null' EXIT

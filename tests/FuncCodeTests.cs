@@ -257,6 +257,42 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void SpeedTabScalesTheSpeedCodesToANewSheaveAndTheWriteTakesThemToTheDrive()
+        {
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = ReadSheetFromDrive(main, 0);
+                WrapFuncCodeCollection codes = Collection(sheet);
+                Ui.Find<TabControl>(sheet, "FuncCode_tabControl").SelectedTab = Ui.Field<TabPage>(sheet, "SPD_tabPage");
+                DataGridView rows = Ui.Find<DataGridView>(sheet, "SPD_dataGridView_Result");
+                Assert.Equal(new[] { "L34", "L35" }, rows.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray());
+                double high = codes.getFuncCode("L34").getValue();
+                double sheave = codes.getFuncCode("L332").getValue() == 1000 ? 800 : 1000;
+                // motor speed × π × roping × load-side gear × sheave ÷ (60 × motor-side gear), against the elevator speed
+                double ratio = codes.getFuncCode("F03").getValue() * Math.PI / (codes.getFuncCode("L327").getValue() + 1) * codes.getFuncCode("L331").getValue()
+                    * sheave / (60 * codes.getFuncCode("L329").getValue()) / codes.getFuncCode("L31").getValue();
+
+                Ui.Find<RadioButton>(sheet, "SPD_radioButton_Sheave").Checked = true;
+                Ui.Find<TextBox>(sheet, "SPD_textBox_SheaveDiameter").Text = sheave.ToString(CultureInfo.InvariantCulture);
+                Ui.Find<Button>(sheet, "SPD_button_Setting").PerformClick();
+                Assert.Equal(Math.Round(high * ratio, 2), double.Parse(rows.Rows[0].Cells[3].Value.ToString(), CultureInfo.InvariantCulture), 2);
+                var texts = new List<string>();
+                Ui.AnswerMessageBox(texts);     // apply?
+                Ui.AnswerMessageBox(texts);     // applied
+                Ui.Find<Button>(sheet, "SPD_button_Apply").PerformClick();
+                Assert.Equal(new[] { ALRIRIO.Properties.Resources.InfoMsg_ApplySpeedValue, ALRIRIO.Properties.Resources.InfoMsg_ApplySpeedValueSucceed }, texts);
+                Assert.Equal(sheave, codes.getFuncCode("L332").getValue());
+                Assert.Equal(high * ratio, codes.getFuncCode("L34").getValue(), 2);
+
+                Ui.AnswerMessageBox(texts, DialogResult.No);  // write only the edited codes
+                Ui.Find<TabControl>(sheet, "FuncCode_tabControl").SelectedTab = Ui.Field<TabPage>(sheet, "LET_tabPage");
+                Ui.Find<Button>(sheet, "LET_button_Writ").PerformClick();
+                Assert.Equal(sheave, PrdAdaptor.ReadFuncCode("L332"));
+                Assert.Equal(Math.Round(high * ratio * 100), PrdAdaptor.ReadFuncCode("L34"));
+            });
+        }
+
+        [Fact]
         public void PasswordLockedDriveCodesAreRefusedOnReadAndWriteAndReadOnlyCodesCannotBeEdited()
         {
             Ui.RunProgram(main =>

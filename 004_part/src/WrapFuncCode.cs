@@ -778,6 +778,10 @@ using Module1 = WrapFuncCodeModule;
         // データ値・範囲・Steps値に対して演算を行います
         public unsafe void UnitCalculation(double dMultiplier)
         {
+            if (dMultiplier != 1.0)
+            {
+                (*_data).changeFlg = 1;     // the new value is written with the edited codes
+            }
             (*_data).value *= dMultiplier;
 
             (*_data).maxValue *= dMultiplier;

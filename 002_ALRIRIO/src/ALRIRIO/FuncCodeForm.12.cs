@@ -567,7 +567,13 @@ namespace ALRIRIO
         {
             try
             {
+                SPD_DefineFuncBox();
                 SPD_DefineGridview();
+                // the speed the listed codes are scaled from: the sheet's elevator speed, until an apply sets it
+                if (double.IsNaN(m_dBeforeElevator))
+                {
+                    m_dBeforeElevator = ((WrapFuncCode)SPD_textBox_ElevatorConst.Tag).getValue();
+                }
             }
             catch (Exception ex)
             {
