@@ -68,7 +68,7 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void SaveAsThenOpenShowsTheChangedValue()
+        public void SaveAsThenOpenShowsTheChangedValueAndCompareWithTheFileListsANewEdit()
         {
             string dir = TempDir();
             string path = Path.Combine(dir, "sheet1.FNL");
@@ -94,6 +94,15 @@ namespace ALRIRIO.Tests
                 FuncCodeForm opened = main.MdiChildren.OfType<FuncCodeForm>().Single();
                 Assert.Equal("20.5", Value(Grid(opened), "F07"));
                 Assert.Equal("60.0", Value(Grid(opened), "F03"));
+
+                // an edit, then compare with the saved file: only that code is listed, with the file's value
+                EditValue(Grid(opened), "F07", 21.0m);
+                Ui.AnswerMessageBox(asked, DialogResult.No);    // compare with a saved sheet file
+                AnswerFileDialog(path);
+                Ui.Find<Button>(opened, "LET_button_Comp").PerformClick();
+                DataGridView grid = Grid(opened);
+                Assert.Equal(new[] { "F07" }, grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[1].Value).ToArray());
+                Assert.Equal("20.5", Convert.ToString(Row(grid, "F07").Cells[4].Value));
             });
             // the sheet file is the [HEADER]/[DATA] text, gzipped
             Assert.Equal(new byte[] { 0x1f, 0x8b }, File.ReadAllBytes(path).Take(2).ToArray());
