@@ -68,6 +68,24 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void NewWindowCopiesTheSheetWithItsEditUnderTheNextNumber()
+        {
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = Ui.NewSheet(main);
+                EditValue(Grid(sheet), "F07", 12.5m);
+                Click(main, "NewWindowToolStripMenuItem");
+                FuncCodeForm copy = (FuncCodeForm)main.MdiChildren.Last();
+                Assert.NotSame(sheet, copy);
+                Assert.Equal(new[] { 1, 2 }, new[] { sheet.FormNumber, copy.FormNumber });
+                Assert.Equal("12.5", Value(Grid(copy), "F07"));
+                // the copy holds its own values
+                EditValue(Grid(copy), "F07", 13.0m);
+                Assert.Equal("12.5", Value(Grid(sheet), "F07"));
+            });
+        }
+
+        [Fact]
         public void SaveAsThenOpenShowsTheChangedValueAndCompareWithTheFileListsANewEdit()
         {
             string dir = TempDir();
