@@ -409,6 +409,41 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void OverAKeypadLinkTheCompareReadsThroughTheKeypadAndModelARefusesTheWrite()
+        {
+            var texts = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                DrawAssignedDelay(main, form, 1.5m);
+                // the link goes through a keypad on USB
+                Ui.Answer(f =>
+                {
+                    if (f.GetType().Name != "CommunicationForm") return false;
+                    Ui.Field<RadioButton>(f, "USB_Radio").Checked = true;
+                    Ui.Field<ComboBox>(f, "USB_comboBox").SelectedIndex = CommunicationViewData.USB_TARGET_PANEL;
+                    Ui.Field<Button>(f, "OK_button").PerformClick();
+                    return true;
+                });
+                Ui.ClickItem(main, "CommSet_ToolStripMenuItem");
+                Assert.True(API.Is_TouchPanel_Connect_Check());
+                string destination = null;
+                Ui.ClAnswerDialog<CustomizableLogicCompareResultDialog>(d =>
+                {
+                    destination = Ui.Find<TextBox>(d, "textBox_Destination").Text;
+                    d.BeginInvoke((Action)(() => d.Close()));
+                });
+                CompareWithDrive(main, texts);
+                Assert.StartsWith("Keypad", destination);
+                Assert.Empty(texts);
+                // Model A's logic settings do not allow writing through the keypad
+                WriteToDrive(main);
+                Ui.UseUsbLink(main, false);
+            });
+            Assert.Equal(new[] { "This drive model cannot be written through the keypad." }, texts);
+        }
+
+        [Fact]
         public void StartStopChangesTheDriveRunCode()
         {
             Ui.RunProgram(main =>
