@@ -928,13 +928,19 @@ namespace ALRIRIO
             return WriteSheetToInverter(WriteType.Changed);
         }
 
+        /// <summary>The progress dialog's counts: its timer may still write them after a write returns.</summary>
+        private static readonly IntPtr commWriteCounts = System.Runtime.InteropServices.Marshal.AllocHGlobal(2 * sizeof(int));
+
         /// <summary>
         /// Writes on a worker while the progress dialog (InfoDialog_CommWrite) polls the counts and
         /// can cancel; the worker's end (Singleton.Flg = 2) closes the dialog.
         /// </summary>
         private unsafe int WriteSheetToInverter(WriteType type)
         {
-            int ret = 0, all = 0, end = 0;
+            int ret = 0;
+            int* counts = (int*)commWriteCounts;
+            counts[0] = 0;
+            counts[1] = 0;
             Singleton.Instance.Flg = 0;
             Singleton.Instance.NCancelFlg = 0;
             var worker = new System.Threading.Thread(() =>
@@ -942,7 +948,7 @@ namespace ALRIRIO
                 ret = funcCodeCollection.writeToInverter(NAmpNo, type != WriteType.All);
                 Singleton.Instance.Flg = 2;
             });
-            using (var progress = new InfoDialog_CommWrite(0, &all, &end, funcCodeCollection, TouchPanel_Connect_Check(), UsbRtuTP))
+            using (var progress = new InfoDialog_CommWrite(0, counts, counts + 1, funcCodeCollection, TouchPanel_Connect_Check(), UsbRtuTP))
             {
                 worker.Start();
                 progress.ShowDialog(this);
