@@ -1,5 +1,5 @@
 #!/bin/bash
-# Builds the program and its tests, then runs every test under Xvfb with the xunit console runner on Mono.
+# Builds the program and its tests, then runs every test (or those its xunit filter arguments name) under Xvfb with the xunit console runner on Mono.
 # Each test class runs in a process of its own: each test starts the program through Program.Main, and
 # a class's tests share the process-wide state a real program run has (settings, the simulated drives).
 set -uo pipefail
@@ -30,9 +30,11 @@ start_x() {
 }
 trap 'kill $xvfb 2>/dev/null' EXIT
 failed=0
-for file in ../../tests/*Tests.cs; do
-  class="ALRIRIO.Tests.$(basename "$file" .cs)"
-  echo "== $class"
+# with arguments (xunit filters such as -method ALRIRIO.Tests.TraceTests.Name), one run of just those
+runs=(); [ $# -eq 0 ] || runs=("$*")
+[ $# -gt 0 ] || for file in ../../tests/*Tests.cs; do runs+=("-class ALRIRIO.Tests.$(basename "$file" .cs)"); done
+for run in "${runs[@]}"; do
+  echo "== $run"
   # a class passes when its results say so: Mono has been seen to abort on the way out, after the
   # results were written, while it stops the program's background threads. A class that fails is
   # run once more (a job that is broken fails both times), a hung run ends after 5 minutes.
@@ -43,9 +45,9 @@ for file in ../../tests/*Tests.cs; do
     mkdir home tmp
     start_x
     HOME="$PWD/home" XDG_CONFIG_HOME="$PWD/home/.config" TMPDIR="$PWD/tmp" \
-    timeout -k 10 300 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain -class "$class" -xml result.xml
+    timeout -k 10 300 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain $run -xml result.xml
     grep -q '<assembly .* failed="0" .*errors="0"' result.xml 2>/dev/null && break
-    [ $try = 2 ] && failed=1 || echo "== $class again"
+    [ $try = 2 ] && failed=1 || echo "== $run again"
   done
 done
 exit $failed
