@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ALRIRIO.Class;
 using ALRIRIO.FormSource.MainForm.Dialog;
 using ALRIRIO.FormSource.MainForm.SettingFile;
+using ALRIRIO.FormSource.ConnectionForm;
 
 namespace ALRIRIO
 {
@@ -355,17 +356,42 @@ namespace ALRIRIO
 
         private void MenuConnect_toolStripMenuItem_Click(object sender, EventArgs e)
         {
-            openCommunicationDialog();
+            openConnectionDialog(false);
         }
 
         private void ConnectSet_ToolStripButton_Click(object sender, EventArgs e)
         {
-            openCommunicationDialog();
+            openConnectionDialog(false);
         }
 
         private void ConnSearch_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            openCommunicationDialog();
+            openConnectionDialog(true);
+        }
+
+        /// <summary>
+        /// 接続設定画面を開く（bSearch: 接続機器を検索して状態と機種を表示する）
+        /// </summary>
+        private void openConnectionDialog(bool bSearch)
+        {
+            if (IsChildTracing())
+            {
+                Common.dispWarning(Properties.Resources.WarnMsg_TraceRunningStart);
+                return;
+            }
+
+            StopConnectionCheck();
+            try
+            {
+                using (ConnectionForm dlg = new ConnectionForm(bSearch))
+                {
+                    dlg.ShowDialog(this);
+                }
+            }
+            finally
+            {
+                StartConnectionCheck();
+            }
         }
 
         /// <summary>
