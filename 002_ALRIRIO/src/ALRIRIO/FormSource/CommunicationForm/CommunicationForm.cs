@@ -440,10 +440,11 @@ namespace ALRIRIO
                             break;
                     }
                 }
-                int port = wizard.GetCommportNum();
-                if (port > 0)
+                string port = wizard.GetCommportName();
+                if (port.Length > 0)
                 {
-                    Port_comboBox.Text = "COM" + port;
+                    // the wizard lists a port with its device name added (AddPortDeviceInfo)
+                    Port_comboBox.Text = port.Split(new string[] { " : " }, StringSplitOptions.None)[0];
                 }
                 int addr = wizard.GetSelectedAddr();
                 if (addr >= (int)Address_numericUpDown.Minimum && addr <= (int)Address_numericUpDown.Maximum)

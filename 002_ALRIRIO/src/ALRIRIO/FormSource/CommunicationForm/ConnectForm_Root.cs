@@ -1789,6 +1789,11 @@ namespace ALRIRIO.FormSource.CommunicationForm
 			return ret;
 		}
 
+		public string GetCommportName()
+		{
+			return this.CommPortList.Text;
+		}
+
 		/// <summary>
 		/// Returns 0 for Normal and 1 otherwise, including when neither protocol is checked.
 		/// </summary>
