@@ -1860,6 +1860,7 @@ namespace ALRIRIO.FormSource.CommunicationForm
 					case (int)enSET_MODE.MODE_MODEL:		// 機種選択
 						aLine = aAddStr;
 						aLine += Resources.Str_Invmodel;
+						aLine += " : ";
 						// mNowKisyuIndex was committed by UpdateSettingPage before MODEL entered
 						// the history.
 						aLine += this.mIni.IniList[mNowKisyuIndex].KisyuName;
