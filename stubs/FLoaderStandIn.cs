@@ -11,7 +11,8 @@
 //     .Drives, .FindByStation(station), .ChangeTarget(listIndex), .TargetSlot
 //   SimulatedDrive             one drive: OutputFrequency (Hz), OutputCurrent (A), OutputVoltage (V),
 //     IsRunning, IsReverse, FrequencyCommand (Hz), InputTerminals, OutputTerminals, AlarmCode,
-//     AlarmHistory, RaiseAlarm(code), ResetAlarm(), ClearAlarmHistory(), Read/Write by code.
+//     AlarmHistory, RaiseAlarm(code), ResetAlarm(), ClearAlarmHistory(), Read/Write by code,
+//     Clock, SetClock(time) (the calendar clock).
 //   The trace side (LoaderDoc.Module1) samples SimulatedDrives.Current for its trace buffers.
 using System;
 using System.Collections.Generic;
@@ -67,6 +68,8 @@ public class SimulatedDrive
     private double m_runHours;
     private string m_password = "";
     private bool m_unlocked = true;
+    private DateTime m_clockSet = new DateTime(2000, 1, 1);     // the clock as last set (an unset clock starts here)
+    private DateTime m_clockSetAt = DateTime.UtcNow;            // when it was set
 
     public int Slot;                    // position in the connection table
     public int Station;                 // station number (kyoku)
@@ -465,6 +468,22 @@ public class SimulatedDrive
             if (!HasDefinition) return true;    // without the model's table every code is held as written
             return m_defined.Contains(code) || m_codes.ContainsKey(code);
         }
+    }
+
+    /// <summary>The drive's calendar clock: the time last sent to it, running on since.</summary>
+    public DateTime Clock { get { lock (m_lock) return m_clockSet + (DateTime.UtcNow - m_clockSetAt); } }
+
+    /// <summary>Sets the calendar clock (the PC's date and time the loader sends).</summary>
+    public DriveAccessResult SetClock(DateTime time)
+    {
+        if (!Online) return DriveAccessResult.NoResponse;
+        if (Busy) return DriveAccessResult.Busy;
+        lock (m_lock)
+        {
+            m_clockSet = time;
+            m_clockSetAt = DateTime.UtcNow;
+        }
+        return DriveAccessResult.Ok;
     }
 
     /// <summary>Reads a code. Returns the result the drive reports; value is valid only for Ok.</summary>

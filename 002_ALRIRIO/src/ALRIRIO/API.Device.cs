@@ -287,6 +287,15 @@ namespace ALRIRIO
         }
         #endregion
 
+        #region date and time
+        /// <summary>日時の設定: sets the clock of the drive at the station. 0 = ok.</summary>
+        public static int SetInverterDateTime(short kyoku, DateTime time)
+        {
+            SimulatedDrive d = SimulatedDrives.FindByStation(kyoku);
+            return (d != null && d.SetClock(time) == DriveAccessResult.Ok) ? LOADER_OK : LOADER_ERR;
+        }
+        #endregion
+
         #region touch panel
         /// <summary>USB 経由のタッチパネル接続か（*status: 1 = USB TP, 0 = none）。0 = ok.</summary>
         public static unsafe int Loader_Func_TP_Connect_check(byte* status)

@@ -474,10 +474,34 @@ namespace ALRIRIO
         }
 
         /// <summary>
-        /// 日時設定: no such dialog is in this program yet (later stage).
+        /// 日時設定: sends this computer's date and time to the target inverter.
         /// </summary>
         private void DateTime_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (IsChildTracing())
+            {
+                Common.dispWarning(Properties.Resources.WarnMsg_TraceRunningStart);
+                return;
+            }
+
+            int ret;
+            StopConnectionCheck();
+            try
+            {
+                ret = API.SetInverterDateTime(PrdAdaptor.ReadKyoku(), DateTime.Now);
+            }
+            finally
+            {
+                StartConnectionCheck();
+            }
+            if (ret == 0)
+            {
+                Common.dispInfoOK(Properties.Resources.InfoMsg_Send_DateTime_OK);
+            }
+            else
+            {
+                Common.dispWarning(Properties.Resources.WarnMsg_NotConnectINV);
+            }
         }
 
         #endregion
