@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ALRIRIO;
+using ALRIRIO.FormSource.CommunicationForm;
+using ALRIRIO.FormSource.ConnectionForm;
 using ALRIRIO.FormSource.DriveMonitor;
 using Xunit;
 using Res = ALRIRIO.Properties.Resources;
@@ -152,6 +154,200 @@ namespace ALRIRIO.Tests
             Assert.StartsWith(Res.Str_StatusUnknown, states[1]);
             Assert.Equal(Res.Str_StatusAlarmExist, states[2]);
             Assert.Equal(Res.Str_StatusNotConnect, states[3]);
+        }
+
+        /// <summary>Opens the connection table from the Settings menu item; <paramref name="act"/> works in it, then OK (or Cancel).</summary>
+        private static void InTable(MainForm main, string item, Action<DataGridView> act, bool ok)
+        {
+            Ui.Answer<ConnectionForm>(d =>
+            {
+                act(Ui.Find<DataGridView>(d, "Connect_dataGridView"));
+                Ui.Find<Button>(d, ok ? "OK_button" : "Cancel_button").PerformClick();
+            });
+            Ui.ClickItem(main, item);
+        }
+
+        private static string Row(DataGridView grid, int row)
+        {
+            return string.Join("|", grid.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+        }
+
+        /// <summary>The drive monitor's target list (one entry per polled drive).</summary>
+        private static string[] TargetList(MainForm main)
+        {
+            Ui.ClickItem(main, "OprMonitor_ToolStripButton");
+            DriveMonitorForm form = Ui.Child<DriveMonitorForm>(main);
+            string[] list = Ui.Find<ComboBox>(form, "comboBox_INV_Target").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+            form.Close();
+            return list;
+        }
+
+        /// <summary>
+        /// Settings > Connection Settings lists both drives with number, check, station, name and
+        /// state; unchecking the second and OK leaves it out of the target list, also after a restart.
+        /// </summary>
+        [Fact]
+        public void ConnectionTableListsBothDrives_UncheckedDriveLeavesTheTargetList()
+        {
+            var rows = new List<string>();
+            string[] before = null, after = null, afterRestart = null;
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                before = TargetList(main);
+                InTable(main, "MenuConnect_toolStripMenuItem", g =>
+                {
+                    rows.Add(Row(g, 0));
+                    rows.Add(Row(g, 1));
+                    g.Rows[1].Cells["Col_Check"].Value = false;
+                }, true);
+                after = TargetList(main);
+            });
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                afterRestart = TargetList(main);
+                InTable(main, "MenuConnect_toolStripMenuItem", g => g.Rows[1].Cells["Col_Check"].Value = true, true);
+            });
+
+            Assert.Empty(unanswered);
+            Assert.Equal("1|True|1|Drive 1|" + Res.Str_StatusConnected + "|", rows[0]);
+            Assert.Equal("2|True|2|Drive 2|" + Res.Str_StatusConnected + "|", rows[1]);
+            Assert.Equal(2, before.Length);
+            Assert.Single(after);
+            Assert.Contains("[  1] Drive 1", after[0]);
+            Assert.Equal(after, afterRestart);
+        }
+
+        /// <summary>Settings > Search Connected Drives shows each line's state and model: an offline drive is "Not connected".</summary>
+        [Fact]
+        public void SearchShowsStateAndModel_OfflineDriveNotConnected()
+        {
+            var rows = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive1_Online", "0" } }, () =>
+                {
+                    InTable(main, "ConnSearch_ToolStripMenuItem", g =>
+                    {
+                        rows.Add(Row(g, 0));
+                        rows.Add(Row(g, 1));
+                    }, false);
+                });
+            });
+
+            Assert.Empty(unanswered);
+            Assert.Equal("1|True|1|Drive 1|" + Res.Str_StatusConnected + "|Model A", rows[0]);
+            Assert.Equal("2|True|2|Drive 2|" + Res.Str_StatusNotConnect + "|", rows[1]);
+        }
+
+        /// <summary>What a wizard run showed: the port it listed first and chose, the dialog's port after it, its summary.</summary>
+        private class WizardRun
+        {
+            public string Chosen, Shown;
+            public string[] Summary;
+            public bool Multiline;
+            public int VisibleLines;
+        }
+
+        /// <summary>
+        /// Opens the communication dialog with another port (COM9), runs the wizard over RS-485 with
+        /// the first serial port it lists, then cancels the dialog.
+        /// </summary>
+        private WizardRun RunWizard()
+        {
+            var run = new WizardRun();
+            Exception failure = null;
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                Ui.Answer<CommunicationForm>(d => d.BeginInvoke(new Action(() =>
+                {
+                    try
+                    {
+                        Ui.Find<ComboBox>(d, "Port_comboBox").Text = "COM9";
+                        Ui.Answer<ConnectForm_Root>(w =>
+                        {
+                            Button forward = Ui.Find<Button>(w, "btnFoward");
+                            Ui.Find<ListView>(w, "KisyuCombo").Items[0].Selected = true;
+                            Ui.Find<RadioButton>(w, "Mode_Normal").Checked = true;
+                            forward.PerformClick();
+                            Ui.Find<RadioButton>(w, "Type_04").Checked = true;
+                            forward.PerformClick();
+                            ComboBox ports = Ui.Find<ComboBox>(w, "CommPortList");
+                            ports.SelectedIndex = 0;
+                            run.Chosen = ports.Text;
+                            Ui.Find<ComboBox>(w, "comboNum").SelectedIndex = 0;
+                            forward.PerformClick();
+                            TextBox summary = Ui.Find<TextBox>(w, "textResult");
+                            run.Summary = summary.Lines;
+                            run.Multiline = summary.Multiline;
+                            run.VisibleLines = summary.ClientSize.Height / summary.Font.Height;
+                            Ui.Find<Button>(w, "btnOK").PerformClick();
+                        });
+                        Ui.Find<Button>(d, "Wizard_button").PerformClick();
+                        run.Shown = Ui.Find<ComboBox>(d, "Port_comboBox").Text;
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                    }
+                    Ui.Find<Button>(d, "Cancel_button").PerformClick();
+                })));
+                Ui.ClickItem(main, "ComSet_ToolStripButton");
+            });
+            Assert.Null(failure);
+            Assert.Empty(unanswered);
+            return run;
+        }
+
+        /// <summary>A wizard run that picks another port than the dialog's leaves that port in the dialog.</summary>
+        [Fact]
+        public void WizardPortReachesTheDialog()
+        {
+            WizardRun run = RunWizard();
+            Assert.NotNull(run.Chosen);
+            Assert.NotEqual("COM9", run.Chosen);
+            Assert.Equal(run.Chosen, run.Shown);
+        }
+
+        /// <summary>The wizard's summary shows one setting a line, the model after its label and separator.</summary>
+        [Fact]
+        public void WizardSummaryShowsOneSettingALine()
+        {
+            WizardRun run = RunWizard();
+            Assert.True(run.Multiline);
+            Assert.True(run.VisibleLines >= run.Summary.Length - 1, run.VisibleLines + " of " + run.Summary.Length);
+            Assert.Contains("    " + Res.Str_Invmodel + " : Model A", run.Summary);
+        }
+
+        /// <summary>
+        /// Settings > Date and Time sets the target drive's clock to this computer's time with its
+        /// message; an offline drive gives the not-connected warning.
+        /// </summary>
+        [Fact]
+        public void DateAndTimeSetsTheDriveClock_OfflineDriveWarns()
+        {
+            var texts = new List<string>();
+            TimeSpan difference = TimeSpan.MaxValue;
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                Ui.AnswerMessageBox(texts);
+                Ui.ClickItem(main, "DateTime_ToolStripMenuItem");
+                difference = SimulatedDrives.FindByStation(1).Clock - DateTime.Now;
+                Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive0_Online", "0" } }, () =>
+                {
+                    Ui.WaitUntil(() => !SimulatedDrives.FindByStation(1).Online, 5000);
+                    Ui.AnswerMessageBox(texts);
+                    Ui.ClickItem(main, "DateTime_ToolStripMenuItem");
+                });
+            });
+
+            Assert.Empty(unanswered);
+            Assert.True(Math.Abs(difference.TotalSeconds) < 5, difference.ToString());
+            Assert.Equal(new[] { Res.InfoMsg_Send_DateTime_OK, Res.WarnMsg_NotConnectINV }, texts);
         }
     }
 }
