@@ -506,11 +506,21 @@ public class SimulatedDrive
         if (IsPasswordLocked(code)) return DriveAccessResult.PasswordFunction;
         lock (m_lock)
         {
-            ushort present;
-            if (SimulatedDrives.IsMonitorCode(code) && TryMonitor(code, out present) && present == value
-                && IsIdentityCode(code))
+            SimulatedDrives.MonitorKind kind;
+            if (IsIdentityCode(code) && !m_readOnly.Contains(code) && SimulatedDrives.TryGetMonitorKind(code, out kind))
             {
-                return DriveAccessResult.Ok;        // the model/capacity words accept their own value
+                // the model/capacity words are settings where the model's definition leaves them writable
+                if (kind == SimulatedDrives.MonitorKind.Capacity)
+                {
+                    CapacityCode = value;
+                }
+                else
+                {
+                    KisyuCode = (byte)(value >> 12);
+                    GenerationCode = (byte)((value >> 8) & 0xF);
+                    SetModelWord((value >> 4) & 0xF, value & 0xF);
+                }
+                return DriveAccessResult.Ok;
             }
             if (SimulatedDrives.IsMonitorCode(code) || m_readOnly.Contains(code)) return DriveAccessResult.WriteProtected;
             CodeRange range;
@@ -538,15 +548,12 @@ public class SimulatedDrive
                 {
                     m_tuningStart = null;               // a write while tuning stops it
                 }
-                else if (Get(SimulatedDrives.TuningControlCode) == SimulatedDrives.TuningControlValue && !IsRunning && AlarmCode == 0)
+                else if (Get(SimulatedDrives.TuningControlCode) == SimulatedDrives.TuningControlValue)
                 {
+                    if (IsRunning || AlarmCode != 0) return DriveAccessResult.CommandError;
                     m_tuningStart = DateTime.UtcNow;
                     m_tuningCode = code;
                     Set(SimulatedDrives.TuningProgressCode, 1);
-                }
-                else
-                {
-                    return DriveAccessResult.CommandError;
                 }
             }
             if (code.Equals(SimulatedDrives.TuningControlCode, StringComparison.Ordinal)

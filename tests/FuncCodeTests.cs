@@ -325,20 +325,21 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 // drive 2 (stand-in settings) locks F07/F08 behind its password: read refuses them
-                var errors = new List<Form>();
-                Ui.Answer(f => { if (!(f is ErrorDialog_WriteReadErr)) return false; errors.Add(f); f.Close(); return true; });
+                var listed = new List<string>();
+                PressOkOnErrorList(listed);
                 FuncCodeForm sheet = ReadSheetFromDrive(main, 1);
-                Ui.WaitUntil(() => errors.Count == 1);
+                Ui.WaitUntil(() => listed.Contains("F07"));
                 WrapFuncCodeCollection codes = Collection(sheet);
                 Assert.Equal(19, codes.getFuncCode("F07").getErrorCode());
                 Assert.Equal(0, codes.getFuncCode("F03").getErrorCode());
 
                 // a write of a locked code is refused and listed
                 EditValue(Grid(sheet), "F08", 9.0m);
-                Ui.Answer(f => { if (!(f is ErrorDialog_WriteReadErr)) return false; errors.Add(f); f.Close(); return true; });
+                listed.Clear();
+                PressOkOnErrorList(listed);
                 Ui.AnswerMessageBox(new List<string>(), DialogResult.No);
                 Ui.Find<Button>(sheet, "LET_button_Writ").PerformClick();
-                Ui.WaitUntil(() => errors.Count == 2);
+                Ui.WaitUntil(() => listed.Contains("F08"));
                 Assert.Equal(18, codes.getFuncCode("F08").getErrorCode());
 
                 // a read-only code (H101): the read-only message instead of the set dialog, value kept
@@ -375,6 +376,97 @@ namespace ALRIRIO.Tests
                 Ui.Answer(f => AnswerSafety(f, "0", false));
                 Click(main, "FuncSafe_ToolStripMenuItem");
                 Assert.True(Row(Grid(sheet), "SF10").Visible);
+            });
+        }
+
+        [Fact]
+        public void OkOnTheErrorListOfACsvImportLeavesTheProgramUsableAndExitCloses()
+        {
+            string csv = Path.Combine(TempDir(), "onebad.csv");
+            bool closed = false;
+            Ui.RunProgram(main =>
+            {
+                main.FormClosed += (s, e) => closed = true;
+                FuncCodeForm sheet = Ui.NewSheet(main);
+                File.WriteAllLines(csv, new[]
+                {
+                    WrapFuncCodeCollection.CSV_HEAD_KEY + ",AUTO,0,0," + WrapFuncCodeCollection.CSV_VERSION + ",J,4,2026/01/01 - 00:00:00",
+                    "Func,Item Name, Setting value,Initial value",
+                    "F03,Maximum frequency,900.0,60.0",
+                    "[comment]",
+                    "\"\"",
+                }, Encoding.GetEncoding(932));
+                Ui.Answer(f => { if (!(f is WarningDialog_ImportRead)) return false; Ui.Find<Button>(f, "button_Continue").PerformClick(); return true; });
+                var listed = new List<string>();
+                PressOkOnErrorList(listed);
+                AnswerFileDialog(csv);
+                Click(main, "CsvImport_ToolStripMenuItem");
+                Ui.WaitUntil(() => listed.Count > 0);
+                Assert.Equal(new[] { "F03" }, listed);
+                Ui.WaitUntil(() => Application.OpenForms.OfType<ErrorDialog_WriteReadErr>().Count() == 0);
+                Assert.True(main.Enabled && sheet.Enabled);
+
+                // File > Exit: the sheet's close check (do not save, OK), then the program ends
+                Ui.Answer(f => { if (!(f is AlmeTo.Dialog_SaveConfirmation)) return false; f.DialogResult = DialogResult.No; return true; });
+                Ui.AnswerMessageBox(new List<string>());
+                Click(main, "Exit_ToolStripMenuItem");
+                Ui.WaitUntil(() => closed);
+            });
+        }
+
+        [Fact]
+        public void WritingAllCodesOfAFreshSheetAndOfASheetReadBackEndsWithoutAnErrorList()
+        {
+            var listed = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                PressOkOnErrorList(listed);
+                FuncCodeForm fresh = Ui.NewSheet(main);
+                Ui.AnswerMessageBox(new List<string>(), DialogResult.Yes);  // write all codes
+                Ui.Find<Button>(fresh, "LET_button_Writ").PerformClick();
+                Assert.Empty(listed);
+
+                // every written value reads back from the drive
+                FuncCodeForm back = ReadSheetFromDrive(main, 0);
+                WrapFuncCodeCollection written = Collection(fresh), read = Collection(back);
+                foreach (WrapFuncCode f in written.getFuncCodes())
+                {
+                    if (WrapFuncCodeCollection.IsSheetIoCode(f) && f.getReadOnlyFlg() != 1)
+                    {
+                        Assert.True(f.getValueUInt16() == read.getFuncCode(f.getCode()).getValueUInt16(), f.getCode() + " does not read back");
+                    }
+                }
+                Ui.AnswerMessageBox(new List<string>(), DialogResult.Yes);
+                Ui.Find<Button>(back, "LET_button_Writ").PerformClick();
+                Assert.Empty(listed);
+                Assert.True(main.Enabled && back.Enabled);
+            });
+        }
+
+        [Fact]
+        public void EachSecretKeyOfTheSheetAsksForItsPasswordAndTheRightOneShowsTheSecretCodes()
+        {
+            var messages = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                FuncCodeForm sheet = Ui.NewSheet(main);
+                TabControl tabs = Ui.Find<TabControl>(sheet, "FuncCode_tabControl");
+                Func<string, bool> shown = code => { DataGridViewRow r = Row(Grid(sheet), code, false); return r != null && r.Visible; };
+                Assert.False(shown("K221") || shown("y99"));
+
+                // secret level 1: a wrong password gets its message, the right one shows K221
+                Ui.AnswerMessageBox(messages);
+                SecretKey(tabs, Keys.D1, "0303");
+                Assert.Equal(new[] { Properties.Resources.InfoMsg_PasswordError }, messages);
+                Assert.False(shown("K221"));
+                SecretKey(tabs, Keys.D1, "2332");
+                Assert.True(shown("K221"));
+                Assert.False(shown("y99"));
+
+                // secret level 2 shows y99 as well
+                SecretKey(tabs, Keys.D2, "0303");
+                Assert.True(shown("K221") && shown("y99"));
+                Assert.Single(messages);
             });
         }
 
@@ -421,7 +513,7 @@ namespace ALRIRIO.Tests
         {
             string dir = TempDir();
             string csv = Path.Combine(dir, "bad.csv");
-            int errorLists = 0;
+            var listed = new List<string>();
             Ui.RunProgram(main =>
             {
                 FuncCodeForm sheet = Ui.NewSheet(main);
@@ -437,14 +529,12 @@ namespace ALRIRIO.Tests
                 }, Encoding.GetEncoding(932));
                 Ui.Answer(f => { if (!(f is WarningDialog_ImportRead)) return false; Ui.Find<Button>(f, "button_Continue").PerformClick(); return true; });
                 // the not-found list, then the list of refused values
-                for (int k = 0; k < 2; k++)
-                {
-                    Ui.Answer(f => { if (!(f is ErrorDialog_WriteReadErr)) return false; errorLists++; f.Close(); return true; });
-                }
+                PressOkOnErrorList(listed);
+                PressOkOnErrorList(listed);
                 AnswerFileDialog(csv);
                 Click(main, "CsvImport_ToolStripMenuItem");
                 Ui.WaitUntil(() => Value(Grid(sheet), "F07") == "30.0");
-                Ui.WaitUntil(() => errorLists == 2);
+                Ui.WaitUntil(() => listed.Contains("Q99") && listed.Contains("F03"));
                 WrapFuncCodeCollection codes = Collection(sheet);
                 Assert.Equal("60.0", Value(Grid(sheet), "F03"));
                 Assert.Equal(2, codes.getFuncCode("F03").getErrorFlg());
@@ -549,6 +639,36 @@ namespace ALRIRIO.Tests
             });
             DoubleClickValue(grid, code);
             Assert.True(answered, "the set dialog of " + code + " did not open");
+        }
+
+        /// <summary>Answers the next error list: notes its codes, then presses its OK button.</summary>
+        private static void PressOkOnErrorList(List<string> listed)
+        {
+            Ui.Answer(f =>
+            {
+                if (!(f is ErrorDialog_WriteReadErr)) return false;
+                DataGridView rows = Ui.Find<DataGridView>(f, "LET_dataGridView1");
+                listed.AddRange(rows.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
+                Button ok = Ui.Find<Button>(f, "button_OK");
+                f.BeginInvoke((Action)(() => ok.PerformClick()));
+                return true;
+            });
+        }
+
+        /// <summary>Presses Ctrl+Shift+<paramref name="key"/> on the sheet's tabs and enters the password (OK).</summary>
+        private static void SecretKey(TabControl tabs, Keys key, string password)
+        {
+            bool asked = false;
+            Ui.Answer<AlmeTo.Dialog_PasswordInput>(d =>
+            {
+                asked = true;
+                d.Controls.OfType<TextBox>().Single().Text = password;
+                Button ok = d.Controls.OfType<Button>().Single(b => b.Text == "OK");
+                d.BeginInvoke((Action)(() => ok.PerformClick()));
+            });
+            tabs.Focus();
+            typeof(Control).GetMethod("OnKeyDown", Any).Invoke(tabs, new object[] { new KeyEventArgs(Keys.Control | Keys.Shift | key) });
+            Assert.True(asked, "the password dialog did not open");
         }
 
         /// <summary>Enters the password in the unlock dialog and clicks OK (then Cancel when the password is refused).</summary>

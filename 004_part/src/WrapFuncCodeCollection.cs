@@ -491,8 +491,9 @@ public class WrapFuncCodeCollection : IDisposable
             _maxFrequency = (ushort)Math.Max(0, _codes[f03].getMaxValue());
         }
         def->wMaxFrequency = _maxFrequency;
-        // The capacity (u98) and the voltage class (low 4 bits of u96) of the sheet follow the
-        // chosen voltage and capacity; they are the sheet's defaults as well.
+        // The capacity (u98) and the model word (u96: model, generation, region and voltage class
+        // in format 17, as the drive holds it) of the sheet follow the chosen model, voltage and
+        // capacity; they are the sheet's defaults as well.
         try
         {
             int u98;
@@ -505,7 +506,10 @@ public class WrapFuncCodeCollection : IDisposable
             int u96;
             if (_index.TryGetValue("u96", out u96))
             {
-                int word = ((int)_codes[u96].getValue() & 0xFFF0) | (ALRIRIO.API.ToFormat17Voltage(_volt, _region, _kisyu) & 0x0F);
+                byte kisyuCode, generation;
+                ALRIRIO.API.GetKisyuCodes(model, out kisyuCode, out generation);
+                int word = (kisyuCode << 12) | (generation << 8) | ((ALRIRIO.API.GetRegionCode(model) & 0x0F) << 4)
+                    | (ALRIRIO.API.ToFormat17Voltage(_volt, _region, _kisyu) & 0x0F);
                 _codes[u96].setDefaltValue(word);
                 SetRawValue(_codes[u96], word, false);
             }

@@ -50,9 +50,10 @@ namespace ALRIRIO
         /// <param name="e"></param>
         private void button_OK_Click(object sender, EventArgs e)
         {
-            // This disposes the form directly instead of setting DialogResult or calling Close, so
-            // the grid and its rows are gone once OK is pressed. Read any error data before this
-            // point.
+            // This closes the form (under Mono only closing gives the windows that the modal
+            // dialog disabled back their input) and disposes it directly, so the grid and its rows
+            // are gone once OK is pressed. Read any error data before this point.
+            Close();
             base.Dispose();
         }
 

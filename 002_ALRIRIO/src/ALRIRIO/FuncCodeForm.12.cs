@@ -813,6 +813,12 @@ namespace ALRIRIO
                 LET_DataGridView_Undo();
                 e.Handled = true;
             }
+            // Ctrl+Shift+1 / Ctrl+Shift+2: the password input of the secret codes (level 1 / 2)
+            else if (e.Control && e.Shift && (e.KeyCode == Keys.D1 || e.KeyCode == Keys.D2))
+            {
+                LET_SpecialInputKey((byte)(e.KeyCode - Keys.D0));
+                e.Handled = true;
+            }
         }
 
         private void PrintPreviewDialog_MouseWheel(object sender, MouseEventArgs e)
