@@ -410,7 +410,8 @@ public class SimulatedDrive
         }
     }
 
-    /// <summary>Codes the drive holds besides its definition (drives.ini [Codes] ExtraCodes).</summary>
+    /// <summary>Codes the drive holds besides its definition (drives.ini [Codes] ExtraCodes); one
+    /// that the definition holds too keeps the model's default from it.</summary>
     internal void AddExtraCodes(IEnumerable<string> codes)
     {
         lock (m_lock)
@@ -418,7 +419,6 @@ public class SimulatedDrive
             foreach (string c in codes)
             {
                 m_defined.Add(c);
-                if (!m_codes.ContainsKey(c)) m_codes[c] = 0;
             }
         }
     }
