@@ -109,6 +109,43 @@ namespace ALRIRIO.Tests
             Assert.NotEqual(ioY1, ioY1Stopped);
         }
 
+        /// <summary>The operation tab's "Command in use" shows the frequency command the drive runs at, in Hz.</summary>
+        [Fact]
+        public void OperationTabShowsCommandInUseInHz()
+        {
+            var texts = new List<string>();
+            var shown = new List<string>();
+            Ui.RunProgram(main =>
+            {
+                Ui.Watchdog(unanswered);
+                Ui.ClickItem(main, "TestOpr_ToolStripButton");
+                TrialRunMainControl trial = TrialRunGlobal.MainControlRef;
+                var upDown = Ui.Find<FrequencyInstructionUpDown>(trial, "upDown_FrequencyInstruction");
+                Button send = Ui.Find<Button>(trial, "button_FrequencyInstruction");
+                Ui.WaitUntil(() => upDown.UpDownMaximum == 60m && send.Enabled);
+                upDown.Value = 25m;
+                send.PerformClick();
+                UserClick(Ui.Find<CheckBox>(trial, "checkBox_Fwd"));
+
+                DriveMonitorForm monitor = OpenMonitor(main, "tabPage_OperationMonitor");
+                Func<string, string> value = item => Row(monitor, "operationGridView", item).Split('|').Last();
+                foreach (decimal hz in new[] { 25m, 40m })
+                {
+                    upDown.Value = hz;
+                    send.PerformClick();
+                    string command = hz.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+                    Ui.WaitFor(() => value("Frequency command") == command && value("Command in use") == command);
+                    shown.Add(value("Frequency command") + " " + value("Command in use"));
+                }
+
+                Ui.AnswerMessageBox(texts, DialogResult.OK);   // quit the trial run
+                Ui.ClickItem(main, "TestOpr_ToolStripButton");
+            });
+
+            Assert.Empty(unanswered);
+            Assert.Equal(new[] { "25.00 25.00", "40.00 40.00" }, shown);
+        }
+
         /// <summary>
         /// A trip shows in the alarm tab (history and latest alarm); reset ends the active alarm (the
         /// status bar's alarm) and keeps the history; history clear empties the list.

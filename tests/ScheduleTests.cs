@@ -150,6 +150,37 @@ namespace ALRIRIO.Tests
             Assert.Equal(3, texts.Count);
         }
 
+        /// <summary>
+        /// Drive 2's schedule was never written: Read from Drive replaces the window's timer and
+        /// holiday with the drive's empty ones, and the Holidays tab opens.
+        /// </summary>
+        [Fact]
+        public void ReadFromDriveNeverWritten_ShowsEmptyTimersAndHolidays()
+        {
+            var texts = new List<string>();
+            string shown = null;
+            Ui.RunProgram(main =>
+            {
+                ScheduleForm form = Open(main);
+                SetTimer1(form);
+                SetHoliday3May(form);
+                Ui.Find<ComboBox>(form, "comboBox_Inverter").SelectedIndex = 1;
+                Ui.AnswerMessageBox(texts, DialogResult.No);   // do not save the changed settings first
+                Ui.AnswerMessageBox(texts, DialogResult.OK);
+                Ui.Find<Button>(form, "button_ReadInverter").PerformClick();
+                Button ok = null;
+                Ui.WaitUntil(() => (ok = Application.OpenForms.OfType<InverterWritingForm>().Select(f => Ui.Find<Button>(f, "button_OK")).FirstOrDefault(b => b.Enabled)) != null);
+                ok.PerformClick();
+                ShowTab(form, "tabPage_Holiday");
+                Ui.Find<DataGridView>(form, "dataGridView_Holiday").Refresh();
+                shown = Shown(form);
+            });
+
+            Assert.Empty(unanswered);
+            Assert.Equal(2, texts.Count);
+            Assert.Equal("Mon  Sat  Holiday 0 January 01", shown);
+        }
+
         [Fact]
         public void CsvWithTimerNumberOutOfRange_GetsOpenErrorAndKeepsChart()
         {
