@@ -137,6 +137,9 @@ namespace ALRIRIO.Tests
                     Ui.WaitFor(() => value("Frequency command") == command && value("Command in use") == command);
                     shown.Add(value("Frequency command") + " " + value("Command in use"));
                 }
+                // stopped before the next test uses the drive
+                UserClick(Ui.Find<CheckBox>(trial, "checkBox_Stp"));
+                Ui.WaitUntil(() => value("Output frequency") == "0.00");
 
                 Ui.AnswerMessageBox(texts, DialogResult.OK);   // quit the trial run
                 Ui.ClickItem(main, "TestOpr_ToolStripButton");
