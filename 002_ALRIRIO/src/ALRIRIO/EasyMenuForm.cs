@@ -15,7 +15,7 @@ namespace ALRIRIO
         private const int X_POS = 4;
         private const int Y_POS = 3;
         /// <summary>
-        /// WIDTH and HEIGHT are changed by the paint handlers when the language is "en", so after
+        /// WIDTH and HEIGHT are changed by the paint handlers when the language is not "ja", so after
         /// the first such paint every later tile, including Back_button's, uses 80x85 instead of
         /// 80x80.
         /// </summary>

@@ -800,8 +800,8 @@ namespace ALRIRIO
                     {
                         chg_cell.Value = FuncCode_ChgDataDlg.GetValue;
                     }
-                    // The temporary undo slot 0 is refreshed to the accepted text. Later
-                    // validation failures fall back to this value.
+                    // The temporary old value of the current undo entry (CurrentUndo) is refreshed to
+                    // the accepted text. Later validation failures fall back to this value.
                     stUndo.CurrentUndo.stroldCodeValTmp = LET_dataGridView.CurrentCell.Value.ToString();
                     stUndo.CurrentUndo.droldCodeValTmp = funcCode.getValue();
                     stUndo.CurrentUndo.noldChg_Flg = funcCode.getChangeFlg();

@@ -448,7 +448,7 @@ namespace ALRIRIO
         }
 
         /// <summary>
-        /// 日時設定: no such dialog is in this program yet (later stage).
+        /// 日時設定: no such dialog is in this program, so the item does nothing.
         /// </summary>
         private void DateTime_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -662,7 +662,7 @@ namespace ALRIRIO
         #region ヘルプ
 
         /// <summary>
-        /// ヘルプの検索: no help file ships with this program (later stage).
+        /// ヘルプの検索: no help file ships with this program, so the item does nothing.
         /// </summary>
         private void Search_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
