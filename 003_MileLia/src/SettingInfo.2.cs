@@ -46,7 +46,7 @@ public partial class SettingInfo
         cands.Add(Path.Combine(Utility.GetApplicationDirectoryPath(), file));
         foreach (string c in cands)
         {
-            string p = Utility.ResolvePath(c);
+            string p = ALRIRIO.CIniReadCustom.ResolvePath(c);
             if (File.Exists(p)) return p;
         }
         return cands[0];

@@ -1,79 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
 public partial class Utility
 {
-    private class IniCache
-    {
-        public DateTime Stamp;
-        public Dictionary<string, Dictionary<string, string>> Sections;
-    }
-    private static readonly Dictionary<string, IniCache> iniCache = new Dictionary<string, IniCache>();
-
-    /// <summary>
-    /// The path as given, or the file of the same name in another letter case (Linux file names
-    /// are case-sensitive; the INI names are not written consistently).
-    /// </summary>
-    public static string ResolvePath(string path)
-    {
-        if (string.IsNullOrEmpty(path) || File.Exists(path)) return path;
-        try
-        {
-            string dir = Path.GetDirectoryName(path);
-            string name = Path.GetFileName(path);
-            if (string.IsNullOrEmpty(dir)) dir = ".";
-            if (!Directory.Exists(dir)) return path;
-            foreach (string f in Directory.GetFiles(dir))
-            {
-                if (string.Equals(Path.GetFileName(f), name, StringComparison.OrdinalIgnoreCase)) return f;
-            }
-        }
-        catch (Exception) { }
-        return path;
-    }
-
-    private static Dictionary<string, Dictionary<string, string>> LoadIni(string path)
-    {
-        path = ResolvePath(path);
-        if (string.IsNullOrEmpty(path) || !File.Exists(path)) return null;
-        DateTime stamp = File.GetLastWriteTimeUtc(path);
-        lock (iniCache)
-        {
-            IniCache c;
-            if (iniCache.TryGetValue(path, out c) && c.Stamp == stamp) return c.Sections;
-            var sections = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
-            Dictionary<string, string> cur = null;
-            Encoding enc;
-            try { enc = Encoding.GetEncoding(932); } catch (Exception) { enc = Encoding.UTF8; }
-            foreach (string raw in File.ReadAllLines(path, enc))
-            {
-                string line = raw.Trim();
-                if (line.Length == 0 || line[0] == ';') continue;
-                if (line[0] == '[')
-                {
-                    int e = line.IndexOf(']');
-                    string name = (e > 0 ? line.Substring(1, e - 1) : line.Substring(1)).Trim();
-                    if (!sections.TryGetValue(name, out cur))
-                    {
-                        cur = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                        sections[name] = cur;
-                    }
-                    continue;
-                }
-                int eq = line.IndexOf('=');
-                if (eq <= 0 || cur == null) continue;
-                string key = line.Substring(0, eq).Trim();
-                string val = line.Substring(eq + 1).Trim();
-                if (val.Length >= 2 && val[0] == '"' && val[val.Length - 1] == '"') val = val.Substring(1, val.Length - 2);
-                if (!cur.ContainsKey(key)) cur[key] = val;
-            }
-            iniCache[path] = new IniCache { Stamp = stamp, Sections = sections };
-            return sections;
-        }
-    }
-
     /// <summary>
     /// INI ファイルから文字列を読む(GetPrivateProfileString 相当、無い時は "")
     /// </summary>
@@ -84,14 +14,7 @@ public partial class Utility
 
     public static string ReadStringFromIniFile(string path, string section, string key, string defaultValue)
     {
-        var ini = LoadIni(path);
-        Dictionary<string, string> sec;
-        string val;
-        if (ini != null && section != null && key != null && ini.TryGetValue(section, out sec) && sec.TryGetValue(key, out val))
-        {
-            return val;
-        }
-        return defaultValue ?? "";
+        return new ALRIRIO.CIniReadCustom(path).GetIniString(section, key, defaultValue);
     }
 
     /// <summary>
@@ -126,7 +49,7 @@ public partial class Utility
     {
         try
         {
-            path = ResolvePath(path);
+            path = ALRIRIO.CIniReadCustom.ResolvePath(path);
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) return new byte[0];
             byte[] all = File.ReadAllBytes(path);
             if (all.Length < 8 || all[0] != CryptoMagic[0] || all[1] != CryptoMagic[1] ||
