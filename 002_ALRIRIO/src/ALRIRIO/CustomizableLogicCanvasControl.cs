@@ -525,14 +525,14 @@ namespace ALRIRIO
         {
             m_canvasMenu.Items.Clear();
             Point pastePoint = this.PointToClient(Control.MousePosition);
-            ToolStripItem undo = m_canvasMenu.Items.Add("Undo", null, delegate { Undo(); });
+            ToolStripItem undo = m_canvasMenu.Items.Add(CustomizableLogicResources.Menu_Undo, null, delegate { Undo(); });
             undo.Enabled = CanUndo && Editable;
-            ToolStripItem redo = m_canvasMenu.Items.Add("Redo", null, delegate { Redo(); });
+            ToolStripItem redo = m_canvasMenu.Items.Add(CustomizableLogicResources.Menu_Redo, null, delegate { Redo(); });
             redo.Enabled = CanRedo && Editable;
             m_canvasMenu.Items.Add(new ToolStripSeparator());
-            ToolStripItem paste = m_canvasMenu.Items.Add("Paste", null, delegate { Paste(pastePoint); });
+            ToolStripItem paste = m_canvasMenu.Items.Add(CustomizableLogicResources.Menu_Paste, null, delegate { Paste(pastePoint); });
             paste.Enabled = CanPaste;
-            m_canvasMenu.Items.Add("Select all", null, delegate { SelectAll(); });
+            m_canvasMenu.Items.Add(CustomizableLogicResources.Menu_SelectAll, null, delegate { SelectAll(); });
             e.Cancel = false;
         }
 

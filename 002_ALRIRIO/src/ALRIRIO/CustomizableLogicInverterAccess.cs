@@ -9,7 +9,7 @@ namespace ALRIRIO
     /// </summary>
     public static class CustomizableLogicInverterAccess
     {
-        private const string MSG_COMMUNICATION_FAILED = "The drive does not answer. Check the connection and the station number.";
+        private static readonly string MSG_COMMUNICATION_FAILED = CustomizableLogicResources.Communicating_NoAnswer;
 
         /// <summary>Function code that protects the drive's customizable logic (non-zero: protected).</summary>
         private const string FUNC_CODE_LOGIC_PROTECT = "K222";

@@ -52,197 +52,197 @@ namespace ALRIRIO
 
         public static CustomizableLogicLogCreator _OutputText_DuplicateOutputSelection(params string[] args)
         {
-            return Create("E120", CustomizableLogicLog.LogTypes.Error, Format("The output selection {0} is used by more than one output symbol.", args));
+            return Create("E120", CustomizableLogicLog.LogTypes.Error, Format(CustomizableLogicResources.OutputText_DuplicateOutputSelection, args));
         }
 
         public static CustomizableLogicLogCreator _OutputText_FBInOutNotAdd()
         {
-            return Create("E130", CustomizableLogicLog.LogTypes.Error, "The function block has no input or output symbol.");
+            return Create("E130", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_FBInOutNotAdd);
         }
 
         public static CustomizableLogicLogCreator _OutputText_FBInOutNotDoubling(params string[] args)
         {
-            return Create("E131", CustomizableLogicLog.LogTypes.Error, Format("The function block {0} terminal {1} is used more than once.", args));
+            return Create("E131", CustomizableLogicLog.LogTypes.Error, Format(CustomizableLogicResources.OutputText_FBInOutNotDoubling, args));
         }
 
         public static CustomizableLogicLogCreator _OutputText_FBInputMismatch()
         {
-            return Create("E132", CustomizableLogicLog.LogTypes.Error, "The inputs of the function block symbol do not match the inputs of the function block.");
+            return Create("E132", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_FBInputMismatch);
         }
 
         public static CustomizableLogicLogCreator _OutputText_FBLogicSymbolNotSet(string strTabName)
         {
-            return Create("W133", CustomizableLogicLog.LogTypes.Warning, string.Format("No logic symbol is placed in the function block {0}.", strTabName));
+            return Create("W133", CustomizableLogicLog.LogTypes.Warning, string.Format(CustomizableLogicResources.OutputText_FBLogicSymbolNotSet, strTabName));
         }
 
         public static CustomizableLogicLogCreator _OutputText_FBOutputMismatch()
         {
-            return Create("E134", CustomizableLogicLog.LogTypes.Error, "The outputs of the function block symbol do not match the outputs of the function block.");
+            return Create("E134", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_FBOutputMismatch);
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutFBLink_DoublingOutput(string strConnectNo)
         {
-            return Create("E140", CustomizableLogicLog.LogTypes.Error, string.Format("The FB link output {0} is used more than once.", strConnectNo));
+            return Create("E140", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_InOutFBLink_DoublingOutput, strConnectNo));
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutFBLink_NotAdd()
         {
-            return Create("E141", CustomizableLogicLog.LogTypes.Error, "The FB link symbol has no connection number.");
+            return Create("E141", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_InOutFBLink_NotAdd);
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutFBLink_NotPairInput(string strConnectNo)
         {
-            return Create("E142", CustomizableLogicLog.LogTypes.Error, string.Format("The FB link input {0} has no matching output.", strConnectNo));
+            return Create("E142", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_InOutFBLink_NotPairInput, strConnectNo));
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutFBLink_NotPairOutput(string strConnectNo)
         {
-            return Create("W143", CustomizableLogicLog.LogTypes.Warning, string.Format("The FB link output {0} has no matching input.", strConnectNo));
+            return Create("W143", CustomizableLogicLog.LogTypes.Warning, string.Format(CustomizableLogicResources.OutputText_InOutFBLink_NotPairOutput, strConnectNo));
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutNoLogicSymbol()
         {
-            return Create("E150", CustomizableLogicLog.LogTypes.Error, "The input/output symbol is not connected to a logic symbol.");
+            return Create("E150", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_InOutNoLogicSymbol);
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutPGLink_DoublingOutput(string strConnectNo)
         {
-            return Create("E160", CustomizableLogicLog.LogTypes.Error, string.Format("The program link output {0} is used more than once.", strConnectNo));
+            return Create("E160", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_InOutPGLink_DoublingOutput, strConnectNo));
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutPGLink_NotAdd()
         {
-            return Create("E161", CustomizableLogicLog.LogTypes.Error, "The program link symbol has no connection number.");
+            return Create("E161", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_InOutPGLink_NotAdd);
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutPGLink_NotPairInput(string strConnectNo)
         {
-            return Create("E162", CustomizableLogicLog.LogTypes.Error, string.Format("The program link input {0} has no matching output.", strConnectNo));
+            return Create("E162", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_InOutPGLink_NotPairInput, strConnectNo));
         }
 
         public static CustomizableLogicLogCreator _OutputText_InOutPGLink_NotPairOutput(string strConnectNo)
         {
-            return Create("W163", CustomizableLogicLog.LogTypes.Warning, string.Format("The program link output {0} has no matching input.", strConnectNo));
+            return Create("W163", CustomizableLogicLog.LogTypes.Warning, string.Format(CustomizableLogicResources.OutputText_InOutPGLink_NotPairOutput, strConnectNo));
         }
 
         public static CustomizableLogicLogCreator _OutputText_InputStepSymbolNeeded(CustomizableLogicConnectInfo connectInfo, CustomizableLogicSymbolControl symbol)
         {
-            return Create("E170", CustomizableLogicLog.LogTypes.Error, string.Format("The input of {0} must be connected to a step symbol.", symbol != null ? symbol.SymbolName : string.Empty));
+            return Create("E170", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_InputStepSymbolNeeded, symbol != null ? symbol.SymbolName : string.Empty));
         }
 
         public static CustomizableLogicLogCreator _OutputText_LineUnconnected()
         {
-            return Create("E180", CustomizableLogicLog.LogTypes.Error, "A line is not connected at both ends.");
+            return Create("E180", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_LineUnconnected);
         }
 
         public static CustomizableLogicLogCreator _OutputText_LineUnconnected_KA0(string strSymbolName)
         {
-            return Create("W181", CustomizableLogicLog.LogTypes.Warning, string.Format("The custom input of {0} is not connected.", strSymbolName));
+            return Create("W181", CustomizableLogicLog.LogTypes.Warning, string.Format(CustomizableLogicResources.OutputText_LineUnconnected_KA0, strSymbolName));
         }
 
         public static CustomizableLogicLogCreator _OutputText_LocationDoubling()
         {
-            return Create("W190", CustomizableLogicLog.LogTypes.Warning, "Symbols are placed at the same location.");
+            return Create("W190", CustomizableLogicLog.LogTypes.Warning, CustomizableLogicResources.OutputText_LocationDoubling);
         }
 
         public static CustomizableLogicLogCreator _OutputText_MaxFBCountOver(string strMax)
         {
-            return Create("E200", CustomizableLogicLog.LogTypes.Error, string.Format("More than {0} function blocks are used.", strMax));
+            return Create("E200", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_MaxFBCountOver, strMax));
         }
 
         public static CustomizableLogicLogCreator _OutputText_MaxFBNestOver(string strMax)
         {
-            return Create("E201", CustomizableLogicLog.LogTypes.Error, string.Format("Function blocks are nested {0} levels or deeper.", strMax));
+            return Create("E201", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_MaxFBNestOver, strMax));
         }
 
         public static CustomizableLogicLogCreator _OutputText_NotUsedFunctionCodeProperty(CustomizableLogicLogicControl logicControl)
         {
-            return Create("W210", CustomizableLogicLog.LogTypes.Warning, string.Format("The function code property of {0} is not used.", logicControl != null ? logicControl.SymbolName : string.Empty));
+            return Create("W210", CustomizableLogicLog.LogTypes.Warning, string.Format(CustomizableLogicResources.OutputText_NotUsedFunctionCodeProperty, logicControl != null ? logicControl.SymbolName : string.Empty));
         }
 
         public static CustomizableLogicLogCreator _OutputText_NotUsedInOut(string strText)
         {
-            return Create("W211", CustomizableLogicLog.LogTypes.Warning, string.Format("{0} is not used.", strText));
+            return Create("W211", CustomizableLogicLog.LogTypes.Warning, string.Format(CustomizableLogicResources.OutputText_NotUsedInOut, strText));
         }
 
         public static CustomizableLogicLogCreator _OutputText_NotUsedSymbol(string strSymbolName)
         {
-            return Create("W212", CustomizableLogicLog.LogTypes.Warning, string.Format("The symbol {0} is not connected to anything.", strSymbolName));
+            return Create("W212", CustomizableLogicLog.LogTypes.Warning, string.Format(CustomizableLogicResources.OutputText_SymbolNotConnected, strSymbolName));
         }
 
         public static CustomizableLogicLogCreator _OutputText_OutputFbNoRange(params string[] args)
         {
-            return Create("E220", CustomizableLogicLog.LogTypes.Error, Format("The function block {0} number {1} is out of range (1 to {2}).", args));
+            return Create("E220", CustomizableLogicLog.LogTypes.Error, Format(CustomizableLogicResources.OutputText_OutputFbNoRange, args));
         }
 
         public static CustomizableLogicLogCreator _OutputText_OutputNotRange(string strMax)
         {
-            return Create("E221", CustomizableLogicLog.LogTypes.Error, string.Format("The output selection is out of range (1 to {0}).", strMax));
+            return Create("E221", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_OutputNotRange, strMax));
         }
 
         public static CustomizableLogicLogCreator _OutputText_OutputNotSelect(string strInOut)
         {
-            return Create("E222", CustomizableLogicLog.LogTypes.Error, string.Format("No output is selected for {0}.", strInOut));
+            return Create("E222", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_OutputNotSelect, strInOut));
         }
 
         public static CustomizableLogicLogCreator _OutputText_Overlaps()
         {
-            return Create("W230", CustomizableLogicLog.LogTypes.Warning, "Symbols overlap.");
+            return Create("W230", CustomizableLogicLog.LogTypes.Warning, CustomizableLogicResources.OutputText_Overlaps);
         }
 
         public static CustomizableLogicLogCreator _OutputText_SameLogicLoop()
         {
-            return Create("E240", CustomizableLogicLog.LogTypes.Error, "The logic forms a loop with itself.");
+            return Create("E240", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_SameLogicLoop);
         }
 
         public static CustomizableLogicLogCreator _OutputText_SameSymbolLoop()
         {
-            return Create("E241", CustomizableLogicLog.LogTypes.Error, "The signal returns to the same symbol.");
+            return Create("E241", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_SameSymbolLoop);
         }
 
         public static CustomizableLogicLogCreator _OutputText_SpecialFuncConversionDoubling()
         {
-            return Create("E250", CustomizableLogicLog.LogTypes.Error, "The special conversion function is used by more than one symbol.");
+            return Create("E250", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_SpecialFuncConversionDoubling);
         }
 
         public static CustomizableLogicLogCreator _OutputText_SpecialFuncWriteUsedByPlurality(params string[] args)
         {
-            return Create("E251", CustomizableLogicLog.LogTypes.Error, Format("{0}: the special function code {1} is written by more than one symbol.", args));
+            return Create("E251", CustomizableLogicLog.LogTypes.Error, Format(CustomizableLogicResources.OutputText_SpecialFuncWriteUsedByPlurality, args));
         }
 
         public static CustomizableLogicLogCreator _OutputText_StepNoAlreadyUsed(string strStepNo)
         {
-            return Create("E260", CustomizableLogicLog.LogTypes.Error, string.Format("The step number {0} is already used.", strStepNo));
+            return Create("E260", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_StepNoAlreadyUsed, strStepNo));
         }
 
         public static CustomizableLogicLogCreator _OutputText_StepNoMaxOver(string strMax)
         {
-            return Create("E261", CustomizableLogicLog.LogTypes.Error, string.Format("The step numbers exceed the maximum {0}.", strMax));
+            return Create("E261", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_StepNoMaxOver, strMax));
         }
 
         public static CustomizableLogicLogCreator _OutputText_StepNoRepeats(string strCount)
         {
-            return Create("E262", CustomizableLogicLog.LogTypes.Error, string.Format("The same step number is given {0} times.", strCount));
+            return Create("E262", CustomizableLogicLog.LogTypes.Error, string.Format(CustomizableLogicResources.OutputText_StepNoRepeats, strCount));
         }
 
         public static CustomizableLogicLogCreator _OutputText_SymbolMeasureConversionDoubling()
         {
-            return Create("E270", CustomizableLogicLog.LogTypes.Error, "The measure conversion is used by more than one symbol.");
+            return Create("E270", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_SymbolMeasureConversionDoubling);
         }
 
         public static CustomizableLogicLogCreator _OutputText_SymbolMeasureInverseTransformDoubling()
         {
-            return Create("E271", CustomizableLogicLog.LogTypes.Error, "The inverse measure conversion is used by more than one symbol.");
+            return Create("E271", CustomizableLogicLog.LogTypes.Error, CustomizableLogicResources.OutputText_SymbolMeasureInverseTransformDoubling);
         }
 
         public static CustomizableLogicLogCreator _OutputText_TypeMismatchInOut(params string[] args)
         {
-            return Create("E280", CustomizableLogicLog.LogTypes.Error, Format("The signal types do not match: {0} / {1}", args));
+            return Create("E280", CustomizableLogicLog.LogTypes.Error, Format(CustomizableLogicResources.OutputText_TypeMismatchInOut, args));
         }
 
         public static CustomizableLogicLogCreator _OutputText_TypeMismatchInOutCstmSignal(params string[] args)
         {
-            return Create("E281", CustomizableLogicLog.LogTypes.Error, Format("The signal type of the custom signal does not match: {0}", args));
+            return Create("E281", CustomizableLogicLog.LogTypes.Error, Format(CustomizableLogicResources.OutputText_TypeMismatchInOutCstmSignal, args));
         }
     }
 }

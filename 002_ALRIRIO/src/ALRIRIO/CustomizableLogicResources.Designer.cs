@@ -418,6 +418,15 @@ namespace ALRIRIO {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to The drive does not answer. Check the connection and the station number..
+        /// </summary>
+        internal static string Communicating_NoAnswer {
+            get {
+                return ResourceManager.GetString("Communicating_NoAnswer", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap Compare {
             get {
                 object obj = ResourceManager.GetObject("Compare", resourceCulture);
@@ -922,6 +931,42 @@ namespace ALRIRIO {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Paste.
+        /// </summary>
+        internal static string Menu_Paste {
+            get {
+                return ResourceManager.GetString("Menu_Paste", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Redo.
+        /// </summary>
+        internal static string Menu_Redo {
+            get {
+                return ResourceManager.GetString("Menu_Redo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select all.
+        /// </summary>
+        internal static string Menu_SelectAll {
+            get {
+                return ResourceManager.GetString("Menu_SelectAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Undo.
+        /// </summary>
+        internal static string Menu_Undo {
+            get {
+                return ResourceManager.GetString("Menu_Undo", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap Monitor {
             get {
                 object obj = ResourceManager.GetObject("Monitor", resourceCulture);
@@ -1124,11 +1169,254 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The output selection {0} is used by more than one output symbol..
+        /// </summary>
+        internal static string OutputText_DuplicateOutputSelection {
+            get {
+                return ResourceManager.GetString("OutputText_DuplicateOutputSelection", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The function block has no input or output symbol..
+        /// </summary>
+        internal static string OutputText_FBInOutNotAdd {
+            get {
+                return ResourceManager.GetString("OutputText_FBInOutNotAdd", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The function block {0} terminal {1} is used more than once..
+        /// </summary>
+        internal static string OutputText_FBInOutNotDoubling {
+            get {
+                return ResourceManager.GetString("OutputText_FBInOutNotDoubling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The inputs of the function block symbol do not match the inputs of the function block..
+        /// </summary>
+        internal static string OutputText_FBInputMismatch {
+            get {
+                return ResourceManager.GetString("OutputText_FBInputMismatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No logic symbol is placed in the function block {0}..
+        /// </summary>
+        internal static string OutputText_FBLogicSymbolNotSet {
+            get {
+                return ResourceManager.GetString("OutputText_FBLogicSymbolNotSet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The outputs of the function block symbol do not match the outputs of the function block..
+        /// </summary>
+        internal static string OutputText_FBOutputMismatch {
+            get {
+                return ResourceManager.GetString("OutputText_FBOutputMismatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The FB link output {0} is used more than once..
+        /// </summary>
+        internal static string OutputText_InOutFBLink_DoublingOutput {
+            get {
+                return ResourceManager.GetString("OutputText_InOutFBLink_DoublingOutput", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The FB link symbol has no connection number..
+        /// </summary>
+        internal static string OutputText_InOutFBLink_NotAdd {
+            get {
+                return ResourceManager.GetString("OutputText_InOutFBLink_NotAdd", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The FB link input {0} has no matching output..
+        /// </summary>
+        internal static string OutputText_InOutFBLink_NotPairInput {
+            get {
+                return ResourceManager.GetString("OutputText_InOutFBLink_NotPairInput", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The FB link output {0} has no matching input..
+        /// </summary>
+        internal static string OutputText_InOutFBLink_NotPairOutput {
+            get {
+                return ResourceManager.GetString("OutputText_InOutFBLink_NotPairOutput", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The input/output symbol is not connected to a logic symbol..
+        /// </summary>
+        internal static string OutputText_InOutNoLogicSymbol {
+            get {
+                return ResourceManager.GetString("OutputText_InOutNoLogicSymbol", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The program link output {0} is used more than once..
+        /// </summary>
+        internal static string OutputText_InOutPGLink_DoublingOutput {
+            get {
+                return ResourceManager.GetString("OutputText_InOutPGLink_DoublingOutput", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The program link symbol has no connection number..
+        /// </summary>
+        internal static string OutputText_InOutPGLink_NotAdd {
+            get {
+                return ResourceManager.GetString("OutputText_InOutPGLink_NotAdd", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The program link input {0} has no matching output..
+        /// </summary>
+        internal static string OutputText_InOutPGLink_NotPairInput {
+            get {
+                return ResourceManager.GetString("OutputText_InOutPGLink_NotPairInput", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The program link output {0} has no matching input..
+        /// </summary>
+        internal static string OutputText_InOutPGLink_NotPairOutput {
+            get {
+                return ResourceManager.GetString("OutputText_InOutPGLink_NotPairOutput", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The input of {0} must be connected to a step symbol..
+        /// </summary>
+        internal static string OutputText_InputStepSymbolNeeded {
+            get {
+                return ResourceManager.GetString("OutputText_InputStepSymbolNeeded", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A line is not connected at both ends..
+        /// </summary>
+        internal static string OutputText_LineUnconnected {
+            get {
+                return ResourceManager.GetString("OutputText_LineUnconnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The custom input of {0} is not connected..
+        /// </summary>
+        internal static string OutputText_LineUnconnected_KA0 {
+            get {
+                return ResourceManager.GetString("OutputText_LineUnconnected_KA0", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Symbols are placed at the same location..
+        /// </summary>
+        internal static string OutputText_LocationDoubling {
+            get {
+                return ResourceManager.GetString("OutputText_LocationDoubling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to More than {0} function blocks are used..
+        /// </summary>
+        internal static string OutputText_MaxFBCountOver {
+            get {
+                return ResourceManager.GetString("OutputText_MaxFBCountOver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Function blocks are nested {0} levels or deeper..
+        /// </summary>
+        internal static string OutputText_MaxFBNestOver {
+            get {
+                return ResourceManager.GetString("OutputText_MaxFBNestOver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The function code property of {0} is not used..
+        /// </summary>
+        internal static string OutputText_NotUsedFunctionCodeProperty {
+            get {
+                return ResourceManager.GetString("OutputText_NotUsedFunctionCodeProperty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} is not used..
+        /// </summary>
+        internal static string OutputText_NotUsedInOut {
+            get {
+                return ResourceManager.GetString("OutputText_NotUsedInOut", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The symbol "{0}" is not used..
         /// </summary>
         internal static string OutputText_NotUsedSymbol {
             get {
                 return ResourceManager.GetString("OutputText_NotUsedSymbol", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The function block {0} number {1} is out of range (1 to {2})..
+        /// </summary>
+        internal static string OutputText_OutputFbNoRange {
+            get {
+                return ResourceManager.GetString("OutputText_OutputFbNoRange", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The output selection is out of range (1 to {0})..
+        /// </summary>
+        internal static string OutputText_OutputNotRange {
+            get {
+                return ResourceManager.GetString("OutputText_OutputNotRange", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No output is selected for {0}..
+        /// </summary>
+        internal static string OutputText_OutputNotSelect {
+            get {
+                return ResourceManager.GetString("OutputText_OutputNotSelect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Symbols overlap..
+        /// </summary>
+        internal static string OutputText_Overlaps {
+            get {
+                return ResourceManager.GetString("OutputText_Overlaps", resourceCulture);
             }
         }
         
@@ -1160,6 +1448,69 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The logic forms a loop with itself..
+        /// </summary>
+        internal static string OutputText_SameLogicLoop {
+            get {
+                return ResourceManager.GetString("OutputText_SameLogicLoop", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The signal returns to the same symbol..
+        /// </summary>
+        internal static string OutputText_SameSymbolLoop {
+            get {
+                return ResourceManager.GetString("OutputText_SameSymbolLoop", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The special conversion function is used by more than one symbol..
+        /// </summary>
+        internal static string OutputText_SpecialFuncConversionDoubling {
+            get {
+                return ResourceManager.GetString("OutputText_SpecialFuncConversionDoubling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: the special function code {1} is written by more than one symbol..
+        /// </summary>
+        internal static string OutputText_SpecialFuncWriteUsedByPlurality {
+            get {
+                return ResourceManager.GetString("OutputText_SpecialFuncWriteUsedByPlurality", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The step number {0} is already used..
+        /// </summary>
+        internal static string OutputText_StepNoAlreadyUsed {
+            get {
+                return ResourceManager.GetString("OutputText_StepNoAlreadyUsed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The step numbers exceed the maximum {0}..
+        /// </summary>
+        internal static string OutputText_StepNoMaxOver {
+            get {
+                return ResourceManager.GetString("OutputText_StepNoMaxOver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The same step number is given {0} times..
+        /// </summary>
+        internal static string OutputText_StepNoRepeats {
+            get {
+                return ResourceManager.GetString("OutputText_StepNoRepeats", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Enter a step number of {0} or less..
         /// </summary>
         internal static string OutputText_StepNoUserMaxOver {
@@ -1169,11 +1520,56 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The measure conversion is used by more than one symbol..
+        /// </summary>
+        internal static string OutputText_SymbolMeasureConversionDoubling {
+            get {
+                return ResourceManager.GetString("OutputText_SymbolMeasureConversionDoubling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The inverse measure conversion is used by more than one symbol..
+        /// </summary>
+        internal static string OutputText_SymbolMeasureInverseTransformDoubling {
+            get {
+                return ResourceManager.GetString("OutputText_SymbolMeasureInverseTransformDoubling", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The symbol {0} is not connected to anything..
+        /// </summary>
+        internal static string OutputText_SymbolNotConnected {
+            get {
+                return ResourceManager.GetString("OutputText_SymbolNotConnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to terminal.
         /// </summary>
         internal static string OutputText_Terminal {
             get {
                 return ResourceManager.GetString("OutputText_Terminal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The signal types do not match: {0} / {1}.
+        /// </summary>
+        internal static string OutputText_TypeMismatchInOut {
+            get {
+                return ResourceManager.GetString("OutputText_TypeMismatchInOut", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The signal type of the custom signal does not match: {0}.
+        /// </summary>
+        internal static string OutputText_TypeMismatchInOutCstmSignal {
+            get {
+                return ResourceManager.GetString("OutputText_TypeMismatchInOutCstmSignal", resourceCulture);
             }
         }
         

@@ -910,7 +910,7 @@ namespace ALRIRIO
             {
                 return;
             }
-            DialogResult choice = MessageBox.Show(this, "Write all function codes to the drive?\r\n(Yes: all codes, No: only the edited codes)",
+            DialogResult choice = MessageBox.Show(this, Properties.Resources.InfoMsg_InvWriteAllConfirmation,
                 Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (choice == DialogResult.Cancel)
             {
@@ -983,7 +983,7 @@ namespace ALRIRIO
         /// </summary>
         private void LET_button_Comp_Click(object sender, EventArgs e)
         {
-            DialogResult choice = MessageBox.Show(this, "Compare with the connected drive?\r\n(Yes: the drive, No: a saved sheet file)",
+            DialogResult choice = MessageBox.Show(this, Properties.Resources.InfoMsg_CompareTargetConfirmation,
                 Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (choice == DialogResult.Cancel)
             {

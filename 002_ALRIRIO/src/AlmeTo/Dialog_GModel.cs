@@ -56,14 +56,14 @@ namespace AlmeTo
             }
             if (!answered)
             {
-                label_Message.Text = "The model of the drive could not be checked. Continue anyway?";
+                label_Message.Text = ALRIRIO.Properties.Resources.WarnMsg_GModel_NotChecked;
                 return true;
             }
             if (m_usH101 == 0)
             {
                 return false;
             }
-            label_Message.Text = string.Format("The drive is a manufacturer-specific model (H101 = {0}). Its settings may differ from the standard model. Continue?", m_usH101);
+            label_Message.Text = string.Format(ALRIRIO.Properties.Resources.WarnMsg_GModel_SpecificModel, m_usH101);
             return true;
         }
     }

@@ -78,47 +78,47 @@ namespace VGX_RTM_Dialog
         private void InitializeComponent()
         {
             SuspendLayout();
-            Label l1 = new Label { Text = "Inverter", Location = new Point(8, 12), AutoSize = true };
+            Label l1 = new Label { Text = Properties.Resources.Str_WaveDetail_Inverter, Location = new Point(8, 12), AutoSize = true };
             comboBox_InvName.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBox_InvName.SetBounds(100, 8, 260, 21);
             comboBox_InvName.SelectedIndexChanged += comboBox_InvName_SelectedIndexChanged;
-            Label l2 = new Label { Text = "Signal", Location = new Point(8, 40), AutoSize = true };
+            Label l2 = new Label { Text = Properties.Resources.Str_WaveDetail_Signal, Location = new Point(8, 40), AutoSize = true };
             comboBox_Item.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBox_Item.SetBounds(100, 36, 260, 21);
             comboBox_Item.SelectedIndexChanged += (s, e) => UpdateUnit();
-            checkBox_AlternateName.Text = "Alternate name";
+            checkBox_AlternateName.Text = Properties.Resources.Str_WaveDetail_AlternateName;
             checkBox_AlternateName.SetBounds(8, 64, 110, 20);
             checkBox_AlternateName.CheckedChanged += checkBox_AlternateName_CheckedChanged;
             textBox_AlternateName.SetBounds(120, 64, 240, 20);
             textBox_AlternateName.Enabled = false;
             textBox_AlternateName.Validating += textBox_AlternateName_Validating;
 
-            groupBox_Filter.Text = "Filter";
+            groupBox_Filter.Text = Properties.Resources.Str_Filter;
             groupBox_Filter.SetBounds(8, 92, 170, 130);
-            radioButton_FilterNothing.Text = "None";
+            radioButton_FilterNothing.Text = Properties.Resources.Str_Nothing;
             radioButton_FilterNothing.SetBounds(10, 18, 150, 20);
-            radioButton_FilterManual.Text = "Manual (ms)";
+            radioButton_FilterManual.Text = Properties.Resources.Str_WaveDetail_FilterManual;
             radioButton_FilterManual.SetBounds(10, 40, 90, 20);
             numericUpDown_Lpf.SetBounds(100, 40, 60, 20);
             numericUpDown_Lpf.DecimalPlaces = 1;
             numericUpDown_Lpf.Minimum = 0;
             numericUpDown_Lpf.Maximum = 5000;
-            radioButton_FilterPeak.Text = "Peak";
+            radioButton_FilterPeak.Text = Properties.Resources.Str_WaveDetail_FilterPeak;
             radioButton_FilterPeak.SetBounds(10, 62, 150, 20);
-            radioButton_FilterAuto.Text = "Auto";
+            radioButton_FilterAuto.Text = Properties.Resources.Str_WaveDetail_FilterAuto;
             radioButton_FilterAuto.SetBounds(10, 84, 150, 20);
             radioButton_FilterManual.CheckedChanged += (s, e) => numericUpDown_Lpf.Enabled = radioButton_FilterManual.Checked && groupBox_Filter.Enabled;
             groupBox_Filter.Controls.AddRange(new Control[] { radioButton_FilterNothing, radioButton_FilterManual, numericUpDown_Lpf, radioButton_FilterPeak, radioButton_FilterAuto });
 
-            groupBox_Trigger.Text = "Trigger";
+            groupBox_Trigger.Text = Properties.Resources.Str_WaveDetail_Trigger;
             groupBox_Trigger.SetBounds(190, 92, 170, 130);
-            radioButton_TrgNoUse.Text = "Not used";
+            radioButton_TrgNoUse.Text = Properties.Resources.Str_Nouse;
             radioButton_TrgNoUse.SetBounds(10, 18, 150, 20);
-            radioButton_TrgUp.Text = "Rising edge";
+            radioButton_TrgUp.Text = Properties.Resources.Str_Trigger_Up;
             radioButton_TrgUp.SetBounds(10, 40, 150, 20);
-            radioButton_TrgDown.Text = "Falling edge";
+            radioButton_TrgDown.Text = Properties.Resources.Str_Trigger_Down;
             radioButton_TrgDown.SetBounds(10, 62, 150, 20);
-            Label l3 = new Label { Text = "Level", Location = new Point(10, 90), AutoSize = true };
+            Label l3 = new Label { Text = Properties.Resources.Str_WaveDetail_Level, Location = new Point(10, 90), AutoSize = true };
             textBox_TrgLevel.SetBounds(55, 87, 60, 20);
             label_Unit.SetBounds(118, 90, 48, 16);
             foreach (RadioButton r in new[] { radioButton_TrgNoUse, radioButton_TrgUp, radioButton_TrgDown })

@@ -1004,6 +1004,12 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string InfoMsg_CompareTargetConfirmation {
+            get {
+                return ResourceManager.GetString("InfoMsg_CompareTargetConfirmation", resourceCulture);
+            }
+        }
+        
         internal static string InfoMsg_ConnectChangeError {
             get {
                 return ResourceManager.GetString("InfoMsg_ConnectChangeError", resourceCulture);
@@ -1145,6 +1151,12 @@ namespace ALRIRIO.Properties {
         internal static string InfoMsg_InvRead {
             get {
                 return ResourceManager.GetString("InfoMsg_InvRead", resourceCulture);
+            }
+        }
+        
+        internal static string InfoMsg_InvWriteAllConfirmation {
+            get {
+                return ResourceManager.GetString("InfoMsg_InvWriteAllConfirmation", resourceCulture);
             }
         }
         
@@ -2149,6 +2161,12 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_ButtonCancel {
+            get {
+                return ResourceManager.GetString("Str_ButtonCancel", resourceCulture);
+            }
+        }
+        
         internal static string Str_ButtonClose {
             get {
                 return ResourceManager.GetString("Str_ButtonClose", resourceCulture);
@@ -2191,9 +2209,21 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_CommBaudRate {
+            get {
+                return ResourceManager.GetString("Str_CommBaudRate", resourceCulture);
+            }
+        }
+        
         internal static string Str_CommCancel {
             get {
                 return ResourceManager.GetString("Str_CommCancel", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommConnectCheck {
+            get {
+                return ResourceManager.GetString("Str_CommConnectCheck", resourceCulture);
             }
         }
         
@@ -2215,9 +2245,63 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_CommParity {
+            get {
+                return ResourceManager.GetString("Str_CommParity", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommPort {
+            get {
+                return ResourceManager.GetString("Str_CommPort", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommProtocol {
+            get {
+                return ResourceManager.GetString("Str_CommProtocol", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommRoute {
+            get {
+                return ResourceManager.GetString("Str_CommRoute", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommSearch {
+            get {
+                return ResourceManager.GetString("Str_CommSearch", resourceCulture);
+            }
+        }
+        
         internal static string Str_CommSettingCheck {
             get {
                 return ResourceManager.GetString("Str_CommSettingCheck", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommStationAddress {
+            get {
+                return ResourceManager.GetString("Str_CommStationAddress", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommStopBits {
+            get {
+                return ResourceManager.GetString("Str_CommStopBits", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommunicationSettings {
+            get {
+                return ResourceManager.GetString("Str_CommunicationSettings", resourceCulture);
+            }
+        }
+        
+        internal static string Str_CommWizard {
+            get {
+                return ResourceManager.GetString("Str_CommWizard", resourceCulture);
             }
         }
         
@@ -3175,6 +3259,18 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_Parity_Even {
+            get {
+                return ResourceManager.GetString("Str_Parity_Even", resourceCulture);
+            }
+        }
+        
+        internal static string Str_Parity_Odd {
+            get {
+                return ResourceManager.GetString("Str_Parity_Odd", resourceCulture);
+            }
+        }
+        
         internal static string Str_Pretigger {
             get {
                 return ResourceManager.GetString("Str_Pretigger", resourceCulture);
@@ -3196,6 +3292,12 @@ namespace ALRIRIO.Properties {
         internal static string Str_ProjectName {
             get {
                 return ResourceManager.GetString("Str_ProjectName", resourceCulture);
+            }
+        }
+        
+        internal static string Str_Protocol_Loader {
+            get {
+                return ResourceManager.GetString("Str_Protocol_Loader", resourceCulture);
             }
         }
         
@@ -3322,6 +3424,18 @@ namespace ALRIRIO.Properties {
         internal static string Str_Stop {
             get {
                 return ResourceManager.GetString("Str_Stop", resourceCulture);
+            }
+        }
+        
+        internal static string Str_StopBit_1 {
+            get {
+                return ResourceManager.GetString("Str_StopBit_1", resourceCulture);
+            }
+        }
+        
+        internal static string Str_StopBit_2 {
+            get {
+                return ResourceManager.GetString("Str_StopBit_2", resourceCulture);
             }
         }
         
@@ -3499,6 +3613,36 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_UsbTarget_Inv {
+            get {
+                return ResourceManager.GetString("Str_UsbTarget_Inv", resourceCulture);
+            }
+        }
+        
+        internal static string Str_UsbTarget_InvDirect {
+            get {
+                return ResourceManager.GetString("Str_UsbTarget_InvDirect", resourceCulture);
+            }
+        }
+        
+        internal static string Str_UsbTarget_RtuInv {
+            get {
+                return ResourceManager.GetString("Str_UsbTarget_RtuInv", resourceCulture);
+            }
+        }
+        
+        internal static string Str_UsbTarget_RtuTP {
+            get {
+                return ResourceManager.GetString("Str_UsbTarget_RtuTP", resourceCulture);
+            }
+        }
+        
+        internal static string Str_UsbTarget_TP {
+            get {
+                return ResourceManager.GetString("Str_UsbTarget_TP", resourceCulture);
+            }
+        }
+        
         internal static string Str_Version {
             get {
                 return ResourceManager.GetString("Str_Version", resourceCulture);
@@ -3508,6 +3652,54 @@ namespace ALRIRIO.Properties {
         internal static string Str_Warning {
             get {
                 return ResourceManager.GetString("Str_Warning", resourceCulture);
+            }
+        }
+        
+        internal static string Str_WaveDetail_AlternateName {
+            get {
+                return ResourceManager.GetString("Str_WaveDetail_AlternateName", resourceCulture);
+            }
+        }
+        
+        internal static string Str_WaveDetail_FilterAuto {
+            get {
+                return ResourceManager.GetString("Str_WaveDetail_FilterAuto", resourceCulture);
+            }
+        }
+        
+        internal static string Str_WaveDetail_FilterManual {
+            get {
+                return ResourceManager.GetString("Str_WaveDetail_FilterManual", resourceCulture);
+            }
+        }
+        
+        internal static string Str_WaveDetail_FilterPeak {
+            get {
+                return ResourceManager.GetString("Str_WaveDetail_FilterPeak", resourceCulture);
+            }
+        }
+        
+        internal static string Str_WaveDetail_Inverter {
+            get {
+                return ResourceManager.GetString("Str_WaveDetail_Inverter", resourceCulture);
+            }
+        }
+        
+        internal static string Str_WaveDetail_Level {
+            get {
+                return ResourceManager.GetString("Str_WaveDetail_Level", resourceCulture);
+            }
+        }
+        
+        internal static string Str_WaveDetail_Signal {
+            get {
+                return ResourceManager.GetString("Str_WaveDetail_Signal", resourceCulture);
+            }
+        }
+        
+        internal static string Str_WaveDetail_Trigger {
+            get {
+                return ResourceManager.GetString("Str_WaveDetail_Trigger", resourceCulture);
             }
         }
         
@@ -4044,9 +4236,21 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string WarnMsg_GModel_NotChecked {
+            get {
+                return ResourceManager.GetString("WarnMsg_GModel_NotChecked", resourceCulture);
+            }
+        }
+        
         internal static string WarnMsg_GModel_SettingError {
             get {
                 return ResourceManager.GetString("WarnMsg_GModel_SettingError", resourceCulture);
+            }
+        }
+        
+        internal static string WarnMsg_GModel_SpecificModel {
+            get {
+                return ResourceManager.GetString("WarnMsg_GModel_SpecificModel", resourceCulture);
             }
         }
         

@@ -16,10 +16,11 @@ namespace ALRIRIO
     {
         #region 定数
         private const int TYPE_RS485 = 0;
-        private static readonly string[] PARITY_TEXT = { "None", "Even", "Odd" };
-        private static readonly string[] STOP_TEXT = { "1 bit", "2 bit" };
+        private static readonly string[] PARITY_TEXT = { Properties.Resources.Str_Nothing, Properties.Resources.Str_Parity_Even, Properties.Resources.Str_Parity_Odd };
+        private static readonly string[] STOP_TEXT = { Properties.Resources.Str_StopBit_1, Properties.Resources.Str_StopBit_2 };
         private static readonly string[] USB_TARGET_TEXT = {
-            "Drive (direct)", "Drive", "Touch panel", "Drive via RTU keypad", "Touch panel via RTU keypad" };
+            Properties.Resources.Str_UsbTarget_InvDirect, Properties.Resources.Str_UsbTarget_Inv, Properties.Resources.Str_UsbTarget_TP,
+            Properties.Resources.Str_UsbTarget_RtuInv, Properties.Resources.Str_UsbTarget_RtuTP };
         #endregion
 
         #region フィールド
@@ -72,12 +73,12 @@ namespace ALRIRIO
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            Protocol_Label = new Label() { Name = "Protocol_Label", Text = "Protocol", Location = new Point(12, 15), AutoSize = true };
+            Protocol_Label = new Label() { Name = "Protocol_Label", Text = Properties.Resources.Str_CommProtocol, Location = new Point(12, 15), AutoSize = true };
             Protocol_comboBox = new ComboBox() { Name = "Protocol_comboBox", Location = new Point(130, 12), Width = 200, DropDownStyle = ComboBoxStyle.DropDownList };
-            Protocol_comboBox.Items.AddRange(new object[] { "Loader protocol", "Modbus RTU" });
+            Protocol_comboBox.Items.AddRange(new object[] { Properties.Resources.Str_Protocol_Loader, "Modbus RTU" });
             Protocol_comboBox.SelectedIndexChanged += delegate { UpdateRateList(); };
 
-            Route_groupBox = new GroupBox() { Name = "Route_groupBox", Text = "Route", Location = new Point(12, 42), Size = new Size(318, 76) };
+            Route_groupBox = new GroupBox() { Name = "Route_groupBox", Text = Properties.Resources.Str_CommRoute, Location = new Point(12, 42), Size = new Size(318, 76) };
             RS485_Radio = new RadioButton() { Name = "RS485_Radio", Text = "RS-485", Location = new Point(10, 20), Size = new Size(80, 22) };
             USB_Radio = new RadioButton() { Name = "USB_Radio", Text = "USB", Location = new Point(10, 46), Size = new Size(80, 22) };
             USB_comboBox = new ComboBox() { Name = "USB_comboBox", Location = new Point(90, 44), Width = 218, DropDownStyle = ComboBoxStyle.DropDownList };
@@ -86,27 +87,27 @@ namespace ALRIRIO
             USB_Radio.CheckedChanged += delegate { UpdateEnable(); };
             Route_groupBox.Controls.AddRange(new Control[] { RS485_Radio, USB_Radio, USB_comboBox });
 
-            Port_Label = new Label() { Name = "Port_Label", Text = "Port", Location = new Point(12, 131), AutoSize = true };
+            Port_Label = new Label() { Name = "Port_Label", Text = Properties.Resources.Str_CommPort, Location = new Point(12, 131), AutoSize = true };
             Port_comboBox = new ComboBox() { Name = "Port_comboBox", Location = new Point(130, 128), Width = 140, DropDownStyle = ComboBoxStyle.DropDown };
-            Find_button = new Button() { Name = "Find_button", Text = "Search", Location = new Point(276, 127), Size = new Size(54, 23) };
+            Find_button = new Button() { Name = "Find_button", Text = Properties.Resources.Str_CommSearch, Location = new Point(276, 127), Size = new Size(54, 23) };
             Find_button.Click += new EventHandler(Find_button_Click);
-            Rate_Label = new Label() { Name = "Rate_Label", Text = "Baud rate", Location = new Point(12, 161), AutoSize = true };
+            Rate_Label = new Label() { Name = "Rate_Label", Text = Properties.Resources.Str_CommBaudRate, Location = new Point(12, 161), AutoSize = true };
             Rate_comboBox = new ComboBox() { Name = "Rate_comboBox", Location = new Point(130, 158), Width = 140, DropDownStyle = ComboBoxStyle.DropDownList };
-            Parity_Label = new Label() { Name = "Parity_Label", Text = "Parity", Location = new Point(12, 191), AutoSize = true };
+            Parity_Label = new Label() { Name = "Parity_Label", Text = Properties.Resources.Str_CommParity, Location = new Point(12, 191), AutoSize = true };
             Parity_comboBox = new ComboBox() { Name = "Parity_comboBox", Location = new Point(130, 188), Width = 140, DropDownStyle = ComboBoxStyle.DropDownList };
             Parity_comboBox.Items.AddRange(PARITY_TEXT);
-            Stop_Label = new Label() { Name = "Stop_Label", Text = "Stop bits", Location = new Point(12, 221), AutoSize = true };
+            Stop_Label = new Label() { Name = "Stop_Label", Text = Properties.Resources.Str_CommStopBits, Location = new Point(12, 221), AutoSize = true };
             Stop_comboBox = new ComboBox() { Name = "Stop_comboBox", Location = new Point(130, 218), Width = 140, DropDownStyle = ComboBoxStyle.DropDownList };
             Stop_comboBox.Items.AddRange(STOP_TEXT);
-            Address_Label = new Label() { Name = "Address_Label", Text = "Station address", Location = new Point(12, 251), AutoSize = true };
+            Address_Label = new Label() { Name = "Address_Label", Text = Properties.Resources.Str_CommStationAddress, Location = new Point(12, 251), AutoSize = true };
             Address_numericUpDown = new NumericUpDown() { Name = "Address_numericUpDown", Location = new Point(130, 248), Width = 80, Minimum = 1, Maximum = 255, Value = 1 };
-            ConnectCheck_checkBox = new CheckBox() { Name = "ConnectCheck_checkBox", Text = "Check the connection", Location = new Point(12, 280), AutoSize = true };
+            ConnectCheck_checkBox = new CheckBox() { Name = "ConnectCheck_checkBox", Text = Properties.Resources.Str_CommConnectCheck, Location = new Point(12, 280), AutoSize = true };
 
-            Wizard_button = new Button() { Name = "Wizard_button", Text = "Wizard...", Location = new Point(12, 314), Size = new Size(90, 25) };
+            Wizard_button = new Button() { Name = "Wizard_button", Text = Properties.Resources.Str_CommWizard, Location = new Point(12, 314), Size = new Size(90, 25) };
             Wizard_button.Click += new EventHandler(Wizard_button_Click);
             OK_button = new Button() { Name = "OK_button", Text = "OK", Location = new Point(174, 314), Size = new Size(75, 25) };
             OK_button.Click += new EventHandler(OK_button_Click);
-            Cancel_button = new Button() { Name = "Cancel_button", Text = "Cancel", Location = new Point(255, 314), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
+            Cancel_button = new Button() { Name = "Cancel_button", Text = Properties.Resources.Str_ButtonCancel, Location = new Point(255, 314), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
 
             this.Controls.AddRange(new Control[] {
                 Protocol_Label, Protocol_comboBox, Route_groupBox, Port_Label, Port_comboBox, Find_button,
@@ -121,7 +122,7 @@ namespace ALRIRIO
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Name = "CommunicationForm";
-            this.Text = "Communication settings";
+            this.Text = Properties.Resources.Str_CommunicationSettings;
             this.ResumeLayout(false);
             this.PerformLayout();
         }
