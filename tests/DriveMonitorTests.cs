@@ -82,9 +82,8 @@ namespace ALRIRIO.Tests
 
                 fwdChecked = Ui.Find<CheckBox>(trial, "checkBox_Fwd").Checked;
                 ShowTab(monitor, "tabPage_IOMonitor");
-                Ui.WaitUntil(() => Row(monitor, "inputDataGridView", "FWD").Length > 4);
-                System.Threading.Thread.Sleep(1000);
-                Ui.WaitUntil(() => true);
+                // the I/O tab shows the running drive: FWD and Y1 (running) closed
+                Ui.WaitUntil(() => Row(monitor, "inputDataGridView", "FWD").EndsWith("|Close") && Row(monitor, "outputDataGridView", "Y1").EndsWith("|Close"));
                 ioFwd = Row(monitor, "inputDataGridView", "FWD");
                 ioY1 = Row(monitor, "outputDataGridView", "Y1");
 

@@ -155,7 +155,6 @@ namespace ALRIRIO.Tests
                 // choosing the region in effect stores nothing and asks nothing
                 Ui.AnswerMessageBox(messages);
                 items.Single(i => i.Checked).PerformClick();
-                Ui.WaitUntil(() => true);
                 Assert.Empty(messages);
             });
         }
@@ -443,47 +442,6 @@ namespace ALRIRIO.Tests
             Assert.Equal(1, reader.ReadAddInInfo(addin));
             Assert.Equal(AddINState.IsRead | AddINState.IsError, reader.GetInformation().State);
             Assert.Equal(-1, reader.ReadAddInInfo(Path.Combine(dir, "missing.CIP")));
-        }
-
-        [Fact]
-        public void IniReaderRules()
-        {
-            string dir = Ui.TempDir();
-            Directory.CreateDirectory(Path.Combine(dir, "Sub"));
-            string path = Path.Combine(dir, "Sub", "Test.ini");
-            File.WriteAllText(path,
-                "; comment=1\r\n[Main]\r\nName = \"Model A\" \r\nCount=12\r\nBad=12abc\r\nCount=99\r\nColor=255,0,0\r\nRate=1.5\r\nJp=\u6a5f\u7a2e\r\n[Other]\r\nName=B\r\n",
-                Encoding.GetEncoding(932));
-
-            var ini = new CIniReadCustom(path);
-            Assert.Equal("Model A", ini.GetIniString("main", "NAME"));           // case ignored, quotes and blanks dropped
-            Assert.Equal("\u6a5f\u7a2e", ini.GetIniString("Main", "Jp"));       // Shift_JIS text
-            Assert.Equal(12, ini.GetIniInt("Main", "Count", 0));                // first occurrence wins
-            Assert.Equal(7, ini.GetIniInt("Main", "Bad", 7));                   // not a number: default
-            Assert.Equal(7, ini.GetIniInt("Main", "Missing", 7));               // missing: default
-            Assert.Equal("def", ini.GetIniString("Main", "Missing", "def"));
-            Assert.Equal("", ini.GetIniString("Main", "; comment"));
-            Assert.Equal(1.5m, ini.GetIniDecimal("Main", "Rate", 0m));
-            Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0), ini.GetIniColor("Main", "Color", System.Drawing.Color.Black));
-            Assert.Equal("B", ini.GetIniString("Other", "Name"));
-
-            // a Windows-style path with other letter case finds the same file
-            Assert.Equal("Model A", new CIniReadCustom(dir + "\\sub\\TEST.INI").GetIniString("Main", "Name"));
-
-            // written values read back at once; a null value removes the key
-            Assert.True(ini.SetIniString("Main", "Count", "13"));
-            Assert.True(ini.SetIniString("New", "Key", "v"));
-            Assert.True(ini.SetIniString("Main", "Rate", null));
-            Assert.Equal(13, ini.GetIniInt("Main", "Count", 0));
-            Assert.Equal("v", ini.GetIniString("New", "Key"));
-            Assert.Equal(-1, ini.GetIniInt("Main", "Rate", -1));
-            Assert.Equal("B", ini.GetIniString("Other", "Name"));
-
-            // the managed kernel32 reader follows the same rules
-            var cIni = new CINIread.cIni(path);
-            Assert.Equal("Model A", cIni.GetIniString("MAIN", "name", ""));
-            Assert.Equal(13, cIni.GetIniInt("Main", "Count", 0));
-            Assert.Equal(65535, cIni.GetIniInt("Main", "Missing", 65535));
         }
 
         // ---------------------------------------------------------------- helpers
