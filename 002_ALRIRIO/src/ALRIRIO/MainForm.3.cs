@@ -712,7 +712,7 @@ namespace ALRIRIO
         #region ヘルプ
 
         /// <summary>
-        /// ヘルプの検索: no help file ships with this program (later stage).
+        /// ヘルプの検索: no help file ships with this program, so the item does nothing.
         /// </summary>
         private void Search_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
