@@ -663,7 +663,7 @@ namespace ALRIRIO.Tests
             {
                 asked = true;
                 d.Controls.OfType<TextBox>().Single().Text = password;
-                Button ok = d.Controls.OfType<Button>().Single(b => b.Text == "OK");
+                Button ok = d.Controls.OfType<Button>().Single(b => b.Text == Properties.Resources.Str_ButtonOK);
                 d.BeginInvoke((Action)(() => ok.PerformClick()));
             });
             tabs.Focus();
@@ -678,7 +678,7 @@ namespace ALRIRIO.Tests
             f.Controls.OfType<TextBox>().Single().Text = password;
             f.BeginInvoke((Action)(() =>
             {
-                f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                f.Controls.OfType<Button>().Single(b => b.Text == Properties.Resources.Str_ButtonOK).PerformClick();
                 if (thenCancel) f.DialogResult = DialogResult.Cancel;
             }));
             return true;

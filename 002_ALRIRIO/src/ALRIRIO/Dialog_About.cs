@@ -47,7 +47,7 @@ namespace ALRIRIO
 			info.Text = GetDataInfo();
 
 			Button ok = new Button();
-			ok.Text = "OK";
+			ok.Text = Properties.Resources.Str_ButtonOK;
 			ok.DialogResult = DialogResult.OK;
 			ok.Location = new Point(333, 222);
 			ok.Size = new Size(75, 26);

@@ -430,20 +430,20 @@ namespace ALRIRIO
         /// </summary>
         private static TreeNode LET_CreateRootNode()
         {
-            TreeNode user = new TreeNode("User lists") { Name = "UserNode" };
+            TreeNode user = new TreeNode(Resources.Str_FuncTree_User) { Name = "UserNode" };
             for (int i = 1; i <= 5; i++)
             {
                 user.Nodes.Add(new TreeNode("User" + i) { Name = "User" + i });
             }
-            TreeNode root = new TreeNode("All codes") { Name = "RootNode" };
-            root.Nodes.Add(new TreeNode("Function codes") { Name = "GroupNode" });
-            root.Nodes.Add(new TreeNode("Changed from factory values") { Name = "ShipmentNode" });
-            root.Nodes.Add(new TreeNode("Edited") { Name = "EditNode" });
-            root.Nodes.Add(new TreeNode("Drive errors") { Name = "InvErrNode" });
+            TreeNode root = new TreeNode(Resources.Str_FuncTree_Root) { Name = "RootNode" };
+            root.Nodes.Add(new TreeNode(Resources.Str_FuncTree_Group) { Name = "GroupNode" });
+            root.Nodes.Add(new TreeNode(Resources.Str_FuncTree_Shipment) { Name = "ShipmentNode" });
+            root.Nodes.Add(new TreeNode(Resources.Str_FuncTree_Edit) { Name = "EditNode" });
+            root.Nodes.Add(new TreeNode(Resources.Str_FuncTree_InvErr) { Name = "InvErrNode" });
             root.Nodes.Add(user);
-            root.Nodes.Add(new TreeNode("Communication codes") { Name = "CommunicationNode" });
-            root.Nodes.Add(new TreeNode("Comparison") { Name = "ComparisonNode" });
-            root.Nodes.Add(new TreeNode("Search") { Name = "RetrievalNode" });
+            root.Nodes.Add(new TreeNode(Resources.Str_FuncTree_Communication) { Name = "CommunicationNode" });
+            root.Nodes.Add(new TreeNode(Resources.Str_FuncTree_Comparison) { Name = "ComparisonNode" });
+            root.Nodes.Add(new TreeNode(Resources.Str_CommSearch) { Name = "RetrievalNode" });
             return root;
         }
 

@@ -25,6 +25,7 @@ namespace ALRIRIO
         private Button button_OK;
         private Button button_Cancel;
 
+        // names of the day check boxes (checkBox_Mon ...); their texts come from the resources
         private static readonly string[] WEEK_TEXT = { "Mon", "Tue", "Wed", "Thu", "Fri", "Sat", "Sun" };
         private static readonly ScheduleDisplayType[] TYPE_ITEMS = {
             ScheduleDisplayType.Invalid, ScheduleDisplayType.Run, ScheduleDisplayType.Output, ScheduleDisplayType.Both };
@@ -62,26 +63,28 @@ namespace ALRIRIO
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            label_Type = new Label() { Text = "Type", Location = new Point(12, 15), AutoSize = true, Name = "label_Type" };
+            label_Type = new Label() { Text = Properties.Resources.Schedule_Type, Location = new Point(12, 15), AutoSize = true, Name = "label_Type" };
             comboBox_Type = new ComboBox() { Location = new Point(90, 12), Width = 120, DropDownStyle = ComboBoxStyle.DropDownList, Name = "comboBox_Type" };
-            comboBox_Type.Items.AddRange(new object[] { "Invalid", "Run", "Output", "Both" });
-            label_Start = new Label() { Text = "Start", Location = new Point(12, 45), AutoSize = true, Name = "label_Start" };
+            comboBox_Type.Items.AddRange(new object[] { Properties.Resources.Schedule_TypeInvalid, Properties.Resources.Schedule_TypeRun, Properties.Resources.Schedule_TypeOutput, Properties.Resources.Schedule_TypeBoth });
+            label_Start = new Label() { Text = Properties.Resources.Schedule_Start, Location = new Point(12, 45), AutoSize = true, Name = "label_Start" };
             dateTimePicker_Start = new DateTimePicker() { Location = new Point(90, 42), Width = 80, Format = DateTimePickerFormat.Custom, CustomFormat = "HH:mm", ShowUpDown = true, Name = "dateTimePicker_Start" };
-            label_Stop = new Label() { Text = "Stop", Location = new Point(12, 75), AutoSize = true, Name = "label_Stop" };
+            label_Stop = new Label() { Text = Properties.Resources.Schedule_Stop, Location = new Point(12, 75), AutoSize = true, Name = "label_Stop" };
             dateTimePicker_Stop = new DateTimePicker() { Location = new Point(90, 72), Width = 80, Format = DateTimePickerFormat.Custom, CustomFormat = "HH:mm", ShowUpDown = true, Name = "dateTimePicker_Stop" };
-            groupBox_Week = new GroupBox() { Text = "Day of week", Location = new Point(12, 104), Size = new Size(336, 52), Name = "groupBox_Week" };
+            groupBox_Week = new GroupBox() { Text = Properties.Resources.Schedule_DayOfWeek, Location = new Point(12, 104), Size = new Size(336, 52), Name = "groupBox_Week" };
+            string[] weekText = { Properties.Resources.Schedule_WeekMon, Properties.Resources.Schedule_WeekTue, Properties.Resources.Schedule_WeekWed,
+                Properties.Resources.Schedule_WeekThu, Properties.Resources.Schedule_WeekFri, Properties.Resources.Schedule_WeekSat, Properties.Resources.Schedule_WeekSun };
             for (int i = 0; i < checkBox_Week.Length; i++)
             {
-                checkBox_Week[i] = new CheckBox() { Text = WEEK_TEXT[i], Location = new Point(8 + i * 46, 20), Width = 46, Name = "checkBox_" + WEEK_TEXT[i] };
+                checkBox_Week[i] = new CheckBox() { Text = weekText[i], Location = new Point(8 + i * 46, 20), Width = 46, Name = "checkBox_" + WEEK_TEXT[i] };
                 groupBox_Week.Controls.Add(checkBox_Week[i]);
             }
             panel_Bar = new Panel() { Location = new Point(12, 164), Size = new Size(336, 16), BorderStyle = BorderStyle.FixedSingle, BackColor = Color.White, Name = "panel_Bar" };
             panel_Bar.Paint += new PaintEventHandler(panel_Bar_Paint);
             dateTimePicker_Start.ValueChanged += delegate { panel_Bar.Invalidate(); };
             dateTimePicker_Stop.ValueChanged += delegate { panel_Bar.Invalidate(); };
-            button_OK = new Button() { Text = "OK", Location = new Point(192, 190), Size = new Size(75, 25), DialogResult = DialogResult.OK, Name = "button_OK" };
+            button_OK = new Button() { Text = Properties.Resources.Str_ButtonOK, Location = new Point(192, 190), Size = new Size(75, 25), DialogResult = DialogResult.OK, Name = "button_OK" };
             button_OK.Click += new EventHandler(button_OK_Click);
-            button_Cancel = new Button() { Text = "Cancel", Location = new Point(273, 190), Size = new Size(75, 25), DialogResult = DialogResult.Cancel, Name = "button_Cancel" };
+            button_Cancel = new Button() { Text = Properties.Resources.Str_ButtonCancel, Location = new Point(273, 190), Size = new Size(75, 25), DialogResult = DialogResult.Cancel, Name = "button_Cancel" };
 
             this.Controls.AddRange(new Control[] { label_Type, comboBox_Type, label_Start, dateTimePicker_Start, label_Stop, dateTimePicker_Stop, groupBox_Week, panel_Bar, button_OK, button_Cancel });
             this.AcceptButton = button_OK;
@@ -92,7 +95,7 @@ namespace ALRIRIO
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Timer";
+            this.Text = Properties.Resources.Schedule_TimerTitle;
             this.Name = "ScheduleSetting";
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -105,7 +108,7 @@ namespace ALRIRIO
             {
                 return;
             }
-            this.Text = "Timer" + (m_timer.TimerNo + 1).ToString();
+            this.Text = Properties.Resources.Schedule_TimerTitle + (m_timer.TimerNo + 1).ToString();
             int typeIndex = Array.IndexOf(TYPE_ITEMS, m_timer.DisplayType);
             comboBox_Type.SelectedIndex = typeIndex < 0 ? 0 : typeIndex;
             dateTimePicker_Start.Value = DateTime.Today.AddHours(m_timer.StartTime.Hour).AddMinutes(m_timer.StartTime.Minute);
@@ -201,28 +204,29 @@ namespace ALRIRIO
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            radioButton_Day = new RadioButton() { Text = "Date", Location = new Point(12, 12), AutoSize = true, Name = "radioButton_Day" };
-            radioButton_Week = new RadioButton() { Text = "Week", Location = new Point(120, 12), AutoSize = true, Name = "radioButton_Week" };
+            radioButton_Day = new RadioButton() { Text = Properties.Resources.Schedule_Date, Location = new Point(12, 12), AutoSize = true, Name = "radioButton_Day" };
+            radioButton_Week = new RadioButton() { Text = Properties.Resources.Schedule_Week, Location = new Point(120, 12), AutoSize = true, Name = "radioButton_Week" };
             radioButton_Day.CheckedChanged += delegate { UpdateEnable(); };
-            label_Month = new Label() { Text = "Month", Location = new Point(12, 45), AutoSize = true, Name = "label_Month" };
+            label_Month = new Label() { Text = Properties.Resources.Schedule_Month, Location = new Point(12, 45), AutoSize = true, Name = "label_Month" };
             comboBox_Month = new ComboBox() { Location = new Point(110, 42), Width = 60, DropDownStyle = ComboBoxStyle.DropDownList, Name = "comboBox_Month" };
             for (int m = 1; m <= 12; m++)
             {
                 comboBox_Month.Items.Add(m.ToString());
             }
-            label_Day = new Label() { Text = "Day", Location = new Point(12, 75), AutoSize = true, Name = "label_Day" };
+            label_Day = new Label() { Text = Properties.Resources.Schedule_Day, Location = new Point(12, 75), AutoSize = true, Name = "label_Day" };
             numericUpDown_Day = new NumericUpDown() { Location = new Point(110, 72), Width = 60, Minimum = 1, Maximum = 31, Value = 1, Name = "numericUpDown_Day" };
-            label_WeekOfMonth = new Label() { Text = "Week", Location = new Point(12, 105), AutoSize = true, Name = "label_WeekOfMonth" };
+            label_WeekOfMonth = new Label() { Text = Properties.Resources.Schedule_Week, Location = new Point(12, 105), AutoSize = true, Name = "label_WeekOfMonth" };
             comboBox_WeekOfMonth = new ComboBox() { Location = new Point(110, 102), Width = 60, DropDownStyle = ComboBoxStyle.DropDownList, Name = "comboBox_WeekOfMonth" };
-            comboBox_WeekOfMonth.Items.AddRange(new object[] { "1st", "2nd", "3rd", "4th", "Last" });
+            comboBox_WeekOfMonth.Items.AddRange(new object[] { Properties.Resources.Schedule_WeekOfMonth1, Properties.Resources.Schedule_WeekOfMonth2, Properties.Resources.Schedule_WeekOfMonth3, Properties.Resources.Schedule_WeekOfMonth4,
+                Properties.Resources.Schedule_WeekOfMonthLast });
             comboBox_WeekName = new ComboBox() { Location = new Point(176, 102), Width = 100, DropDownStyle = ComboBoxStyle.DropDownList, Name = "comboBox_WeekName" };
             for (int w = (int)WeekName.Monday; w <= (int)WeekName.Sunday; w++)
             {
                 comboBox_WeekName.Items.Add(((WeekName)w).ToString());
             }
-            button_OK = new Button() { Text = "OK", Location = new Point(120, 140), Size = new Size(75, 25), DialogResult = DialogResult.OK, Name = "button_OK" };
+            button_OK = new Button() { Text = Properties.Resources.Str_ButtonOK, Location = new Point(120, 140), Size = new Size(75, 25), DialogResult = DialogResult.OK, Name = "button_OK" };
             button_OK.Click += new EventHandler(button_OK_Click);
-            button_Cancel = new Button() { Text = "Cancel", Location = new Point(201, 140), Size = new Size(75, 25), DialogResult = DialogResult.Cancel, Name = "button_Cancel" };
+            button_Cancel = new Button() { Text = Properties.Resources.Str_ButtonCancel, Location = new Point(201, 140), Size = new Size(75, 25), DialogResult = DialogResult.Cancel, Name = "button_Cancel" };
 
             this.Controls.AddRange(new Control[] { radioButton_Day, radioButton_Week, label_Month, comboBox_Month, label_Day, numericUpDown_Day, label_WeekOfMonth, comboBox_WeekOfMonth, comboBox_WeekName, button_OK, button_Cancel });
             this.AcceptButton = button_OK;
@@ -233,7 +237,7 @@ namespace ALRIRIO
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Holiday";
+            this.Text = Properties.Resources.Schedule_CSVHoliday;
             this.Name = "HolidaySetting";
             this.ResumeLayout(false);
             this.PerformLayout();

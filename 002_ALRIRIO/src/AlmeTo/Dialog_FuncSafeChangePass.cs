@@ -17,11 +17,11 @@ namespace AlmeTo
         public Dialog_FuncSafeChangePass(WrapFuncCodeCollection collection)
         {
             m_collection = collection;
-            DialogLayout.InitDialog(this, "Change functional-safety password", 360, 160);
-            textBox_Old = DialogLayout.AddTextBox(this, "Current password:", DialogLayout.Margin, true);
-            textBox_New = DialogLayout.AddTextBox(this, "New password:", DialogLayout.Margin + DialogLayout.RowHeight, true);
-            textBox_Confirm = DialogLayout.AddTextBox(this, "New password again:", DialogLayout.Margin + DialogLayout.RowHeight * 2, true);
-            Button[] b = DialogLayout.AddButtons(this, "OK", DialogResult.None, "Cancel", DialogResult.Cancel);
+            DialogLayout.InitDialog(this, ALRIRIO.Properties.Resources.Str_FuncSafeChangePass, 360, 160);
+            textBox_Old = DialogLayout.AddTextBox(this, ALRIRIO.Properties.Resources.Str_PasswordCurrent, DialogLayout.Margin, true);
+            textBox_New = DialogLayout.AddTextBox(this, ALRIRIO.Properties.Resources.Str_PasswordNew, DialogLayout.Margin + DialogLayout.RowHeight, true);
+            textBox_Confirm = DialogLayout.AddTextBox(this, ALRIRIO.Properties.Resources.Str_PasswordConfirm, DialogLayout.Margin + DialogLayout.RowHeight * 2, true);
+            Button[] b = DialogLayout.AddButtons(this, ALRIRIO.Properties.Resources.Str_ButtonOK, DialogResult.None, ALRIRIO.Properties.Resources.Str_ButtonCancel, DialogResult.Cancel);
             b[0].Click += button_OK_Click;
             AcceptButton = b[0];
             CancelButton = b[1];

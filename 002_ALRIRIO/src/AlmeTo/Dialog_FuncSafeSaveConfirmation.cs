@@ -13,10 +13,10 @@ namespace AlmeTo
         public Dialog_FuncSafeSaveConfirmation(string title)
         {
             DialogLayout.InitDialog(this, title, 380, 120);
-            DialogLayout.AddLabel(this, "Store the functional-safety parameters in the drive?", DialogLayout.Margin);
-            checkBox_Inv = DialogLayout.AddCheckBox(this, "Store in the drive (EEPROM)", DialogLayout.Margin + 28);
+            DialogLayout.AddLabel(this, ALRIRIO.Properties.Resources.InfoMsg_FuncSafeSaveConfirmation, DialogLayout.Margin);
+            checkBox_Inv = DialogLayout.AddCheckBox(this, ALRIRIO.Properties.Resources.Str_SaveConfirm_FuncSafeEEPROM, DialogLayout.Margin + 28);
             checkBox_Inv.Checked = true;
-            Button[] b = DialogLayout.AddButtons(this, "Yes", DialogResult.Yes, "No", DialogResult.No, "Cancel", DialogResult.Cancel);
+            Button[] b = DialogLayout.AddButtons(this, ALRIRIO.Properties.Resources.Str_ButtonYes, DialogResult.Yes, ALRIRIO.Properties.Resources.Str_ButtonNo, DialogResult.No, ALRIRIO.Properties.Resources.Str_ButtonCancel, DialogResult.Cancel);
             AcceptButton = b[0];
             CancelButton = b[2];
         }

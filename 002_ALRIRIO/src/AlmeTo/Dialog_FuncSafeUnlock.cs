@@ -17,10 +17,10 @@ namespace AlmeTo
         public Dialog_FuncSafeUnlock(WrapFuncCodeCollection collection)
         {
             m_collection = collection;
-            DialogLayout.InitDialog(this, "Functional safety", 360, 120);
-            DialogLayout.AddLabel(this, "Enter the functional-safety password of the drive.", DialogLayout.Margin);
-            textBox_Password = DialogLayout.AddTextBox(this, "Password:", DialogLayout.Margin + 26, true);
-            Button[] b = DialogLayout.AddButtons(this, "Change...", DialogResult.None, "OK", DialogResult.None, "Cancel", DialogResult.Cancel);
+            DialogLayout.InitDialog(this, ALRIRIO.Properties.Resources.Str_FuncSafe, 360, 120);
+            DialogLayout.AddLabel(this, ALRIRIO.Properties.Resources.InfoMsg_FuncSafePasswordInput, DialogLayout.Margin);
+            textBox_Password = DialogLayout.AddTextBox(this, ALRIRIO.Properties.Resources.Str_PasswordLabel, DialogLayout.Margin + 26, true);
+            Button[] b = DialogLayout.AddButtons(this, ALRIRIO.Properties.Resources.Str_ButtonChangePass, DialogResult.None, ALRIRIO.Properties.Resources.Str_ButtonOK, DialogResult.None, ALRIRIO.Properties.Resources.Str_ButtonCancel, DialogResult.Cancel);
             b[0].Click += (s, e) => { m_bChange = true; DialogResult = DialogResult.Cancel; };
             b[1].Click += button_OK_Click;
             AcceptButton = b[1];

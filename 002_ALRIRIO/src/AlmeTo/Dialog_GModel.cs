@@ -20,9 +20,9 @@ namespace AlmeTo
         public Dialog_GModel(int connectNo, Form parent)
         {
             m_nConnectNo = connectNo;
-            DialogLayout.InitDialog(this, "Model check", 400, 120);
+            DialogLayout.InitDialog(this, ALRIRIO.Properties.Resources.Str_GModel_Title, 400, 120);
             label_Message = DialogLayout.AddLabel(this, "", DialogLayout.Margin, 50);
-            Button[] b = DialogLayout.AddButtons(this, "OK", DialogResult.OK, "Cancel", DialogResult.Cancel);
+            Button[] b = DialogLayout.AddButtons(this, ALRIRIO.Properties.Resources.Str_ButtonOK, DialogResult.OK, ALRIRIO.Properties.Resources.Str_ButtonCancel, DialogResult.Cancel);
             AcceptButton = b[1];
             CancelButton = b[1];
             if (parent != null && !parent.IsDisposed)

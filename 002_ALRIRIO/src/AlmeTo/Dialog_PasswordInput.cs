@@ -12,10 +12,10 @@ namespace AlmeTo
 
         public Dialog_PasswordInput()
         {
-            DialogLayout.InitDialog(this, "Password", 300, 110);
-            DialogLayout.AddLabel(this, "Enter the password.", DialogLayout.Margin);
-            textBox_Password = DialogLayout.AddTextBox(this, "Password:", DialogLayout.Margin + 26, true);
-            Button[] b = DialogLayout.AddButtons(this, "OK", DialogResult.OK, "Cancel", DialogResult.Cancel);
+            DialogLayout.InitDialog(this, ALRIRIO.Properties.Resources.Str_Password, 300, 110);
+            DialogLayout.AddLabel(this, ALRIRIO.Properties.Resources.InfoMsg_PasswordInput, DialogLayout.Margin);
+            textBox_Password = DialogLayout.AddTextBox(this, ALRIRIO.Properties.Resources.Str_PasswordLabel, DialogLayout.Margin + 26, true);
+            Button[] b = DialogLayout.AddButtons(this, ALRIRIO.Properties.Resources.Str_ButtonOK, DialogResult.OK, ALRIRIO.Properties.Resources.Str_ButtonCancel, DialogResult.Cancel);
             AcceptButton = b[0];
             CancelButton = b[1];
         }

@@ -28,7 +28,7 @@ namespace AlmeTo
 
         public Dialog_PrmInfo()
         {
-            Text = "Function code information";
+            Text = ALRIRIO.Properties.Resources.Str_FuncCodeInfoTitle;
             ShowInTaskbar = false;
             MinimizeBox = false;
             MaximizeBox = false;

@@ -14,15 +14,15 @@ namespace AlmeTo
         public Dialog_SaveConfirmation(string title, int touchPanelFlg, bool traceBackMode, ALRIRIO.FuncCodeForm.SECRET_FUNCSAFE_STATE funcSafeState)
         {
             DialogLayout.InitDialog(this, title, 380, 150);
-            DialogLayout.AddLabel(this, "The function codes have been changed. Save the changes?", DialogLayout.Margin);
-            checkBox_Inv = DialogLayout.AddCheckBox(this, touchPanelFlg == 1 ? "Write to the touch panel" : "Write to the drive", DialogLayout.Margin + 28);
-            checkBox_File = DialogLayout.AddCheckBox(this, "Save to the file", DialogLayout.Margin + 54);
+            DialogLayout.AddLabel(this, ALRIRIO.Properties.Resources.InfoMsg_FuncCodeSaveConfirmation, DialogLayout.Margin);
+            checkBox_Inv = DialogLayout.AddCheckBox(this, touchPanelFlg == 1 ? ALRIRIO.Properties.Resources.Str_SaveConfirm_WriteTP : ALRIRIO.Properties.Resources.Str_SaveConfirm_WriteInv, DialogLayout.Margin + 28);
+            checkBox_File = DialogLayout.AddCheckBox(this, ALRIRIO.Properties.Resources.Str_SaveConfirm_File, DialogLayout.Margin + 54);
             // A trace-back sheet holds the values of a past moment: they are not written back.
             if (traceBackMode)
             {
                 checkBox_Inv.Enabled = false;
             }
-            Button[] b = DialogLayout.AddButtons(this, "Yes", DialogResult.Yes, "No", DialogResult.No, "Cancel", DialogResult.Cancel);
+            Button[] b = DialogLayout.AddButtons(this, ALRIRIO.Properties.Resources.Str_ButtonYes, DialogResult.Yes, ALRIRIO.Properties.Resources.Str_ButtonNo, DialogResult.No, ALRIRIO.Properties.Resources.Str_ButtonCancel, DialogResult.Cancel);
             AcceptButton = b[0];
             CancelButton = b[2];
         }

@@ -407,15 +407,15 @@ namespace VGX_RTM_Dialog
         }
         public static string GetFilterNothingStr()
         {
-            return "No filter";
+            return Properties.Resources.Str_Filter_Nothing;
         }
         public static string GetFilterPeakStr()
         {
-            return "Peak filter";
+            return Properties.Resources.Str_Filter_Peak;
         }
         public static string GetFilterAutoStr()
         {
-            return "Auto filter";
+            return Properties.Resources.Str_Filter_Auto;
         }
         public static string GetFilterStr(float lpf)
         {

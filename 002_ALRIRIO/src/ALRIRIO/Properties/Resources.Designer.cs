@@ -1082,6 +1082,12 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string InfoMsg_FuncCodeSaveConfirmation {
+            get {
+                return ResourceManager.GetString("InfoMsg_FuncCodeSaveConfirmation", resourceCulture);
+            }
+        }
+        
         internal static string InfoMsg_FuncSafeInvWrite {
             get {
                 return ResourceManager.GetString("InfoMsg_FuncSafeInvWrite", resourceCulture);
@@ -1091,6 +1097,18 @@ namespace ALRIRIO.Properties {
         internal static string InfoMsg_FuncSafeNoSaveClose {
             get {
                 return ResourceManager.GetString("InfoMsg_FuncSafeNoSaveClose", resourceCulture);
+            }
+        }
+        
+        internal static string InfoMsg_FuncSafePasswordInput {
+            get {
+                return ResourceManager.GetString("InfoMsg_FuncSafePasswordInput", resourceCulture);
+            }
+        }
+        
+        internal static string InfoMsg_FuncSafeSaveConfirmation {
+            get {
+                return ResourceManager.GetString("InfoMsg_FuncSafeSaveConfirmation", resourceCulture);
             }
         }
         
@@ -1211,6 +1229,12 @@ namespace ALRIRIO.Properties {
         internal static string InfoMsg_PasswordError {
             get {
                 return ResourceManager.GetString("InfoMsg_PasswordError", resourceCulture);
+            }
+        }
+        
+        internal static string InfoMsg_PasswordInput {
+            get {
+                return ResourceManager.GetString("InfoMsg_PasswordInput", resourceCulture);
             }
         }
         
@@ -1860,6 +1884,24 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Schedule_Date {
+            get {
+                return ResourceManager.GetString("Schedule_Date", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_Day {
+            get {
+                return ResourceManager.GetString("Schedule_Day", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_DayOfWeek {
+            get {
+                return ResourceManager.GetString("Schedule_DayOfWeek", resourceCulture);
+            }
+        }
+        
         internal static string Schedule_DefaultFileName {
             get {
                 return ResourceManager.GetString("Schedule_DefaultFileName", resourceCulture);
@@ -2010,6 +2052,12 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Schedule_Month {
+            get {
+                return ResourceManager.GetString("Schedule_Month", resourceCulture);
+            }
+        }
+        
         internal static string Schedule_NoDisplaySelectError {
             get {
                 return ResourceManager.GetString("Schedule_NoDisplaySelectError", resourceCulture);
@@ -2070,6 +2118,18 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Schedule_Start {
+            get {
+                return ResourceManager.GetString("Schedule_Start", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_Stop {
+            get {
+                return ResourceManager.GetString("Schedule_Stop", resourceCulture);
+            }
+        }
+        
         internal static string Schedule_StrideOverError {
             get {
                 return ResourceManager.GetString("Schedule_StrideOverError", resourceCulture);
@@ -2079,6 +2139,120 @@ namespace ALRIRIO.Properties {
         internal static string Schedule_StrideOverErrorCaption {
             get {
                 return ResourceManager.GetString("Schedule_StrideOverErrorCaption", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_TimerTitle {
+            get {
+                return ResourceManager.GetString("Schedule_TimerTitle", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_Type {
+            get {
+                return ResourceManager.GetString("Schedule_Type", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_TypeBoth {
+            get {
+                return ResourceManager.GetString("Schedule_TypeBoth", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_TypeInvalid {
+            get {
+                return ResourceManager.GetString("Schedule_TypeInvalid", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_TypeOutput {
+            get {
+                return ResourceManager.GetString("Schedule_TypeOutput", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_TypeRun {
+            get {
+                return ResourceManager.GetString("Schedule_TypeRun", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_Week {
+            get {
+                return ResourceManager.GetString("Schedule_Week", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekFri {
+            get {
+                return ResourceManager.GetString("Schedule_WeekFri", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekMon {
+            get {
+                return ResourceManager.GetString("Schedule_WeekMon", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekOfMonth1 {
+            get {
+                return ResourceManager.GetString("Schedule_WeekOfMonth1", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekOfMonth2 {
+            get {
+                return ResourceManager.GetString("Schedule_WeekOfMonth2", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekOfMonth3 {
+            get {
+                return ResourceManager.GetString("Schedule_WeekOfMonth3", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekOfMonth4 {
+            get {
+                return ResourceManager.GetString("Schedule_WeekOfMonth4", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekOfMonthLast {
+            get {
+                return ResourceManager.GetString("Schedule_WeekOfMonthLast", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekSat {
+            get {
+                return ResourceManager.GetString("Schedule_WeekSat", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekSun {
+            get {
+                return ResourceManager.GetString("Schedule_WeekSun", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekThu {
+            get {
+                return ResourceManager.GetString("Schedule_WeekThu", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekTue {
+            get {
+                return ResourceManager.GetString("Schedule_WeekTue", resourceCulture);
+            }
+        }
+        
+        internal static string Schedule_WeekWed {
+            get {
+                return ResourceManager.GetString("Schedule_WeekWed", resourceCulture);
             }
         }
         
@@ -2167,9 +2341,51 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_ButtonChangePass {
+            get {
+                return ResourceManager.GetString("Str_ButtonChangePass", resourceCulture);
+            }
+        }
+        
         internal static string Str_ButtonClose {
             get {
                 return ResourceManager.GetString("Str_ButtonClose", resourceCulture);
+            }
+        }
+        
+        internal static string Str_ButtonInitialize {
+            get {
+                return ResourceManager.GetString("Str_ButtonInitialize", resourceCulture);
+            }
+        }
+        
+        internal static string Str_ButtonNo {
+            get {
+                return ResourceManager.GetString("Str_ButtonNo", resourceCulture);
+            }
+        }
+        
+        internal static string Str_ButtonOK {
+            get {
+                return ResourceManager.GetString("Str_ButtonOK", resourceCulture);
+            }
+        }
+        
+        internal static string Str_ButtonSave {
+            get {
+                return ResourceManager.GetString("Str_ButtonSave", resourceCulture);
+            }
+        }
+        
+        internal static string Str_ButtonStop {
+            get {
+                return ResourceManager.GetString("Str_ButtonStop", resourceCulture);
+            }
+        }
+        
+        internal static string Str_ButtonYes {
+            get {
+                return ResourceManager.GetString("Str_ButtonYes", resourceCulture);
             }
         }
         
@@ -2653,6 +2869,12 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_Filter_Nothing {
+            get {
+                return ResourceManager.GetString("Str_Filter_Nothing", resourceCulture);
+            }
+        }
+        
         internal static string Str_Filter_Peak {
             get {
                 return ResourceManager.GetString("Str_Filter_Peak", resourceCulture);
@@ -2821,6 +3043,24 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_FuncCodeInfoTitle {
+            get {
+                return ResourceManager.GetString("Str_FuncCodeInfoTitle", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncSafe {
+            get {
+                return ResourceManager.GetString("Str_FuncSafe", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncSafeChangePass {
+            get {
+                return ResourceManager.GetString("Str_FuncSafeChangePass", resourceCulture);
+            }
+        }
+        
         internal static string Str_FuncsafeFileSaveConfirmationClosed {
             get {
                 return ResourceManager.GetString("Str_FuncsafeFileSaveConfirmationClosed", resourceCulture);
@@ -2830,6 +3070,60 @@ namespace ALRIRIO.Properties {
         internal static string Str_FunctionBlockName {
             get {
                 return ResourceManager.GetString("Str_FunctionBlockName", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncTree_Communication {
+            get {
+                return ResourceManager.GetString("Str_FuncTree_Communication", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncTree_Comparison {
+            get {
+                return ResourceManager.GetString("Str_FuncTree_Comparison", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncTree_Edit {
+            get {
+                return ResourceManager.GetString("Str_FuncTree_Edit", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncTree_Group {
+            get {
+                return ResourceManager.GetString("Str_FuncTree_Group", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncTree_InvErr {
+            get {
+                return ResourceManager.GetString("Str_FuncTree_InvErr", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncTree_Root {
+            get {
+                return ResourceManager.GetString("Str_FuncTree_Root", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncTree_Shipment {
+            get {
+                return ResourceManager.GetString("Str_FuncTree_Shipment", resourceCulture);
+            }
+        }
+        
+        internal static string Str_FuncTree_User {
+            get {
+                return ResourceManager.GetString("Str_FuncTree_User", resourceCulture);
+            }
+        }
+        
+        internal static string Str_GModel_Title {
+            get {
+                return ResourceManager.GetString("Str_GModel_Title", resourceCulture);
             }
         }
         
@@ -3121,6 +3415,84 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_LineSet_Color {
+            get {
+                return ResourceManager.GetString("Str_LineSet_Color", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSet_Kind {
+            get {
+                return ResourceManager.GetString("Str_LineSet_Kind", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSet_KindDash {
+            get {
+                return ResourceManager.GetString("Str_LineSet_KindDash", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSet_KindDashDot {
+            get {
+                return ResourceManager.GetString("Str_LineSet_KindDashDot", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSet_KindDot {
+            get {
+                return ResourceManager.GetString("Str_LineSet_KindDot", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSet_KindSolid {
+            get {
+                return ResourceManager.GetString("Str_LineSet_KindSolid", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSet_Thickness {
+            get {
+                return ResourceManager.GetString("Str_LineSet_Thickness", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSet_Title {
+            get {
+                return ResourceManager.GetString("Str_LineSet_Title", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSetting {
+            get {
+                return ResourceManager.GetString("Str_LineSetting", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSetting_Back {
+            get {
+                return ResourceManager.GetString("Str_LineSetting_Back", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSetting_Channel {
+            get {
+                return ResourceManager.GetString("Str_LineSetting_Channel", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSetting_Grid {
+            get {
+                return ResourceManager.GetString("Str_LineSetting_Grid", resourceCulture);
+            }
+        }
+        
+        internal static string Str_LineSetting_Trigger {
+            get {
+                return ResourceManager.GetString("Str_LineSetting_Trigger", resourceCulture);
+            }
+        }
+        
         internal static string Str_LocateIs {
             get {
                 return ResourceManager.GetString("Str_LocateIs", resourceCulture);
@@ -3184,6 +3556,18 @@ namespace ALRIRIO.Properties {
         internal static string Str_OperationMonitorInitialize {
             get {
                 return ResourceManager.GetString("Str_OperationMonitorInitialize", resourceCulture);
+            }
+        }
+        
+        internal static string Str_OperationMonitorSelect {
+            get {
+                return ResourceManager.GetString("Str_OperationMonitorSelect", resourceCulture);
+            }
+        }
+        
+        internal static string Str_OperationMonitorTitle {
+            get {
+                return ResourceManager.GetString("Str_OperationMonitorTitle", resourceCulture);
             }
         }
         
@@ -3271,6 +3655,36 @@ namespace ALRIRIO.Properties {
             }
         }
         
+        internal static string Str_Password {
+            get {
+                return ResourceManager.GetString("Str_Password", resourceCulture);
+            }
+        }
+        
+        internal static string Str_PasswordConfirm {
+            get {
+                return ResourceManager.GetString("Str_PasswordConfirm", resourceCulture);
+            }
+        }
+        
+        internal static string Str_PasswordCurrent {
+            get {
+                return ResourceManager.GetString("Str_PasswordCurrent", resourceCulture);
+            }
+        }
+        
+        internal static string Str_PasswordLabel {
+            get {
+                return ResourceManager.GetString("Str_PasswordLabel", resourceCulture);
+            }
+        }
+        
+        internal static string Str_PasswordNew {
+            get {
+                return ResourceManager.GetString("Str_PasswordNew", resourceCulture);
+            }
+        }
+        
         internal static string Str_Pretigger {
             get {
                 return ResourceManager.GetString("Str_Pretigger", resourceCulture);
@@ -3322,6 +3736,30 @@ namespace ALRIRIO.Properties {
         internal static string Str_sampling_unit_ms {
             get {
                 return ResourceManager.GetString("Str_sampling_unit_ms", resourceCulture);
+            }
+        }
+        
+        internal static string Str_SaveConfirm_File {
+            get {
+                return ResourceManager.GetString("Str_SaveConfirm_File", resourceCulture);
+            }
+        }
+        
+        internal static string Str_SaveConfirm_FuncSafeEEPROM {
+            get {
+                return ResourceManager.GetString("Str_SaveConfirm_FuncSafeEEPROM", resourceCulture);
+            }
+        }
+        
+        internal static string Str_SaveConfirm_WriteInv {
+            get {
+                return ResourceManager.GetString("Str_SaveConfirm_WriteInv", resourceCulture);
+            }
+        }
+        
+        internal static string Str_SaveConfirm_WriteTP {
+            get {
+                return ResourceManager.GetString("Str_SaveConfirm_WriteTP", resourceCulture);
             }
         }
         

@@ -363,7 +363,7 @@ namespace ALRIRIO
         public static List<string> GetHelpMessage(bool bUsb, bool bSx, int nRate, int nParity, int nStop)
         {
             List<string> list = new List<string>();
-            list.Add(bUsb ? "USB" : (bSx ? "RS-485 (Loader protocol)" : "RS-485 (Modbus RTU)"));
+            list.Add(bUsb ? "USB" : (bSx ? "RS-485 (" + Properties.Resources.Str_Protocol_Loader + ")" : "RS-485 (Modbus RTU)"));
             list.Add(nRate >= 0 ? string.Format("[y04]= {0}", nRate) : string.Empty);
             list.Add(nParity >= 0 ? string.Format("[y05]= {0}", nParity) : string.Empty);
             list.Add(nStop >= 0 ? string.Format("[y06]= {0}", nStop) : string.Empty);

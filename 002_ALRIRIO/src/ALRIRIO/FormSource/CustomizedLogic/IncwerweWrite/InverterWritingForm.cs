@@ -39,13 +39,13 @@ namespace ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite
             this.button_Stop.Location = new Point(192, 84);
             this.button_Stop.Size = new Size(75, 25);
             this.button_Stop.Name = "button_Stop";
-            this.button_Stop.Text = "Stop";
+            this.button_Stop.Text = ALRIRIO.Properties.Resources.Str_ButtonStop;
             this.button_Stop.Click += new EventHandler(this.button_Stop_Click);
 
             this.button_OK.Location = new Point(273, 84);
             this.button_OK.Size = new Size(75, 25);
             this.button_OK.Name = "button_OK";
-            this.button_OK.Text = "OK";
+            this.button_OK.Text = ALRIRIO.Properties.Resources.Str_ButtonOK;
             this.button_OK.Enabled = false;
             this.button_OK.Click += new EventHandler(this.button_OK_Click);
 

@@ -83,7 +83,7 @@ namespace ALRIRIO.FormSource.DriveMonitor.Dialog
             this.label1.AutoSize = true;
             this.label1.Location = new Point(12, 9);
             this.label1.Name = "label1";
-            this.label1.Text = "Select the items to show.";
+            this.label1.Text = Resources.Str_OperationMonitorSelect;
 
             this.operationDataGridView.AllowUserToAddRows = false;
             this.operationDataGridView.AllowUserToDeleteRows = false;
@@ -102,7 +102,7 @@ namespace ALRIRIO.FormSource.DriveMonitor.Dialog
             this.button_Initialize.Location = new Point(12, 420);
             this.button_Initialize.Size = new Size(70, 25);
             this.button_Initialize.Name = "button_Initialize";
-            this.button_Initialize.Text = "Initialize";
+            this.button_Initialize.Text = Resources.Str_ButtonInitialize;
             this.button_Initialize.Click += new EventHandler(this.button_Initialize_Click);
 
             this.button_openFile.Location = new Point(88, 420);
@@ -114,13 +114,13 @@ namespace ALRIRIO.FormSource.DriveMonitor.Dialog
             this.button_saveFile.Location = new Point(164, 420);
             this.button_saveFile.Size = new Size(70, 25);
             this.button_saveFile.Name = "button_saveFile";
-            this.button_saveFile.Text = "Save";
+            this.button_saveFile.Text = Resources.Str_ButtonSave;
             this.button_saveFile.Click += new EventHandler(this.button_saveFile_Click);
 
             this.button_closeForm.Location = new Point(242, 420);
             this.button_closeForm.Size = new Size(70, 25);
             this.button_closeForm.Name = "button_closeForm";
-            this.button_closeForm.Text = "Close";
+            this.button_closeForm.Text = Resources.Str_ButtonClose;
             this.button_closeForm.Click += new EventHandler(this.button_closeForm_Click);
 
             this.ClientSize = new Size(324, 456);
@@ -137,7 +137,7 @@ namespace ALRIRIO.FormSource.DriveMonitor.Dialog
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Name = "Dialog_SelectOperationMonitor";
-            this.Text = "Operation monitor";
+            this.Text = Resources.Str_OperationMonitorTitle;
             ((System.ComponentModel.ISupportInitialize)(this.operationDataGridView)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
