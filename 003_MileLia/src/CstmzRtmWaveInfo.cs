@@ -173,7 +173,10 @@ public class CstmzRtmWaveDigitalBlock : CstmzRtmWaveItem, IComparable<CstmzRtmWa
     {
         base.WriteXmlElement(w);
         w.WriteStartElement("DigitalList");
-        foreach (CstmzRtmWaveDigital d in m_list) d.WriteXml(w);
+        foreach (CstmzRtmWaveDigital d in m_list)
+        {
+            d.WriteXml(w);
+        }
         w.WriteEndElement();
     }
 
@@ -223,7 +226,10 @@ public class CstmzRtmWaveInfo
     {
         m_analogList.Sort();
         m_digitalBlockList.Sort();
-        foreach (CstmzRtmWaveDigitalBlock b in m_digitalBlockList) b.Sort();
+        foreach (CstmzRtmWaveDigitalBlock b in m_digitalBlockList)
+        {
+            b.Sort();
+        }
     }
 
     public bool Save()
@@ -239,10 +245,16 @@ public class CstmzRtmWaveInfo
                 w.WriteElementString("Generation", Generation.ToString());
                 w.WriteElementString("ProjectName", ProjectName ?? "");
                 w.WriteStartElement("AnalogList");
-                foreach (CstmzRtmWaveAnalog a in m_analogList) a.WriteXml(w);
+                foreach (CstmzRtmWaveAnalog a in m_analogList)
+                {
+                    a.WriteXml(w);
+                }
                 w.WriteEndElement();
                 w.WriteStartElement("DigitalBlockList");
-                foreach (CstmzRtmWaveDigitalBlock b in m_digitalBlockList) b.WriteXml(w);
+                foreach (CstmzRtmWaveDigitalBlock b in m_digitalBlockList)
+                {
+                    b.WriteXml(w);
+                }
                 w.WriteEndElement();
                 w.WriteEndElement();
                 w.WriteEndDocument();
@@ -262,11 +274,17 @@ public class CstmzRtmWaveInfo
         try
         {
             string path = GetFilePath();
-            if (!File.Exists(path)) return false;
+            if (!File.Exists(path))
+            {
+                return false;
+            }
             using (XmlReader r = XmlReader.Create(path, new XmlReaderSettings { IgnoreWhitespace = true, IgnoreComments = true }))
             {
                 r.MoveToContent();
-                if (r.Name != XML_ROOT) return false;
+                if (r.Name != XML_ROOT)
+                {
+                    return false;
+                }
                 CstmzXmlLoopReader.ReadXmlElement(r, delegate (XmlReader x)
                 {
                     switch (x.Name)

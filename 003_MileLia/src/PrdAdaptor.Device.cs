@@ -58,10 +58,22 @@ public partial class PrdAdaptor
         int s = ((int)r & 0xF) << 12;
         if (d != null)
         {
-            if (d.AlarmCode != 0) s |= STS_ALARM;
-            if (d.IsRunning) s |= STS_RUNNING;
-            if (d.Busy) s |= STS_BUSY;
-            if (d.Online) s |= STS_RUN_OK | STS_FREQ_OK;
+            if (d.AlarmCode != 0)
+            {
+                s |= STS_ALARM;
+            }
+            if (d.IsRunning)
+            {
+                s |= STS_RUNNING;
+            }
+            if (d.Busy)
+            {
+                s |= STS_BUSY;
+            }
+            if (d.Online)
+            {
+                s |= STS_RUN_OK | STS_FREQ_OK;
+            }
         }
         return (ushort)s;
     }

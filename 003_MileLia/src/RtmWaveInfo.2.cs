@@ -80,31 +80,73 @@ public partial class RtmWaveInfo
         if (inf.astAnalogCh == null || inf.astAnalogCh.Length != _ANALOG_CH_MAX)
         {
             ANALOG_WAVEINF[] a = new ANALOG_WAVEINF[_ANALOG_CH_MAX];
-            for (int i = 0; i < a.Length; i++) a[i] = (inf.astAnalogCh != null && i < inf.astAnalogCh.Length && inf.astAnalogCh[i] != null) ? inf.astAnalogCh[i] : new ANALOG_WAVEINF();
+            for (int i = 0; i < a.Length; i++)
+            {
+                a[i] = (inf.astAnalogCh != null && i < inf.astAnalogCh.Length && inf.astAnalogCh[i] != null) ? inf.astAnalogCh[i] : new ANALOG_WAVEINF();
+            }
             inf.astAnalogCh = a;
         }
         if (inf.astDigitalCh == null || inf.astDigitalCh.Length != _DIGITAL_CH_MAX)
         {
             DIGITAL_WAVEINF[] d = new DIGITAL_WAVEINF[_DIGITAL_CH_MAX];
-            for (int i = 0; i < d.Length; i++) d[i] = (inf.astDigitalCh != null && i < inf.astDigitalCh.Length && inf.astDigitalCh[i] != null) ? inf.astDigitalCh[i] : new DIGITAL_WAVEINF();
+            for (int i = 0; i < d.Length; i++)
+            {
+                d[i] = (inf.astDigitalCh != null && i < inf.astDigitalCh.Length && inf.astDigitalCh[i] != null) ? inf.astDigitalCh[i] : new DIGITAL_WAVEINF();
+            }
             inf.astDigitalCh = d;
         }
-        for (int i = 0; i < inf.astAnalogCh.Length; i++) if (inf.astAnalogCh[i] == null) inf.astAnalogCh[i] = new ANALOG_WAVEINF();
-        for (int i = 0; i < inf.astAnalogCh.Length; i++) if (inf.astAnalogCh[i].conversionFormula == null) inf.astAnalogCh[i].conversionFormula = new ConversionFormula();
+        for (int i = 0; i < inf.astAnalogCh.Length; i++)
+        {
+            if (inf.astAnalogCh[i] == null)
+        {
+            inf.astAnalogCh[i] = new ANALOG_WAVEINF();
+        }
+        }
+        for (int i = 0; i < inf.astAnalogCh.Length; i++)
+        {
+            if (inf.astAnalogCh[i].conversionFormula == null)
+        {
+            inf.astAnalogCh[i].conversionFormula = new ConversionFormula();
+        }
+        }
         // 名前・単位は未設定の ch でも空文字列
         foreach (ANALOG_WAVEINF a in inf.astAnalogCh)
         {
-            if (a.szWaveName == null) a.szWaveName = "";
-            if (a.szUnitName == null) a.szUnitName = "";
-            if (a.szInvName == null) a.szInvName = "";
+            if (a.szWaveName == null)
+            {
+                a.szWaveName = "";
+            }
+            if (a.szUnitName == null)
+            {
+                a.szUnitName = "";
+            }
+            if (a.szInvName == null)
+            {
+                a.szInvName = "";
+            }
         }
         foreach (DIGITAL_WAVEINF d in inf.astDigitalCh)
         {
-            if (d.szWaveName == null) d.szWaveName = "";
-            if (d.szInvName == null) d.szInvName = "";
+            if (d.szWaveName == null)
+            {
+                d.szWaveName = "";
+            }
+            if (d.szInvName == null)
+            {
+                d.szInvName = "";
+            }
         }
-        for (int i = 0; i < inf.astDigitalCh.Length; i++) if (inf.astDigitalCh[i] == null) inf.astDigitalCh[i] = new DIGITAL_WAVEINF();
-        if (inf.byChKind == null || inf.byChKind.Length != VIEW_CH_MAX) inf.byChKind = new byte[VIEW_CH_MAX];
+        for (int i = 0; i < inf.astDigitalCh.Length; i++)
+        {
+            if (inf.astDigitalCh[i] == null)
+        {
+            inf.astDigitalCh[i] = new DIGITAL_WAVEINF();
+        }
+        }
+        if (inf.byChKind == null || inf.byChKind.Length != VIEW_CH_MAX)
+        {
+            inf.byChKind = new byte[VIEW_CH_MAX];
+        }
     }
 
     private SettingInfo CurrentSetting()
@@ -133,7 +175,10 @@ public partial class RtmWaveInfo
 
         int nA = Math.Min(4, analog != null ? analog.nNumofItem : 0);
         int nD = 0;
-        if (digital != null && digital.nNumofBlock > 0) nD = Math.Min(8, digital.astDigitalBlock[0].nNumofItem);
+        if (digital != null && digital.nNumofBlock > 0)
+        {
+            nD = Math.Min(8, digital.astDigitalBlock[0].nNumofItem);
+        }
         inf.nNumOfAnalogCh = (short)nA;
         inf.nNumOfDigitalCh = (short)nD;
         for (int i = 0; i < _ANALOG_CH_MAX; i++)
@@ -244,17 +289,26 @@ public partial class RtmWaveInfo
         SettingInfo s = CurrentSetting();
         InvInfo inv = CurrentInv(s);
         ANALOGUEINF analog = inv != null ? inv.m_kisyuInfo.pstAnalogInf : null;
-        if (analog == null) return;
+        if (analog == null)
+        {
+            return;
+        }
         for (int i = 0; i < _ANALOG_CH_MAX; i++)
         {
             ANALOG_WAVEINF a = this.m_stRtmWaveInf.astAnalogCh[i];
             int item = a.byItem;
-            if (item >= analog.nNumofItem) continue;
+            if (item >= analog.nNumofItem)
+            {
+                continue;
+            }
             ANALOGITEM src = analog.astAnalogItem[item];
             a.byKisyuCode = inv.m_kisyuInfo.byIndex;
             a.byGenerationCode = inv.m_kisyuInfo.byGenerationCode;
             a.szInvName = inv.m_KisyuName;
-            if (string.IsNullOrEmpty(a.szWaveName)) a.szWaveName = src.szName;
+            if (string.IsNullOrEmpty(a.szWaveName))
+            {
+                a.szWaveName = src.szName;
+            }
             a.szUnitName = src.szUnitName;
             a.nDataFomat = (short)src.wDataFormat;
             a.nSign = src.nSign;
@@ -275,18 +329,30 @@ public partial class RtmWaveInfo
         SettingInfo s = CurrentSetting();
         InvInfo inv = CurrentInv(s);
         DIGITALINF digital = inv != null ? inv.m_kisyuInfo.pstDigitalInf : null;
-        if (digital == null) return;
+        if (digital == null)
+        {
+            return;
+        }
         for (int i = 0; i < _DIGITAL_CH_MAX; i++)
         {
             DIGITAL_WAVEINF d = this.m_stRtmWaveInf.astDigitalCh[i];
-            if (d.byBlock >= digital.nNumofBlock) continue;
+            if (d.byBlock >= digital.nNumofBlock)
+            {
+                continue;
+            }
             DIGITALBLOCK blk = digital.astDigitalBlock[d.byBlock];
-            if (d.byItem >= blk.nNumofItem) continue;
+            if (d.byItem >= blk.nNumofItem)
+            {
+                continue;
+            }
             DIGITALITEM src = blk.astDigitaItem[d.byItem];
             d.byKisyuCode = inv.m_kisyuInfo.byIndex;
             d.byGenerationCode = inv.m_kisyuInfo.byGenerationCode;
             d.szInvName = inv.m_KisyuName;
-            if (string.IsNullOrEmpty(d.szWaveName)) d.szWaveName = src.szName;
+            if (string.IsNullOrEmpty(d.szWaveName))
+            {
+                d.szWaveName = src.szName;
+            }
             d.byFileNo = src.byFileNo;
             d.byBitPosi = src.byBitPosi;
         }
@@ -330,7 +396,10 @@ public partial class RtmWaveInfo
                     {
                         int limit = (mNowConnectType == 0 && rt.nUSB_SamplingIndex != null) ? rt.nUSB_SamplingIndex[i]
                                     : (rt.nRS485_SamplingIndex != null ? rt.nRS485_SamplingIndex[i] : 0);
-                        if (inf.nSamplingSettingIndex < 0 || inf.nSamplingSettingIndex > 8) inf.nSamplingSettingIndex = limit;
+                        if (inf.nSamplingSettingIndex < 0 || inf.nSamplingSettingIndex > 8)
+                        {
+                            inf.nSamplingSettingIndex = limit;
+                        }
                         break;
                     }
                 }

@@ -33,7 +33,10 @@ public partial class SettingInfo
     /// </summary>
     public static string GetKisyuTraceIniPath(InvInfo inv)
     {
-        if (inv == null || inv.m_kisyuInfo == null) return "";
+        if (inv == null || inv.m_kisyuInfo == null)
+        {
+            return "";
+        }
         string file = inv.m_kisyuInfo.szFileName ?? "";
         string baseName = file.Split('.')[0];
         string dir = Path.Combine(Path.Combine(Path.GetTempPath(), "MODELS"), inv.m_KisyuDir ?? "");
@@ -47,7 +50,10 @@ public partial class SettingInfo
         foreach (string c in cands)
         {
             string p = ALRIRIO.CIniReadCustom.ResolvePath(c);
-            if (File.Exists(p)) return p;
+            if (File.Exists(p))
+            {
+                return p;
+            }
         }
         return cands[0];
     }
@@ -114,7 +120,10 @@ public partial class SettingInfo
             string path = GetKisyuTraceIniPath(inv);
             string section = (mode == TraceMode.TBM) ? TBMAnalogSection : AnalogSection;
             int count = ParseInt(Utility.ReadStringFromIniFile(path, section, AnalogCountKey), 0);
-            if (count > ANALOGUEINF.MAX_ANALOG_ITEM) count = ANALOGUEINF.MAX_ANALOG_ITEM;
+            if (count > ANALOGUEINF.MAX_ANALOG_ITEM)
+            {
+                count = ANALOGUEINF.MAX_ANALOG_ITEM;
+            }
             analog.nNumofItem = 0;
             IntPtr pPath = Marshal.StringToHGlobalAnsi(path ?? "");
             try { setAnalogSourceInfo(analog, (sbyte*)pPath, &count, mode); }
@@ -205,10 +214,16 @@ public partial class SettingInfo
     public void ReadTraceInfo(TraceMode mode)
     {
         REALTIMEINF[] src = m_stRealTimeInf;
-        if (src == null || m_invInfo == null) return;
+        if (src == null || m_invInfo == null)
+        {
+            return;
+        }
         for (int i = 0; i < src.Length && i < m_invInfo.Length; i++)
         {
-            if (src[i] == null || !m_invInfo[i].m_Registed) continue;
+            if (src[i] == null || !m_invInfo[i].m_Registed)
+            {
+                continue;
+            }
             m_stTraceInf.nNumOfMaxData = src[i].nNumOfRealMaxData;
             m_stTraceInf.nNumOfMaxPreTrgData = src[i].nNumOfRealMaxPreTrigData;
             break;
@@ -236,10 +251,16 @@ public partial class SettingInfo
     /// </summary>
     public int GetAnalogAddress(string kind)
     {
-        if (string.IsNullOrEmpty(kind)) return 0;
+        if (string.IsNullOrEmpty(kind))
+        {
+            return 0;
+        }
         kind = kind.Trim();
         int v;
-        if (int.TryParse(kind, out v)) return v;
+        if (int.TryParse(kind, out v))
+        {
+            return v;
+        }
         byte high = 0;
         return PrdParaFuncCode.GetAddressH(kind + "00", ref high) ? high : 0;
     }
@@ -249,7 +270,10 @@ public partial class SettingInfo
     /// </summary>
     public bool isMatchCstmzRtmWaveKisyu(byte byKisyuCode, byte byGenerationCode)
     {
-        if (!isImportCstmzRtmWaveInfo()) return true;
+        if (!isImportCstmzRtmWaveInfo())
+        {
+            return true;
+        }
         return m_byCstmzKisyuCode == byKisyuCode;
     }
 

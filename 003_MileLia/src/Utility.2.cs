@@ -34,7 +34,10 @@ public partial class Utility
     private static void CryptoXor(byte[] buf, int offset, int count, int length)
     {
         uint x = 0x6D2B79F5u ^ (uint)length;
-        if (x == 0) x = 1;
+        if (x == 0)
+        {
+            x = 1;
+        }
         for (int i = 0; i < count; i++)
         {
             x ^= x << 13; x ^= x >> 17; x ^= x << 5;
@@ -50,7 +53,10 @@ public partial class Utility
         try
         {
             path = ALRIRIO.CIniReadCustom.ResolvePath(path);
-            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return new byte[0];
+            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+            {
+                return new byte[0];
+            }
             byte[] all = File.ReadAllBytes(path);
             if (all.Length < 8 || all[0] != CryptoMagic[0] || all[1] != CryptoMagic[1] ||
                 all[2] != CryptoMagic[2] || all[3] != CryptoMagic[3])
@@ -58,7 +64,10 @@ public partial class Utility
                 return all;
             }
             int len = BitConverter.ToInt32(all, 4);
-            if (len < 0 || len > all.Length - 8) return new byte[0];
+            if (len < 0 || len > all.Length - 8)
+            {
+                return new byte[0];
+            }
             byte[] data = new byte[len];
             Array.Copy(all, 8, data, 0, len);
             CryptoXor(data, 0, len, len);
@@ -77,7 +86,10 @@ public partial class Utility
     {
         try
         {
-            if (data == null) return 0;
+            if (data == null)
+            {
+                return 0;
+            }
             byte[] all = new byte[data.Length + 8];
             Array.Copy(CryptoMagic, all, 4);
             Array.Copy(BitConverter.GetBytes(data.Length), 0, all, 4, 4);

@@ -776,7 +776,10 @@ public class WrapFuncCodeCollection : IDisposable
             if (part == 1)
             {
                 int eq = line.IndexOf('=');
-                if (eq > 0) head[line.Substring(0, eq)] = line.Substring(eq + 1);
+                if (eq > 0)
+                {
+                    head[line.Substring(0, eq)] = line.Substring(eq + 1);
+                }
             }
             else if (part == 2 && line.Length > 0)
             {
@@ -814,8 +817,14 @@ public class WrapFuncCodeCollection : IDisposable
         _capa = ParseI(head.ContainsKey("Capa") ? head["Capa"] : "0", 0);
         _custom = custom;
         SetSheetHeader();
-        if (head.ContainsKey("UserDefine")) _userDefineNames = Unesc(head["UserDefine"]);
-        if (head.ContainsKey("Comment")) _comment = Unesc(head["Comment"]);
+        if (head.ContainsKey("UserDefine"))
+        {
+            _userDefineNames = Unesc(head["UserDefine"]);
+        }
+        if (head.ContainsKey("Comment"))
+        {
+            _comment = Unesc(head["Comment"]);
+        }
         foreach (string[] c in data)
         {
             int i;
@@ -826,7 +835,10 @@ public class WrapFuncCodeCollection : IDisposable
             WrapFuncCode f = _codes[i];
             double v = ParseD(c[1], f.getDefaltValue());
             SetRawValue(f, v, false);
-            if (c.Length > 2) f.setUserDefineBitArray((byte)ParseI(c[2], 0));
+            if (c.Length > 2)
+            {
+                f.setUserDefineBitArray((byte)ParseI(c[2], 0));
+            }
             if (v != 32767.0 && (v < f.getMinValue() || v > f.getMaxValue()) && f.getEditTypeFlg() != 1)
             {
                 f.setErrorFlg(2);
@@ -939,12 +951,24 @@ public class WrapFuncCodeCollection : IDisposable
             if (q)
             {
                 if (c == '"' && i + 1 < line.Length && line[i + 1] == '"') { sb.Append('"'); i++; }
-                else if (c == '"') q = false;
-                else sb.Append(c);
+                else if (c == '"')
+                {
+                    q = false;
+                }
+                else
+                {
+                    sb.Append(c);
+                }
             }
-            else if (c == '"') q = true;
+            else if (c == '"')
+            {
+                q = true;
+            }
             else if (c == ',') { r.Add(sb.ToString()); sb.Length = 0; }
-            else sb.Append(c);
+            else
+            {
+                sb.Append(c);
+            }
         }
         r.Add(sb.ToString());
         return r;
@@ -1006,11 +1030,26 @@ public class WrapFuncCodeCollection : IDisposable
         if (headerOnly != 0)
         {
             int mask = 0;
-            if (!IsWild(h[1]) && h[1].Trim() != ModelSpec()) mask |= 1;
-            if (!IsWild(h[2]) && h[2].Trim() != (_capa + 1).ToString()) mask |= 2;
-            if (!IsWild(h[4]) && h[4].Trim() != CSV_VERSION) mask |= 4;
-            if (!IsWild(h[3]) && h[3].Trim() != (_volt + 1).ToString()) mask |= 8;
-            if (h[5].Trim().Length > 0 && h[5].Trim() != RegionSpec() && !IsWild(h[1])) mask |= 16;
+            if (!IsWild(h[1]) && h[1].Trim() != ModelSpec())
+            {
+                mask |= 1;
+            }
+            if (!IsWild(h[2]) && h[2].Trim() != (_capa + 1).ToString())
+            {
+                mask |= 2;
+            }
+            if (!IsWild(h[4]) && h[4].Trim() != CSV_VERSION)
+            {
+                mask |= 4;
+            }
+            if (!IsWild(h[3]) && h[3].Trim() != (_volt + 1).ToString())
+            {
+                mask |= 8;
+            }
+            if (h[5].Trim().Length > 0 && h[5].Trim() != RegionSpec() && !IsWild(h[1]))
+            {
+                mask |= 16;
+            }
             return mask;
         }
         int li = 2;
@@ -1038,11 +1077,26 @@ public class WrapFuncCodeCollection : IDisposable
                 continue;
             }
             WrapFuncCode f = _codes[i];
-            if (!IsSheetIoCode(f)) continue;
-            if (f.getSecret() != 0 && (flags & 3) == 0) continue;
-            if (f.getReadOnlyFlg() == 1 && (flags & 4) == 0) continue;
-            if (code == "u96" && (flags & 0x10) == 0) continue;
-            if (code == "u98" && (flags & 0x20) == 0) continue;
+            if (!IsSheetIoCode(f))
+            {
+                continue;
+            }
+            if (f.getSecret() != 0 && (flags & 3) == 0)
+            {
+                continue;
+            }
+            if (f.getReadOnlyFlg() == 1 && (flags & 4) == 0)
+            {
+                continue;
+            }
+            if (code == "u96" && (flags & 0x10) == 0)
+            {
+                continue;
+            }
+            if (code == "u98" && (flags & 0x20) == 0)
+            {
+                continue;
+            }
             string text = c[2].Trim();
             try
             {
@@ -1055,7 +1109,10 @@ public class WrapFuncCodeCollection : IDisposable
                 }
                 double before = f.getValue();
                 f.setValue(text, 0);
-                if (f.getValue() == before) f.setChangeFlg(0);
+                if (f.getValue() == before)
+                {
+                    f.setChangeFlg(0);
+                }
             }
             catch (Exception)
             {
@@ -1068,12 +1125,21 @@ public class WrapFuncCodeCollection : IDisposable
             StringBuilder sb = new StringBuilder();
             for (int k = li + 1; k < lines.Length; k++)
             {
-                if (sb.Length > 0) sb.Append("\n");
+                if (sb.Length > 0)
+                {
+                    sb.Append("\n");
+                }
                 sb.Append(lines[k]);
             }
             string com = sb.ToString();
-            if (com.StartsWith("\"")) com = com.Substring(1);
-            if (com.EndsWith("\"")) com = com.Substring(0, com.Length - 1);
+            if (com.StartsWith("\""))
+            {
+                com = com.Substring(1);
+            }
+            if (com.EndsWith("\""))
+            {
+                com = com.Substring(0, com.Length - 1);
+            }
             _comment = com.TrimEnd('\n');
         }
         return 0;
@@ -1117,7 +1183,10 @@ public class WrapFuncCodeCollection : IDisposable
                 d->comparisonValue = other._codes[j].getValue();
                 d->byteExist = 1;
                 d->byteComparison = (byte)(d->comparisonValue != d->value ? 1 : 0);
-                if (d->byteComparison != 0) diff++;
+                if (d->byteComparison != 0)
+                {
+                    diff++;
+                }
             }
             else
             {
@@ -1217,7 +1286,10 @@ public class WrapFuncCodeCollection : IDisposable
         {
             string code = o as string;
             int i;
-            if (code == null || !_index.TryGetValue(code, out i)) continue;
+            if (code == null || !_index.TryGetValue(code, out i))
+            {
+                continue;
+            }
             // The user-list marks are kept in the sheet; the drive keeps no user list of its own
             // in this program's drive model, so a drive that answers is enough.
             ok &= DriveLink.IsOnline();
@@ -1241,14 +1313,26 @@ public class WrapFuncCodeCollection : IDisposable
         DriveLink.CurrentAmp = ampNo;
         short station = DriveLink.Station(ampNo);
         int all = 0;
-        foreach (WrapFuncCode f in _codes) if (IsSheetIoCode(f)) all++;
+        foreach (WrapFuncCode f in _codes)
+        {
+            if (IsSheetIoCode(f))
+        {
+            all++;
+        }
+        }
         SetCommProgress(all, 0);
         _userCancelFlg = 0;
         int ok = 0, done = 0;
         foreach (WrapFuncCode f in _codes)
         {
-            if (!IsSheetIoCode(f)) continue;
-            if (_userCancelFlg == RET_USER_CANCEL) return RET_USER_CANCEL;
+            if (!IsSheetIoCode(f))
+            {
+                continue;
+            }
+            if (_userCancelFlg == RET_USER_CANCEL)
+            {
+                return RET_USER_CANCEL;
+            }
             ushort raw;
             if (DriveLink.Read(station, f.getCode(), out raw))
             {
@@ -1284,8 +1368,14 @@ public class WrapFuncCodeCollection : IDisposable
         List<WrapFuncCode> targets = new List<WrapFuncCode>();
         foreach (WrapFuncCode f in _codes)
         {
-            if (!IsSheetIoCode(f) || f.getReadOnlyFlg() == 1) continue;
-            if (onlyChanged && f.getChangeFlg() == 0) continue;
+            if (!IsSheetIoCode(f) || f.getReadOnlyFlg() == 1)
+            {
+                continue;
+            }
+            if (onlyChanged && f.getChangeFlg() == 0)
+            {
+                continue;
+            }
             targets.Add(f);
         }
         SetCommProgress(targets.Count, 0);
@@ -1293,7 +1383,10 @@ public class WrapFuncCodeCollection : IDisposable
         int refused = 0, done = 0, answered = 0;
         foreach (WrapFuncCode f in targets)
         {
-            if (_userCancelFlg == RET_USER_CANCEL) return RET_USER_CANCEL;
+            if (_userCancelFlg == RET_USER_CANCEL)
+            {
+                return RET_USER_CANCEL;
+            }
             if (DriveLink.Write(station, f.getCode(), f.getValueUInt16()))
             {
                 f.setChangeFlg(0);
@@ -1309,7 +1402,10 @@ public class WrapFuncCodeCollection : IDisposable
             }
             SetCommProgress(targets.Count, ++done);
         }
-        if (targets.Count > 0 && answered == 0 && !DriveLink.IsOnline()) return -1;
+        if (targets.Count > 0 && answered == 0 && !DriveLink.IsOnline())
+        {
+            return -1;
+        }
         return refused;
     }
 
@@ -1371,12 +1467,30 @@ public class WrapFuncCodeCollection : IDisposable
     public unsafe string IsSameModelAsInverterGeneOptCheck(bool* bRelModel, bool* bRelGene, bool* bRelOption, bool* bRelTPModel, int* gene, int* opt)
     {
         ushort drive = DriveLink.GetModelCode(DriveLink.CurrentAmp);
-        if (bRelModel != null) *bRelModel = drive == _modelCode;
-        if (bRelGene != null) *bRelGene = true;
-        if (bRelOption != null) *bRelOption = true;
-        if (bRelTPModel != null) *bRelTPModel = true;
-        if (gene != null) *gene = 1;
-        if (opt != null) *opt = 0;
+        if (bRelModel != null)
+        {
+            *bRelModel = drive == _modelCode;
+        }
+        if (bRelGene != null)
+        {
+            *bRelGene = true;
+        }
+        if (bRelOption != null)
+        {
+            *bRelOption = true;
+        }
+        if (bRelTPModel != null)
+        {
+            *bRelTPModel = true;
+        }
+        if (gene != null)
+        {
+            *gene = 1;
+        }
+        if (opt != null)
+        {
+            *opt = 0;
+        }
         return "";
     }
 

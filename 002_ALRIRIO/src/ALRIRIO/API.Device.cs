@@ -54,8 +54,14 @@ namespace ALRIRIO
                 v.nUSBConTarget = GetInt(kept, "USBConTarget", v.nUSBConTarget);
                 v.nPortKind = GetInt(kept, "PortKind", v.nPortKind);
                 string s;
-                if (kept.TryGetValue("Parameter", out s)) v.aszParameter = s;
-                if (kept.TryGetValue("PortNo", out s)) v.aszPortNo = s;
+                if (kept.TryGetValue("Parameter", out s))
+                {
+                    v.aszParameter = s;
+                }
+                if (kept.TryGetValue("PortNo", out s))
+                {
+                    v.aszPortNo = s;
+                }
                 v.nRetry = GetInt(kept, "Retry", v.nRetry);
                 v.nTime_Out = GetInt(kept, "TimeOut", v.nTime_Out);
                 v.nProtocol = GetInt(kept, "Protocol", v.nProtocol);

@@ -720,9 +720,18 @@ namespace ALRIRIO
                 {
                     c = 0;
                 }
-                if (region != null) *region = pos;
-                if (voltage != null) *voltage = v;
-                if (capacity != null) *capacity = c;
+                if (region != null)
+                {
+                    *region = pos;
+                }
+                if (voltage != null)
+                {
+                    *voltage = v;
+                }
+                if (capacity != null)
+                {
+                    *capacity = c;
+                }
                 return LOADER_OK;
             }
             catch

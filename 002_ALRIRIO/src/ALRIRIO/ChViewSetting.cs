@@ -49,9 +49,15 @@ namespace ALRIRIO
         public void SetViewStatus(int dispFlg)
         {
             EventHandler h = observer;
-            if (h != null) checkBox_Visible.CheckedChanged -= h;
+            if (h != null)
+            {
+                checkBox_Visible.CheckedChanged -= h;
+            }
             checkBox_Visible.Checked = dispFlg != 0;
-            if (h != null) checkBox_Visible.CheckedChanged += h;
+            if (h != null)
+            {
+                checkBox_Visible.CheckedChanged += h;
+            }
         }
 
         public bool isVisible()

@@ -11,7 +11,10 @@ namespace ALRIRIO
 	{
 		public static T parse<T>(string strValue, T defaultValue)
 		{
-			if (string.IsNullOrEmpty(strValue)) return defaultValue;
+			if (string.IsNullOrEmpty(strValue))
+			{
+				return defaultValue;
+			}
 			try
 			{
 				TypeConverter converter = TypeDescriptor.GetConverter(typeof(T));
@@ -31,12 +34,21 @@ namespace ALRIRIO
 
 		public static bool toBool(string strValue, bool bDefault)
 		{
-			if (string.IsNullOrEmpty(strValue)) return bDefault;
+			if (string.IsNullOrEmpty(strValue))
+			{
+				return bDefault;
+			}
 			string s = strValue.Trim();
 			bool b;
-			if (bool.TryParse(s, out b)) return b;
+			if (bool.TryParse(s, out b))
+			{
+				return b;
+			}
 			int n;
-			if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n != 0;
+			if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out n))
+			{
+				return n != 0;
+			}
 			return bDefault;
 		}
 
@@ -47,9 +59,15 @@ namespace ALRIRIO
 
 		public static int toInt(string strValue, int nDefault)
 		{
-			if (string.IsNullOrEmpty(strValue)) return nDefault;
+			if (string.IsNullOrEmpty(strValue))
+			{
+				return nDefault;
+			}
 			int n;
-			if (int.TryParse(strValue.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n;
+			if (int.TryParse(strValue.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out n))
+			{
+				return n;
+			}
 			return nDefault;
 		}
 
@@ -60,9 +78,15 @@ namespace ALRIRIO
 
 		public static double toDouble(string strValue, double dDefault)
 		{
-			if (string.IsNullOrEmpty(strValue)) return dDefault;
+			if (string.IsNullOrEmpty(strValue))
+			{
+				return dDefault;
+			}
 			double d;
-			if (double.TryParse(strValue.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
+			if (double.TryParse(strValue.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out d))
+			{
+				return d;
+			}
 			return dDefault;
 		}
 

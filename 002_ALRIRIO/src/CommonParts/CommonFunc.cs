@@ -15,7 +15,10 @@ namespace CommonParts
 		/// </summary>
 		public static void Concat<T>(List<T> list, IEnumerable<T> items)
 		{
-			if (list == null || items == null) return;
+			if (list == null || items == null)
+			{
+				return;
+			}
 			list.AddRange(items);
 		}
 
@@ -25,7 +28,10 @@ namespace CommonParts
 		public static List<TBase> Downcast<TBase, TDerived>(IEnumerable<TDerived> items) where TDerived : TBase
 		{
 			List<TBase> list = new List<TBase>();
-			if (items == null) return list;
+			if (items == null)
+			{
+				return list;
+			}
 			foreach (TDerived item in items)
 			{
 				list.Add(item);
@@ -38,12 +44,18 @@ namespace CommonParts
 		/// </summary>
 		public static void Copy<TKey, TValue>(IDictionary<TKey, TValue> dest, IDictionary<TKey, TValue> src, bool bOverwrite)
 		{
-			if (dest == null || src == null) return;
+			if (dest == null || src == null)
+			{
+				return;
+			}
 			foreach (KeyValuePair<TKey, TValue> pair in src)
 			{
 				if (dest.ContainsKey(pair.Key))
 				{
-					if (bOverwrite) dest[pair.Key] = pair.Value;
+					if (bOverwrite)
+					{
+						dest[pair.Key] = pair.Value;
+					}
 				}
 				else
 				{
@@ -57,12 +69,18 @@ namespace CommonParts
 		/// </summary>
 		public static string Join<T>(IEnumerable<T> items, string strSeparator)
 		{
-			if (items == null) return string.Empty;
+			if (items == null)
+			{
+				return string.Empty;
+			}
 			StringBuilder sb = new StringBuilder();
 			bool bFirst = true;
 			foreach (T item in items)
 			{
-				if (!bFirst) sb.Append(strSeparator);
+				if (!bFirst)
+				{
+					sb.Append(strSeparator);
+				}
 				sb.Append(item == null ? string.Empty : item.ToString());
 				bFirst = false;
 			}
@@ -74,7 +92,10 @@ namespace CommonParts
 		/// </summary>
 		public static string ToString(object value)
 		{
-			if (value == null || value is DBNull) return string.Empty;
+			if (value == null || value is DBNull)
+			{
+				return string.Empty;
+			}
 			return value.ToString();
 		}
 	}

@@ -39,10 +39,16 @@ namespace CommonParts
 		/// </summary>
 		public static T FindControl<T>(Control parent, string strName, bool bSearchAllChildren) where T : Control
 		{
-			if (parent == null) return null;
+			if (parent == null)
+			{
+				return null;
+			}
 			foreach (Control c in parent.Controls.Find(strName, bSearchAllChildren))
 			{
-				if (c is T) return (T)c;
+				if (c is T)
+				{
+					return (T)c;
+				}
 			}
 			return null;
 		}
@@ -52,7 +58,10 @@ namespace CommonParts
 		/// </summary>
 		public static void Focus(params Control[] controls)
 		{
-			if (controls == null) return;
+			if (controls == null)
+			{
+				return;
+			}
 			foreach (Control control in controls)
 			{
 				if (control != null && control.CanFocus)
@@ -76,7 +85,10 @@ namespace CommonParts
 		/// </summary>
 		public static void SetFocus(Control control)
 		{
-			if (control == null) return;
+			if (control == null)
+			{
+				return;
+			}
 			control.Focus();
 			if (control is TextBoxBase)
 			{
@@ -98,7 +110,10 @@ namespace CommonParts
 		/// </summary>
 		public static bool IsInnerLength(TextBoxBase textBox)
 		{
-			if (textBox == null) return true;
+			if (textBox == null)
+			{
+				return true;
+			}
 			return textBox.Text.Length <= textBox.MaxLength;
 		}
 
@@ -107,7 +122,10 @@ namespace CommonParts
 		/// </summary>
 		public static void SelectItemSafety(ComboBox comboBox, int nIndex)
 		{
-			if (comboBox == null) return;
+			if (comboBox == null)
+			{
+				return;
+			}
 			if (0 <= nIndex && nIndex < comboBox.Items.Count)
 			{
 				comboBox.SelectedIndex = nIndex;
@@ -123,7 +141,10 @@ namespace CommonParts
 		/// </summary>
 		public static void SwapImage(Control control, Image newImage)
 		{
-			if (control == null) return;
+			if (control == null)
+			{
+				return;
+			}
 			Image old = control.BackgroundImage;
 			control.BackgroundImage = newImage;
 			if (old != null && !object.ReferenceEquals(old, newImage))

@@ -14,12 +14,18 @@ namespace CommonParts
 		{
 			get
 			{
-				if (nIndex < 0 || nIndex >= Count) return default(T);
+				if (nIndex < 0 || nIndex >= Count)
+				{
+					return default(T);
+				}
 				return base[nIndex];
 			}
 			set
 			{
-				if (nIndex < 0 || nIndex >= Count) return;
+				if (nIndex < 0 || nIndex >= Count)
+				{
+					return;
+				}
 				base[nIndex] = value;
 			}
 		}

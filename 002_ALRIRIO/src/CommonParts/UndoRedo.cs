@@ -37,7 +37,10 @@ namespace CommonParts.UndoRedo
 		/// <summary>Takes the newest state back; current is kept for redo.</summary>
 		public T Undo(T current)
 		{
-			if (!CanUndo) return default(T);
+			if (!CanUndo)
+			{
+				return default(T);
+			}
 			T state = m_undo.Last.Value;
 			m_undo.RemoveLast();
 			m_redo.Push(current);
@@ -47,7 +50,10 @@ namespace CommonParts.UndoRedo
 		/// <summary>Takes the newest undone state; current goes back on the undo stack.</summary>
 		public T Redo(T current)
 		{
-			if (!CanRedo) return default(T);
+			if (!CanRedo)
+			{
+				return default(T);
+			}
 			m_undo.AddLast(current);
 			return m_redo.Pop();
 		}

@@ -19,7 +19,10 @@ namespace CommonParts
 
 		public void Dispose()
 		{
-			if (m_bDisposed) return;
+			if (m_bDisposed)
+			{
+				return;
+			}
 			m_bDisposed = true;
 			Cursor.Current = (m_oldCursor != null) ? m_oldCursor : Cursors.Default;
 		}

@@ -31,7 +31,10 @@ namespace ControlDesigner
 		{
 			get
 			{
-				if (!m_rcMovable.IsEmpty || m_parent == null) return m_rcMovable;
+				if (!m_rcMovable.IsEmpty || m_parent == null)
+				{
+					return m_rcMovable;
+				}
 				return new Rectangle(Point.Empty, m_parent.ClientSize);
 			}
 			set { m_rcMovable = value; }
@@ -44,16 +47,25 @@ namespace ControlDesigner
 
 		public void Add(DraggableControl control)
 		{
-			if (control == null || m_list.Contains(control)) return;
+			if (control == null || m_list.Contains(control))
+			{
+				return;
+			}
 			m_list.Add(control);
 			control.Group = this;
 		}
 
 		public void Remove(DraggableControl control)
 		{
-			if (control == null) return;
+			if (control == null)
+			{
+				return;
+			}
 			m_list.Remove(control);
-			if (control.Group == this) control.Group = null;
+			if (control.Group == this)
+			{
+				control.Group = null;
+			}
 		}
 
 		public void Clear()

@@ -129,7 +129,10 @@ namespace VGX_RTM_Dialog
                     if (((RadioButton)s).Checked)
                     {
                         EventHandler h = triggerObservers;
-                        if (h != null) h(this, EventArgs.Empty);
+                        if (h != null)
+                        {
+                            h(this, EventArgs.Empty);
+                        }
                     }
                 };
             }
@@ -211,9 +214,18 @@ namespace VGX_RTM_Dialog
             numericUpDown_Lpf.Enabled = radioButton_FilterManual.Checked;
 
             // トリガ
-            if (waveInf.bTrgFlg != 0 && waveInf.byTrgEdge == EDGE_UP) radioButton_TrgUp.Checked = true;
-            else if (waveInf.bTrgFlg != 0 && waveInf.byTrgEdge == EDGE_DOWN) radioButton_TrgDown.Checked = true;
-            else radioButton_TrgNoUse.Checked = true;
+            if (waveInf.bTrgFlg != 0 && waveInf.byTrgEdge == EDGE_UP)
+            {
+                radioButton_TrgUp.Checked = true;
+            }
+            else if (waveInf.bTrgFlg != 0 && waveInf.byTrgEdge == EDGE_DOWN)
+            {
+                radioButton_TrgDown.Checked = true;
+            }
+            else
+            {
+                radioButton_TrgNoUse.Checked = true;
+            }
             textBox_TrgLevel.Text = waveInf.fTrgValue.ToString(CultureInfo.CurrentCulture);
             textBox_TrgLevel.Enabled = !radioButton_TrgNoUse.Checked;
 
@@ -241,7 +253,10 @@ namespace VGX_RTM_Dialog
         private void FillItems()
         {
             comboBox_Item.Items.Clear();
-            if (anaInfo == null) return;
+            if (anaInfo == null)
+            {
+                return;
+            }
             for (int i = 0; i < anaInfo.nNumofItem; i++)
             {
                 comboBox_Item.Items.Add(anaInfo.astAnalogItem[i].szName);
@@ -251,7 +266,10 @@ namespace VGX_RTM_Dialog
         private ANALOGITEM SelectedItem()
         {
             int i = comboBox_Item.SelectedIndex;
-            if (anaInfo == null || i < 0 || i >= anaInfo.nNumofItem) return null;
+            if (anaInfo == null || i < 0 || i >= anaInfo.nNumofItem)
+            {
+                return null;
+            }
             return anaInfo.astAnalogItem[i];
         }
 
@@ -282,9 +300,18 @@ namespace VGX_RTM_Dialog
         /// <summary>フィルタ種別(TBM の設定バイトの下位 4 ビット)</summary>
         public byte GetFLpf()
         {
-            if (radioButton_FilterManual.Checked) return FILTER_MANUAL;
-            if (radioButton_FilterPeak.Checked) return FILTER_PEAK;
-            if (radioButton_FilterAuto.Checked) return FILTER_AUTO;
+            if (radioButton_FilterManual.Checked)
+            {
+                return FILTER_MANUAL;
+            }
+            if (radioButton_FilterPeak.Checked)
+            {
+                return FILTER_PEAK;
+            }
+            if (radioButton_FilterAuto.Checked)
+            {
+                return FILTER_AUTO;
+            }
             return FILTER_NOTHING;
         }
 
@@ -302,8 +329,14 @@ namespace VGX_RTM_Dialog
 
         private byte TriggerEdge()
         {
-            if (radioButton_TrgUp.Checked) return EDGE_UP;
-            if (radioButton_TrgDown.Checked) return EDGE_DOWN;
+            if (radioButton_TrgUp.Checked)
+            {
+                return EDGE_UP;
+            }
+            if (radioButton_TrgDown.Checked)
+            {
+                return EDGE_DOWN;
+            }
             return EDGE_NO_USE;
         }
 
@@ -311,7 +344,10 @@ namespace VGX_RTM_Dialog
         {
             ok = false;
             string[] invs = comboBox_InvName.Text.Split('[', ']');
-            if (invs.Length < 2) return waveInf.nInvNo;
+            if (invs.Length < 2)
+            {
+                return waveInf.nInvNo;
+            }
             string t = invs[1] == "SIM" ? "256" : invs[1];
             short n;
             ok = short.TryParse(t, out n);
@@ -322,7 +358,10 @@ namespace VGX_RTM_Dialog
         {
             var nowinv = data.Split('.', '[');
             int n;
-            if (nowinv.Length < 2 || !int.TryParse(nowinv[1], out n)) return -1;
+            if (nowinv.Length < 2 || !int.TryParse(nowinv[1], out n))
+            {
+                return -1;
+            }
             return n;
         }
 
@@ -332,17 +371,44 @@ namespace VGX_RTM_Dialog
         public bool GetEditDiff(int ch)
         {
             bool ok;
-            if (waveInf.nInvNo != InvNoFromText(out ok)) return true;
-            if (waveInf.byKisyuCode != kisyuCode || waveInf.byGenerationCode != generationCode) return true;
-            if (comboBox_Item.SelectedIndex != -1 && waveInf.byItem != (byte)comboBox_Item.SelectedIndex) return true;
-            if (waveInf.byFunc != GetFLpf()) return true;
-            if (radioButton_FilterManual.Checked && waveInf.fLpf != (float)numericUpDown_Lpf.Value) return true;
+            if (waveInf.nInvNo != InvNoFromText(out ok))
+            {
+                return true;
+            }
+            if (waveInf.byKisyuCode != kisyuCode || waveInf.byGenerationCode != generationCode)
+            {
+                return true;
+            }
+            if (comboBox_Item.SelectedIndex != -1 && waveInf.byItem != (byte)comboBox_Item.SelectedIndex)
+            {
+                return true;
+            }
+            if (waveInf.byFunc != GetFLpf())
+            {
+                return true;
+            }
+            if (radioButton_FilterManual.Checked && waveInf.fLpf != (float)numericUpDown_Lpf.Value)
+            {
+                return true;
+            }
             byte edge = TriggerEdge();
-            if (waveInf.byTrgEdge != edge && !(edge == EDGE_NO_USE && waveInf.bTrgFlg == 0)) return true;
-            if (waveInf.bTrgFlg != (edge == EDGE_NO_USE ? 0 : 1)) return true;
-            if (edge != EDGE_NO_USE && waveInf.fTrgValue != TriggerLevel()) return true;
+            if (waveInf.byTrgEdge != edge && !(edge == EDGE_NO_USE && waveInf.bTrgFlg == 0))
+            {
+                return true;
+            }
+            if (waveInf.bTrgFlg != (edge == EDGE_NO_USE ? 0 : 1))
+            {
+                return true;
+            }
+            if (edge != EDGE_NO_USE && waveInf.fTrgValue != TriggerLevel())
+            {
+                return true;
+            }
             ANALOGITEM item = SelectedItem();
-            if (item != null && waveInf.szWaveName != item.szName + (m_bAlternate ? "@" : "#") + textBox_AlternateName.Text) return true;
+            if (item != null && waveInf.szWaveName != item.szName + (m_bAlternate ? "@" : "#") + textBox_AlternateName.Text)
+            {
+                return true;
+            }
             return false;
         }
 
@@ -356,7 +422,10 @@ namespace VGX_RTM_Dialog
             waveInf.byKisyuCode = kisyuCode;
             waveInf.byGenerationCode = generationCode;
             int conNo = GetInvNumber(comboBox_InvName.Text);
-            if (conNo >= 0) waveInf.nConnectNo = (short)conNo;
+            if (conNo >= 0)
+            {
+                waveInf.nConnectNo = (short)conNo;
+            }
             waveInf.byItem = (byte)(comboBox_Item.SelectedIndex != -1 ? comboBox_Item.SelectedIndex : 0);
             waveInf.byFunc = GetFLpf();
             waveInf.fLpf = (float)numericUpDown_Lpf.Value;
@@ -388,13 +457,34 @@ namespace VGX_RTM_Dialog
         {
             name = comboBox_Item.SelectedIndex != -1 ? comboBox_Item.SelectedItem.ToString() : "";
             view = waveInf.bDispFlg == 1 ? Properties.Resources.Str_Show : Properties.Resources.Str_Nothing;
-            if (radioButton_FilterManual.Checked) filter = GetFilterStr((float)numericUpDown_Lpf.Value);
-            else if (radioButton_FilterPeak.Checked) filter = GetFilterPeakStr();
-            else if (radioButton_FilterAuto.Checked) filter = GetFilterAutoStr();
-            else filter = GetFilterNothingStr();
-            if (radioButton_TrgUp.Checked) trigger = GetTriggerHighEdgeStr();
-            else if (radioButton_TrgDown.Checked) trigger = GetTriggerLowEdgeStr();
-            else trigger = GetTriggerNoUseStr();
+            if (radioButton_FilterManual.Checked)
+            {
+                filter = GetFilterStr((float)numericUpDown_Lpf.Value);
+            }
+            else if (radioButton_FilterPeak.Checked)
+            {
+                filter = GetFilterPeakStr();
+            }
+            else if (radioButton_FilterAuto.Checked)
+            {
+                filter = GetFilterAutoStr();
+            }
+            else
+            {
+                filter = GetFilterNothingStr();
+            }
+            if (radioButton_TrgUp.Checked)
+            {
+                trigger = GetTriggerHighEdgeStr();
+            }
+            else if (radioButton_TrgDown.Checked)
+            {
+                trigger = GetTriggerLowEdgeStr();
+            }
+            else
+            {
+                trigger = GetTriggerNoUseStr();
+            }
             string s = comboBox_InvName.SelectedItem != null ? comboBox_InvName.SelectedItem.ToString() : "";
             inv = s.Length >= 5 ? s.Substring(3, 2) : s;
         }
@@ -482,7 +572,10 @@ namespace VGX_RTM_Dialog
             }
             bool ok;
             short no = InvNoFromText(out ok);
-            if (!ok) return;
+            if (!ok)
+            {
+                return;
+            }
             CONNECTINF info;
             try
             {
@@ -516,7 +609,10 @@ namespace VGX_RTM_Dialog
 
         private void textBox_AlternateName_Validating(object sender, CancelEventArgs e)
         {
-            if (!textBox_AlternateName.Enabled) return;
+            if (!textBox_AlternateName.Enabled)
+            {
+                return;
+            }
             string value = textBox_AlternateName.Text;
             if (!string.IsNullOrEmpty(value) && value.IndexOfAny(new[] { '#', '@', '\\' }) != -1)
             {

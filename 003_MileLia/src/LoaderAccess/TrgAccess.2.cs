@@ -53,8 +53,14 @@ namespace LoaderAccess
 
             // 局番号: 最初のチャンネルのインバータ番号(256 はシミュレータ)
             int amp = 0;
-            if (nA > 0) amp = info.astAnalogCh[0].nInvNo;
-            else if (nD > 0) amp = info.astDigitalCh[0].nInvNo;
+            if (nA > 0)
+            {
+                amp = info.astAnalogCh[0].nInvNo;
+            }
+            else if (nD > 0)
+            {
+                amp = info.astDigitalCh[0].nInvNo;
+            }
             p->PRM.nAmpNo = amp;
             cmd.set_RS485No(0, amp);
 

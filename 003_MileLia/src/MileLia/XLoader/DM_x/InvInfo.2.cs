@@ -26,10 +26,16 @@ namespace MileLia.XLoader.DM_x
             try
             {
                 string path = EnableInverterRegistryPath();
-                if (path == null) return false;
+                if (path == null)
+                {
+                    return false;
+                }
                 using (RegistryKey key = Registry.LocalMachine.OpenSubKey(path))
                 {
-                    if (key == null) return false;
+                    if (key == null)
+                    {
+                        return false;
+                    }
                     object v = key.GetValue(RegInvKey + region.ToString() + "_" + index.ToString());
                     int n;
                     return v != null && int.TryParse(v.ToString(), out n) && n != 0;
