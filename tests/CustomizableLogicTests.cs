@@ -105,21 +105,38 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void SearchFindsSymbolByNameAndSelectsIt()
+        public void SearchLooksAtTheDrawingAsItIsNowAfterPlacingAndUndo()
         {
+            var texts = new List<string>();
             Ui.RunProgram(main =>
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicCanvasControl canvas = Ui.ClCanvas(form);
                 Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
-                var target = Ui.ClPlace<CustomizableLogicLogicControl>(main, "On delay");
-                Ui.ClCanvas(form).ClearSelection();
                 Ui.ClClick(main, "CustomizableLogic_Search_ToolStripButton");
                 CustomizableLogicSearchDialog dialog = CustomizableLogicSearchDialog.FindOpenForm(form);
                 Assert.NotNull(dialog);
                 Ui.ClControls<TextBox>(dialog).First().Text = "delay";
-                Ui.ClControls<Button>(dialog).First(b => b.Text == "Find Next").PerformClick();
-                Assert.True(target.Selected);
-                Assert.Equal(new[] { target }, Ui.ClCanvas(form).GetSelectedSymbolList().ToArray());
+                Button findNext = Ui.ClControls<Button>(dialog).First(b => b.Text == "Find Next");
+                Ui.ClAnswerMessageBoxes(texts, 3);      // "not found" (a search that misses answers it too)
+                findNext.PerformClick();
+                Assert.Single(texts);                   // not there yet
+
+                // placed after the first search
+                var target = Ui.ClPlace<CustomizableLogicLogicControl>(main, "On delay");
+                canvas.ClearSelection();
+                findNext.PerformClick();
+                Assert.Equal(new[] { target }, canvas.GetSelectedSymbolList().ToArray());
+
+                // an undo rebuilds the page's symbols
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "OR");
+                Message msg = new Message();
+                Assert.True(canvas.SendCmdKey(ref msg, Keys.Control | Keys.Z));
+                var restored = canvas.GetControlList<CustomizableLogicLogicControl>().Single(c => c.SymbolName == "On delay");
+                canvas.ClearSelection();
+                findNext.PerformClick();
+                Assert.True(restored.Selected);
+                Assert.Single(texts);
                 dialog.Close();
             });
         }

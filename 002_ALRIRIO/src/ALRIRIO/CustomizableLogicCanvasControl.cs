@@ -872,6 +872,11 @@ namespace ALRIRIO
             {
                 m_tabPage.SetLayoutFlag(CustomizableLogicDef.LayoutFlags.Saved | CustomizableLogicDef.LayoutFlags.Assigned, false);
             }
+            // the next search looks at the drawing as it is now
+            if (CustomizableLogicForm != null)
+            {
+                CustomizableLogicForm.ClearSearchSymbolCollection();
+            }
         }
         #endregion
 

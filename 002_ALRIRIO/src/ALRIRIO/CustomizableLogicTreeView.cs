@@ -305,6 +305,9 @@ namespace ALRIRIO
 		{
 			UpdateFlag( ref m_bSaved, false, CustomizableLogicResources.FlagName_Saved );
 			UpdateFlag( ref m_bAssigned, false, CustomizableLogicResources.FlagName_Assigned );
+			if( CustomizableLogicForm != null ){
+				CustomizableLogicForm.ClearSearchSymbolCollection();
+			}
 			OnUIMaskChanged( new EventArgs() );
 		}
 
