@@ -590,6 +590,7 @@ namespace ALRIRIO.Tests
 
                 CustomizableLogicForm reopened = Ui.ClOpenLogicProject(main, path);
                 Assert.True(reopened.IsProjectLocked);
+                Assert.Equal(0, CustomizableLogicTabControl.FindIn(reopened).TabCount);     // no drawing before the password
                 var tree2 = Ui.Find<CustomizableLogicTreeView>(reopened, "treeView");
                 Ui.AnswerMessageBox(messages);
                 Ui.ClAnswerDialog<CustomizableLogicPasswordUnlockDialog>(d => d.BeginInvoke((Action)(() =>

@@ -635,6 +635,11 @@ namespace ALRIRIO
                 if (!node.IsLayoutReaded) node.ReadLayout();
                 if (node.CustomizableLogicTabPage != null) node.CustomizableLogicTabPage.SetLayoutFlag(CustomizableLogicDef.LayoutFlags.Saved, true);
             }
+            // a locked project opens no program until its password is given (as ReadFromXml)
+            if (CustomizableLogicForm != null && CustomizableLogicForm.IsProjectLocked)
+            {
+                return;
+            }
             foreach (CustomizableLogicXmlNode node in opened)
             {
                 OpenProgram(node);
