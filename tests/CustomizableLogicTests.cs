@@ -530,6 +530,31 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void WriteWhileAnotherLogicWindowMonitorsGetsTheWarning()
+        {
+            List<string> texts = null;
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm first = Ui.ClNewLogicProject(main);
+                DrawInGateOut(main, "NOT");
+                var input = Ui.ClCanvas(first).GetControlList<CustomizableLogicInOutControl>().First(c => c.InOut == CustomizableLogicInOutControl.InOuts.Input);
+                Ui.ClContextMenu(input, "Monitor");
+                Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
+                Assert.True(first.IsMonitoring);
+
+                CustomizableLogicForm second = Ui.ClNewLogicProject(main);
+                DrawInGateOut(main, "NOT");
+                Assign(main, second);
+                texts = WriteToDrive(main);
+
+                first.Activate();
+                Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
+                Ui.WaitUntil(() => !first.IsMonitoring, 5000);
+            });
+            Assert.Equal(new[] { CustomizableLogicResources.Monitor_Stopping }, texts);
+        }
+
+        [Fact]
         public void OnlineOperationAssignsComparesWritesRunsAndMonitors()
         {
             var texts = new List<string>();

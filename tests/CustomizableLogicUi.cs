@@ -164,6 +164,19 @@ namespace ALRIRIO.Tests
             Assert.True(to.IsConnected, "wire not drawn");
         }
 
+        /// <summary>Opens the symbol's context menu and clicks its item <paramref name="text"/>.</summary>
+        internal static void ClContextMenu(CustomizableLogicSymbolControl symbol, string text)
+        {
+            ContextMenuStrip menu = symbol.ContextMenuStrip;
+            // a right click: the window gets WM_CONTEXTMENU at the mouse's screen point
+            System.Drawing.Point at = symbol.PointToScreen(new System.Drawing.Point(5, 5));
+            ClInvoke(symbol, "WndProc", Message.Create(symbol.Handle, 0x007B, symbol.Handle, (IntPtr)((at.Y << 16) | (at.X & 0xFFFF))));
+            ToolStripItem item = menu.Items.Cast<ToolStripItem>().FirstOrDefault(i => i.Text == text);
+            Assert.True(item != null, "no context menu item " + text + " in: " + string.Join(",", menu.Items.Cast<ToolStripItem>().Select(i => i.Text)));
+            item.PerformClick();
+            menu.Close();
+        }
+
         /// <summary>Opens the terminal's property dialog and types its signal number.</summary>
         internal static void ClSetSignal(CustomizableLogicInOutControl symbol, string number)
         {

@@ -1037,7 +1037,7 @@ namespace ALRIRIO
             }
             using (new CommonParts.WaitCursor())
             {
-                if (CustomizableLogicFunc.IsCustomizableLogicInverterAccessOK())
+                if (CustomizableLogicFunc.IsAnyFormsInverterAccessOK())
                 {
                     try
                     {
@@ -4302,7 +4302,7 @@ namespace ALRIRIO
 
             using (new CommonParts.WaitCursor())
             {
-                if (!IsMonitoring && CustomizableLogicFunc.IsCustomizableLogicInverterAccessOK())
+                if (!IsMonitoring && CustomizableLogicFunc.IsAnyFormsInverterAccessOK())
                 {
                     CustomizableLogicOnline online = new CustomizableLogicOnline(this, comboBox_INV_Target.getSelectedKyoku());
                     if (!CustomizableLogicInverterAccess.IsStartMonitor(online))

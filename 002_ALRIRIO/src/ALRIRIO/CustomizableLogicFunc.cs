@@ -296,12 +296,6 @@ namespace ALRIRIO
             }
             return true;
         }
-
-        /// <summary>True when the editor may access the drive now.</summary>
-        public static bool IsCustomizableLogicInverterAccessOK()
-        {
-            return true;
-        }
         #endregion
 
         #region Trace wave items
