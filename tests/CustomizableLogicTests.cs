@@ -142,6 +142,39 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void MainToolBarCopyPastesTheSelectedSymbolsAndViewFontChangesAComment()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicCanvasControl canvas = Ui.ClCanvas(form);
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "OR");
+                Message msg = new Message();
+                canvas.SendCmdKey(ref msg, Keys.Control | Keys.A);
+                Ui.ClClick(main, "Copy_ToolStripButton");
+                Ui.ClClick(main, "Putting_ToolStripButton");
+                Assert.Equal(new[] { "AND", "AND", "OR", "OR" }, canvas.GetControlList<CustomizableLogicSymbolControl>().Select(c => c.SymbolName).OrderBy(n => n).ToArray());
+
+                var comment = Ui.ClPlace<CustomizableLogicCommentControl>(main, "Comment");
+                int height = comment.Height;
+                decimal size = 0;
+                Action<decimal> font = value => Ui.ClAnswerDialog<CustomizableLogicFontPropertyDialog>(d =>
+                {
+                    var up = Ui.ClControls<NumericUpDown>(d).Single();
+                    size = up.Value;
+                    up.Value = value;
+                    d.AcceptButton.PerformClick();
+                });
+                font(40m);
+                Ui.ClClick(main, "FuncCodeFont_ToolStripMenuItem");
+                Assert.True(comment.Height > height, comment.Height + " <= " + height);
+                font(size);                             // the size is kept in the logic settings
+                Ui.ClClick(main, "FuncCodeFont_ToolStripMenuItem");
+            });
+        }
+
+        [Fact]
         public void PrintPreviewShowsTheTab()
         {
             int pages = 0;

@@ -1103,7 +1103,7 @@ namespace ALRIRIO
             CsvExport_ToolStripMenuItem.Enabled = bFunc || bLogic;
             FuncCodeInfo_ToolStripButton.Enabled = bFunc || bTrace;
             FuncCodeInfo_ToolStripMenuItem.Enabled = bFunc || bTrace;
-            FuncCodeFont_ToolStripMenuItem.Enabled = bFunc;
+            FuncCodeFont_ToolStripMenuItem.Enabled = bFunc || bLogic;
             FuncSafe_ToolStripMenuItem.Enabled = bFunc;
             Cutout_ToolStripButton.Enabled = bFunc || bLogic;
             Copy_ToolStripButton.Enabled = bFunc || bTrace || bLogic;

@@ -560,6 +560,19 @@ namespace ALRIRIO
                 }
                 return;
             }
+            if (IsActive_CustomizableLogicForm())
+            {
+                // the editor takes them as its Ctrl+X/C/V: on the focused part that takes keys, else on the open page
+                ICustomizableLogicKeyInputControl target = ctrl as ICustomizableLogicKeyInputControl;
+                Keys key = Keys.Control | (nCommand == 0 ? Keys.X : nCommand == 1 ? Keys.C : Keys.V);
+                Message msg = new Message();
+                CustomizableLogicTabPage page = CustomizableLogicTabControl.FindIn(GetActivateCustomizableLogicForm()).SelectedCustomizableLogicTabPage;
+                if ((target == null || !target.SendCmdKey(ref msg, key)) && page != null)
+                {
+                    page.CanvasControl.SendCmdKey(ref msg, key);
+                }
+                return;
+            }
             DataGridView grid = ctrl as DataGridView;
             if (grid != null && nCommand == 1)
             {
