@@ -236,10 +236,12 @@ namespace ALRIRIO.Tests
                 CustomizableLogicInOutControl in1, in2, out1;
                 var and = DrawAnd(main, out in1, out in2, out out1);
                 var texts = new List<string>();
+                var unassigned = new System.Drawing.Bitmap(and.BackgroundImage);
                 Ui.AnswerMessageBox(texts);
                 Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
                 Assert.True(form.IsAssigned, string.Join(" / ", Ui.ClOutputRows(form)));
                 Assert.Equal(1, and.StepNo);
+                Assert.False(SameImage(and.BackgroundImage, unassigned));      // "S1" in place of "S---"
                 var codes = and.WriteFuncCodeList.Cast<CustomizableLogicSymbolWriteFunctionCode>().Where(c => !string.IsNullOrEmpty(c.Code)).ToDictionary(c => c.Code, c => (int)c.Value);
                 Assert.Equal(1, codes["U01"]);
                 Assert.Equal(0, codes["U02"]);
@@ -536,7 +538,10 @@ namespace ALRIRIO.Tests
                 Ui.ClClick(main, "CustomizableLogic_U00StartStop_ToolStripButton");
                 Assert.Equal(1, ReadFromDrive("U00"));
 
-                form.SwitchMonitorTarget(not);          // the symbol's context menu "Monitor"
+                var out1 = Ui.ClCanvas(form).GetControlList<CustomizableLogicInOutControl>().Single(c => c.InOut == CustomizableLogicInOutControl.InOuts.Output);
+                var notImage = new System.Drawing.Bitmap(not.BackgroundImage);
+                Ui.ClContextMenu(not, "Monitor");
+                Ui.ClContextMenu(out1, "Monitor");
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
                 Assert.True(form.IsMonitoring);
                 var manager = typeof(CustomizableLogicForm).GetField("m_monitorFuncCodeManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
@@ -547,6 +552,17 @@ namespace ALRIRIO.Tests
                     var list = getList.Invoke(not, new[] { manager }) as PrdParaMonFuncList;
                     return list != null && list.Count > 0 && list[0].FuncCode == "WA00" && list[0].Value == 0x100;
                 }, 8000);
+                // the output shows its bit and WA04 in format 5 (0.01); the logic symbol its values
+                string shown = null;
+                Ui.WaitUntil(() =>
+                {
+                    var list = getList.Invoke(out1, new[] { manager }) as PrdParaMonFuncList;
+                    if (list == null) return false;
+                    PrdParaFuncCode wa04 = list.Cast<PrdParaFuncCode>().Single(c => c.FuncCode == "WA04");
+                    shown = "ON/" + (wa04.Value / 100.0).ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
+                    return SameImage(out1.BackgroundImage, (System.Drawing.Image)Ui.ClInvoke(out1, "DrawInOut", true, shown));
+                }, 8000);
+                Assert.False(SameImage(not.BackgroundImage, notImage));
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
                 Ui.WaitUntil(() => !form.IsMonitoring, 5000);
 
@@ -595,7 +611,7 @@ namespace ALRIRIO.Tests
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
                 var not = DrawInGateOut(main, "NOT");
-                form.SwitchMonitorTarget(not);
+                Ui.ClContextMenu(not, "Monitor");
                 // the drive holds another logic: the compare finds differences
                 Assert.True(new CustomizableLogicOnline((short)1).WriteFunctionCode(new PrdParaFuncCode("U01", 0), false));
                 List<string> codes = null;
@@ -806,6 +822,17 @@ namespace ALRIRIO.Tests
             });
             Assert.Equal(project, wave.ProjectName);
             File.Delete(CstmzRtmWaveInfo.GetFilePath());    // a later trace window would import it at its start
+        }
+
+        private static bool SameImage(System.Drawing.Image a, System.Drawing.Image b)
+        {
+            var x = new System.Drawing.Bitmap(a);
+            var y = new System.Drawing.Bitmap(b);
+            if (x.Size != y.Size) return false;
+            for (int i = 0; i < x.Width; i++)
+                for (int j = 0; j < x.Height; j++)
+                    if (x.GetPixel(i, j) != y.GetPixel(i, j)) return false;
+            return true;
         }
 
         private static int CodeOnSheet(FuncCodeForm sheet, string code)

@@ -857,6 +857,10 @@ namespace ALRIRIO
                         eResult = AssignResults.Failed_StepNoAssign;
                         // ステップ No.をステップ表示部、ステップ No.プロパティに格納。
                         bStepNoError = AssignStepNo(bCheckOnly);
+                        if (!bCheckOnly)
+                        {
+                            this.ResumeStepNoDisplay();
+                        }
                         // A step numbering error counts as one more error in the totals passed
                         // back.
                         if (bStepNoError)

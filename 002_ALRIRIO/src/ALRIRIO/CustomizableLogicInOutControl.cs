@@ -898,6 +898,20 @@ namespace ALRIRIO
             if (this.SymbolDetailType == SymbolDetailTypes.Out)
             {
                 m_nStepNo = nStepNo;
+                // the monitor shows the sender's output that drives this symbol (WA00 bit 8 + its index)
+                m_nConnectIndex = 0;
+                CustomizableLogicSymbolControl loopSymbol = null;
+                CustomizableLogicSymbolConnectList sources = m_inList.Count > 0 ? m_inList[0].GetReferenceConnectInfoList(false, CustomizableLogicForm, ref loopSymbol) : null;
+                if (sources != null)
+                {
+                    foreach (CustomizableLogicSymbolConnect source in sources.SymbolConnectList)
+                    {
+                        if (source.SymbolControl == sender)
+                        {
+                            m_nConnectIndex = source.ConnectInfo.Index;
+                        }
+                    }
+                }
                 // The write list is built before the monitor list; with && the monitor list is
                 // skipped when the write setup fails.
                 supported = SetWriteFunctionCode() && SetMonitorFunctionCode();

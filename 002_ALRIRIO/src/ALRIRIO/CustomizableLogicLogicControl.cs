@@ -456,6 +456,13 @@ namespace ALRIRIO
 			get { return true; }
 		}
 		/// <summary>
+		/// モニタ選択をサポートするか
+		/// </summary>
+		public override bool IsSupportMonitorSelect
+		{
+			get { return true; }
+		}
+		/// <summary>
 		/// トレース選択をサポートするか
 		/// </summary>
 		public override bool IsSupportTraceSelect

@@ -133,7 +133,9 @@ namespace ALRIRIO
         /// <summary>Text of a monitored value in the given data format.</summary>
         public static string FormatMonitorValue(ushort usValue, ushort usDataFormat)
         {
-            int nDecimals = usDataFormat % 10;
+            // decimals of the format's step in the program's format table (e.g. 5 is 0.01)
+            double dStep = WrapFuncCodeModule.GetCommFormatStep(usDataFormat);
+            int nDecimals = dStep < 1.0 ? (int)Math.Round(-Math.Log10(dStep)) : 0;
             bool bSigned = (usDataFormat / 10) % 10 == 1;
             double dValue = bSigned ? (short)usValue : usValue;
             if (nDecimals > 0 && nDecimals < 6)
