@@ -758,6 +758,72 @@ namespace ALRIRIO.Tests
             });
         }
 
+        /// <summary>The terminal's property dialog: its FB terminal number (1 on).</summary>
+        private static void SetFbTerminal(CustomizableLogicInOutControl symbol, int number)
+        {
+            Ui.ClAnswerDialog<CustomizableLogicInOutPropertyDialog>(d =>
+            {
+                Ui.ClControls<ComboBox>(d).Single(c => c.Items.Count > 0 && Equals(c.Items[0], "-")).SelectedIndex = number;
+                Ui.Find<Button>(d, "button_OK").PerformClick();
+            });
+            symbol.ShowPropertyDialog();
+            Assert.Equal(number, symbol.FbInOutNo);
+        }
+
+        [Fact]
+        public void ProgramWithAMasterFbChecksAssignsAndWrites()
+        {
+            string name = "IL" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            List<string> texts = null;
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var tree = Ui.Find<CustomizableLogicTreeView>(form, "treeView");
+                var node = CreateAndSaveMasterFb(tree, name);
+                // inside the master FB: FB inputs 1 and 2 -> AND -> FB output 1
+                tree.SelectedNode = node;
+                Ui.ClInvoke(tree, "menuItem_MasterFb_Open_Click", tree, EventArgs.Empty);
+                var fbIn1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var fbIn2 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var and = Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                var fbOut = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
+                fbIn1.Location = new System.Drawing.Point(10, 40);
+                fbIn2.Location = new System.Drawing.Point(10, 160);
+                and.Location = new System.Drawing.Point(200, 60);
+                fbOut.Location = new System.Drawing.Point(420, 80);
+                SetFbTerminal(fbIn1, 1);
+                SetFbTerminal(fbIn2, 2);
+                SetFbTerminal(fbOut, 1);
+                Ui.ClWire(fbIn1.OutList[0], and.InList[0]);
+                Ui.ClWire(fbIn2.OutList[0], and.InList[1]);
+                Ui.ClWire(and.OutList[0], fbOut.InList[0]);
+                tree.SelectedNode = node;
+                Ui.ClInvoke(tree, "menuItem_MasterFb_Save_Click", tree, EventArgs.Empty);
+
+                // the program: 0002, 0001 -> the FB -> 0101
+                CustomizableLogicTabControl.FindIn(form).SelectedIndex = 0;
+                var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var in2 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var fb = Ui.ClPlace<CustomizableLogicFunctionBlockControl>(main, name);
+                var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
+                in1.Location = new System.Drawing.Point(10, 40);
+                in2.Location = new System.Drawing.Point(10, 160);
+                fb.Location = new System.Drawing.Point(200, 60);
+                out1.Location = new System.Drawing.Point(420, 80);
+                Ui.ClSetSignal(in1, "0002");
+                Ui.ClSetSignal(in2, "0001");
+                Ui.ClSetSignal(out1, "0101");
+                Ui.ClWire(in1.OutList[0], fb.InList[0]);
+                Ui.ClWire(in2.OutList[0], fb.InList[1]);
+                Ui.ClWire(fb.OutList[0], out1.InList[0]);
+                Ui.AnswerMessageBox(new List<string>());
+                Assign(main, form);
+                texts = WriteToDrive(main);
+            });
+            Assert.Equal("Writing to the drive finished.", texts[0]);
+            Assert.Equal(1, ReadFromDrive("U01"));             // step 1: the AND inside the FB
+        }
+
         [Fact]
         public void UserFunctionCsvRoundTripThroughTheDriveRestoresValues()
         {

@@ -235,7 +235,29 @@ namespace ALRIRIO
                 return;
             }
 
+            // An FB passes the trace on to its terminal inside, and an FB terminal to the FB's connector outside.
+            CustomizableLogicFunctionBlockControl fb = target as CustomizableLogicFunctionBlockControl;
+            CustomizableLogicInOutControl terminal = (fb != null) ? fb.GetFunctionBlockInOutControl(opposite.Type, opposite.Index) : null;
+            if (terminal != null)
+            {
+                foreach (CustomizableLogicConnectInfo info in (bForward ? terminal.OutList : terminal.InList))
+                {
+                    Trace(info, bForward, form, result, visited, ref loopSymbol);
+                }
+                return;
+            }
             CustomizableLogicInOutControl inout = target as CustomizableLogicInOutControl;
+            CustomizableLogicFunctionBlockTabPage fbPage = (inout != null) ? inout.TabPage as CustomizableLogicFunctionBlockTabPage : null;
+            if (fbPage != null && fbPage.FunctionBlockSymbol != null
+                && (bForward ? inout.SymbolDetailType == CustomizableLogicInOutControl.SymbolDetailTypes.FbOut : inout.SymbolDetailType == CustomizableLogicInOutControl.SymbolDetailTypes.FbIn))
+            {
+                CustomizableLogicConnectInfoList outside = bForward ? fbPage.FunctionBlockSymbol.OutList : fbPage.FunctionBlockSymbol.InList;
+                if (inout.FbInOutNo >= 1 && inout.FbInOutNo <= outside.Count)
+                {
+                    Trace(outside[inout.FbInOutNo - 1], bForward, form, result, visited, ref loopSymbol);
+                    return;
+                }
+            }
             if (inout != null && (inout.SymbolType == CustomizableLogicInOutControl.SymbolTypes.LinkProgramInOut || inout.SymbolType == CustomizableLogicInOutControl.SymbolTypes.LinkFbInOut))
             {
                 if (TraceLink(inout, bForward, form, result, visited, ref loopSymbol))

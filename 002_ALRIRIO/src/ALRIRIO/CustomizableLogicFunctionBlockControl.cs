@@ -216,6 +216,13 @@ namespace ALRIRIO
             return dictionary.TryGetValue(nIndex + 1, out control) ? control : null;
         }
 
+        /// <summary>The signal type passes through the block: that of its terminal inside.</summary>
+        public override CustomizableLogicDef.SignalTypes GetSignalType(CustomizableLogicConnectInfo.Types eConnectType, int nConnectIndex)
+        {
+            CustomizableLogicInOutControl terminal = GetFunctionBlockInOutControl(eConnectType, nConnectIndex);
+            return (terminal != null) ? terminal.GetSignalType(eConnectType, 0) : CustomizableLogicDef.SignalTypes.None;
+        }
+
         public void OnBeforePropertyChanged()
         {
             if (m_tvnFunctionBlock != null) m_tvnFunctionBlock.OnBeforePropertyChanged();

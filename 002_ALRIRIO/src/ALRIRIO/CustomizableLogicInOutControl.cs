@@ -97,6 +97,7 @@ namespace ALRIRIO
         /// FB INOUT番号
         /// </summary>
         private int m_nFbInOutNo = 0;
+        private bool m_bSignalTypeAsked = false;                    // GetFbTerminalSignalType is running
 
         /// <summary>
         /// 中継番号
@@ -768,6 +769,12 @@ namespace ALRIRIO
         public override CustomizableLogicDef.SignalTypes GetSignalType(CustomizableLogicConnectInfo.Types eConnectType, int nConnectIndex)
         {
             CustomizableLogicDef.SignalTypes signalType = CustomizableLogicDef.SignalTypes.None;
+
+            // An FB terminal passes on the signal type of what it meets inside the block.
+            if (this.SymbolDetailType == SymbolDetailTypes.FbIn || this.SymbolDetailType == SymbolDetailTypes.FbOut)
+            {
+                return GetFbTerminalSignalType();
+            }
 
             // Only plain In/Out types report a signal type; link types report None.
             switch (m_eInOutType)
@@ -1860,6 +1867,43 @@ namespace ALRIRIO
         private CustomizableLogicProgramInOutPropertyDialog CreateProgramInOutPropertyDialog()
         {
             return new CustomizableLogicProgramInOutPropertyDialog(this);
+        }
+
+        /// <summary>
+        /// The signal type of the symbols an FB input terminal drives (or that drive an FB output
+        /// terminal) inside the block; None while it is asked already (a terminal wired to a terminal).
+        /// </summary>
+        private CustomizableLogicDef.SignalTypes GetFbTerminalSignalType()
+        {
+            CustomizableLogicDef.SignalTypes signalType = CustomizableLogicDef.SignalTypes.None;
+            bool bForward = this.SymbolDetailType == SymbolDetailTypes.FbIn;
+            CustomizableLogicConnectInfoList list = bForward ? m_outList : m_inList;
+            if (m_bSignalTypeAsked || list.Count == 0)
+            {
+                return signalType;
+            }
+            m_bSignalTypeAsked = true;
+            try
+            {
+                CustomizableLogicSymbolControl loopSymbol = null;
+                CustomizableLogicSymbolConnectList connectList = list[0].GetReferenceConnectInfoList(bForward, this.CustomizableLogicForm, ref loopSymbol);
+                if (connectList != null)
+                {
+                    foreach (CustomizableLogicSymbolConnect connect in connectList.SymbolConnectList)
+                    {
+                        signalType = connect.ConnectInfo.SignalType;
+                        if (signalType != CustomizableLogicDef.SignalTypes.None)
+                        {
+                            break;
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                m_bSignalTypeAsked = false;
+            }
+            return signalType;
         }
 
         private CustomizableLogicDef.SignalTypes GetInOutSignalType(CustomizableLogicInOutSetting.FileTypes eFileType)
