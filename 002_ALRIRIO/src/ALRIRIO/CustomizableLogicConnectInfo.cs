@@ -180,8 +180,8 @@ namespace ALRIRIO
 
         #region Tracing
         /// <summary>
-        /// The symbols this connector's signal really reaches, going through lines, branches and
-        /// link symbols: forward (bForward, from an output to the inputs it drives) or back (from
+        /// The symbols this connector's signal really reaches, going through lines, branches, link
+        /// symbols and function blocks (into their terminals and out again): forward (bForward, from an output to the inputs it drives) or back (from
         /// an input to its sources). Returns null when the connector has no line. When the trace
         /// comes back to the symbol it started from, loopSymbol is set to it.
         /// </summary>
