@@ -105,22 +105,72 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void SearchFindsSymbolByNameAndSelectsIt()
+        public void SearchLooksAtTheDrawingAsItIsNowAfterPlacingAndUndo()
         {
+            var texts = new List<string>();
             Ui.RunProgram(main =>
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicCanvasControl canvas = Ui.ClCanvas(form);
                 Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
-                var target = Ui.ClPlace<CustomizableLogicLogicControl>(main, "On delay");
-                Ui.ClCanvas(form).ClearSelection();
                 Ui.ClClick(main, "CustomizableLogic_Search_ToolStripButton");
                 CustomizableLogicSearchDialog dialog = CustomizableLogicSearchDialog.FindOpenForm(form);
                 Assert.NotNull(dialog);
                 Ui.ClControls<TextBox>(dialog).First().Text = "delay";
-                Ui.ClControls<Button>(dialog).First(b => b.Text == "Find Next").PerformClick();
-                Assert.True(target.Selected);
-                Assert.Equal(new[] { target }, Ui.ClCanvas(form).GetSelectedSymbolList().ToArray());
+                Button findNext = Ui.ClControls<Button>(dialog).First(b => b.Text == "Find Next");
+                Ui.ClAnswerMessageBoxes(texts, 3);      // "not found" (a search that misses answers it too)
+                findNext.PerformClick();
+                Assert.Single(texts);                   // not there yet
+
+                // placed after the first search
+                var target = Ui.ClPlace<CustomizableLogicLogicControl>(main, "On delay");
+                canvas.ClearSelection();
+                findNext.PerformClick();
+                Assert.Equal(new[] { target }, canvas.GetSelectedSymbolList().ToArray());
+
+                // an undo rebuilds the page's symbols
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "OR");
+                Message msg = new Message();
+                Assert.True(canvas.SendCmdKey(ref msg, Keys.Control | Keys.Z));
+                var restored = canvas.GetControlList<CustomizableLogicLogicControl>().Single(c => c.SymbolName == "On delay");
+                canvas.ClearSelection();
+                findNext.PerformClick();
+                Assert.True(restored.Selected);
+                Assert.Single(texts);
                 dialog.Close();
+            });
+        }
+
+        [Fact]
+        public void MainToolBarCopyPastesTheSelectedSymbolsAndViewFontChangesAComment()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicCanvasControl canvas = Ui.ClCanvas(form);
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                Ui.ClPlace<CustomizableLogicLogicControl>(main, "OR");
+                Message msg = new Message();
+                canvas.SendCmdKey(ref msg, Keys.Control | Keys.A);
+                Ui.ClClick(main, "Copy_ToolStripButton");
+                Ui.ClClick(main, "Putting_ToolStripButton");
+                Assert.Equal(new[] { "AND", "AND", "OR", "OR" }, canvas.GetControlList<CustomizableLogicSymbolControl>().Select(c => c.SymbolName).OrderBy(n => n).ToArray());
+
+                var comment = Ui.ClPlace<CustomizableLogicCommentControl>(main, "Comment");
+                int height = comment.Height;
+                decimal size = 0;
+                Action<decimal> font = value => Ui.ClAnswerDialog<CustomizableLogicFontPropertyDialog>(d =>
+                {
+                    var up = Ui.ClControls<NumericUpDown>(d).Single();
+                    size = up.Value;
+                    up.Value = value;
+                    d.AcceptButton.PerformClick();
+                });
+                font(40m);
+                Ui.ClClick(main, "FuncCodeFont_ToolStripMenuItem");
+                Assert.True(comment.Height > height, comment.Height + " <= " + height);
+                font(size);                             // the size is kept in the logic settings
+                Ui.ClClick(main, "FuncCodeFont_ToolStripMenuItem");
             });
         }
 
@@ -186,10 +236,12 @@ namespace ALRIRIO.Tests
                 CustomizableLogicInOutControl in1, in2, out1;
                 var and = DrawAnd(main, out in1, out in2, out out1);
                 var texts = new List<string>();
+                var unassigned = new System.Drawing.Bitmap(and.BackgroundImage);
                 Ui.AnswerMessageBox(texts);
                 Ui.ClClick(main, "CustomizableLogic_FunctionCode_ToolStripButton");
                 Assert.True(form.IsAssigned, string.Join(" / ", Ui.ClOutputRows(form)));
                 Assert.Equal(1, and.StepNo);
+                Assert.False(SameImage(and.BackgroundImage, unassigned));      // "S1" in place of "S---"
                 var codes = and.WriteFuncCodeList.Cast<CustomizableLogicSymbolWriteFunctionCode>().Where(c => !string.IsNullOrEmpty(c.Code)).ToDictionary(c => c.Code, c => (int)c.Value);
                 Assert.Equal(1, codes["U01"]);
                 Assert.Equal(0, codes["U02"]);
@@ -486,7 +538,10 @@ namespace ALRIRIO.Tests
                 Ui.ClClick(main, "CustomizableLogic_U00StartStop_ToolStripButton");
                 Assert.Equal(1, ReadFromDrive("U00"));
 
-                form.SwitchMonitorTarget(not);          // the symbol's context menu "Monitor"
+                var out1 = Ui.ClCanvas(form).GetControlList<CustomizableLogicInOutControl>().Single(c => c.InOut == CustomizableLogicInOutControl.InOuts.Output);
+                var notImage = new System.Drawing.Bitmap(not.BackgroundImage);
+                Ui.ClContextMenu(not, "Monitor");
+                Ui.ClContextMenu(out1, "Monitor");
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
                 Assert.True(form.IsMonitoring);
                 var manager = typeof(CustomizableLogicForm).GetField("m_monitorFuncCodeManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
@@ -497,6 +552,17 @@ namespace ALRIRIO.Tests
                     var list = getList.Invoke(not, new[] { manager }) as PrdParaMonFuncList;
                     return list != null && list.Count > 0 && list[0].FuncCode == "WA00" && list[0].Value == 0x100;
                 }, 8000);
+                // the output shows its bit and WA04 in format 5 (0.01); the logic symbol its values
+                string shown = null;
+                Ui.WaitUntil(() =>
+                {
+                    var list = getList.Invoke(out1, new[] { manager }) as PrdParaMonFuncList;
+                    if (list == null) return false;
+                    PrdParaFuncCode wa04 = list.Cast<PrdParaFuncCode>().Single(c => c.FuncCode == "WA04");
+                    shown = "ON/" + (wa04.Value / 100.0).ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
+                    return SameImage(out1.BackgroundImage, (System.Drawing.Image)Ui.ClInvoke(out1, "DrawInOut", true, shown));
+                }, 8000);
+                Assert.False(SameImage(not.BackgroundImage, notImage));
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
                 Ui.WaitUntil(() => !form.IsMonitoring, 5000);
 
@@ -513,6 +579,31 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void WriteWhileAnotherLogicWindowMonitorsGetsTheWarning()
+        {
+            List<string> texts = null;
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm first = Ui.ClNewLogicProject(main);
+                DrawInGateOut(main, "NOT");
+                var input = Ui.ClCanvas(first).GetControlList<CustomizableLogicInOutControl>().First(c => c.InOut == CustomizableLogicInOutControl.InOuts.Input);
+                Ui.ClContextMenu(input, "Monitor");
+                Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
+                Assert.True(first.IsMonitoring);
+
+                CustomizableLogicForm second = Ui.ClNewLogicProject(main);
+                DrawInGateOut(main, "NOT");
+                Assign(main, second);
+                texts = WriteToDrive(main);
+
+                first.Activate();
+                Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
+                Ui.WaitUntil(() => !first.IsMonitoring, 5000);
+            });
+            Assert.Equal(new[] { CustomizableLogicResources.Monitor_Stopping }, texts);
+        }
+
+        [Fact]
         public void OnlineOperationAssignsComparesWritesRunsAndMonitors()
         {
             var texts = new List<string>();
@@ -520,7 +611,7 @@ namespace ALRIRIO.Tests
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
                 var not = DrawInGateOut(main, "NOT");
-                form.SwitchMonitorTarget(not);
+                Ui.ClContextMenu(not, "Monitor");
                 // the drive holds another logic: the compare finds differences
                 Assert.True(new CustomizableLogicOnline((short)1).WriteFunctionCode(new PrdParaFuncCode("U01", 0), false));
                 List<string> codes = null;
@@ -573,6 +664,7 @@ namespace ALRIRIO.Tests
 
                 CustomizableLogicForm reopened = Ui.ClOpenLogicProject(main, path);
                 Assert.True(reopened.IsProjectLocked);
+                Assert.Equal(0, CustomizableLogicTabControl.FindIn(reopened).TabCount);     // no drawing before the password
                 var tree2 = Ui.Find<CustomizableLogicTreeView>(reopened, "treeView");
                 Ui.AnswerMessageBox(messages);
                 Ui.ClAnswerDialog<CustomizableLogicPasswordUnlockDialog>(d => d.BeginInvoke((Action)(() =>
@@ -666,6 +758,72 @@ namespace ALRIRIO.Tests
             });
         }
 
+        /// <summary>The terminal's property dialog: its FB terminal number (1 on).</summary>
+        private static void SetFbTerminal(CustomizableLogicInOutControl symbol, int number)
+        {
+            Ui.ClAnswerDialog<CustomizableLogicInOutPropertyDialog>(d =>
+            {
+                Ui.ClControls<ComboBox>(d).Single(c => c.Items.Count > 0 && Equals(c.Items[0], "-")).SelectedIndex = number;
+                Ui.Find<Button>(d, "button_OK").PerformClick();
+            });
+            symbol.ShowPropertyDialog();
+            Assert.Equal(number, symbol.FbInOutNo);
+        }
+
+        [Fact]
+        public void ProgramWithAMasterFbChecksAssignsAndWrites()
+        {
+            string name = "IL" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            List<string> texts = null;
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var tree = Ui.Find<CustomizableLogicTreeView>(form, "treeView");
+                var node = CreateAndSaveMasterFb(tree, name);
+                // inside the master FB: FB inputs 1 and 2 -> AND -> FB output 1
+                tree.SelectedNode = node;
+                Ui.ClInvoke(tree, "menuItem_MasterFb_Open_Click", tree, EventArgs.Empty);
+                var fbIn1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var fbIn2 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var and = Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+                var fbOut = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
+                fbIn1.Location = new System.Drawing.Point(10, 40);
+                fbIn2.Location = new System.Drawing.Point(10, 160);
+                and.Location = new System.Drawing.Point(200, 60);
+                fbOut.Location = new System.Drawing.Point(420, 80);
+                SetFbTerminal(fbIn1, 1);
+                SetFbTerminal(fbIn2, 2);
+                SetFbTerminal(fbOut, 1);
+                Ui.ClWire(fbIn1.OutList[0], and.InList[0]);
+                Ui.ClWire(fbIn2.OutList[0], and.InList[1]);
+                Ui.ClWire(and.OutList[0], fbOut.InList[0]);
+                tree.SelectedNode = node;
+                Ui.ClInvoke(tree, "menuItem_MasterFb_Save_Click", tree, EventArgs.Empty);
+
+                // the program: 0002, 0001 -> the FB -> 0101
+                CustomizableLogicTabControl.FindIn(form).SelectedIndex = 0;
+                var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var in2 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
+                var fb = Ui.ClPlace<CustomizableLogicFunctionBlockControl>(main, name);
+                var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
+                in1.Location = new System.Drawing.Point(10, 40);
+                in2.Location = new System.Drawing.Point(10, 160);
+                fb.Location = new System.Drawing.Point(200, 60);
+                out1.Location = new System.Drawing.Point(420, 80);
+                Ui.ClSetSignal(in1, "0002");
+                Ui.ClSetSignal(in2, "0001");
+                Ui.ClSetSignal(out1, "0101");
+                Ui.ClWire(in1.OutList[0], fb.InList[0]);
+                Ui.ClWire(in2.OutList[0], fb.InList[1]);
+                Ui.ClWire(fb.OutList[0], out1.InList[0]);
+                Ui.AnswerMessageBox(new List<string>());
+                Assign(main, form);
+                texts = WriteToDrive(main);
+            });
+            Assert.Equal("Writing to the drive finished.", texts[0]);
+            Assert.Equal(1, ReadFromDrive("U01"));             // step 1: the AND inside the FB
+        }
+
         [Fact]
         public void UserFunctionCsvRoundTripThroughTheDriveRestoresValues()
         {
@@ -730,6 +888,17 @@ namespace ALRIRIO.Tests
             });
             Assert.Equal(project, wave.ProjectName);
             File.Delete(CstmzRtmWaveInfo.GetFilePath());    // a later trace window would import it at its start
+        }
+
+        private static bool SameImage(System.Drawing.Image a, System.Drawing.Image b)
+        {
+            var x = new System.Drawing.Bitmap(a);
+            var y = new System.Drawing.Bitmap(b);
+            if (x.Size != y.Size) return false;
+            for (int i = 0; i < x.Width; i++)
+                for (int j = 0; j < x.Height; j++)
+                    if (x.GetPixel(i, j) != y.GetPixel(i, j)) return false;
+            return true;
         }
 
         private static int CodeOnSheet(FuncCodeForm sheet, string code)

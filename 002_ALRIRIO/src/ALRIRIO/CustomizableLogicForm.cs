@@ -857,6 +857,10 @@ namespace ALRIRIO
                         eResult = AssignResults.Failed_StepNoAssign;
                         // ステップ No.をステップ表示部、ステップ No.プロパティに格納。
                         bStepNoError = AssignStepNo(bCheckOnly);
+                        if (!bCheckOnly)
+                        {
+                            this.ResumeStepNoDisplay();
+                        }
                         // A step numbering error counts as one more error in the totals passed
                         // back.
                         if (bStepNoError)
@@ -1037,7 +1041,7 @@ namespace ALRIRIO
             }
             using (new CommonParts.WaitCursor())
             {
-                if (CustomizableLogicFunc.IsCustomizableLogicInverterAccessOK())
+                if (CustomizableLogicFunc.IsAnyFormsInverterAccessOK())
                 {
                     try
                     {
@@ -4302,7 +4306,7 @@ namespace ALRIRIO
 
             using (new CommonParts.WaitCursor())
             {
-                if (!IsMonitoring && CustomizableLogicFunc.IsCustomizableLogicInverterAccessOK())
+                if (!IsMonitoring && CustomizableLogicFunc.IsAnyFormsInverterAccessOK())
                 {
                     CustomizableLogicOnline online = new CustomizableLogicOnline(this, comboBox_INV_Target.getSelectedKyoku());
                     if (!CustomizableLogicInverterAccess.IsStartMonitor(online))
