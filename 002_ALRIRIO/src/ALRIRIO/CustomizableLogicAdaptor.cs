@@ -20,7 +20,9 @@ public static class CustomizableLogicAdaptor
 
     public static int LockedKyoku
     {
-        get { lock (s_sync) return s_nKyoku; }
+        get { lock (s_sync) {
+            return s_nKyoku;
+        }}
     }
 
     /// <summary>
@@ -29,9 +31,14 @@ public static class CustomizableLogicAdaptor
     /// </summary>
     public static bool StartCommunicationWithPortLock(object key, int nKyoku)
     {
-        if (key == null) return false;
+        if (key == null)
+        {
+            return false;
+        }
         lock (s_sync) {
-            if (s_lockOwner != null && !ReferenceEquals(s_lockOwner, key)) return false;
+            if (s_lockOwner != null && !ReferenceEquals(s_lockOwner, key)) {
+                return false;
+            }
             s_lockOwner = key;
             s_nLockCount++;
             s_nKyoku = nKyoku;
@@ -46,25 +53,38 @@ public static class CustomizableLogicAdaptor
     public static bool StartCommunicationWithoutPortLock(object key)
     {
         lock (s_sync) {
-            if (s_lockOwner != null && !ReferenceEquals(s_lockOwner, key)) return false;
-            if (key != null) AddCommunication(key);
+            if (s_lockOwner != null && !ReferenceEquals(s_lockOwner, key)) {
+                return false;
+            }
+            if (key != null) {
+                AddCommunication(key);
+            }
             return true;
         }
     }
 
     public static bool IsCommunicating()
     {
-        lock (s_sync) return s_communicating.Count > 0;
+        lock (s_sync)
+        {
+            return s_communicating.Count > 0;
+        }
     }
 
     public static bool IsPortLocked()
     {
-        lock (s_sync) return s_lockOwner != null;
+        lock (s_sync)
+        {
+            return s_lockOwner != null;
+        }
     }
 
     public static object GetPortLockObject()
     {
-        lock (s_sync) return s_lockOwner;
+        lock (s_sync)
+        {
+            return s_lockOwner;
+        }
     }
 
     public static void EndCommunication(object key)
@@ -72,8 +92,12 @@ public static class CustomizableLogicAdaptor
         lock (s_sync) {
             int nCount;
             if (key != null && s_communicating.TryGetValue(key, out nCount)) {
-                if (nCount <= 1) s_communicating.Remove(key);
-                else s_communicating[key] = nCount - 1;
+                if (nCount <= 1) {
+                    s_communicating.Remove(key);
+                }
+                else {
+                    s_communicating[key] = nCount - 1;
+                }
             }
             if (s_lockOwner != null && ReferenceEquals(s_lockOwner, key)) {
                 s_nLockCount--;

@@ -47,7 +47,9 @@ namespace ALRIRIO
                 m_bFix = stepControl.StepNoFixed;
             } else if (tabPage != null) {
                 m_strName = tabPage.Text;
-                if (eAssignType == Types.ProgramTabReturn || eAssignType == Types.FBTabReturn) m_strName += " (Return)";
+                if (eAssignType == Types.ProgramTabReturn || eAssignType == Types.FBTabReturn) {
+                    m_strName += " (Return)";
+                }
             }
         }
 

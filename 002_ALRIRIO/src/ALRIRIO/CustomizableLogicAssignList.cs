@@ -25,8 +25,12 @@ namespace ALRIRIO
             CustomizableLogicAssign.Types eType;
             if (stepControl == null) {
                 bool bFbTab = tabPage is CustomizableLogicFunctionBlockTabPage;
-                if (bFbTab) eType = bReturn ? CustomizableLogicAssign.Types.FBTabReturn : CustomizableLogicAssign.Types.FBTab;
-                else eType = bReturn ? CustomizableLogicAssign.Types.ProgramTabReturn : CustomizableLogicAssign.Types.ProgramTab;
+                if (bFbTab) {
+                    eType = bReturn ? CustomizableLogicAssign.Types.FBTabReturn : CustomizableLogicAssign.Types.FBTab;
+                }
+                else {
+                    eType = bReturn ? CustomizableLogicAssign.Types.ProgramTabReturn : CustomizableLogicAssign.Types.ProgramTab;
+                }
             } else if (stepControl is CustomizableLogicFunctionBlockControl) {
                 eType = CustomizableLogicAssign.Types.FB;
             } else {
@@ -45,7 +49,10 @@ namespace ALRIRIO
         public object Clone()
         {
             CustomizableLogicAssignList list = new CustomizableLogicAssignList();
-            foreach (CustomizableLogicAssign assign in m_assignData) list.m_assignData.Add(assign.Clone());
+            foreach (CustomizableLogicAssign assign in m_assignData)
+            {
+                list.m_assignData.Add(assign.Clone());
+            }
             return list;
         }
 
@@ -54,7 +61,10 @@ namespace ALRIRIO
         /// </summary>
         public CustomizableLogicAssign GetAssign(int nIndex)
         {
-            if (nIndex >= 1 && nIndex <= m_assignData.Count && m_assignData[nIndex - 1].Column_Index == nIndex) return m_assignData[nIndex - 1];
+            if (nIndex >= 1 && nIndex <= m_assignData.Count && m_assignData[nIndex - 1].Column_Index == nIndex)
+            {
+                return m_assignData[nIndex - 1];
+            }
             return m_assignData.Find(a => a.Column_Index == nIndex);
         }
 
@@ -78,7 +88,10 @@ namespace ALRIRIO
 
         private CustomizableLogicAssign Find(CustomizableLogicStepControl stepControl)
         {
-            if (stepControl == null) return null;
+            if (stepControl == null)
+            {
+                return null;
+            }
             return m_assignData.Find(a => a.Column_StepControl == stepControl);
         }
 
@@ -87,7 +100,10 @@ namespace ALRIRIO
         /// </summary>
         public int? GetFBTabIndex(CustomizableLogicTabPage tabPage)
         {
-            if (tabPage == null) return null;
+            if (tabPage == null)
+            {
+                return null;
+            }
             CustomizableLogicAssign assign = m_assignData.Find(a => a.Column_TabPage == tabPage && a.Column_AssignType == CustomizableLogicAssign.Types.FBTab);
             return assign != null ? (int?)assign.Column_Index : null;
         }
@@ -95,9 +111,14 @@ namespace ALRIRIO
         public List<int> GetFBTabIndexList(CustomizableLogicTabPage tabPage)
         {
             List<int> list = new List<int>();
-            if (tabPage == null) return list;
+            if (tabPage == null)
+            {
+                return list;
+            }
             foreach (CustomizableLogicAssign assign in m_assignData) {
-                if (assign.Column_TabPage == tabPage && assign.Column_AssignType == CustomizableLogicAssign.Types.FBTab) list.Add(assign.Column_Index);
+                if (assign.Column_TabPage == tabPage && assign.Column_AssignType == CustomizableLogicAssign.Types.FBTab) {
+                    list.Add(assign.Column_Index);
+                }
             }
             return list;
         }
@@ -108,9 +129,14 @@ namespace ALRIRIO
         public List<int> GetFollowerIndexList(CustomizableLogicTabPage tabPage)
         {
             List<int> list = new List<int>();
-            if (tabPage == null) return list;
+            if (tabPage == null)
+            {
+                return list;
+            }
             foreach (CustomizableLogicAssign assign in m_assignData) {
-                if (assign.Column_TabPage == tabPage && assign.IsStep) list.Add(assign.Column_Index);
+                if (assign.Column_TabPage == tabPage && assign.IsStep) {
+                    list.Add(assign.Column_Index);
+                }
             }
             return list;
         }
@@ -124,9 +150,15 @@ namespace ALRIRIO
             int nCount = 0;
             foreach (CustomizableLogicAssign assign in m_assignData) {
                 CustomizableLogicStepControl stepControl = assign.Column_StepControl;
-                if (stepControl == null) continue;
-                if (assign.Column_AssignType == CustomizableLogicAssign.Types.Step) nCount += 1 + Math.Max(0, stepControl.ReservedStepCount);
-                else if (assign.Column_AssignType == CustomizableLogicAssign.Types.FB) nCount += Math.Max(0, stepControl.ReservedStepCount);
+                if (stepControl == null) {
+                    continue;
+                }
+                if (assign.Column_AssignType == CustomizableLogicAssign.Types.Step) {
+                    nCount += 1 + Math.Max(0, stepControl.ReservedStepCount);
+                }
+                else if (assign.Column_AssignType == CustomizableLogicAssign.Types.FB) {
+                    nCount += Math.Max(0, stepControl.ReservedStepCount);
+                }
             }
             return nCount;
         }
@@ -136,9 +168,13 @@ namespace ALRIRIO
             int nMax = 0;
             foreach (CustomizableLogicAssign assign in m_assignData) {
                 CustomizableLogicStepControl stepControl = assign.Column_StepControl;
-                if (stepControl == null || assign.Column_AssignType != CustomizableLogicAssign.Types.Step) continue;
+                if (stepControl == null || assign.Column_AssignType != CustomizableLogicAssign.Types.Step) {
+                    continue;
+                }
                 int nLast = stepControl.StepNo + Math.Max(0, stepControl.ReservedStepCount);
-                if (stepControl.StepNo > 0 && nLast > nMax) nMax = nLast;
+                if (stepControl.StepNo > 0 && nLast > nMax) {
+                    nMax = nLast;
+                }
             }
             return nMax;
         }
@@ -146,19 +182,28 @@ namespace ALRIRIO
         public void SetStepNoAuto(CustomizableLogicStepControl stepControl, int nStepNo)
         {
             CustomizableLogicAssign assign = Find(stepControl);
-            if (assign != null) assign.StepNoAuto = nStepNo;
+            if (assign != null)
+            {
+                assign.StepNoAuto = nStepNo;
+            }
         }
 
         public void SetStepNoAutoAssinPass(CustomizableLogicStepControl stepControl)
         {
             CustomizableLogicAssign assign = Find(stepControl);
-            if (assign != null) assign.AutoAssignPass = true;
+            if (assign != null)
+            {
+                assign.AutoAssignPass = true;
+            }
         }
 
         public void SetStepNoAutoAssinNoPass(CustomizableLogicStepControl stepControl)
         {
             CustomizableLogicAssign assign = Find(stepControl);
-            if (assign != null) assign.AutoAssignPass = false;
+            if (assign != null)
+            {
+                assign.AutoAssignPass = false;
+            }
         }
 
         /// <summary>
@@ -178,8 +223,12 @@ namespace ALRIRIO
             foreach (CustomizableLogicAssign assign in m_assignData) {
                 bool bLocked = assign.Column_TabPage != null && assign.Column_TabPage.IsAncestorLocked;
                 CustomizableLogicFunctionBlockControl fbControl = assign.Column_StepControl as CustomizableLogicFunctionBlockControl;
-                if (!bLocked && fbControl != null && fbControl.FunctionBlockNode != null && fbControl.FunctionBlockNode.IsAncestorLocked && assign.Column_AssignType != CustomizableLogicAssign.Types.FB) bLocked = true;
-                if (bLocked && assign.Column_StepControl != null) assign.Column_Name = CustomizableLogicResources.Locked_Symbol;
+                if (!bLocked && fbControl != null && fbControl.FunctionBlockNode != null && fbControl.FunctionBlockNode.IsAncestorLocked && assign.Column_AssignType != CustomizableLogicAssign.Types.FB) {
+                    bLocked = true;
+                }
+                if (bLocked && assign.Column_StepControl != null) {
+                    assign.Column_Name = CustomizableLogicResources.Locked_Symbol;
+                }
             }
         }
 
@@ -191,14 +240,20 @@ namespace ALRIRIO
         {
             CustomizableLogicStepInfoList list = new CustomizableLogicStepInfoList();
             foreach (CustomizableLogicAssign assign in m_assignData) {
-                if (assign.Column_AssignType != CustomizableLogicAssign.Types.Step) continue;
+                if (assign.Column_AssignType != CustomizableLogicAssign.Types.Step) {
+                    continue;
+                }
                 CustomizableLogicStepControl stepControl = assign.Column_StepControl;
-                if (stepControl == null) continue;
+                if (stepControl == null) {
+                    continue;
+                }
                 list.Add(new CustomizableLogicStepInfo(stepControl.StepNo, assign.Column_TabPage, stepControl));
                 CustomizableLogicLogicControl logicControl = stepControl as CustomizableLogicLogicControl;
                 if (logicControl != null && logicControl.HiddenLogicControl != null) {
                     foreach (CustomizableLogicLogicControl hidden in logicControl.HiddenLogicControl) {
-                        if (hidden != null && hidden.StepNo > 0) list.Add(new CustomizableLogicStepInfo(hidden.StepNo, assign.Column_TabPage, hidden));
+                        if (hidden != null && hidden.StepNo > 0) {
+                            list.Add(new CustomizableLogicStepInfo(hidden.StepNo, assign.Column_TabPage, hidden));
+                        }
                     }
                 }
             }

@@ -103,7 +103,10 @@ namespace ALRIRIO
             get
             {
                 CustomizableLogicForm form = this.FindForm() as CustomizableLogicForm;
-                if (form != null) return form;
+                if (form != null)
+                {
+                    return form;
+                }
                 CustomizableLogicTreeNode node = CustomizableLogicTreeNode;
                 if (node != null && node.TreeView != null)
                 {
@@ -175,9 +178,15 @@ namespace ALRIRIO
             foreach (Control control in this.Controls)
             {
                 T item = control as T;
-                if (item == null) continue;
+                if (item == null)
+                {
+                    continue;
+                }
                 CustomizableLogicSymbolControl symbol = control as CustomizableLogicSymbolControl;
-                if (symbol != null && symbol.IsPossibleUndoDeleted) continue;
+                if (symbol != null && symbol.IsPossibleUndoDeleted)
+                {
+                    continue;
+                }
                 list.Add(item);
             }
             return list;
@@ -203,8 +212,14 @@ namespace ALRIRIO
             foreach (Control control in this.Controls)
             {
                 T symbol = control as T;
-                if (symbol == null) continue;
-                if (!bIncludeUndoDeleted && symbol.IsPossibleUndoDeleted) continue;
+                if (symbol == null)
+                {
+                    continue;
+                }
+                if (!bIncludeUndoDeleted && symbol.IsPossibleUndoDeleted)
+                {
+                    continue;
+                }
                 list.Add(new SymbolLocation(symbol));
             }
             list.Sort(delegate (SymbolLocation a, SymbolLocation b)
@@ -220,7 +235,10 @@ namespace ALRIRIO
         {
             foreach (CustomizableLogicSymbolControl symbol in GetControlList<CustomizableLogicSymbolControl>())
             {
-                if (symbol.SymbolId == lSymbolId) return symbol;
+                if (symbol.SymbolId == lSymbolId)
+                {
+                    return symbol;
+                }
             }
             return null;
         }
@@ -228,7 +246,10 @@ namespace ALRIRIO
         /// <summary>Places a new symbol (location at the current scale, snapped to the grid).</summary>
         public void AddSymbol(CustomizableLogicSymbolControl symbol, Point location)
         {
-            if (symbol == null) return;
+            if (symbol == null)
+            {
+                return;
+            }
             RecordUndo();
             AddSymbolCore(symbol, SnapToGrid(location), true);
             SetSelected(symbol);
@@ -262,7 +283,10 @@ namespace ALRIRIO
         /// <summary>Removes a symbol and its lines.</summary>
         public void RemoveSymbol(CustomizableLogicSymbolControl symbol)
         {
-            if (symbol == null) return;
+            if (symbol == null)
+            {
+                return;
+            }
             symbol.DisconnectAll();
             m_draggableGroup.Remove(symbol.Draggable);
             this.Controls.Remove(symbol);
@@ -276,7 +300,10 @@ namespace ALRIRIO
             List<CustomizableLogicSymbolControl> list = new List<CustomizableLogicSymbolControl>();
             foreach (CustomizableLogicSymbolControl symbol in GetControlList<CustomizableLogicSymbolControl>())
             {
-                if (symbol.Selected) list.Add(symbol);
+                if (symbol.Selected)
+                {
+                    list.Add(symbol);
+                }
             }
             return list;
         }
@@ -301,7 +328,10 @@ namespace ALRIRIO
         public void SetSelected(Control control)
         {
             ClearSelection();
-            if (control != null) SetSelected(control, true);
+            if (control != null)
+            {
+                SetSelected(control, true);
+            }
         }
 
         public void ClearSelection()
@@ -316,7 +346,10 @@ namespace ALRIRIO
             }
             foreach (CustomizableLogicLine line in m_lineList)
             {
-                if (line.Selected) line.Selected = false;
+                if (line.Selected)
+                {
+                    line.Selected = false;
+                }
             }
         }
 
@@ -326,7 +359,10 @@ namespace ALRIRIO
             {
                 symbol.Selected = true;
             }
-            foreach (CustomizableLogicLine line in m_lineList) line.Selected = true;
+            foreach (CustomizableLogicLine line in m_lineList)
+            {
+                line.Selected = true;
+            }
         }
 
         /// <summary>Scrolls the control into view.</summary>
@@ -345,13 +381,22 @@ namespace ALRIRIO
         {
             if (e.Range.Width < 2 && e.Range.Height < 2)
             {
-                if ((Control.ModifierKeys & Keys.Control) != Keys.Control) ClearSelection();
+                if ((Control.ModifierKeys & Keys.Control) != Keys.Control)
+                {
+                    ClearSelection();
+                }
                 return;
             }
-            if ((Control.ModifierKeys & Keys.Control) != Keys.Control) ClearSelection();
+            if ((Control.ModifierKeys & Keys.Control) != Keys.Control)
+            {
+                ClearSelection();
+            }
             foreach (CustomizableLogicSymbolControl symbol in GetControlList<CustomizableLogicSymbolControl>())
             {
-                if (e.Range.IntersectsWith(symbol.Bounds)) symbol.Selected = true;
+                if (e.Range.IntersectsWith(symbol.Bounds))
+                {
+                    symbol.Selected = true;
+                }
             }
             foreach (CustomizableLogicLine line in m_lineList)
             {
@@ -401,7 +446,10 @@ namespace ALRIRIO
         /// <summary>A mouse release on a symbol: ends wiring.</summary>
         public void OnSymbolMouseUp(CustomizableLogicSymbolControl symbol, MouseEventArgs e)
         {
-            if (m_wiringFrom == null) return;
+            if (m_wiringFrom == null)
+            {
+                return;
+            }
             symbol.MouseMove -= WiringSymbol_MouseMove;
             symbol.Draggable.Locked = false;
             CustomizableLogicConnectInfo fromInfo = m_wiringFrom;
@@ -422,7 +470,10 @@ namespace ALRIRIO
         private void WiringSymbol_MouseMove(object sender, MouseEventArgs e)
         {
             CustomizableLogicSymbolControl symbol = sender as CustomizableLogicSymbolControl;
-            if (symbol == null || m_wiringFrom == null) return;
+            if (symbol == null || m_wiringFrom == null)
+            {
+                return;
+            }
             m_wiringEnd = new Point(symbol.Left + e.X, symbol.Top + e.Y);
             Invalidate();
         }
@@ -464,7 +515,10 @@ namespace ALRIRIO
             {
                 foreach (CustomizableLogicConnectInfo info in symbol.InList)
                 {
-                    if (info.IsConnected) continue;
+                    if (info.IsConnected)
+                    {
+                        continue;
+                    }
                     Point p = info.Location;
                     int d = Math.Abs(p.X - canvasPoint.X) + Math.Abs(p.Y - canvasPoint.Y);
                     if (d <= CONNECTOR_HIT_DISTANCE * 2 && d < bestDistance)
@@ -487,8 +541,14 @@ namespace ALRIRIO
         /// <summary>Draws a line from an output connector to an input connector.</summary>
         public CustomizableLogicLine Connect(CustomizableLogicConnectInfo fromInfo, CustomizableLogicConnectInfo toInfo)
         {
-            if (fromInfo == null || toInfo == null) return null;
-            if (fromInfo.Type != CustomizableLogicConnectInfo.Types.Out || toInfo.Type != CustomizableLogicConnectInfo.Types.In) return null;
+            if (fromInfo == null || toInfo == null)
+            {
+                return null;
+            }
+            if (fromInfo.Type != CustomizableLogicConnectInfo.Types.Out || toInfo.Type != CustomizableLogicConnectInfo.Types.In)
+            {
+                return null;
+            }
             CustomizableLogicLine line = new CustomizableLogicLine(this);
             if (!line.Connect(fromInfo, toInfo))
             {
@@ -598,7 +658,10 @@ namespace ALRIRIO
             }
             if (Editable)
             {
-                if (menu.Items.Count > 0) menu.Items.Add(new ToolStripSeparator());
+                if (menu.Items.Count > 0)
+                {
+                    menu.Items.Add(new ToolStripSeparator());
+                }
                 menu.Items.Add("Cut", null, delegate { Cut(); });
                 menu.Items.Add("Copy", null, delegate { Copy(); });
                 menu.Items.Add("Delete", null, delegate { DeleteSelected(); });
@@ -610,10 +673,16 @@ namespace ALRIRIO
         /// <summary>Deletes the selected symbols and lines.</summary>
         public void DeleteSelected()
         {
-            if (!Editable) return;
+            if (!Editable)
+            {
+                return;
+            }
             List<CustomizableLogicSymbolControl> symbols = GetSelectedSymbolList();
             List<CustomizableLogicLine> lines = GetSelectedLineList();
-            if (symbols.Count == 0 && lines.Count == 0) return;
+            if (symbols.Count == 0 && lines.Count == 0)
+            {
+                return;
+            }
             RecordUndo();
             foreach (CustomizableLogicLine line in lines)
             {
@@ -625,8 +694,14 @@ namespace ALRIRIO
                 CustomizableLogicForm form = CustomizableLogicForm;
                 if (monitorControl != null && form != null)
                 {
-                    if (monitorControl.Monitor) form.ReleaseMonitorTarget(monitorControl);
-                    if (monitorControl.Trace) form.ReleaseTraceTarget(monitorControl);
+                    if (monitorControl.Monitor)
+                    {
+                        form.ReleaseMonitorTarget(monitorControl);
+                    }
+                    if (monitorControl.Trace)
+                    {
+                        form.ReleaseTraceTarget(monitorControl);
+                    }
                 }
                 RemoveSymbol(symbol);
             }
@@ -637,11 +712,20 @@ namespace ALRIRIO
         private void ReleaseMonitorTargets()
         {
             CustomizableLogicForm form = CustomizableLogicForm;
-            if (form == null) return;
+            if (form == null)
+            {
+                return;
+            }
             foreach (CustomizableLogicMonitorControl monitorControl in GetControlList<CustomizableLogicMonitorControl>())
             {
-                if (monitorControl.Monitor) form.ReleaseMonitorTarget(monitorControl);
-                if (monitorControl.Trace) form.ReleaseTraceTarget(monitorControl);
+                if (monitorControl.Monitor)
+                {
+                    form.ReleaseMonitorTarget(monitorControl);
+                }
+                if (monitorControl.Trace)
+                {
+                    form.ReleaseTraceTarget(monitorControl);
+                }
             }
         }
 
@@ -655,7 +739,10 @@ namespace ALRIRIO
         public void Copy()
         {
             List<CustomizableLogicSymbolControl> symbols = GetSelectedSymbolList();
-            if (symbols.Count == 0) return;
+            if (symbols.Count == 0)
+            {
+                return;
+            }
             HashSet<CustomizableLogicSymbolControl> set = new HashSet<CustomizableLogicSymbolControl>(symbols);
             List<CustomizableLogicLine> lines = m_lineList.Where(l => l.From != null && l.To != null && set.Contains(l.From.ParentSymbol) && set.Contains(l.To.ParentSymbol)).ToList();
             s_clipboardXml = WriteLayoutString(symbols, lines);
@@ -663,7 +750,10 @@ namespace ALRIRIO
 
         public void Cut()
         {
-            if (!Editable) return;
+            if (!Editable)
+            {
+                return;
+            }
             Copy();
             DeleteSelected();
         }
@@ -671,11 +761,17 @@ namespace ALRIRIO
         /// <summary>Pastes the copied symbols with their top left at a point (or offset from the originals).</summary>
         public void Paste(Point? topLeft = null)
         {
-            if (!CanPaste) return;
+            if (!CanPaste)
+            {
+                return;
+            }
             RecordUndo();
             ClearSelection();
             List<CustomizableLogicSymbolControl> pasted = ReadLayoutString(s_clipboardXml, true);
-            if (pasted.Count == 0) return;
+            if (pasted.Count == 0)
+            {
+                return;
+            }
             int minX = pasted.Min(s => s.Left);
             int minY = pasted.Min(s => s.Top);
             Point target = topLeft ?? new Point(minX + 2 * m_nGridLineInterval100, minY + 2 * m_nGridLineInterval100);
@@ -699,14 +795,23 @@ namespace ALRIRIO
         public void MoveSelected(int nMoveX, int nMoveY)
         {
             List<CustomizableLogicSymbolControl> symbols = GetSelectedSymbolList();
-            if (symbols.Count == 0 || !Editable) return;
+            if (symbols.Count == 0 || !Editable)
+            {
+                return;
+            }
             RecordUndo();
             foreach (CustomizableLogicSymbolControl symbol in symbols)
             {
                 int x = nMoveX;
                 int y = nMoveY;
-                if (symbol.Left + x < 0) x = -symbol.Left;
-                if (symbol.Top + y < 0) y = -symbol.Top;
+                if (symbol.Left + x < 0)
+                {
+                    x = -symbol.Left;
+                }
+                if (symbol.Top + y < 0)
+                {
+                    y = -symbol.Top;
+                }
                 symbol.Draggable.Move(Rectangle.Empty, ref x, ref y, false);
             }
             OnControlsMoved();
@@ -717,26 +822,41 @@ namespace ALRIRIO
         /// <summary>Keeps the current layout for undo.</summary>
         public void RecordUndo()
         {
-            if (m_bRestoring) return;
+            if (m_bRestoring)
+            {
+                return;
+            }
             string strLayout = WriteLayoutString(null, null);
             // A click that changes nothing keeps the undo list as it is.
-            if (m_undoList.Count > 0 && m_undoList[m_undoList.Count - 1] == strLayout) return;
+            if (m_undoList.Count > 0 && m_undoList[m_undoList.Count - 1] == strLayout)
+            {
+                return;
+            }
             m_undoList.Add(strLayout);
             int max = Math.Max(1, CustomizableLogicIni.LAYOUT.RedoUndoCount);
-            while (m_undoList.Count > max) m_undoList.RemoveAt(0);
+            while (m_undoList.Count > max)
+            {
+                m_undoList.RemoveAt(0);
+            }
             m_redoList.Clear();
         }
 
         public void Undo()
         {
-            if (!CanUndo || !Editable) return;
+            if (!CanUndo || !Editable)
+            {
+                return;
+            }
             string current = WriteLayoutString(null, null);
             // States recorded by clicks that changed nothing are dropped.
             while (m_undoList.Count > 0 && m_undoList[m_undoList.Count - 1] == current)
             {
                 m_undoList.RemoveAt(m_undoList.Count - 1);
             }
-            if (m_undoList.Count == 0) return;
+            if (m_undoList.Count == 0)
+            {
+                return;
+            }
             string previous = m_undoList[m_undoList.Count - 1];
             m_undoList.RemoveAt(m_undoList.Count - 1);
             m_redoList.Add(current);
@@ -745,7 +865,10 @@ namespace ALRIRIO
 
         public void Redo()
         {
-            if (!CanRedo || !Editable) return;
+            if (!CanRedo || !Editable)
+            {
+                return;
+            }
             string current = WriteLayoutString(null, null);
             string next = m_redoList[m_redoList.Count - 1];
             m_redoList.RemoveAt(m_redoList.Count - 1);
@@ -812,7 +935,10 @@ namespace ALRIRIO
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (this.ContainsFocus && SendCmdKey(ref msg, keyData)) return true;
+            if (this.ContainsFocus && SendCmdKey(ref msg, keyData))
+            {
+                return true;
+            }
             return base.ProcessCmdKey(ref msg, keyData);
         }
         #endregion
@@ -821,7 +947,10 @@ namespace ALRIRIO
         /// <summary>Shows or hides the grid with the interval at 100%.</summary>
         public void ShowGridLine(bool bVisible, int nInterval100)
         {
-            if (nInterval100 > 0) m_nGridLineInterval100 = nInterval100;
+            if (nInterval100 > 0)
+            {
+                m_nGridLineInterval100 = nInterval100;
+            }
             m_canvas.GridLine.Visible = bVisible;
             m_canvas.GridLine.Interval = Math.Max(2, CustomizableLogicFunc.Convert_ViewPoint(new Point(m_nGridLineInterval100, 0), m_nDisplayScale).X);
             Invalidate();
@@ -831,8 +960,14 @@ namespace ALRIRIO
         public void SetScale(int nScale)
         {
             nScale = Math.Max(CustomizableLogicIni.LAYOUT.ScaleMin, Math.Min(CustomizableLogicIni.LAYOUT.ScaleMax, nScale));
-            if (nScale <= 0) nScale = 100;
-            if (nScale == m_nDisplayScale) return;
+            if (nScale <= 0)
+            {
+                nScale = 100;
+            }
+            if (nScale == m_nDisplayScale)
+            {
+                return;
+            }
             foreach (CustomizableLogicSymbolControl symbol in GetControlList<CustomizableLogicSymbolControl>())
             {
                 symbol.UpdateScale100();
@@ -846,7 +981,10 @@ namespace ALRIRIO
                 symbol.SetScale(nScale);
                 symbol.Draggable.ApplyScale(nScale);
             }
-            foreach (CustomizableLogicLine line in m_lineList.ToArray()) line.UpdateRoute();
+            foreach (CustomizableLogicLine line in m_lineList.ToArray())
+            {
+                line.UpdateRoute();
+            }
             ShowGridLine(m_canvas.GridLine.Visible, m_nGridLineInterval100);
             this.ResumeLayout();
             Invalidate();
@@ -855,7 +993,10 @@ namespace ALRIRIO
         private void UpdateCanvasSize()
         {
             Size size = CustomizableLogicFunc.Convert_ViewPoint(CustomizableLogicIni.LAYOUT.GetCanvasSize(), m_nDisplayScale);
-            if (size.Width <= 0 || size.Height <= 0) size = new Size(2000, 2000);
+            if (size.Width <= 0 || size.Height <= 0)
+            {
+                size = new Size(2000, 2000);
+            }
             this.AutoScrollMinSize = size;
         }
 
@@ -897,7 +1038,10 @@ namespace ALRIRIO
         {
             base.OnDragDrop(drgevent);
             CustomizableLogicToolBoxItem item = GetDraggedItem(drgevent);
-            if (item == null || !Editable) return;
+            if (item == null || !Editable)
+            {
+                return;
+            }
             Point location = this.PointToClient(new Point(drgevent.X, drgevent.Y));
             DropToolBoxItem(item, location);
         }
@@ -906,7 +1050,10 @@ namespace ALRIRIO
         public CustomizableLogicSymbolControl DropToolBoxItem(CustomizableLogicToolBoxItem item, Point location)
         {
             CustomizableLogicSymbolControl symbol = item.CreateSymbol(this);
-            if (symbol == null) return null;
+            if (symbol == null)
+            {
+                return null;
+            }
             RecordUndo();                       // undo takes the placement back
             AddSymbol(symbol, location);
             symbol.OnAfterLayout();
@@ -915,11 +1062,17 @@ namespace ALRIRIO
 
         private static CustomizableLogicToolBoxItem GetDraggedItem(DragEventArgs e)
         {
-            if (e.Data == null) return null;
+            if (e.Data == null)
+            {
+                return null;
+            }
             foreach (string format in e.Data.GetFormats())
             {
                 CustomizableLogicToolBoxItem item = e.Data.GetData(format) as CustomizableLogicToolBoxItem;
-                if (item != null) return item;
+                if (item != null)
+                {
+                    return item;
+                }
             }
             return null;
         }
@@ -938,14 +1091,20 @@ namespace ALRIRIO
             xmlWriter.WriteStartElement(XML_TAG_SYMBOLS);
             foreach (CustomizableLogicSymbolControl symbol in symbols)
             {
-                if (symbol.IsPossibleUndoDeleted) continue;
+                if (symbol.IsPossibleUndoDeleted)
+                {
+                    continue;
+                }
                 symbol.WriteXml(xmlWriter);
             }
             xmlWriter.WriteEndElement();
             xmlWriter.WriteStartElement(XML_TAG_LINES);
             foreach (CustomizableLogicLine line in lines)
             {
-                if (!line.IsDeleted) line.WriteXml(xmlWriter);
+                if (!line.IsDeleted)
+                {
+                    line.WriteXml(xmlWriter);
+                }
             }
             xmlWriter.WriteEndElement();
         }
@@ -966,7 +1125,10 @@ namespace ALRIRIO
 
         private List<CustomizableLogicSymbolControl> ReadLayoutString(string strLayout, bool bNewIds)
         {
-            if (string.IsNullOrEmpty(strLayout)) return new List<CustomizableLogicSymbolControl>();
+            if (string.IsNullOrEmpty(strLayout))
+            {
+                return new List<CustomizableLogicSymbolControl>();
+            }
             using (XmlReader xmlReader = XmlReader.Create(new StringReader(strLayout)))
             {
                 xmlReader.MoveToContent();
@@ -1068,7 +1230,10 @@ namespace ALRIRIO
                 {
                     CustomizableLogicSymbolControl from;
                     CustomizableLogicSymbolControl to;
-                    if (!idMap.TryGetValue(info.FromSymbolId, out from) || !idMap.TryGetValue(info.ToSymbolId, out to)) continue;
+                    if (!idMap.TryGetValue(info.FromSymbolId, out from) || !idMap.TryGetValue(info.ToSymbolId, out to))
+                    {
+                        continue;
+                    }
                     Connect(from.GetConnectInfo(CustomizableLogicConnectInfo.Types.Out, info.FromIndex), to.GetConnectInfo(CustomizableLogicConnectInfo.Types.In, info.ToIndex));
                 }
             }

@@ -81,7 +81,10 @@ namespace ALRIRIO
                     TextRenderer.DrawText(g, strText, font, new Rectangle(PADDING, PADDING, width - PADDING * 2, height - PADDING * 2), Color.Black, TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.WordBreak);
                 }
                 this.Size = CustomizableLogicFunc.Convert_ViewPoint(bitmap.Size, DisplayScale);
-                if (Draggable != null) Draggable.Scale100Size = bitmap.Size;
+                if (Draggable != null)
+                {
+                    Draggable.Scale100Size = bitmap.Size;
+                }
                 SetImage(bitmap);
             }
         }

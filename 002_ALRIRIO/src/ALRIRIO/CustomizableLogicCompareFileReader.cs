@@ -24,7 +24,9 @@ namespace ALRIRIO
         public bool CompareTo(string strFilePath)
         {
             if (m_compareResult == null || string.IsNullOrEmpty(strFilePath) || !File.Exists(strFilePath)) {
-                if (!string.IsNullOrEmpty(strFilePath)) CommonParts.CustomizableLogicMsgBox.ShowFileReadFailed(strFilePath);
+                if (!string.IsNullOrEmpty(strFilePath)) {
+                    CommonParts.CustomizableLogicMsgBox.ShowFileReadFailed(strFilePath);
+                }
                 return false;
             }
             bool bResult;
@@ -48,14 +50,20 @@ namespace ALRIRIO
             try {
                 using (CustomizableLogicEncriptedXmlReader encriptedXml = new CustomizableLogicEncriptedXmlReader())
                 using (XmlTextReader xmlReader = encriptedXml.CreateXmlReader(strFilePath)) {
-                    if (xmlReader == null) return false;
+                    if (xmlReader == null) {
+                        return false;
+                    }
                     while (xmlReader.Read()) {
-                        if (xmlReader.NodeType != XmlNodeType.Element) continue;
+                        if (xmlReader.NodeType != XmlNodeType.Element) {
+                            continue;
+                        }
                         if (xmlReader.Name == CustomizableLogicForm.XML_TAG_TARGET_INVERTER) {
                             CustomizableLogicInverterInfo info = new CustomizableLogicInverterInfo();
                             using (XmlReader sub = xmlReader.ReadSubtree()) {
                                 CustomizableLogicTreeNode.ReadChildElements(sub, delegate (XmlReader r) {
-                                    if (!info.ReadXmlElement(r)) r.Skip();
+                                    if (!info.ReadXmlElement(r)) {
+                                        r.Skip();
+                                    }
                                 });
                             }
                             m_compareResult.DestinationKisyu = info.Kisyu;
@@ -78,9 +86,15 @@ namespace ALRIRIO
                 sub.Read();
                 while (!sub.EOF) {
                     // reading an element's content already moves to the next node
-                    if (sub.NodeType == XmlNodeType.Element && sub.Name == "Code") strCode = sub.ReadElementContentAsString();
-                    else if (sub.NodeType == XmlNodeType.Element && sub.Name == "Value") strValue = sub.ReadElementContentAsString();
-                    else sub.Read();
+                    if (sub.NodeType == XmlNodeType.Element && sub.Name == "Code") {
+                        strCode = sub.ReadElementContentAsString();
+                    }
+                    else if (sub.NodeType == XmlNodeType.Element && sub.Name == "Value") {
+                        strValue = sub.ReadElementContentAsString();
+                    }
+                    else {
+                        sub.Read();
+                    }
                 }
             }
             ushort usValue;
@@ -94,14 +108,18 @@ namespace ALRIRIO
             try {
                 foreach (string strLine in File.ReadAllLines(strFilePath, Encoding.UTF8)) {
                     string[] fields = strLine.Split(',');
-                    if (fields.Length < 2) continue;
+                    if (fields.Length < 2) {
+                        continue;
+                    }
                     string strCode = fields[0].Trim().Trim('"');
                     ushort usValue;
                     string strValue = fields[1].Trim().Trim('"');
                     bool bParsed = strValue.StartsWith("0x", StringComparison.OrdinalIgnoreCase)
                         ? ushort.TryParse(strValue.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out usValue)
                         : ushort.TryParse(strValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out usValue);
-                    if (bParsed) m_compareResult.SetDestinationValue(strCode, usValue);
+                    if (bParsed) {
+                        m_compareResult.SetDestinationValue(strCode, usValue);
+                    }
                 }
                 return true;
             } catch (Exception) {

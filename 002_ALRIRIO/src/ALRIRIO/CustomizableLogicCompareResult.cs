@@ -85,7 +85,13 @@ namespace ALRIRIO
             get
             {
                 int n = 0;
-                foreach (CustomizableLogicCompareResultItem item in this.Values) if (item.IsDifference) n++;
+                foreach (CustomizableLogicCompareResultItem item in this.Values)
+                {
+                    if (item.IsDifference)
+                {
+                    n++;
+                }
+                }
                 return n;
             }
         }
@@ -119,13 +125,19 @@ namespace ALRIRIO
         {
             m_startDateTime = DateTime.Now;
             m_bCompared = false;
-            if (logger != null) logger.LogWriter(string.Format("Compare started: {0} / {1}", m_strSourceName, DisplayDestinationName), CustomizableLogicLog.LogTypes.Information);
+            if (logger != null)
+            {
+                logger.LogWriter(string.Format("Compare started: {0} / {1}", m_strSourceName, DisplayDestinationName), CustomizableLogicLog.LogTypes.Information);
+            }
         }
 
         public void CompareEnd(ICustomizableLogicLogger logger)
         {
             m_bCompared = true;
-            if (logger == null) return;
+            if (logger == null)
+            {
+                return;
+            }
             foreach (CustomizableLogicCompareResultItem item in GetDifferenceList()) {
                 logger.LogWriter(string.Format("{0}: {1} / {2}", item.FunctionCode, item.SourceDisplayValue, item.DestinationDisplayValue), CustomizableLogicLog.LogTypes.Warning);
             }
@@ -141,11 +153,18 @@ namespace ALRIRIO
         public void SetCompareFunctionCode(CustomizableLogicWrapFuncCodeCollection funcCodeCollection, IDictionary initialDictionary)
         {
             base.Clear();
-            if (funcCodeCollection == null) return;
+            if (funcCodeCollection == null)
+            {
+                return;
+            }
             foreach (CustomizableLogicWrapFuncCode funcCode in funcCodeCollection.getFuncCodes()) {
-                if (funcCode == null) continue;
+                if (funcCode == null) {
+                    continue;
+                }
                 string strCode = funcCode.getCode();
-                if (string.IsNullOrEmpty(strCode) || this.ContainsKey(strCode)) continue;
+                if (string.IsNullOrEmpty(strCode) || this.ContainsKey(strCode)) {
+                    continue;
+                }
                 object initial = null;
                 bool bTarget = initialDictionary == null || initialDictionary.Count == 0;
                 if (initialDictionary != null) {
@@ -158,7 +177,9 @@ namespace ALRIRIO
                         }
                     }
                 }
-                if (!bTarget) continue;
+                if (!bTarget) {
+                    continue;
+                }
                 this.Add(strCode, new CustomizableLogicCompareResultItem(strCode, funcCode, ToInitialValue(initial, funcCode)));
             }
         }
@@ -183,21 +204,33 @@ namespace ALRIRIO
         /// </summary>
         public void SetSourceInfo(PrdParaFuncCode funcCode, CustomizableLogicSymbolControl symbol)
         {
-            if (funcCode == null || string.IsNullOrEmpty(funcCode.FuncCode)) return;
+            if (funcCode == null || string.IsNullOrEmpty(funcCode.FuncCode))
+            {
+                return;
+            }
             CustomizableLogicCompareResultItem item;
             if (!this.TryGetValue(funcCode.FuncCode, out item)) {
                 item = new CustomizableLogicCompareResultItem(funcCode.FuncCode, null, null);
                 this.Add(funcCode.FuncCode, item);
             }
             item.SourceValue = funcCode.Value;
-            if (symbol != null && !item.Symbols.Contains(symbol)) item.Symbols.Add(symbol);
+            if (symbol != null && !item.Symbols.Contains(symbol))
+            {
+                item.Symbols.Add(symbol);
+            }
         }
 
         public void SetDestinationValue(PrdParaFuncCode funcCode)
         {
-            if (funcCode == null) return;
+            if (funcCode == null)
+            {
+                return;
+            }
             CustomizableLogicCompareResultItem item;
-            if (!this.TryGetValue(funcCode.FuncCode, out item)) return;
+            if (!this.TryGetValue(funcCode.FuncCode, out item))
+            {
+                return;
+            }
             if (CustomizableLogicOnline.IsPwLockCode(funcCode)) {
                 item.SetDestinationLocked(true);
             } else if (funcCode.Result == 0) {
@@ -208,7 +241,10 @@ namespace ALRIRIO
         public void SetDestinationValue(string strFunctionCode, ushort usValue)
         {
             CustomizableLogicCompareResultItem item;
-            if (strFunctionCode != null && this.TryGetValue(strFunctionCode, out item)) item.DestinationValue = usValue;
+            if (strFunctionCode != null && this.TryGetValue(strFunctionCode, out item))
+            {
+                item.DestinationValue = usValue;
+            }
         }
 
         /// <summary>
@@ -218,14 +254,19 @@ namespace ALRIRIO
         public void CompleteDestinationWithInitial()
         {
             foreach (CustomizableLogicCompareResultItem item in this.Values) {
-                if (!item.IsCompared) item.DestinationValue = item.SourceValue;
+                if (!item.IsCompared) {
+                    item.DestinationValue = item.SourceValue;
+                }
             }
         }
 
         public PrdParaMonFuncList CreateReadFunctionCodeList()
         {
             PrdParaMonFuncList list = new PrdParaMonFuncList();
-            foreach (string strCode in this.Keys) list.Add(new PrdParaFuncCode(strCode));
+            foreach (string strCode in this.Keys)
+            {
+                list.Add(new PrdParaFuncCode(strCode));
+            }
             list.Sort();
             return list;
         }
@@ -233,7 +274,13 @@ namespace ALRIRIO
         public List<CustomizableLogicCompareResultItem> GetDifferenceList()
         {
             List<CustomizableLogicCompareResultItem> list = new List<CustomizableLogicCompareResultItem>();
-            foreach (CustomizableLogicCompareResultItem item in this.Values) if (item.IsDifference) list.Add(item);
+            foreach (CustomizableLogicCompareResultItem item in this.Values)
+            {
+                if (item.IsDifference)
+            {
+                list.Add(item);
+            }
+            }
             list.Sort((a, b) => string.CompareOrdinal(a.FunctionCode, b.FunctionCode));
             return list;
         }
@@ -243,9 +290,14 @@ namespace ALRIRIO
         /// </summary>
         public bool IsDifferenceSymbol(CustomizableLogicSymbolControl symbol)
         {
-            if (symbol == null) return false;
+            if (symbol == null)
+            {
+                return false;
+            }
             foreach (CustomizableLogicCompareResultItem item in this.Values) {
-                if (item.IsDifference && item.Symbols.Contains(symbol)) return true;
+                if (item.IsDifference && item.Symbols.Contains(symbol)) {
+                    return true;
+                }
             }
             return false;
         }
@@ -275,8 +327,14 @@ namespace ALRIRIO
 
         private static string Csv(string s)
         {
-            if (s == null) return string.Empty;
-            if (s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0) return "\"" + s.Replace("\"", "\"\"") + "\"";
+            if (s == null)
+            {
+                return string.Empty;
+            }
+            if (s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+            {
+                return "\"" + s.Replace("\"", "\"\"") + "\"";
+            }
             return s;
         }
     }

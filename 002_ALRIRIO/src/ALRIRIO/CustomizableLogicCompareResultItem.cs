@@ -81,8 +81,14 @@ namespace ALRIRIO
         {
             get
             {
-                if (!IsCompared) return false;
-                if (m_bDestinationLocked) return true;
+                if (!IsCompared)
+                {
+                    return false;
+                }
+                if (m_bDestinationLocked)
+                {
+                    return true;
+                }
                 return m_usSourceValue != m_usDestinationValue;
             }
         }
@@ -99,7 +105,10 @@ namespace ALRIRIO
 
         private string ToDisplay(ushort? usValue)
         {
-            if (!usValue.HasValue) return "-";
+            if (!usValue.HasValue)
+            {
+                return "-";
+            }
             if (m_funcCode != null) {
                 try {
                     return PrdAdaptor.ToMegaDataFormatString(usValue.Value, m_funcCode.getDataFormat(), 0, 0, 0);

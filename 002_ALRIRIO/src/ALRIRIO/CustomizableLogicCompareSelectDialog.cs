@@ -76,7 +76,9 @@ namespace ALRIRIO
                 if (!string.IsNullOrEmpty(textBox_File.Text)) {
                     try { dialog.InitialDirectory = Path.GetDirectoryName(textBox_File.Text); } catch (Exception) { }
                 }
-                if (dialog.ShowDialog(this) == DialogResult.OK) textBox_File.Text = dialog.FileName;
+                if (dialog.ShowDialog(this) == DialogResult.OK) {
+                    textBox_File.Text = dialog.FileName;
+                }
             }
         }
 

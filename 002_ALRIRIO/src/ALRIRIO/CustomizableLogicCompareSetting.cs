@@ -29,7 +29,10 @@ namespace ALRIRIO
             for (int i = 1; i <= nCount; i++)
             {
                 string strCode = reader.GetIniString(INI_SECTION, string.Format(INI_KEY_CODE_FORMAT, i), string.Empty).Trim();
-                if (string.IsNullOrEmpty(strCode)) continue;
+                if (string.IsNullOrEmpty(strCode))
+                {
+                    continue;
+                }
                 string strInitial = reader.GetIniString(INI_SECTION, string.Format(INI_KEY_INITIAL_FORMAT, i), string.Empty).Trim();
                 ushort usInitial;
                 m_initialDictionary[strCode] = ushort.TryParse(strInitial, out usInitial) ? (object)usInitial : null;

@@ -45,7 +45,10 @@ namespace ALRIRIO
             m_eDirection = eDirection;
             m_parent = parent;
             m_nScale = (parent != null) ? parent.DisplayScale : 100;
-            if (m_nScale <= 0) m_nScale = 100;
+            if (m_nScale <= 0)
+            {
+                m_nScale = 100;
+            }
             m_distance100 = CustomizableLogicFunc.Convert_GridPoint(distance, m_nScale);
         }
 
@@ -73,7 +76,10 @@ namespace ALRIRIO
         {
             get
             {
-                if (m_parent == null) return Distance;
+                if (m_parent == null)
+                {
+                    return Distance;
+                }
                 Point d = Distance;
                 return new Point(m_parent.Left + d.X, m_parent.Top + d.Y);
             }
@@ -108,7 +114,10 @@ namespace ALRIRIO
         #region Layout
         public void SetScale(int nScale)
         {
-            if (nScale <= 0) return;
+            if (nScale <= 0)
+            {
+                return;
+            }
             m_nScale = nScale;
             OnParentMoved();
         }
@@ -199,13 +208,25 @@ namespace ALRIRIO
 
         private void Trace(CustomizableLogicConnectInfo from, bool bForward, CustomizableLogicForm form, CustomizableLogicSymbolConnectList result, HashSet<CustomizableLogicConnectInfo> visited, ref CustomizableLogicSymbolControl loopSymbol)
         {
-            if (!visited.Add(from)) return;
+            if (!visited.Add(from))
+            {
+                return;
+            }
             CustomizableLogicLine line = from.Line;
-            if (line == null) return;
+            if (line == null)
+            {
+                return;
+            }
             CustomizableLogicConnectInfo opposite = line.GetOpposite(from);
-            if (opposite == null || opposite.ParentSymbol == null) return;
+            if (opposite == null || opposite.ParentSymbol == null)
+            {
+                return;
+            }
             CustomizableLogicSymbolControl target = opposite.ParentSymbol;
-            if (target.IsPossibleUndoDeleted) return;
+            if (target.IsPossibleUndoDeleted)
+            {
+                return;
+            }
 
             if (target == m_parent)
             {
@@ -272,17 +293,32 @@ namespace ALRIRIO
         /// <summary>Continues the trace at the linked symbols of a link symbol; false when there are none.</summary>
         private bool TraceLink(CustomizableLogicInOutControl inout, bool bForward, CustomizableLogicForm form, CustomizableLogicSymbolConnectList result, HashSet<CustomizableLogicConnectInfo> visited, ref CustomizableLogicSymbolControl loopSymbol)
         {
-            if (form == null) return false;
+            if (form == null)
+            {
+                return false;
+            }
             bool bFound = false;
             if (bForward && inout.InOut == CustomizableLogicInOutControl.InOuts.Output)
             {
                 // A link output drives every link input with the same number.
                 foreach (CustomizableLogicInOutControl other in form.GetProjectSymbolList<CustomizableLogicInOutControl>())
                 {
-                    if (other == null || other == inout || other.IsPossibleUndoDeleted) continue;
-                    if (other.InOut != CustomizableLogicInOutControl.InOuts.Input) continue;
-                    if (other.SymbolType != inout.SymbolType || other.ConnectNo != inout.ConnectNo) continue;
-                    if (inout.SymbolType == CustomizableLogicInOutControl.SymbolTypes.LinkFbInOut && other.CanvasControl != inout.CanvasControl) continue;
+                    if (other == null || other == inout || other.IsPossibleUndoDeleted)
+                    {
+                        continue;
+                    }
+                    if (other.InOut != CustomizableLogicInOutControl.InOuts.Input)
+                    {
+                        continue;
+                    }
+                    if (other.SymbolType != inout.SymbolType || other.ConnectNo != inout.ConnectNo)
+                    {
+                        continue;
+                    }
+                    if (inout.SymbolType == CustomizableLogicInOutControl.SymbolTypes.LinkFbInOut && other.CanvasControl != inout.CanvasControl)
+                    {
+                        continue;
+                    }
                     foreach (CustomizableLogicConnectInfo outInfo in other.OutList)
                     {
                         Trace(outInfo, true, form, result, visited, ref loopSymbol);
@@ -350,7 +386,10 @@ namespace ALRIRIO
         {
             foreach (CustomizableLogicSymbolConnect item in m_list)
             {
-                if (item.ConnectInfo == connect.ConnectInfo) return;
+                if (item.ConnectInfo == connect.ConnectInfo)
+                {
+                    return;
+                }
             }
             m_list.Add(connect);
         }

@@ -81,9 +81,14 @@ namespace ALRIRIO
                 button.Location = new Point(nX, m_nTop);
                 nX -= 8;
                 m_form.Controls.Add(button);
-                if (button.DialogResult == DialogResult.Cancel) m_form.CancelButton = button;
+                if (button.DialogResult == DialogResult.Cancel) {
+                    m_form.CancelButton = button;
+                }
             }
-            if (buttons.Length > 0) m_form.AcceptButton = buttons[0];
+            if (buttons.Length > 0)
+            {
+                m_form.AcceptButton = buttons[0];
+            }
             m_nTop += 26 + MARGIN;
             m_form.ClientSize = new Size(this.Width, m_nTop);
             m_form.ResumeLayout(false);

@@ -46,7 +46,10 @@ namespace ALRIRIO
         /// <summary>Sets the view size and location from the 100% values for the scale.</summary>
         public void ApplyScale(int nScale)
         {
-            if (Control == null) return;
+            if (Control == null)
+            {
+                return;
+            }
             if (!m_scale100Size.IsEmpty)
             {
                 Control.Size = CustomizableLogicFunc.Convert_ViewPoint(m_scale100Size, nScale);
@@ -70,13 +73,19 @@ namespace ALRIRIO
         protected override void OnDragStart(object sender, MouseEventArgs e)
         {
             base.OnDragStart(sender, e);
-            if (Control != null) m_locationAtDragStart = Control.Location;
+            if (Control != null)
+            {
+                m_locationAtDragStart = Control.Location;
+            }
         }
 
         protected override void OnDragEnd(object sender, MouseEventArgs e)
         {
             base.OnDragEnd(sender, e);
-            if (Control == null) return;
+            if (Control == null)
+            {
+                return;
+            }
             CustomizableLogicCanvasControl canvas = Control.Parent as CustomizableLogicCanvasControl;
             if (Control.Location != m_locationAtDragStart && canvas != null)
             {
@@ -105,7 +114,10 @@ namespace ALRIRIO
             get
             {
                 CustomizableLogicSymbolControl symbol = Symbol;
-                if (symbol != null && !symbol.IsEditable) return true;
+                if (symbol != null && !symbol.IsEditable)
+                {
+                    return true;
+                }
                 return base.Locked;
             }
             set { base.Locked = value; }

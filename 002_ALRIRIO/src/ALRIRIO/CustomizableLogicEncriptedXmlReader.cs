@@ -51,10 +51,16 @@ namespace ALRIRIO
 
         public static bool IsEncrypted(byte[] data)
         {
-            if (data == null || data.Length < MAGIC.Length + 16) return false;
+            if (data == null || data.Length < MAGIC.Length + 16)
+            {
+                return false;
+            }
             for (int i = 0; i < MAGIC.Length; i++)
             {
-                if (data[i] != MAGIC[i]) return false;
+                if (data[i] != MAGIC[i])
+                {
+                    return false;
+                }
             }
             return true;
         }

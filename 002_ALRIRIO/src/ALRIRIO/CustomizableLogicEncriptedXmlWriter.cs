@@ -31,7 +31,10 @@ namespace ALRIRIO
         /// <summary>Ends the document and writes it encrypted to the file.</summary>
         public bool Save(string strFilePath)
         {
-            if (m_xmlWriter == null || m_stream == null) return false;
+            if (m_xmlWriter == null || m_stream == null)
+            {
+                return false;
+            }
             try
             {
                 if (m_bRootOpen)

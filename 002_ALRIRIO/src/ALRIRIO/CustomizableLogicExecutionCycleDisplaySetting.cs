@@ -23,7 +23,10 @@ namespace ALRIRIO
             {
                 int nMaxStep = reader.GetIniInt(INI_SECTION, string.Format(INI_KEY_MAX_STEP_FORMAT, i), -1);
                 string strText = reader.GetIniString(INI_SECTION, string.Format(INI_KEY_TEXT_FORMAT, i), string.Empty);
-                if (nMaxStep < 0) continue;
+                if (nMaxStep < 0)
+                {
+                    continue;
+                }
                 m_list.Add(new KeyValuePair<int, string>(nMaxStep, strText));
             }
             m_list.Sort((a, b) => a.Key.CompareTo(b.Key));
@@ -34,7 +37,10 @@ namespace ALRIRIO
         {
             foreach (KeyValuePair<int, string> pair in m_list)
             {
-                if (nMaxStepNo <= pair.Key) return pair.Value;
+                if (nMaxStepNo <= pair.Key)
+                {
+                    return pair.Value;
+                }
             }
             return (m_list.Count > 0) ? m_list[m_list.Count - 1].Value : string.Empty;
         }

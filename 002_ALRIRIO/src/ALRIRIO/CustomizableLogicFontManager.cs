@@ -64,9 +64,18 @@ namespace ALRIRIO
         /// <summary>Disposes a font made by ChangeFont/CreateFont (system fonts are left alone).</summary>
         public static void DeleteFont(Font font)
         {
-            if (font == null) return;
-            if (font.IsSystemFont) return;
-            if (object.ReferenceEquals(font, Control_DefaultFont)) return;
+            if (font == null)
+            {
+                return;
+            }
+            if (font.IsSystemFont)
+            {
+                return;
+            }
+            if (object.ReferenceEquals(font, Control_DefaultFont))
+            {
+                return;
+            }
             font.Dispose();
         }
 

@@ -46,7 +46,10 @@ namespace ALRIRIO
 
         private void ApplyToComments()
         {
-            if (m_tabControl == null) return;
+            if (m_tabControl == null)
+            {
+                return;
+            }
             foreach (CustomizableLogicTabPage page in m_tabControl.GetAllTabPages())
             {
                 foreach (CustomizableLogicCommentControl comment in page.CanvasControl.GetControlList<CustomizableLogicCommentControl>())

@@ -37,7 +37,10 @@ namespace ALRIRIO
         /// <summary>File type from the extension of a path.</summary>
         public static CustomizableLogicDef.FileTypes GetFileType(string strFilePath)
         {
-            if (string.IsNullOrEmpty(strFilePath)) return CustomizableLogicDef.FileTypes.Unknown;
+            if (string.IsNullOrEmpty(strFilePath))
+            {
+                return CustomizableLogicDef.FileTypes.Unknown;
+            }
             string strExt = Path.GetExtension(strFilePath).TrimStart('.').ToLowerInvariant();
             switch (strExt)
             {
@@ -165,13 +168,19 @@ namespace ALRIRIO
         /// <summary>A view point at the scale (percent) back at 100%.</summary>
         public static Point Convert_GridPoint(Point point, int nScale)
         {
-            if (nScale <= 0) nScale = 100;
+            if (nScale <= 0)
+            {
+                nScale = 100;
+            }
             return new Point((int)Math.Round(point.X * 100.0 / nScale), (int)Math.Round(point.Y * 100.0 / nScale));
         }
 
         public static Size Convert_GridPoint(Size size, int nScale)
         {
-            if (nScale <= 0) nScale = 100;
+            if (nScale <= 0)
+            {
+                nScale = 100;
+            }
             return new Size((int)Math.Round(size.Width * 100.0 / nScale), (int)Math.Round(size.Height * 100.0 / nScale));
         }
         #endregion
@@ -221,7 +230,10 @@ namespace ALRIRIO
         public static bool GetFunctionCodeNumberZeroFill(int nNumber, out string strNumber)
         {
             strNumber = string.Empty;
-            if (nNumber < 0 || nNumber > 99) return false;
+            if (nNumber < 0 || nNumber > 99)
+            {
+                return false;
+            }
             strNumber = nNumber.ToString("00", CultureInfo.InvariantCulture);
             return true;
         }
@@ -236,7 +248,10 @@ namespace ALRIRIO
         public static string ToShortParameterCaption(string strCaption)
         {
             const int MAX = 8;
-            if (string.IsNullOrEmpty(strCaption)) return string.Empty;
+            if (string.IsNullOrEmpty(strCaption))
+            {
+                return string.Empty;
+            }
             return (strCaption.Length <= MAX) ? strCaption : strCaption.Substring(0, MAX);
         }
 
@@ -255,9 +270,15 @@ namespace ALRIRIO
         /// <summary>True when the search text is the number (leading zeros ignored).</summary>
         public static bool SearchNumber(string strNumber, string strSearch)
         {
-            if (string.IsNullOrEmpty(strNumber) || string.IsNullOrEmpty(strSearch)) return false;
+            if (string.IsNullOrEmpty(strNumber) || string.IsNullOrEmpty(strSearch))
+            {
+                return false;
+            }
             int a, b;
-            if (int.TryParse(strNumber.Trim(), out a) && int.TryParse(strSearch.Trim(), out b)) return a == b;
+            if (int.TryParse(strNumber.Trim(), out a) && int.TryParse(strSearch.Trim(), out b))
+            {
+                return a == b;
+            }
             return string.Equals(strNumber.Trim(), strSearch.Trim(), StringComparison.OrdinalIgnoreCase);
         }
 
@@ -269,7 +290,10 @@ namespace ALRIRIO
         /// <summary>True when the text contains the search text (case ignored).</summary>
         public static bool SearchString(string strText, string strSearch)
         {
-            if (string.IsNullOrEmpty(strText) || string.IsNullOrEmpty(strSearch)) return false;
+            if (string.IsNullOrEmpty(strText) || string.IsNullOrEmpty(strSearch))
+            {
+                return false;
+            }
             return strText.IndexOf(strSearch, StringComparison.OrdinalIgnoreCase) >= 0;
         }
         #endregion
@@ -279,7 +303,10 @@ namespace ALRIRIO
         public static CustomizableLogicTabPage GetFunctionBlockTabPageFromStepControl(CustomizableLogicStepControl stepControl)
         {
             CustomizableLogicFunctionBlockControl fbControl = stepControl as CustomizableLogicFunctionBlockControl;
-            if (fbControl == null || fbControl.FunctionBlockNode == null) return null;
+            if (fbControl == null || fbControl.FunctionBlockNode == null)
+            {
+                return null;
+            }
             return fbControl.FunctionBlockNode.CustomizableLogicTabPage;
         }
 

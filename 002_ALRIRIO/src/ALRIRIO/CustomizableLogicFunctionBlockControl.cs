@@ -32,7 +32,10 @@ namespace ALRIRIO
         public CustomizableLogicFunctionBlockControl(CustomizableLogicDef.FbTypes eFbType, CustomizableLogicFunctionBlockInfo fbInfo)
         {
             m_eFbType = eFbType;
-            if (fbInfo != null) m_fbInfo.CopyFrom(fbInfo);
+            if (fbInfo != null)
+            {
+                m_fbInfo.CopyFrom(fbInfo);
+            }
         }
 
         public CustomizableLogicFunctionBlockControl(CustomizableLogicFunctionBlockNode tvnFunctionBlock)
@@ -49,7 +52,10 @@ namespace ALRIRIO
         {
             get
             {
-                if (this.FunctionBlockNode != null && this.FunctionBlockNode.IsAncestorLocked && this.IsAncestorLocked) return CustomizableLogicResources.Locked_Symbol;
+                if (this.FunctionBlockNode != null && this.FunctionBlockNode.IsAncestorLocked && this.IsAncestorLocked)
+                {
+                    return CustomizableLogicResources.Locked_Symbol;
+                }
                 return this.FunctionBlockName;
             }
         }
@@ -72,7 +78,10 @@ namespace ALRIRIO
         {
             get
             {
-                if (m_tvnFunctionBlock == null || m_tvnFunctionBlock.TreeView == null) ResolveFunctionBlockNode();
+                if (m_tvnFunctionBlock == null || m_tvnFunctionBlock.TreeView == null)
+                {
+                    ResolveFunctionBlockNode();
+                }
                 return m_tvnFunctionBlock;
             }
         }
@@ -87,7 +96,10 @@ namespace ALRIRIO
             get { return this.FunctionBlockInfo.Name; }
             set
             {
-                if (m_tvnFunctionBlock != null) m_tvnFunctionBlock.FunctionBlockName = value;
+                if (m_tvnFunctionBlock != null)
+                {
+                    m_tvnFunctionBlock.FunctionBlockName = value;
+                }
                 m_fbInfo.Name = value;
             }
         }
@@ -115,23 +127,39 @@ namespace ALRIRIO
             get
             {
                 CustomizableLogicFunctionBlockNode node = this.FunctionBlockNode;
-                if (node == null) return null;
-                if (node.CustomizableLogicTabPage == null) node.ReadLayout();
+                if (node == null)
+                {
+                    return null;
+                }
+                if (node.CustomizableLogicTabPage == null)
+                {
+                    node.ReadLayout();
+                }
                 CustomizableLogicFunctionBlockTabPage tabPage = node.CustomizableLogicTabPage as CustomizableLogicFunctionBlockTabPage;
-                if (tabPage != null && tabPage.FunctionBlockSymbol == null) tabPage.FunctionBlockSymbol = this;
+                if (tabPage != null && tabPage.FunctionBlockSymbol == null)
+                {
+                    tabPage.FunctionBlockSymbol = this;
+                }
                 return tabPage;
             }
         }
 
         public void SetFunctionBlockNode(CustomizableLogicFunctionBlockNode tvnFunctionBlock)
         {
-            if (m_tvnFunctionBlock != null) m_tvnFunctionBlock.FunctionBlockInfoChanged -= new EventHandler(tvnFunctionBlock_FunctionBlockInfoChanged);
+            if (m_tvnFunctionBlock != null)
+            {
+                m_tvnFunctionBlock.FunctionBlockInfoChanged -= new EventHandler(tvnFunctionBlock_FunctionBlockInfoChanged);
+            }
             m_tvnFunctionBlock = tvnFunctionBlock;
             if (tvnFunctionBlock != null) {
                 m_fbInfo.CopyFrom(tvnFunctionBlock.FunctionBlockInfo);
                 tvnFunctionBlock.FunctionBlockInfoChanged += new EventHandler(tvnFunctionBlock_FunctionBlockInfoChanged);
-                if (tvnFunctionBlock is CustomizableLogicMasterFbNode) m_eFbType = CustomizableLogicDef.FbTypes.MasterFbReference;
-                else m_eFbType = CustomizableLogicDef.FbTypes.LocalFbInstance;
+                if (tvnFunctionBlock is CustomizableLogicMasterFbNode) {
+                    m_eFbType = CustomizableLogicDef.FbTypes.MasterFbReference;
+                }
+                else {
+                    m_eFbType = CustomizableLogicDef.FbTypes.LocalFbInstance;
+                }
             }
         }
 
@@ -143,10 +171,15 @@ namespace ALRIRIO
         {
             CustomizableLogicTabPage tabPage = this.TabPage;
             CustomizableLogicTreeNode parent = tabPage != null ? tabPage.CustomizableLogicTreeNode : null;
-            if (parent == null) return;
+            if (parent == null)
+            {
+                return;
+            }
             foreach (TreeNode node in parent.Nodes) {
                 CustomizableLogicFunctionBlockNode fbNode = node as CustomizableLogicFunctionBlockNode;
-                if (fbNode == null) continue;
+                if (fbNode == null) {
+                    continue;
+                }
                 bool bSameGuid = !string.IsNullOrEmpty(m_fbInfo.MasterGuid) && fbNode.FunctionBlockInfo.MasterGuid == m_fbInfo.MasterGuid;
                 if (fbNode.FunctionBlockName == m_fbInfo.Name || (bSameGuid && string.IsNullOrEmpty(m_fbInfo.Name))) {
                     SetFunctionBlockNode(fbNode);
@@ -168,19 +201,30 @@ namespace ALRIRIO
         /// </summary>
         private void EnsureFunctionBlockNode()
         {
-            if (this.FunctionBlockNode != null || !IsMasterFb || string.IsNullOrEmpty(m_fbInfo.MasterGuid)) return;
+            if (this.FunctionBlockNode != null || !IsMasterFb || string.IsNullOrEmpty(m_fbInfo.MasterGuid))
+            {
+                return;
+            }
             CustomizableLogicTabPage tabPage = this.TabPage;
             CustomizableLogicTreeNode pageNode = tabPage != null ? tabPage.CustomizableLogicTreeNode : null;
             CustomizableLogicTreeView treeView = pageNode != null ? pageNode.TreeView as CustomizableLogicTreeView : null;
-            if (treeView == null || treeView.MasterFbRootNode == null) return;
+            if (treeView == null || treeView.MasterFbRootNode == null)
+            {
+                return;
+            }
             CustomizableLogicMasterFbNode template = treeView.MasterFbRootNode.GetTemplateNode(m_fbInfo.MasterGuid);
-            if (template == null || !template.ReadLayout()) return;
+            if (template == null || !template.ReadLayout())
+            {
+                return;
+            }
             CustomizableLogicFunctionBlockNode node;
             if (pageNode is CustomizableLogicMasterFbNode) {
                 node = treeView.AddMasterFb(pageNode, null, CustomizableLogicDef.FbTypes.MasterFbReference, template.GetLayoutXml());
             } else {
                 node = treeView.AddLocalFb(null, CustomizableLogicDef.FbTypes.MasterFbCopy, template.GetLayoutXml());
-                if (node != null) m_eFbType = CustomizableLogicDef.FbTypes.MasterFbCopy;
+                if (node != null) {
+                    m_eFbType = CustomizableLogicDef.FbTypes.MasterFbCopy;
+                }
             }
             if (node != null) {
                 CustomizableLogicDef.FbTypes eType = m_eFbType;
@@ -199,7 +243,10 @@ namespace ALRIRIO
         private void tvnFunctionBlock_FunctionBlockInfoChanged(object sender, EventArgs e)
         {
             CustomizableLogicFunctionBlockNode node = sender as CustomizableLogicFunctionBlockNode;
-            if (node != null) m_fbInfo.CopyFrom(node.FunctionBlockInfo);
+            if (node != null)
+            {
+                m_fbInfo.CopyFrom(node.FunctionBlockInfo);
+            }
             OnAfterPropertyChanged();
         }
 
@@ -209,7 +256,10 @@ namespace ALRIRIO
         public CustomizableLogicInOutControl GetFunctionBlockInOutControl(CustomizableLogicConnectInfo.Types eType, int nIndex)
         {
             CustomizableLogicFunctionBlockTabPage tabPage = this.FunctionBlockTabPage;
-            if (tabPage == null) return null;
+            if (tabPage == null)
+            {
+                return null;
+            }
             Dictionary<int, CustomizableLogicInOutControl> dictionary = tabPage.GetFunctionBlockInOutControlDictionary(
                 eType == CustomizableLogicConnectInfo.Types.In ? CustomizableLogicDef.InOutTypes.In : CustomizableLogicDef.InOutTypes.Out);
             CustomizableLogicInOutControl control;
@@ -225,14 +275,20 @@ namespace ALRIRIO
 
         public void OnBeforePropertyChanged()
         {
-            if (m_tvnFunctionBlock != null) m_tvnFunctionBlock.OnBeforePropertyChanged();
+            if (m_tvnFunctionBlock != null)
+            {
+                m_tvnFunctionBlock.OnBeforePropertyChanged();
+            }
         }
 
         public void OnAfterPropertyChanged()
         {
             Size oldSize = this.Size;
             Initialize();
-            if (oldSize != this.Size) OnAfterLayout();
+            if (oldSize != this.Size)
+            {
+                OnAfterLayout();
+            }
             Invalidate();
         }
 
@@ -254,8 +310,14 @@ namespace ALRIRIO
         {
             int nIn = Math.Max(0, this.FunctionBlockInCount);
             int nOut = Math.Max(0, this.FunctionBlockOutCount);
-            while (m_inList.Count > nIn) m_inList.RemoveAt(m_inList.Count - 1);
-            while (m_outList.Count > nOut) m_outList.RemoveAt(m_outList.Count - 1);
+            while (m_inList.Count > nIn)
+            {
+                m_inList.RemoveAt(m_inList.Count - 1);
+            }
+            while (m_outList.Count > nOut)
+            {
+                m_outList.RemoveAt(m_outList.Count - 1);
+            }
             for (int i = 0; i < nIn; i++) {
                 Point point = new Point(0, HEADER_HEIGHT + i * PIN_PITCH + PIN_PITCH / 2);
                 m_inList.MoveOrAdd(i, CustomizableLogicConnectInfo.Directions.Left, this, point);
@@ -309,7 +371,10 @@ namespace ALRIRIO
         public override void ShowPropertyDialog()
         {
             CustomizableLogicFunctionBlockNode node = this.FunctionBlockNode;
-            if (node == null) return;
+            if (node == null)
+            {
+                return;
+            }
             using (CustomizableLogicFunctionBlockPropertyDialog dialog = new CustomizableLogicFunctionBlockPropertyDialog(node)) {
                 dialog.ReadOnly = !this.IsEditable || node.IsAncestorLocked || (node is CustomizableLogicMasterFbNode && !(node as CustomizableLogicMasterFbNode).IsTemplate);
                 if (dialog.ShowDialog() == DialogResult.OK) {
@@ -327,7 +392,9 @@ namespace ALRIRIO
             CustomizableLogicFunctionBlockNode node = this.FunctionBlockNode;
             CustomizableLogicForm form = this.CustomizableLogicForm;
             if (node != null && form != null && node.CanOpenProgram()) {
-                if (this.FunctionBlockTabPage != null) this.FunctionBlockTabPage.FunctionBlockSymbol = this;
+                if (this.FunctionBlockTabPage != null) {
+                    this.FunctionBlockTabPage.FunctionBlockSymbol = this;
+                }
                 form.OpenProgram(node);
             }
         }
@@ -335,13 +402,19 @@ namespace ALRIRIO
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);
-            if (e.Button == MouseButtons.Left) OpenFunctionBlock();
+            if (e.Button == MouseButtons.Left)
+            {
+                OpenFunctionBlock();
+            }
         }
 
         public override bool IsSeatchTarget(ICustomizableLogicSearch search, out string strResultString)
         {
             strResultString = string.Empty;
-            if (search == null || this.IsAncestorLocked) return false;
+            if (search == null || this.IsAncestorLocked)
+            {
+                return false;
+            }
             if (search.IsSearchLogicName && !string.IsNullOrEmpty(search.SearchString)
                 && this.FunctionBlockName.IndexOf(search.SearchString, StringComparison.OrdinalIgnoreCase) >= 0) {
                 strResultString = this.FunctionBlockName;
@@ -397,7 +470,10 @@ namespace ALRIRIO
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && m_tvnFunctionBlock != null) m_tvnFunctionBlock.FunctionBlockInfoChanged -= new EventHandler(tvnFunctionBlock_FunctionBlockInfoChanged);
+            if (disposing && m_tvnFunctionBlock != null)
+            {
+                m_tvnFunctionBlock.FunctionBlockInfoChanged -= new EventHandler(tvnFunctionBlock_FunctionBlockInfoChanged);
+            }
             base.Dispose(disposing);
         }
     }

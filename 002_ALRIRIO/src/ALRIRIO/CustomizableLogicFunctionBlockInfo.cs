@@ -103,8 +103,14 @@ namespace ALRIRIO
 
         public virtual void CopyFrom(CustomizableLogicFunctionBlockInfo source)
         {
-            if (source == null) return;
-            if (m_strOriginalName == null) m_strOriginalName = m_strName;
+            if (source == null)
+            {
+                return;
+            }
+            if (m_strOriginalName == null)
+            {
+                m_strOriginalName = m_strName;
+            }
             m_strMasterGuid = source.m_strMasterGuid;
             m_strName = source.m_strName;
             m_nInCount = source.m_nInCount;
@@ -124,7 +130,10 @@ namespace ALRIRIO
         public override bool Equals(object obj)
         {
             CustomizableLogicFunctionBlockInfo other = obj as CustomizableLogicFunctionBlockInfo;
-            if (other == null) return false;
+            if (other == null)
+            {
+                return false;
+            }
             return m_strMasterGuid == other.m_strMasterGuid && m_strName == other.m_strName
                 && m_nInCount == other.m_nInCount && m_nOutCount == other.m_nOutCount
                 && m_strExplanation == other.m_strExplanation;
@@ -143,9 +152,15 @@ namespace ALRIRIO
             try {
                 string strOld = CustomizableLogicIni.CSTMINF.GetMasterFBFilePath(this.OriginalName, eFileType);
                 string strNew = CustomizableLogicIni.CSTMINF.GetMasterFBFilePath(this.Name, eFileType);
-                if (strOld == strNew) return true;
-                if (File.Exists(strNew)) return false;
-                if (File.Exists(strOld)) File.Move(strOld, strNew);
+                if (strOld == strNew) {
+                    return true;
+                }
+                if (File.Exists(strNew)) {
+                    return false;
+                }
+                if (File.Exists(strOld)) {
+                    File.Move(strOld, strNew);
+                }
                 m_strOriginalName = m_strName;
                 return true;
             } catch {

@@ -84,7 +84,9 @@ namespace ALRIRIO
             {
                 int nDepth = 1;
                 for (TreeNode node = this.Parent; node != null; node = node.Parent) {
-                    if (node is CustomizableLogicFunctionBlockNode) nDepth++;
+                    if (node is CustomizableLogicFunctionBlockNode) {
+                        nDepth++;
+                    }
                 }
                 return nDepth;
             }
@@ -102,7 +104,10 @@ namespace ALRIRIO
 
         public void SetFunctionBlockInfo(CustomizableLogicFunctionBlockInfo fbInfo)
         {
-            if (fbInfo == null) return;
+            if (fbInfo == null)
+            {
+                return;
+            }
             m_fbInfo.CopyFrom(fbInfo);
             this.Text = m_fbInfo.Name;
             this.ResetRelativePath();
@@ -128,8 +133,14 @@ namespace ALRIRIO
         {
             this.Text = m_fbInfo.Name;
             this.ResetRelativePath();
-            if (this.CustomizableLogicTabPage != null) this.CustomizableLogicTabPage.UpdateText();
-            if (FunctionBlockInfoChanged != null) FunctionBlockInfoChanged(this, e);
+            if (this.CustomizableLogicTabPage != null)
+            {
+                this.CustomizableLogicTabPage.UpdateText();
+            }
+            if (FunctionBlockInfoChanged != null)
+            {
+                FunctionBlockInfoChanged(this, e);
+            }
         }
 
         public override CustomizableLogicXmlNode CreateChildNode()

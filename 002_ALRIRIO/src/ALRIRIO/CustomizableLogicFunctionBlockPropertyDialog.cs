@@ -64,7 +64,10 @@ namespace ALRIRIO
         protected override void UpdateUIMask()
         {
             base.UpdateUIMask();
-            if (textBox_Name == null) return;
+            if (textBox_Name == null)
+            {
+                return;
+            }
             textBox_Name.ReadOnly = this.ReadOnly;
             textBox_Explanation.ReadOnly = this.ReadOnly;
             numericUpDown_In.Enabled = !this.ReadOnly;
@@ -76,10 +79,15 @@ namespace ALRIRIO
         {
             CustomizableLogicTreeView treeView = root.TreeView as CustomizableLogicTreeView;
             string strName = root.DefaultChildName;
-            if (treeView == null) return strName;
+            if (treeView == null)
+            {
+                return strName;
+            }
             for (int n = Math.Max(1, root.NextChildNo); n < 10000; n++) {
                 strName = string.Format("FB{0}", n);
-                if (treeView.IsUsableFunctionBlockName(strName, null, true, false)) break;
+                if (treeView.IsUsableFunctionBlockName(strName, null, true, false)) {
+                    break;
+                }
             }
             return strName;
         }
@@ -93,7 +101,10 @@ namespace ALRIRIO
         {
             CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Function Block Properties", 240);
             textBox_Name = layout.AddRow("Name", new TextBox());
-            if (CustomizableLogicIni.CSTMINF.MaxFBName > 0) textBox_Name.MaxLength = CustomizableLogicIni.CSTMINF.MaxFBName;
+            if (CustomizableLogicIni.CSTMINF.MaxFBName > 0)
+            {
+                textBox_Name.MaxLength = CustomizableLogicIni.CSTMINF.MaxFBName;
+            }
             numericUpDown_In = layout.AddRow("Inputs", new NumericUpDown());
             numericUpDown_In.Minimum = 0;
             numericUpDown_In.Maximum = Math.Max(1, CustomizableLogicIni.CSTMINF.MaxInputNumFB);
@@ -102,7 +113,10 @@ namespace ALRIRIO
             numericUpDown_Out.Maximum = Math.Max(1, CustomizableLogicIni.CSTMINF.MaxOutputNumFB);
             textBox_Explanation = layout.AddRow("Explanation", new TextBox(), 60);
             textBox_Explanation.Multiline = true;
-            if (CustomizableLogicIni.CSTMINF.MaxExplanation > 0) textBox_Explanation.MaxLength = CustomizableLogicIni.CSTMINF.MaxExplanation;
+            if (CustomizableLogicIni.CSTMINF.MaxExplanation > 0)
+            {
+                textBox_Explanation.MaxLength = CustomizableLogicIni.CSTMINF.MaxExplanation;
+            }
             button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.None);
             button_Cancel = CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel);
             layout.Finish(button_OK, button_Cancel);

@@ -54,7 +54,10 @@ namespace ALRIRIO
 
         public void UndoChildNo()
         {
-            if (m_nNextChildNo > 0) m_nNextChildNo--;
+            if (m_nNextChildNo > 0)
+            {
+                m_nNextChildNo--;
+            }
         }
 
         /// <summary>
@@ -65,10 +68,16 @@ namespace ALRIRIO
             Dictionary<string, CustomizableLogicFunctionBlockNode> dictionary = new Dictionary<string, CustomizableLogicFunctionBlockNode>();
             foreach (CustomizableLogicXmlNode node in GetChildNodeList(true)) {
                 CustomizableLogicFunctionBlockNode fbNode = node as CustomizableLogicFunctionBlockNode;
-                if (fbNode == null) continue;
-                if (bWithoutMasterFbReference && fbNode is CustomizableLogicMasterFbNode && !(fbNode as CustomizableLogicMasterFbNode).IsTemplate) continue;
+                if (fbNode == null) {
+                    continue;
+                }
+                if (bWithoutMasterFbReference && fbNode is CustomizableLogicMasterFbNode && !(fbNode as CustomizableLogicMasterFbNode).IsTemplate) {
+                    continue;
+                }
                 string strKey = bUpperCase ? fbNode.FunctionBlockName.ToUpper() : fbNode.FunctionBlockName;
-                if (!dictionary.ContainsKey(strKey)) dictionary.Add(strKey, fbNode);
+                if (!dictionary.ContainsKey(strKey)) {
+                    dictionary.Add(strKey, fbNode);
+                }
             }
             return dictionary;
         }
@@ -82,14 +91,20 @@ namespace ALRIRIO
         {
             xmlWriter.WriteStartElement(XML_TAG_FUNCTION_BLOCKS);
             xmlWriter.WriteAttributeString("NextChildNo", m_nNextChildNo.ToString());
-            foreach (CustomizableLogicXmlNode node in GetChildNodeList(false)) node.WriteXml(xmlWriter);
+            foreach (CustomizableLogicXmlNode node in GetChildNodeList(false))
+            {
+                node.WriteXml(xmlWriter);
+            }
             xmlWriter.WriteEndElement();
         }
 
         public void ReadXml(XmlReader xmlReader)
         {
             int n;
-            if (int.TryParse(xmlReader.GetAttribute("NextChildNo"), out n)) m_nNextChildNo = n;
+            if (int.TryParse(xmlReader.GetAttribute("NextChildNo"), out n))
+            {
+                m_nNextChildNo = n;
+            }
             ReadChildElements(xmlReader, ReadChildXml);
         }
 

@@ -55,12 +55,19 @@ namespace ALRIRIO
         public Dictionary<int, CustomizableLogicInOutControl> GetFunctionBlockInOutControlDictionary(CustomizableLogicDef.InOutTypes eInOutType)
         {
             Dictionary<int, CustomizableLogicInOutControl> dictionary = new Dictionary<int, CustomizableLogicInOutControl>();
-            if (this.CanvasControl == null) return dictionary;
+            if (this.CanvasControl == null)
+            {
+                return dictionary;
+            }
             CustomizableLogicInOutControl.SymbolDetailTypes eDetail = eInOutType == CustomizableLogicDef.InOutTypes.In
                 ? CustomizableLogicInOutControl.SymbolDetailTypes.FbIn : CustomizableLogicInOutControl.SymbolDetailTypes.FbOut;
             foreach (CustomizableLogicInOutControl control in this.CanvasControl.GetControlList<CustomizableLogicInOutControl>()) {
-                if (control.SymbolDetailType != eDetail || control.IsPossibleUndoDeleted) continue;
-                if (!dictionary.ContainsKey(control.FbInOutNo)) dictionary.Add(control.FbInOutNo, control);
+                if (control.SymbolDetailType != eDetail || control.IsPossibleUndoDeleted) {
+                    continue;
+                }
+                if (!dictionary.ContainsKey(control.FbInOutNo)) {
+                    dictionary.Add(control.FbInOutNo, control);
+                }
             }
             return dictionary;
         }

@@ -51,11 +51,17 @@ namespace ALRIRIO
         public void CreateListFromFuncCodeCollection(CustomizableLogicWrapFuncCodeCollection funcCodeCollection)
         {
             Clear();
-            if (funcCodeCollection == null) return;
+            if (funcCodeCollection == null)
+            {
+                return;
+            }
             for (int i = 0; i < funcCodeCollection.getSizeAllFuncCode(); i++)
             {
                 CustomizableLogicWrapFuncCode funcCode = funcCodeCollection.getFuncCode(i);
-                if (funcCode == null) continue;
+                if (funcCode == null)
+                {
+                    continue;
+                }
                 Add(new CustomizableLogicFunctionCodePropertyInfo(funcCode.getCode(), funcCode.getName(), funcCode.getDataFormat(), funcCode.getMaxValue(), funcCode.getMinValue()));
             }
         }

@@ -28,7 +28,10 @@ namespace ALRIRIO
             {
                 foreach (CustomizableLogicFunctionCodePropertyInfo info in list)
                 {
-                    if (info.Group < 0 || info.Number < 0) continue;
+                    if (info.Group < 0 || info.Number < 0)
+                    {
+                        continue;
+                    }
                     int index = comboBox_FunctionCode.Items.Add(info);
                     if (info.Group == (int)Math.Round(control.Parameter1) && info.Number == (int)Math.Round(control.Parameter2))
                     {

@@ -40,7 +40,10 @@ namespace ALRIRIO
         public static bool CanOpenProjectFile(string strFilePath)
         {
             int nLimitKBytes = CustomizableLogicIni.CSTMINF.ProjectFileOpenLimitKBytes;
-            if (nLimitKBytes <= 0) return true;
+            if (nLimitKBytes <= 0)
+            {
+                return true;
+            }
             try
             {
                 FileInfo info = new FileInfo(strFilePath);
@@ -73,7 +76,10 @@ namespace ALRIRIO
         /// <summary>Opens the function codes of the project's drive model (null when they cannot be read).</summary>
         public static CustomizableLogicWrapFuncCodeCollection OpenFuncCodeCollection(CustomizableLogicInverterInfo inverterInfo, bool bCustomizableOnly)
         {
-            if (inverterInfo == null || inverterInfo.Kisyu == null) return null;
+            if (inverterInfo == null || inverterInfo.Kisyu == null)
+            {
+                return null;
+            }
             try
             {
                 using (WrapFuncCodeCollection collection = new WrapFuncCodeCollection())
@@ -106,7 +112,10 @@ namespace ALRIRIO
         /// <summary>The codes a symbol with the custom property type may use as its parameter.</summary>
         public static CustomizableLogicFunctionCodePropertyList GetCustomFunctionCodeList(CustomizableLogicWrapFuncCodeCollection funcCodeCollection, CustomizableLogicStepFunctionChildBlock.CustomPropertyTypes eType)
         {
-            if (funcCodeCollection == null) return null;
+            if (funcCodeCollection == null)
+            {
+                return null;
+            }
             CustomizableLogicFunctionCodePropertyList list = new CustomizableLogicFunctionCodePropertyList();
             list.CreateListFromFuncCodeCollection(funcCodeCollection);
             return list;
@@ -160,7 +169,10 @@ namespace ALRIRIO
         /// <summary>The logic symbol definition with the number, or null.</summary>
         public static CustomizableLogicStepFunctionChildBlock GetStepFunctionChildBlock(string strNo)
         {
-            if (string.IsNullOrEmpty(strNo)) return null;
+            if (string.IsNullOrEmpty(strNo))
+            {
+                return null;
+            }
             EnsureCatalogues();
             CustomizableLogicStepFunctionChildBlock childBlock;
             return s_childBlockDictionary.TryGetValue(strNo, out childBlock) ? childBlock : null;
@@ -307,13 +319,22 @@ namespace ALRIRIO
             try
             {
                 string strDir = CustomizableLogicIni.CSTMINF.MasterFBFullPath;
-                if (!Directory.Exists(strDir)) return;
+                if (!Directory.Exists(strDir))
+                {
+                    return;
+                }
                 foreach (string strFile in Directory.GetFiles(strDir))
                 {
                     CustomizableLogicDef.FileTypes eType = CustomizableLogicFunc.GetFileType(strFile);
-                    if (eType != CustomizableLogicDef.FileTypes.EncriptedFb && eType != CustomizableLogicDef.FileTypes.NotEncriptedFb) continue;
+                    if (eType != CustomizableLogicDef.FileTypes.EncriptedFb && eType != CustomizableLogicDef.FileTypes.NotEncriptedFb)
+                    {
+                        continue;
+                    }
                     CustomizableLogicMasterFbInfo info = CustomizableLogicFunc.ReadMasterFbHeader(strFile);
-                    if (info != null) s_masterFbList.Add(info);
+                    if (info != null)
+                    {
+                        s_masterFbList.Add(info);
+                    }
                 }
             }
             catch (Exception)
@@ -324,7 +345,10 @@ namespace ALRIRIO
         /// <summary>The master FB with the id, or null.</summary>
         public static CustomizableLogicMasterFbInfo GetMasterFb(string strMasterGuid)
         {
-            if (string.IsNullOrEmpty(strMasterGuid)) return null;
+            if (string.IsNullOrEmpty(strMasterGuid))
+            {
+                return null;
+            }
             return MasterFbList.Find(info => info.MasterGuid == strMasterGuid);
         }
         #endregion

@@ -23,7 +23,10 @@ namespace ALRIRIO
             do
             {
                 current = Interlocked.Read(ref s_lLastId);
-                if (lId <= current) return;
+                if (lId <= current)
+                {
+                    return;
+                }
             }
             while (Interlocked.CompareExchange(ref s_lLastId, lId, current) != current);
         }

@@ -12,7 +12,10 @@ namespace ALRIRIO
         /// <summary>Adds a signal by its number and its inverse number (the first one wins).</summary>
         public void AddItem(CustomizableLogicInOutItemSetting item)
         {
-            if (item == null) return;
+            if (item == null)
+            {
+                return;
+            }
             if (!string.IsNullOrEmpty(item.No) && !ContainsKey(item.No))
             {
                 this[item.No] = item;
@@ -28,7 +31,10 @@ namespace ALRIRIO
         {
             bNormalOpen = true;
             item = null;
-            if (string.IsNullOrEmpty(strKey)) return false;
+            if (string.IsNullOrEmpty(strKey))
+            {
+                return false;
+            }
             if (TryGetValue(strKey, out item))
             {
                 return true;

@@ -101,12 +101,18 @@ namespace ALRIRIO
         /// <summary>The item with the number (or inverse number), or null.</summary>
         public CustomizableLogicInOutItemSetting FindItem(string strNo)
         {
-            if (string.IsNullOrEmpty(strNo)) return null;
+            if (string.IsNullOrEmpty(strNo))
+            {
+                return null;
+            }
             foreach (CustomizableLogicInOutGroupSetting group in m_groupList)
             {
                 foreach (CustomizableLogicInOutItemSetting item in group.ItemList)
                 {
-                    if (item.No == strNo || item.InverseNo == strNo) return item;
+                    if (item.No == strNo || item.InverseNo == strNo)
+                    {
+                        return item;
+                    }
                 }
             }
             return null;

@@ -24,7 +24,10 @@ namespace ALRIRIO
         {
             bWriteFlag = false;
             isLogicAndUFC = false;
-            if (online == null || inverterInfo == null) return false;
+            if (online == null || inverterInfo == null)
+            {
+                return false;
+            }
 
             CustomizableLogicInverterInfo connected = new CustomizableLogicInverterInfo();
             CustomizableLogicInverterInfoReader.ResultCodes eResult = CustomizableLogicInverterInfoReader.ReadKisyu(online, connected, false);
@@ -34,7 +37,9 @@ namespace ALRIRIO
             }
             if (eResult != CustomizableLogicInverterInfoReader.ResultCodes.Succeeded || !connected.Kisyu.Equals(inverterInfo.Kisyu)) {
                 string strMessage = string.Format(CustomizableLogicResources.WriteToInverter_Kisyu_Missmatch, inverterInfo.Kisyu.GetDisplayKisyuName(), connected.Kisyu.GetDisplayKisyuName());
-                if (Common.dispInfoOKCancel(strMessage) != DialogResult.OK) return false;
+                if (Common.dispInfoOKCancel(strMessage) != DialogResult.OK) {
+                    return false;
+                }
             }
             bWriteFlag = true;
 
@@ -52,7 +57,10 @@ namespace ALRIRIO
         /// </summary>
         public static bool CanStartCompare(CustomizableLogicOnline online, ref CustomizableLogicCompareResult compareResult)
         {
-            if (online == null || compareResult == null) return false;
+            if (online == null || compareResult == null)
+            {
+                return false;
+            }
             CustomizableLogicInverterInfo connected = new CustomizableLogicInverterInfo();
             CustomizableLogicInverterInfoReader.ResultCodes eResult = CustomizableLogicInverterInfoReader.ReadKisyu(online, connected, false);
             if (eResult == CustomizableLogicInverterInfoReader.ResultCodes.Failed_ReadKisyu) {
@@ -68,7 +76,10 @@ namespace ALRIRIO
         /// </summary>
         public static bool IsStartMonitor(CustomizableLogicOnline online)
         {
-            if (online == null) return false;
+            if (online == null)
+            {
+                return false;
+            }
             CustomizableLogicInverterInfo connected = new CustomizableLogicInverterInfo();
             CustomizableLogicInverterInfoReader.ResultCodes eResult = CustomizableLogicInverterInfoReader.ReadKisyu(online, connected, false);
             if (eResult == CustomizableLogicInverterInfoReader.ResultCodes.Failed_ReadKisyu) {

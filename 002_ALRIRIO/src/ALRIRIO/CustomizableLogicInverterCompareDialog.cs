@@ -30,7 +30,9 @@ namespace ALRIRIO
             layout.Finish(button_Cancel);
             this.ControlBox = false;
             button_Cancel.Click += delegate {
-                if (m_worker.IsBusy) m_worker.CancelAsync();
+                if (m_worker.IsBusy) {
+                    m_worker.CancelAsync();
+                }
                 else { this.DialogResult = DialogResult.Cancel; this.Close(); }
             };
             m_worker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
@@ -58,7 +60,9 @@ namespace ALRIRIO
             progressBar.Value = Math.Max(0, Math.Min(100, e.ProgressPercentage));
             PrdParaMonFuncList funcCodeList = e.UserState as PrdParaMonFuncList;
             if (funcCodeList != null) {
-                foreach (PrdParaFuncCode funcCode in funcCodeList) m_compareResult.SetDestinationValue(funcCode);
+                foreach (PrdParaFuncCode funcCode in funcCodeList) {
+                    m_compareResult.SetDestinationValue(funcCode);
+                }
             }
         }
 
@@ -91,7 +95,10 @@ namespace ALRIRIO
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) m_worker.Dispose();
+            if (disposing)
+            {
+                m_worker.Dispose();
+            }
             base.Dispose(disposing);
         }
     }

@@ -20,7 +20,10 @@ namespace ALRIRIO
         /// <param name="bForceSelect">True when the project's drive is not usable and one must be chosen.</param>
         public CustomizableLogicInverterSelectDialog(CustomizableLogicInverterInfo inverterInfo, bool bForceSelect)
         {
-            if (inverterInfo != null) m_inverterInfo.CopyFrom(inverterInfo);
+            if (inverterInfo != null)
+            {
+                m_inverterInfo.CopyFrom(inverterInfo);
+            }
             CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Target Drive", 260);
             if (bForceSelect) {
                 Label label = layout.AddRow(null, new Label(), 34);
@@ -41,9 +44,15 @@ namespace ALRIRIO
                 }
             }
             int nIndex = m_kisyuList.FindIndex(k => k.Equals(m_inverterInfo.Kisyu));
-            if (nIndex < 0 && m_kisyuList.Count > 0) nIndex = 0;
+            if (nIndex < 0 && m_kisyuList.Count > 0)
+            {
+                nIndex = 0;
+            }
             comboBox_Kisyu.SelectedIndexChanged += delegate { UpdateStepNum(); };
-            if (nIndex >= 0) comboBox_Kisyu.SelectedIndex = nIndex;
+            if (nIndex >= 0)
+            {
+                comboBox_Kisyu.SelectedIndex = nIndex;
+            }
             textBox_Capacity.Text = m_inverterInfo.Capacity.ToString();
             button_OK.Click += new EventHandler(button_OK_Click);
         }
@@ -63,18 +72,26 @@ namespace ALRIRIO
             comboBox_StepNum.Items.Clear();
             CustomizableLogicKisyuInfo kisyu = SelectedKisyu;
             CustomizableLogicKisyuIni ini = kisyu != null ? CustomizableLogicIni.KISYU.GetIni(kisyu) : null;
-            if (ini == null || ini.StepNumList == null) return;
+            if (ini == null || ini.StepNumList == null)
+            {
+                return;
+            }
             int nSelect = -1;
             for (int i = 0; i < ini.StepNumList.Count; i++) {
                 CustomizableLogicSelectableStepNum stepNum = ini.StepNumList[i];
                 comboBox_StepNum.Items.Add(stepNum);
-                if (stepNum.FuncCodeSetVersion == m_inverterInfo.FuncCodeSetVersion && stepNum.MaxNumStep == m_inverterInfo.MaxNumStep) nSelect = i;
+                if (stepNum.FuncCodeSetVersion == m_inverterInfo.FuncCodeSetVersion && stepNum.MaxNumStep == m_inverterInfo.MaxNumStep) {
+                    nSelect = i;
+                }
             }
             if (nSelect < 0) {
                 CustomizableLogicSelectableStepNum nearest = ini.StepNumList.Find(m_inverterInfo.FuncCodeSetVersion, m_inverterInfo.MaxNumStep);
                 nSelect = nearest != null ? ini.StepNumList.IndexOf(nearest) : (comboBox_StepNum.Items.Count > 0 ? 0 : -1);
             }
-            if (nSelect >= 0) comboBox_StepNum.SelectedIndex = nSelect;
+            if (nSelect >= 0)
+            {
+                comboBox_StepNum.SelectedIndex = nSelect;
+            }
         }
 
         private void button_OK_Click(object sender, EventArgs e)

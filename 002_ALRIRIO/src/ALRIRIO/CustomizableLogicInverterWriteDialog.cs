@@ -42,7 +42,9 @@ namespace ALRIRIO
             this.ControlBox = false;
             button_Start.Click += delegate { StartWrite(); };
             button_Cancel.Click += delegate {
-                if (m_worker.IsBusy) m_worker.CancelAsync();
+                if (m_worker.IsBusy) {
+                    m_worker.CancelAsync();
+                }
                 else { this.DialogResult = DialogResult.Cancel; this.Close(); }
             };
             m_worker.WorkerReportsProgress = true;
@@ -50,7 +52,9 @@ namespace ALRIRIO
             m_worker.DoWork += new DoWorkEventHandler(worker_DoWork);
             m_worker.ProgressChanged += delegate (object sender, ProgressChangedEventArgs e) {
                 progressBar.Value = Math.Max(0, Math.Min(100, e.ProgressPercentage));
-                if (e.UserState is string) label_Status.Text = (string)e.UserState;
+                if (e.UserState is string) {
+                    label_Status.Text = (string)e.UserState;
+                }
             };
             m_worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
         }
@@ -78,7 +82,10 @@ namespace ALRIRIO
 
         private void StartWrite()
         {
-            if (m_worker.IsBusy) return;
+            if (m_worker.IsBusy)
+            {
+                return;
+            }
             if (!m_bWriteFlag) {
                 Common.dispWarning("The logic cannot be written to this drive.");
                 return;
@@ -95,7 +102,9 @@ namespace ALRIRIO
             // With the keypad connected, its function codes are cleared first.
             if (m_tpWriteFuncCodeList != null) {
                 foreach (CustomizableLogicWrapFuncCode funcCode in m_tpWriteFuncCodeList) {
-                    if (funcCode != null) writeList.Add(new PrdParaFuncCode(funcCode.getCode(), 0));
+                    if (funcCode != null) {
+                        writeList.Add(new PrdParaFuncCode(funcCode.getCode(), 0));
+                    }
                 }
             }
             writeList.AddRange(m_writeFuncCodeList);
@@ -148,7 +157,9 @@ namespace ALRIRIO
                 if (ReadUserFunction != null) {
                     try { ReadUserFunction(); } catch (Exception) { }
                 }
-                if (m_form != null) m_form.LogWriter(string.Format("{0} function codes were written to station {1}.", m_writeFuncCodeList.Count, m_sKyoku), CustomizableLogicLog.LogTypes.Information);
+                if (m_form != null) {
+                    m_form.LogWriter(string.Format("{0} function codes were written to station {1}.", m_writeFuncCodeList.Count, m_sKyoku), CustomizableLogicLog.LogTypes.Information);
+                }
                 Common.dispInfoOK("Writing to the drive finished.");
                 this.DialogResult = DialogResult.OK;
             }
@@ -157,7 +168,10 @@ namespace ALRIRIO
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) m_worker.Dispose();
+            if (disposing)
+            {
+                m_worker.Dispose();
+            }
             base.Dispose(disposing);
         }
     }

@@ -20,13 +20,19 @@ namespace ALRIRIO
         public void SendKeyEvent(KeyEventArgs e)
         {
             ICustomizableLogicKeyInputControl target = GetTarget();
-            if (target != null) target.SendKeyEvent(e);
+            if (target != null)
+            {
+                target.SendKeyEvent(e);
+            }
         }
 
         private ICustomizableLogicKeyInputControl GetTarget()
         {
             Control control = KeyInputControl;
-            if (control == null || !control.ContainsFocus) return null;
+            if (control == null || !control.ContainsFocus)
+            {
+                return null;
+            }
             CustomizableLogicTabControl tabControl = control as CustomizableLogicTabControl;
             if (tabControl != null)
             {

@@ -13,8 +13,14 @@ namespace ALRIRIO
             get
             {
                 T value;
-                if (TryGetValue(CustomizableLogicIni.Language, out value)) return value;
-                foreach (T item in Values) return item;
+                if (TryGetValue(CustomizableLogicIni.Language, out value))
+                {
+                    return value;
+                }
+                foreach (T item in Values)
+                {
+                    return item;
+                }
                 return default(T);
             }
         }

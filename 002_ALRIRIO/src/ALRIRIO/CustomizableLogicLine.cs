@@ -106,7 +106,10 @@ namespace ALRIRIO
             {
                 foreach (CustomizableLogicStraightLine segment in m_segments)
                 {
-                    if (segment.Focused) return true;
+                    if (segment.Focused)
+                    {
+                        return true;
+                    }
                 }
                 return m_startConnector.Focused || m_endConnector.Focused;
             }
@@ -117,8 +120,14 @@ namespace ALRIRIO
         /// <summary>Connects an output connector to an input connector and shows the line.</summary>
         public bool Connect(CustomizableLogicConnectInfo fromInfo, CustomizableLogicConnectInfo toInfo)
         {
-            if (fromInfo == null || toInfo == null) return false;
-            if (fromInfo.IsConnected || toInfo.IsConnected) return false;
+            if (fromInfo == null || toInfo == null)
+            {
+                return false;
+            }
+            if (fromInfo.IsConnected || toInfo.IsConnected)
+            {
+                return false;
+            }
             m_startConnector.ConnectInfo = fromInfo;
             m_endConnector.ConnectInfo = toInfo;
             fromInfo.LineConnector = m_startConnector;
@@ -140,16 +149,28 @@ namespace ALRIRIO
         /// <summary>The connector at the other end.</summary>
         public CustomizableLogicConnectInfo GetOpposite(CustomizableLogicConnectInfo info)
         {
-            if (info == null) return null;
-            if (info == From) return To;
-            if (info == To) return From;
+            if (info == null)
+            {
+                return null;
+            }
+            if (info == From)
+            {
+                return To;
+            }
+            if (info == To)
+            {
+                return From;
+            }
             return null;
         }
 
         /// <summary>Lays the segments out between the two connectors.</summary>
         public void UpdateRoute()
         {
-            if (m_bDeleted || From == null || To == null) return;
+            if (m_bDeleted || From == null || To == null)
+            {
+                return;
+            }
             Point s = From.Location;
             Point e = To.Location;
             int w = m_segments[0].LineWidth;
@@ -191,17 +212,35 @@ namespace ALRIRIO
         /// <summary>Removes the line from the canvas and frees both connectors.</summary>
         public void Delete()
         {
-            if (m_bDeleted) return;
+            if (m_bDeleted)
+            {
+                return;
+            }
             m_bDeleted = true;
-            if (From != null && From.LineConnector == m_startConnector) From.LineConnector = null;
-            if (To != null && To.LineConnector == m_endConnector) To.LineConnector = null;
+            if (From != null && From.LineConnector == m_startConnector)
+            {
+                From.LineConnector = null;
+            }
+            if (To != null && To.LineConnector == m_endConnector)
+            {
+                To.LineConnector = null;
+            }
             foreach (CustomizableLogicStraightLine segment in m_segments)
             {
-                if (segment.Parent != null) segment.Parent.Controls.Remove(segment);
+                if (segment.Parent != null)
+                {
+                    segment.Parent.Controls.Remove(segment);
+                }
                 segment.Dispose();
             }
-            if (m_startConnector.Parent != null) m_startConnector.Parent.Controls.Remove(m_startConnector);
-            if (m_endConnector.Parent != null) m_endConnector.Parent.Controls.Remove(m_endConnector);
+            if (m_startConnector.Parent != null)
+            {
+                m_startConnector.Parent.Controls.Remove(m_startConnector);
+            }
+            if (m_endConnector.Parent != null)
+            {
+                m_endConnector.Parent.Controls.Remove(m_endConnector);
+            }
             m_startConnector.Dispose();
             m_endConnector.Dispose();
             if (m_canvas != null)
@@ -219,14 +258,20 @@ namespace ALRIRIO
 
         public void SendKeyEvent(KeyEventArgs e)
         {
-            if (m_canvas != null) m_canvas.SendKeyEvent(e);
+            if (m_canvas != null)
+            {
+                m_canvas.SendKeyEvent(e);
+            }
         }
         #endregion
 
         #region XML
         public void WriteXml(XmlWriter xmlWriter)
         {
-            if (From == null || To == null || From.ParentSymbol == null || To.ParentSymbol == null) return;
+            if (From == null || To == null || From.ParentSymbol == null || To.ParentSymbol == null)
+            {
+                return;
+            }
             xmlWriter.WriteStartElement(XML_TAG_LINE);
             xmlWriter.WriteElementString(XML_TAG_FROM_ID, From.ParentSymbol.SymbolId.ToString());
             xmlWriter.WriteElementString(XML_TAG_FROM_INDEX, From.Index.ToString());

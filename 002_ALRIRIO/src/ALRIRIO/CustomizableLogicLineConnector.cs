@@ -77,14 +77,19 @@ namespace ALRIRIO
         public bool Selected
         {
             get { return (m_line != null) && m_line.Selected; }
-            set { if (m_line != null) m_line.Selected = value; }
+            set { if (m_line != null) {
+                m_line.Selected = value;
+            }}
         }
 
         public void UpdateControl(bool bRedraw)
         {
             m_bRedraw = bRedraw;
             this.BackColor = Selected ? CustomizableLogicCanvasControl.SelectionColor : CustomizableLogicIni.LAYOUT.LineRGB;
-            if (bRedraw) Invalidate();
+            if (bRedraw)
+            {
+                Invalidate();
+            }
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

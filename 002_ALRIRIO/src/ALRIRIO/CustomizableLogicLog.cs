@@ -91,17 +91,29 @@ namespace ALRIRIO
                 switch (LogType)
                 {
                     case LogTypes.Error:
-                        if (s_errorIcon == null) s_errorIcon = new Bitmap(SystemIcons.Error.ToBitmap(), 16, 16);
+                        if (s_errorIcon == null)
+                        {
+                            s_errorIcon = new Bitmap(SystemIcons.Error.ToBitmap(), 16, 16);
+                        }
                         return s_errorIcon;
                     case LogTypes.Warning:
                     case LogTypes.NotFound:
-                        if (s_warningIcon == null) s_warningIcon = new Bitmap(SystemIcons.Warning.ToBitmap(), 16, 16);
+                        if (s_warningIcon == null)
+                        {
+                            s_warningIcon = new Bitmap(SystemIcons.Warning.ToBitmap(), 16, 16);
+                        }
                         return s_warningIcon;
                     case LogTypes.Information:
-                        if (s_informationIcon == null) s_informationIcon = new Bitmap(SystemIcons.Information.ToBitmap(), 16, 16);
+                        if (s_informationIcon == null)
+                        {
+                            s_informationIcon = new Bitmap(SystemIcons.Information.ToBitmap(), 16, 16);
+                        }
                         return s_informationIcon;
                 }
-                if (s_emptyIcon == null) s_emptyIcon = new Bitmap(16, 16);
+                if (s_emptyIcon == null)
+                {
+                    s_emptyIcon = new Bitmap(16, 16);
+                }
                 return s_emptyIcon;
             }
         }

@@ -35,7 +35,10 @@ namespace ALRIRIO
         private static string Format(string strFormat, string[] args)
         {
             string[] values = new string[4];
-            for (int i = 0; i < values.Length; i++) values[i] = (args != null && i < args.Length && args[i] != null) ? args[i] : string.Empty;
+            for (int i = 0; i < values.Length; i++)
+            {
+                values[i] = (args != null && i < args.Length && args[i] != null) ? args[i] : string.Empty;
+            }
             return string.Format(strFormat, values);
         }
 

@@ -51,7 +51,10 @@ namespace ALRIRIO
             bool[] normalOpen = control.InputNormalOpen;
             for (int i = 0; normalOpen != null && i < normalOpen.Length; i++)
             {
-                if (!control.CanInputOpenCloseSetting(i)) continue;
+                if (!control.CanInputOpenCloseSetting(i))
+                {
+                    continue;
+                }
                 CheckBox checkBox = new CheckBox
                 {
                     Text = string.Format("{0}{1}: NC", CustomizableLogicResources.Output_Input, i + 1),
@@ -62,9 +65,15 @@ namespace ALRIRIO
                 };
                 m_inputCheckBoxes.Add(checkBox);
                 this.Controls.Add(checkBox);
-                if (m_inputCheckBoxes.Count % 3 == 0) top += 26;
+                if (m_inputCheckBoxes.Count % 3 == 0)
+                {
+                    top += 26;
+                }
             }
-            if (m_inputCheckBoxes.Count % 3 != 0) top += 26;
+            if (m_inputCheckBoxes.Count % 3 != 0)
+            {
+                top += 26;
+            }
             m_nNextTop = top + 6;
 
             button_OK = new Button { Text = "OK", Size = new Size(80, 26) };
@@ -88,7 +97,10 @@ namespace ALRIRIO
         {
             bool bEnabled = parameter != null && parameter.Enabled;
             label.Visible = numericUpDown.Visible = bEnabled;
-            if (!bEnabled) return;
+            if (!bEnabled)
+            {
+                return;
+            }
             label.Text = parameter.Name;
             numericUpDown.DecimalPlaces = Math.Max(0, Math.Min(6, (int)parameter.GetDecimalPlaces()));
             numericUpDown.Maximum = 99999999m;
@@ -102,7 +114,10 @@ namespace ALRIRIO
 
         private static bool CheckParameter(CustomizableLogicParameterNumericUpDown numericUpDown, CustomizableLogicStepFunctionParameter parameter)
         {
-            if (parameter == null || !parameter.Enabled) return true;
+            if (parameter == null || !parameter.Enabled)
+            {
+                return true;
+            }
             double dValue = decimal.ToDouble(numericUpDown.Value);
             if (dValue < parameter.LowerLimit)
             {
@@ -130,7 +145,10 @@ namespace ALRIRIO
             base.UpdateUIMask();
             numericUpDown_Parameter1.Enabled = !ReadOnly;
             numericUpDown_Parameter2.Enabled = !ReadOnly;
-            foreach (CheckBox checkBox in m_inputCheckBoxes) checkBox.Enabled = !ReadOnly;
+            foreach (CheckBox checkBox in m_inputCheckBoxes)
+            {
+                checkBox.Enabled = !ReadOnly;
+            }
             button_OK.Enabled = !ReadOnly;
         }
 
@@ -138,7 +156,10 @@ namespace ALRIRIO
         protected virtual bool CheckInputData()
         {
             CustomizableLogicStepFunctionChildBlock setting = m_control.Setting;
-            if (setting == null) return true;
+            if (setting == null)
+            {
+                return true;
+            }
             return CheckParameter(numericUpDown_Parameter1, setting.U04) && CheckParameter(numericUpDown_Parameter2, setting.U05);
         }
 
@@ -146,19 +167,31 @@ namespace ALRIRIO
         protected virtual void StoreData()
         {
             CustomizableLogicStepFunctionChildBlock setting = m_control.Setting;
-            if (setting != null && setting.U04.Enabled) m_control.Parameter1 = decimal.ToDouble(numericUpDown_Parameter1.Value);
-            if (setting != null && setting.U05.Enabled) m_control.Parameter2 = decimal.ToDouble(numericUpDown_Parameter2.Value);
+            if (setting != null && setting.U04.Enabled)
+            {
+                m_control.Parameter1 = decimal.ToDouble(numericUpDown_Parameter1.Value);
+            }
+            if (setting != null && setting.U05.Enabled)
+            {
+                m_control.Parameter2 = decimal.ToDouble(numericUpDown_Parameter2.Value);
+            }
             bool[] normalOpen = m_control.InputNormalOpen;
             foreach (CheckBox checkBox in m_inputCheckBoxes)
             {
                 int i = (int)checkBox.Tag;
-                if (normalOpen != null && i < normalOpen.Length) normalOpen[i] = !checkBox.Checked;
+                if (normalOpen != null && i < normalOpen.Length)
+                {
+                    normalOpen[i] = !checkBox.Checked;
+                }
             }
         }
 
         private void Button_OK_Click(object sender, EventArgs e)
         {
-            if (!CheckInputData()) return;
+            if (!CheckInputData())
+            {
+                return;
+            }
             StoreData();
             this.DialogResult = DialogResult.OK;
             Close();

@@ -49,7 +49,9 @@ namespace ALRIRIO
         {
             try {
                 System.Text.StringBuilder sb = CustomizableLogicFunc.ReadStringFromFile(strFilePath);
-                if (sb == null) return null;
+                if (sb == null) {
+                    return null;
+                }
                 using (XmlReader xmlReader = XmlReader.Create(new StringReader(sb.ToString()))) {
                     if (xmlReader.ReadToFollowing(XML_TAG_INFO)) {
                         CustomizableLogicMasterFbInfo info = new CustomizableLogicMasterFbInfo(strFilePath);

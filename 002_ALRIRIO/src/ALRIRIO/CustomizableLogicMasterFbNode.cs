@@ -31,11 +31,20 @@ namespace ALRIRIO
         /// </summary>
         public static CustomizableLogicMasterFbNode Create(CustomizableLogicTreeNode tvnParent, CustomizableLogicFunctionBlockInfo fbInfo, int nDepth)
         {
-            if (tvnParent == null || fbInfo == null) return null;
-            if (nDepth > CustomizableLogicIni.CSTMINF.MaxNestFB && CustomizableLogicIni.CSTMINF.MaxNestFB > 0) return null;
+            if (tvnParent == null || fbInfo == null)
+            {
+                return null;
+            }
+            if (nDepth > CustomizableLogicIni.CSTMINF.MaxNestFB && CustomizableLogicIni.CSTMINF.MaxNestFB > 0)
+            {
+                return null;
+            }
             CustomizableLogicMasterFbNode node = new CustomizableLogicMasterFbNode();
             node.SetFunctionBlockInfo(fbInfo);
-            if (string.IsNullOrEmpty(node.FunctionBlockInfo.MasterGuid)) node.FunctionBlockInfo.IssueNewMasterGuid();
+            if (string.IsNullOrEmpty(node.FunctionBlockInfo.MasterGuid))
+            {
+                node.FunctionBlockInfo.IssueNewMasterGuid();
+            }
             tvnParent.AddNode(node);
             node.RegistLinkedNode();
             node.OnAfterPropertyChanged();
@@ -57,7 +66,9 @@ namespace ALRIRIO
             get
             {
                 for (TreeNode node = this.Parent; node != null; node = node.Parent) {
-                    if (node is CustomizableLogicMasterFbRootNode) return node as CustomizableLogicMasterFbRootNode;
+                    if (node is CustomizableLogicMasterFbRootNode) {
+                        return node as CustomizableLogicMasterFbRootNode;
+                    }
                 }
                 CustomizableLogicTreeView treeView = this.CustomizableLogicTreeView;
                 return treeView != null ? treeView.MasterFbRootNode : null;
@@ -105,7 +116,10 @@ namespace ALRIRIO
         public void RegistLinkedNode()
         {
             CustomizableLogicMasterFbRootNode root = this.MasterFbRootNode;
-            if (root != null) root.RegistMasterFbNode(this.FunctionBlockInfo.MasterGuid, this);
+            if (root != null)
+            {
+                root.RegistMasterFbNode(this.FunctionBlockInfo.MasterGuid, this);
+            }
         }
 
         /// <summary>
@@ -119,11 +133,15 @@ namespace ALRIRIO
             List<CustomizableLogicMasterFbNode> candidates = new List<CustomizableLogicMasterFbNode>();
             candidates.Add(this);
             foreach (CustomizableLogicXmlNode child in GetChildNodeList(true)) {
-                if (child is CustomizableLogicMasterFbNode) candidates.Add(child as CustomizableLogicMasterFbNode);
+                if (child is CustomizableLogicMasterFbNode) {
+                    candidates.Add(child as CustomizableLogicMasterFbNode);
+                }
             }
             foreach (CustomizableLogicMasterFbNode node in candidates) {
                 CustomizableLogicMasterFbNode template = node.IsTemplate ? node : (root != null ? root.GetTemplateNode(node.FunctionBlockInfo.MasterGuid) : null);
-                if (template != null && !list.Contains(template) && template.IsNeedSave) list.Add(template);
+                if (template != null && !list.Contains(template) && template.IsNeedSave) {
+                    list.Add(template);
+                }
             }
             return list;
         }
@@ -136,14 +154,25 @@ namespace ALRIRIO
         {
             foreach (CustomizableLogicXmlNode child in GetChildNodeList(false)) {
                 CustomizableLogicMasterFbNode childFb = child as CustomizableLogicMasterFbNode;
-                if (childFb != null && !childFb.UpdateMasterFbTabPageReference()) return false;
+                if (childFb != null && !childFb.UpdateMasterFbTabPageReference()) {
+                    return false;
+                }
             }
-            if (this.IsTemplate) return true;
+            if (this.IsTemplate)
+            {
+                return true;
+            }
             RegistLinkedNode();
             CustomizableLogicMasterFbRootNode root = this.MasterFbRootNode;
-            if (root == null) return true;
+            if (root == null)
+            {
+                return true;
+            }
             CustomizableLogicMasterFbNode template = root.GetTemplateNode(this.FunctionBlockInfo.MasterGuid);
-            if (template == null) return true;
+            if (template == null)
+            {
+                return true;
+            }
             if (!template.FunctionBlockInfo.Equals(this.FunctionBlockInfo)) {
                 this.FunctionBlockInfo.CopyFrom(template.FunctionBlockInfo);
                 this.Text = this.FunctionBlockInfo.Name;
@@ -170,7 +199,10 @@ namespace ALRIRIO
 
         public bool SaveAsMasterFb(string strFilePath)
         {
-            if (!this.IsLayoutReaded && this.LayoutXml == null) ReadLayout();
+            if (!this.IsLayoutReaded && this.LayoutXml == null)
+            {
+                ReadLayout();
+            }
             bool bResult = SaveAsXmlFile(strFilePath, XML_TAG_MASTER_FB_FILE);
             if (bResult) {
                 this.FunctionBlockInfo.ResetNameChanged();
@@ -180,7 +212,9 @@ namespace ALRIRIO
                     CustomizableLogicDef.FileTypes eOther = CustomizableLogicFunc.GetFileType(strFilePath) == CustomizableLogicDef.FileTypes.EncriptedFb
                         ? CustomizableLogicDef.FileTypes.NotEncriptedFb : CustomizableLogicDef.FileTypes.EncriptedFb;
                     string strOther = System.IO.Path.ChangeExtension(strFilePath, CustomizableLogicFunc.GetExtention(eOther));
-                    if (strOther != strFilePath && System.IO.File.Exists(strOther)) System.IO.File.Delete(strOther);
+                    if (strOther != strFilePath && System.IO.File.Exists(strOther)) {
+                        System.IO.File.Delete(strOther);
+                    }
                 } catch (Exception) {
                 }
                 RegisterMasterFbInfo(strFilePath);
@@ -203,7 +237,9 @@ namespace ALRIRIO
             try {
                 string strDir = System.IO.Path.GetFullPath(System.IO.Path.GetDirectoryName(strFilePath)).TrimEnd(System.IO.Path.DirectorySeparatorChar);
                 string strMasterDir = System.IO.Path.GetFullPath(CustomizableLogicIni.CSTMINF.MasterFBFullPath).TrimEnd(System.IO.Path.DirectorySeparatorChar);
-                if (strDir != strMasterDir) return;
+                if (strDir != strMasterDir) {
+                    return;
+                }
                 CustomizableLogicMasterFbInfo info = CustomizableLogicGlobal.GetMasterFb(this.FunctionBlockInfo.MasterGuid);
                 if (info == null) {
                     info = new CustomizableLogicMasterFbInfo(strFilePath);
@@ -221,7 +257,10 @@ namespace ALRIRIO
         public override bool IsReadTabLayoutFromXml()
         {
             CustomizableLogicMasterFbRootNode root = this.MasterFbRootNode;
-            if (root != null && !root.IsReadTabLayoutFromXml()) return false;
+            if (root != null && !root.IsReadTabLayoutFromXml())
+            {
+                return false;
+            }
             return base.IsReadTabLayoutFromXml();
         }
 
@@ -230,8 +269,14 @@ namespace ALRIRIO
             CustomizableLogicMasterFbRootNode root = this.MasterFbRootNode;
             bool bTemplate = this.IsTemplate;
             bool bResult = base.Delete(treeView);
-            if (bResult && bTemplate) DeleteMasterFbFile();
-            if (bResult && root != null && root.TreeView != null) root.RemakeMasterFbDictionary();
+            if (bResult && bTemplate)
+            {
+                DeleteMasterFbFile();
+            }
+            if (bResult && root != null && root.TreeView != null)
+            {
+                root.RemakeMasterFbDictionary();
+            }
             return bResult;
         }
 
@@ -243,12 +288,18 @@ namespace ALRIRIO
             try {
                 foreach (CustomizableLogicDef.FileTypes eType in new CustomizableLogicDef.FileTypes[] { CustomizableLogicDef.FileTypes.NotEncriptedFb, CustomizableLogicDef.FileTypes.EncriptedFb }) {
                     string strPath = CustomizableLogicIni.CSTMINF.GetMasterFBFilePath(this.FunctionBlockInfo.OriginalName, eType);
-                    if (System.IO.File.Exists(strPath)) System.IO.File.Delete(strPath);
+                    if (System.IO.File.Exists(strPath)) {
+                        System.IO.File.Delete(strPath);
+                    }
                 }
                 CustomizableLogicMasterFbInfo info = CustomizableLogicGlobal.GetMasterFb(this.FunctionBlockInfo.MasterGuid);
-                if (info != null) CustomizableLogicGlobal.MasterFbList.Remove(info);
+                if (info != null) {
+                    CustomizableLogicGlobal.MasterFbList.Remove(info);
+                }
                 CustomizableLogicToolBox toolBox = CustomizableLogicToolBox.GetInstance();
-                if (toolBox != null) toolBox.DeleteMasterFb(info ?? this.FunctionBlockInfo);
+                if (toolBox != null) {
+                    toolBox.DeleteMasterFb(info ?? this.FunctionBlockInfo);
+                }
             } catch (Exception) {
             }
         }

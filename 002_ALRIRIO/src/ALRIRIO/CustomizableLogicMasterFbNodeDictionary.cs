@@ -10,13 +10,19 @@ namespace ALRIRIO
     {
         public void add(string strMasterGuid, CustomizableLogicMasterFbNode node)
         {
-            if (string.IsNullOrEmpty(strMasterGuid) || node == null) return;
+            if (string.IsNullOrEmpty(strMasterGuid) || node == null)
+            {
+                return;
+            }
             List<CustomizableLogicMasterFbNode> list;
             if (!this.TryGetValue(strMasterGuid, out list) || list == null) {
                 list = new List<CustomizableLogicMasterFbNode>();
                 this[strMasterGuid] = list;
             }
-            if (!list.Contains(node)) list.Add(node);
+            if (!list.Contains(node))
+            {
+                list.Add(node);
+            }
         }
 
         public List<CustomizableLogicMasterFbNode> GetNodeList(string strMasterGuid)
@@ -45,14 +51,20 @@ namespace ALRIRIO
         {
             List<CustomizableLogicMasterFbNode> all = new List<CustomizableLogicMasterFbNode>();
             foreach (List<CustomizableLogicMasterFbNode> list in this.Values) {
-                if (list == null) continue;
+                if (list == null) {
+                    continue;
+                }
                 foreach (CustomizableLogicMasterFbNode node in list) {
-                    if (!all.Contains(node)) all.Add(node);
+                    if (!all.Contains(node)) {
+                        all.Add(node);
+                    }
                 }
             }
             this.Clear();
             foreach (CustomizableLogicMasterFbNode node in all) {
-                if (!node.IsPossbleDeleted) add(node.FunctionBlockInfo.MasterGuid, node);
+                if (!node.IsPossbleDeleted) {
+                    add(node.FunctionBlockInfo.MasterGuid, node);
+                }
             }
         }
     }

@@ -72,12 +72,16 @@ namespace ALRIRIO
             while (!CancellationPending) {
                 DateTime start = DateTime.Now;
                 MonitorControlEventArgs args = new MonitorControlEventArgs();
-                if (MonitorControlRequest != null) MonitorControlRequest(this, args);
+                if (MonitorControlRequest != null) {
+                    MonitorControlRequest(this, args);
+                }
                 for (int i = 0; i < args.MonitorControlList.Count && !CancellationPending; i++) {
                     ReportProgress(0, new ProgressResult(args.MonitorControlList[i], i == args.MonitorControlList.Count - 1, start));
                 }
                 // Sleeps in short slices so a cancel is noticed quickly.
-                for (int nWaited = 0; nWaited < m_nUpdateWait && !CancellationPending; nWaited += 20) Thread.Sleep(20);
+                for (int nWaited = 0; nWaited < m_nUpdateWait && !CancellationPending; nWaited += 20) {
+                    Thread.Sleep(20);
+                }
             }
             e.Cancel = true;
         }

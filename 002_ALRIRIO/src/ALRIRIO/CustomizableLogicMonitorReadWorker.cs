@@ -69,7 +69,9 @@ namespace ALRIRIO
             Stopwatch stopwatch = new Stopwatch();
             while (!CancellationPending) {
                 CustomizableLogicMonitorFunctionCodeManager manager = new CustomizableLogicMonitorFunctionCodeManager();
-                if (FunctionCodeRequest != null) FunctionCodeRequest(this, new FunctionCodeEventArgs(manager));
+                if (FunctionCodeRequest != null) {
+                    FunctionCodeRequest(this, new FunctionCodeEventArgs(manager));
+                }
 
                 PrdParaMonFuncList funcCodeList = new PrdParaMonFuncList();
                 manager.GetFuncCodeList(funcCodeList);
@@ -79,13 +81,17 @@ namespace ALRIRIO
                 stopwatch.Start();
                 PrdParaMonFuncList readList = new PrdParaMonFuncList();
                 foreach (PrdParaFuncCodes funcCodes in funcCodeList.ToSerialList(Math.Max(1, m_nSerialFuncCodeNum))) {
-                    if (CancellationPending) break;
+                    if (CancellationPending) {
+                        break;
+                    }
                     // A failed code keeps its status, so the display shows the error state.
                     online.ReadFunctionCodes(funcCodes, false);
                     readList.AddRange(funcCodes.GetFuncCodeList());
                 }
                 stopwatch.Stop();
-                if (CancellationPending) break;
+                if (CancellationPending) {
+                    break;
+                }
 
                 ReportProgress(0, new ProgressResult(readList, stopwatch.ElapsedMilliseconds));
                 Thread.Sleep(ROUND_WAIT_MS);

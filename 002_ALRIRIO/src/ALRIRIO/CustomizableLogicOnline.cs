@@ -42,20 +42,29 @@ namespace ALRIRIO
 
         public bool ReadFunctionCode(PrdParaFuncCode funcCode, bool bLogError)
         {
-            if (funcCode == null || string.IsNullOrEmpty(funcCode.FuncCode)) return false;
+            if (funcCode == null || string.IsNullOrEmpty(funcCode.FuncCode))
+            {
+                return false;
+            }
             bool bResult;
             try {
                 bResult = PrdAdaptor.ReadFuncCode(m_sKyoku, funcCode);
             } catch (Exception) {
                 bResult = false;
             }
-            if (!bResult && bLogError) LogError("Read", funcCode);
+            if (!bResult && bLogError)
+            {
+                LogError("Read", funcCode);
+            }
             return bResult;
         }
 
         public bool ReadFunctionCodes(PrdParaFuncCodes funcCodes, bool bLogError)
         {
-            if (funcCodes == null) return false;
+            if (funcCodes == null)
+            {
+                return false;
+            }
             bool bResult = true;
             foreach (PrdParaFuncCode funcCode in funcCodes.GetFuncCodeList()) {
                 bResult &= ReadFunctionCode(funcCode, bLogError);
@@ -65,22 +74,33 @@ namespace ALRIRIO
 
         public bool WriteFunctionCode(PrdParaFuncCode funcCode, bool bLogError)
         {
-            if (funcCode == null || string.IsNullOrEmpty(funcCode.FuncCode)) return false;
+            if (funcCode == null || string.IsNullOrEmpty(funcCode.FuncCode))
+            {
+                return false;
+            }
             bool bResult;
             try {
                 bResult = PrdAdaptor.WriteFuncCode(m_sKyoku, funcCode);
             } catch (Exception) {
                 bResult = false;
             }
-            if (!bResult && bLogError) LogError("Write", funcCode);
+            if (!bResult && bLogError)
+            {
+                LogError("Write", funcCode);
+            }
             return bResult;
         }
 
         public bool WriteFunctionCodes(PrdParaFuncCodes funcCodes, bool bLogError)
         {
-            if (funcCodes == null) return false;
+            if (funcCodes == null)
+            {
+                return false;
+            }
             foreach (PrdParaFuncCode funcCode in funcCodes.GetFuncCodeList()) {
-                if (!WriteFunctionCode(funcCode, bLogError)) return false;
+                if (!WriteFunctionCode(funcCode, bLogError)) {
+                    return false;
+                }
             }
             return true;
         }
@@ -90,22 +110,33 @@ namespace ALRIRIO
         /// </summary>
         public static bool IsPwLockCode(PrdParaFuncCode funcCode)
         {
-            if (funcCode == null) return false;
+            if (funcCode == null)
+            {
+                return false;
+            }
             return funcCode.Result == RESULT_PASSWORD_FUNCTION || funcCode.Result == RESULT_PASSWORD_READ_WRITE;
         }
 
         public static bool IsPwLockCodeExists(IEnumerable<PrdParaFuncCode> funcCodes)
         {
-            if (funcCodes == null) return false;
+            if (funcCodes == null)
+            {
+                return false;
+            }
             foreach (PrdParaFuncCode funcCode in funcCodes) {
-                if (IsPwLockCode(funcCode)) return true;
+                if (IsPwLockCode(funcCode)) {
+                    return true;
+                }
             }
             return false;
         }
 
         private void LogError(string strOperation, PrdParaFuncCode funcCode)
         {
-            if (m_logger == null) return;
+            if (m_logger == null)
+            {
+                return;
+            }
             string strReason = IsPwLockCode(funcCode) ? "password locked" : string.Format("result {0}", funcCode.Result);
             string strMessage = string.Format("{0} {1} (station {2}) failed: {3}", strOperation, funcCode.FuncCode, m_sKyoku, strReason);
             try {

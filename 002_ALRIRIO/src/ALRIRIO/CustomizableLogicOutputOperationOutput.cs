@@ -55,20 +55,29 @@ namespace ALRIRIO
         public static Dictionary<int, CustomizableLogicOutputOperationOutput> ReadFile(string strFilePath)
         {
             Dictionary<int, CustomizableLogicOutputOperationOutput> dictionary = new Dictionary<int, CustomizableLogicOutputOperationOutput>();
-            if (!File.Exists(strFilePath)) return dictionary;
+            if (!File.Exists(strFilePath))
+            {
+                return dictionary;
+            }
             try
             {
                 using (XmlTextReader xmlReader = new XmlTextReader(strFilePath) { XmlResolver = null })
                 {
                     xmlReader.WhitespaceHandling = WhitespaceHandling.None;
-                    if (xmlReader.MoveToContent() != XmlNodeType.Element) return dictionary;
+                    if (xmlReader.MoveToContent() != XmlNodeType.Element)
+                    {
+                        return dictionary;
+                    }
                     XmlLoopReader.ReadXmlElement(xmlReader, delegate (XmlReader reader)
                     {
                         if (reader.Name == XML_TAG_OUTPUT)
                         {
                             CustomizableLogicOutputOperationOutput output = new CustomizableLogicOutputOperationOutput();
                             output.ReadXml(reader);
-                            if (output.StepNo >= 0) dictionary[output.StepNo] = output;
+                            if (output.StepNo >= 0)
+                            {
+                                dictionary[output.StepNo] = output;
+                            }
                         }
                         else
                         {

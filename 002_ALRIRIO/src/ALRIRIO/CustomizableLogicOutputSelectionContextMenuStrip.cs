@@ -55,7 +55,10 @@ namespace ALRIRIO
         private void Item_Click(object sender, EventArgs e)
         {
             ToolStripItem item = sender as ToolStripItem;
-            if (item == null || !(item.Tag is int)) return;
+            if (item == null || !(item.Tag is int))
+            {
+                return;
+            }
             if (MenuItemClick != null)
             {
                 MenuItemClick(this, new MenuItemEventArgs((int)item.Tag));

@@ -34,19 +34,43 @@ namespace ALRIRIO
         public override void UpButton()
         {
             decimal next = this.Value + this.Increment;
-            if (next > m_dUpDownMaximum) next = m_dUpDownMaximum;
-            if (next < this.Minimum) next = this.Minimum;
-            if (next > this.Maximum) next = this.Maximum;
-            if (next >= this.Value) this.Value = next;
+            if (next > m_dUpDownMaximum)
+            {
+                next = m_dUpDownMaximum;
+            }
+            if (next < this.Minimum)
+            {
+                next = this.Minimum;
+            }
+            if (next > this.Maximum)
+            {
+                next = this.Maximum;
+            }
+            if (next >= this.Value)
+            {
+                this.Value = next;
+            }
         }
 
         public override void DownButton()
         {
             decimal next = this.Value - this.Increment;
-            if (next < m_dUpDownMinimum) next = m_dUpDownMinimum;
-            if (next < this.Minimum) next = this.Minimum;
-            if (next > this.Maximum) next = this.Maximum;
-            if (next <= this.Value) this.Value = next;
+            if (next < m_dUpDownMinimum)
+            {
+                next = m_dUpDownMinimum;
+            }
+            if (next < this.Minimum)
+            {
+                next = this.Minimum;
+            }
+            if (next > this.Maximum)
+            {
+                next = this.Maximum;
+            }
+            if (next <= this.Value)
+            {
+                this.Value = next;
+            }
         }
 
         /// <summary>True when the typed value has no more decimals than DecimalPlaces.</summary>

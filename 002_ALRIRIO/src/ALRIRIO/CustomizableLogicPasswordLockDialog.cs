@@ -53,11 +53,20 @@ namespace ALRIRIO
 
         internal static bool CheckComm(string strComm, string strPassword)
         {
-            if (string.IsNullOrEmpty(strComm)) return false;
+            if (string.IsNullOrEmpty(strComm))
+            {
+                return false;
+            }
             int nPos = strComm.IndexOf(':');
-            if (nPos <= 0) return false;
+            if (nPos <= 0)
+            {
+                return false;
+            }
             byte[] salt = FromHex(strComm.Substring(0, nPos));
-            if (salt == null) return false;
+            if (salt == null)
+            {
+                return false;
+            }
             return string.Equals(strComm.Substring(nPos + 1), Hash(salt, strPassword), StringComparison.OrdinalIgnoreCase);
         }
 
@@ -73,23 +82,34 @@ namespace ALRIRIO
         private static string ToHex(byte[] data)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (byte b in data) sb.Append(b.ToString("x2"));
+            foreach (byte b in data)
+            {
+                sb.Append(b.ToString("x2"));
+            }
             return sb.ToString();
         }
 
         private static byte[] FromHex(string s)
         {
-            if (s.Length % 2 != 0) return null;
+            if (s.Length % 2 != 0)
+            {
+                return null;
+            }
             byte[] data = new byte[s.Length / 2];
             for (int i = 0; i < data.Length; i++) {
-                if (!byte.TryParse(s.Substring(i * 2, 2), System.Globalization.NumberStyles.HexNumber, null, out data[i])) return null;
+                if (!byte.TryParse(s.Substring(i * 2, 2), System.Globalization.NumberStyles.HexNumber, null, out data[i])) {
+                    return null;
+                }
             }
             return data;
         }
 
         private void button_OK_Click(object sender, EventArgs e)
         {
-            if (m_tvnTarget == null) return;
+            if (m_tvnTarget == null)
+            {
+                return;
+            }
             if (textBox_Password.Text.Length < MIN_PASSWORD_LENGTH) {
                 Common.dispWarning("Enter a password.");
                 ControlFunc.SetFocus(textBox_Password);

@@ -27,7 +27,10 @@ namespace ALRIRIO
 
         private void button_OK_Click(object sender, EventArgs e)
         {
-            if (m_tvnTarget == null) return;
+            if (m_tvnTarget == null)
+            {
+                return;
+            }
             if (!CustomizableLogicPasswordLockDialog.CheckComm(m_tvnTarget.Comm, textBox_Password.Text)) {
                 Common.dispWarning("The password is not correct.");
                 ControlFunc.SetFocus(textBox_Password);

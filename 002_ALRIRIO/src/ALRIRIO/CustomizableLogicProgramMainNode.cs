@@ -65,7 +65,10 @@ namespace ALRIRIO
 
         public void UndoChildNo()
         {
-            if (m_nNextChildNo > 1) m_nNextChildNo--;
+            if (m_nNextChildNo > 1)
+            {
+                m_nNextChildNo--;
+            }
         }
 
         public bool CanCreateProgram
@@ -94,7 +97,9 @@ namespace ALRIRIO
         {
             List<CustomizableLogicProgramNode> list = new List<CustomizableLogicProgramNode>();
             foreach (System.Windows.Forms.TreeNode node in this.Nodes) {
-                if (node is CustomizableLogicProgramNode) list.Add(node as CustomizableLogicProgramNode);
+                if (node is CustomizableLogicProgramNode) {
+                    list.Add(node as CustomizableLogicProgramNode);
+                }
             }
             return list;
         }
@@ -106,7 +111,10 @@ namespace ALRIRIO
         {
             List<CustomizableLogicProgramNode> list = GetProgramList();
             List<KeyValuePair<int, CustomizableLogicProgramNode>> ordered = new List<KeyValuePair<int, CustomizableLogicProgramNode>>();
-            for (int i = 0; i < list.Count; i++) ordered.Add(new KeyValuePair<int, CustomizableLogicProgramNode>(i, list[i]));
+            for (int i = 0; i < list.Count; i++)
+            {
+                ordered.Add(new KeyValuePair<int, CustomizableLogicProgramNode>(i, list[i]));
+            }
             ordered.Sort((a, b) => {
                 int n = a.Value.Priority.CompareTo(b.Value.Priority);
                 return n != 0 ? n : a.Key.CompareTo(b.Key);
@@ -119,21 +127,32 @@ namespace ALRIRIO
         /// </summary>
         public void SetPriorityOrder(IList<CustomizableLogicProgramNode> list)
         {
-            for (int i = 0; i < list.Count; i++) list[i].Priority = i + 1;
+            for (int i = 0; i < list.Count; i++)
+            {
+                list[i].Priority = i + 1;
+            }
         }
 
         public CustomizableLogicProgramNode FindChildNode(string strName, CustomizableLogicProgramNode bypass)
         {
             foreach (CustomizableLogicProgramNode node in GetProgramList()) {
-                if (node != bypass && string.Compare(node.Text, strName, StringComparison.OrdinalIgnoreCase) == 0) return node;
+                if (node != bypass && string.Compare(node.Text, strName, StringComparison.OrdinalIgnoreCase) == 0) {
+                    return node;
+                }
             }
             return null;
         }
 
         public CustomizableLogicProgramNode CreateProgram(string strProgramName)
         {
-            if (!CanCreateProgram) return null;
-            if (string.IsNullOrEmpty(strProgramName) || FindChildNode(strProgramName, null) != null) return null;
+            if (!CanCreateProgram)
+            {
+                return null;
+            }
+            if (string.IsNullOrEmpty(strProgramName) || FindChildNode(strProgramName, null) != null)
+            {
+                return null;
+            }
             CustomizableLogicProgramNode node = CreateChildNode() as CustomizableLogicProgramNode;
             node.Text = strProgramName;
             this.AddNode(node);
@@ -145,14 +164,20 @@ namespace ALRIRIO
         {
             xmlWriter.WriteStartElement(XML_TAG_PROGRAMS);
             xmlWriter.WriteAttributeString("NextChildNo", m_nNextChildNo.ToString());
-            foreach (CustomizableLogicProgramNode node in GetProgramList()) node.WriteXml(xmlWriter);
+            foreach (CustomizableLogicProgramNode node in GetProgramList())
+            {
+                node.WriteXml(xmlWriter);
+            }
             xmlWriter.WriteEndElement();
         }
 
         public void ReadXml(XmlReader xmlReader)
         {
             int n;
-            if (int.TryParse(xmlReader.GetAttribute("NextChildNo"), out n)) m_nNextChildNo = n;
+            if (int.TryParse(xmlReader.GetAttribute("NextChildNo"), out n))
+            {
+                m_nNextChildNo = n;
+            }
             ReadChildElements(xmlReader, ReadChildXml);
         }
 

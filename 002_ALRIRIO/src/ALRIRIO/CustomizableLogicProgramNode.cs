@@ -56,7 +56,9 @@ namespace ALRIRIO
             List<CustomizableLogicFunctionBlockNode> list = new List<CustomizableLogicFunctionBlockNode>();
             foreach (CustomizableLogicXmlNode node in GetChildNodeList(true)) {
                 CustomizableLogicFunctionBlockNode fbNode = node as CustomizableLogicFunctionBlockNode;
-                if (fbNode != null) list.Add(fbNode);
+                if (fbNode != null) {
+                    list.Add(fbNode);
+                }
             }
             return list;
         }
@@ -71,7 +73,9 @@ namespace ALRIRIO
         {
             if (xmlReader.Name == XML_TAG_PRIORITY) {
                 int n;
-                if (int.TryParse(xmlReader.ReadElementString(), out n)) m_nPriority = n;
+                if (int.TryParse(xmlReader.ReadElementString(), out n)) {
+                    m_nPriority = n;
+                }
             } else {
                 base.ReadXmlElement(xmlReader);
             }
@@ -86,7 +90,9 @@ namespace ALRIRIO
             if (main != null) {
                 int nMax = 0;
                 foreach (CustomizableLogicProgramNode node in main.GetProgramList()) {
-                    if (node != this && node.Priority > nMax) nMax = node.Priority;
+                    if (node != this && node.Priority > nMax) {
+                        nMax = node.Priority;
+                    }
                 }
                 m_nPriority = nMax + 1;
             }

@@ -30,9 +30,14 @@ namespace ALRIRIO
             Button button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.OK);
             layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
 
-            foreach (CustomizableLogicProgramNode node in tvnProgramMain.GetNodeListPriorityOrder()) listBox_Programs.Items.Add(new Item(node));
+            foreach (CustomizableLogicProgramNode node in tvnProgramMain.GetNodeListPriorityOrder())
+            {
+                listBox_Programs.Items.Add(new Item(node));
+            }
             for (int i = 0; i < listBox_Programs.Items.Count; i++) {
-                if ((listBox_Programs.Items[i] as Item).Node == tvnSelected) listBox_Programs.SelectedIndex = i;
+                if ((listBox_Programs.Items[i] as Item).Node == tvnSelected) {
+                    listBox_Programs.SelectedIndex = i;
+                }
             }
             button_Up.Click += delegate { Move(-1); };
             button_Down.Click += delegate { Move(1); };
@@ -50,7 +55,10 @@ namespace ALRIRIO
         {
             int nIndex = listBox_Programs.SelectedIndex;
             int nNew = nIndex + nDelta;
-            if (nIndex < 0 || nNew < 0 || nNew >= listBox_Programs.Items.Count) return;
+            if (nIndex < 0 || nNew < 0 || nNew >= listBox_Programs.Items.Count)
+            {
+                return;
+            }
             object item = listBox_Programs.Items[nIndex];
             listBox_Programs.Items.RemoveAt(nIndex);
             listBox_Programs.Items.Insert(nNew, item);
@@ -60,7 +68,10 @@ namespace ALRIRIO
         private void Apply()
         {
             List<CustomizableLogicProgramNode> list = new List<CustomizableLogicProgramNode>();
-            foreach (Item item in listBox_Programs.Items) list.Add(item.Node);
+            foreach (Item item in listBox_Programs.Items)
+            {
+                list.Add(item.Node);
+            }
             m_tvnProgramMain.SetPriorityOrder(list);
         }
     }

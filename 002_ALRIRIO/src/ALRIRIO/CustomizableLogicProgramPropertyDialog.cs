@@ -23,10 +23,16 @@ namespace ALRIRIO
             m_tvnProgram = tvnProgram;
             CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Program Properties", 240);
             textBox_Name = layout.AddRow("Name", new TextBox());
-            if (CustomizableLogicIni.CSTMINF.MaxPGName > 0) textBox_Name.MaxLength = CustomizableLogicIni.CSTMINF.MaxPGName;
+            if (CustomizableLogicIni.CSTMINF.MaxPGName > 0)
+            {
+                textBox_Name.MaxLength = CustomizableLogicIni.CSTMINF.MaxPGName;
+            }
             textBox_Explanation = layout.AddRow("Explanation", new TextBox(), 60);
             textBox_Explanation.Multiline = true;
-            if (CustomizableLogicIni.CSTMINF.MaxExplanation > 0) textBox_Explanation.MaxLength = CustomizableLogicIni.CSTMINF.MaxExplanation;
+            if (CustomizableLogicIni.CSTMINF.MaxExplanation > 0)
+            {
+                textBox_Explanation.MaxLength = CustomizableLogicIni.CSTMINF.MaxExplanation;
+            }
             label_Priority = layout.AddRow("Priority", new Label());
             Button button_Priority = layout.AddRow(null, new Button());
             button_Priority.Text = "Change priority...";
@@ -72,7 +78,10 @@ namespace ALRIRIO
             }
             m_tvnProgram.ProgramName = strName;
             m_tvnProgram.Explanation = textBox_Explanation.Text;
-            if (m_tvnProgram.CustomizableLogicTabPage != null) m_tvnProgram.CustomizableLogicTabPage.Text = strName;
+            if (m_tvnProgram.CustomizableLogicTabPage != null)
+            {
+                m_tvnProgram.CustomizableLogicTabPage.Text = strName;
+            }
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

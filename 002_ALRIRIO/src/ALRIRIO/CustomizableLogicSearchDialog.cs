@@ -53,7 +53,9 @@ namespace ALRIRIO
             listBox_Result.DoubleClick += delegate { JumpToSelected(); };
             this.KeyPreview = true;
             this.KeyDown += delegate (object sender, KeyEventArgs e) {
-                if (e.KeyCode == Keys.Escape) this.Close();
+                if (e.KeyCode == Keys.Escape) {
+                    this.Close();
+                }
             };
         }
 
@@ -77,7 +79,10 @@ namespace ALRIRIO
 
         public void CopyFrom(ICustomizableLogicSearch source)
         {
-            if (source == null) return;
+            if (source == null)
+            {
+                return;
+            }
             textBox_Search.Text = source.SearchString;
             checkBox_StepNo.Checked = source.IsSearchStepNo;
             checkBox_LogicName.Checked = source.IsSearchLogicName;
@@ -92,7 +97,10 @@ namespace ALRIRIO
         public static CustomizableLogicSearchDialog FindOpenForm(CustomizableLogicForm form)
         {
             CustomizableLogicSearchDialog dialog;
-            if (form != null && s_openForms.TryGetValue(form, out dialog) && !dialog.IsDisposed) return dialog;
+            if (form != null && s_openForms.TryGetValue(form, out dialog) && !dialog.IsDisposed)
+            {
+                return dialog;
+            }
             return null;
         }
 
@@ -104,7 +112,9 @@ namespace ALRIRIO
                 s_openForms[form] = dialog;
                 dialog.Show(form.MdiParent != null ? (IWin32Window)form.MdiParent : form);
             } else {
-                if (dialog.WindowState == FormWindowState.Minimized) dialog.WindowState = FormWindowState.Normal;
+                if (dialog.WindowState == FormWindowState.Minimized) {
+                    dialog.WindowState = FormWindowState.Normal;
+                }
                 dialog.Activate();
             }
             return dialog;
@@ -113,13 +123,19 @@ namespace ALRIRIO
         public static void ClearSearchResult(CustomizableLogicForm form)
         {
             CustomizableLogicSearchDialog dialog = FindOpenForm(form);
-            if (dialog != null) dialog.listBox_Result.Items.Clear();
+            if (dialog != null)
+            {
+                dialog.listBox_Result.Items.Clear();
+            }
         }
 
         public static void Close(CustomizableLogicForm form)
         {
             CustomizableLogicSearchDialog dialog = FindOpenForm(form);
-            if (dialog != null) dialog.Close();
+            if (dialog != null)
+            {
+                dialog.Close();
+            }
         }
 
         private bool CheckInput()
@@ -133,33 +149,54 @@ namespace ALRIRIO
 
         private void FindNext()
         {
-            if (!CheckInput()) return;
+            if (!CheckInput())
+            {
+                return;
+            }
             CustomizableLogicSymbolControl symbol = m_form.SearchSymbol(this, true);
-            if (symbol != null) symbol.JumpTo();
-            else Common.dispInfoOK(string.Format("\"{0}\" was not found.", this.SearchString));
+            if (symbol != null)
+            {
+                symbol.JumpTo();
+            }
+            else
+            {
+                Common.dispInfoOK(string.Format("\"{0}\" was not found.", this.SearchString));
+            }
         }
 
         private void FindAll()
         {
-            if (!CheckInput()) return;
+            if (!CheckInput())
+            {
+                return;
+            }
             listBox_Result.Items.Clear();
             List<CustomizableLogicSearchResult> results = m_form.SearchAllSymbols(this);
             if (results == null || results.Count == 0) {
                 Common.dispInfoOK(string.Format("\"{0}\" was not found.", this.SearchString));
                 return;
             }
-            foreach (CustomizableLogicSearchResult result in results) listBox_Result.Items.Add(result);
+            foreach (CustomizableLogicSearchResult result in results)
+            {
+                listBox_Result.Items.Add(result);
+            }
         }
 
         private void JumpToSelected()
         {
             CustomizableLogicSearchResult result = listBox_Result.SelectedItem as CustomizableLogicSearchResult;
-            if (result != null && result.Symbol != null && !result.Symbol.IsDisposed) result.Symbol.JumpTo();
+            if (result != null && result.Symbol != null && !result.Symbol.IsDisposed)
+            {
+                result.Symbol.JumpTo();
+            }
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            if (m_form != null && s_openForms.ContainsKey(m_form) && s_openForms[m_form] == this) s_openForms.Remove(m_form);
+            if (m_form != null && s_openForms.ContainsKey(m_form) && s_openForms[m_form] == this)
+            {
+                s_openForms.Remove(m_form);
+            }
             base.OnFormClosed(e);
         }
     }

@@ -42,7 +42,10 @@ namespace ALRIRIO
 
         public void CopyFrom(ICustomizableLogicSearch source)
         {
-            if (source == null) return;
+            if (source == null)
+            {
+                return;
+            }
             SearchString = source.SearchString;
             IsSearchStepNo = source.IsSearchStepNo;
             IsSearchLogicName = source.IsSearchLogicName;

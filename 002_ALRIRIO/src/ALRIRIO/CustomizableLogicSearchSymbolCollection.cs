@@ -32,7 +32,10 @@ namespace ALRIRIO
 
         public void Add(CustomizableLogicTabPage tabPage, CustomizableLogicSymbolControl symbol)
         {
-            if (symbol == null) return;
+            if (symbol == null)
+            {
+                return;
+            }
             Entry entry = new Entry();
             entry.TabPage = tabPage;
             entry.Symbol = symbol;
@@ -41,14 +44,23 @@ namespace ALRIRIO
 
         public void AddRange(CustomizableLogicTabPage tabPage, IEnumerable<CustomizableLogicSymbolControl> symbols)
         {
-            if (symbols == null) return;
-            foreach (CustomizableLogicSymbolControl symbol in symbols) Add(tabPage, symbol);
+            if (symbols == null)
+            {
+                return;
+            }
+            foreach (CustomizableLogicSymbolControl symbol in symbols)
+            {
+                Add(tabPage, symbol);
+            }
         }
 
         private static bool IsTarget(Entry entry, ICustomizableLogicSearch search, out string strResult)
         {
             strResult = string.Empty;
-            if (entry.Symbol == null || entry.Symbol.IsDisposed || entry.Symbol.IsPossibleUndoDeleted || entry.Symbol.IsAncestorLocked) return false;
+            if (entry.Symbol == null || entry.Symbol.IsDisposed || entry.Symbol.IsPossibleUndoDeleted || entry.Symbol.IsAncestorLocked)
+            {
+                return false;
+            }
             try {
                 return entry.Symbol.IsSeatchTarget(search, out strResult);
             } catch (Exception) {
@@ -62,16 +74,23 @@ namespace ALRIRIO
         /// </summary>
         public CustomizableLogicSymbolControl SearchSymbol(ICustomizableLogicSearch search, CustomizableLogicSymbolControl startSymbol, bool bFindNext)
         {
-            if (search == null || m_entries.Count == 0) return null;
+            if (search == null || m_entries.Count == 0)
+            {
+                return null;
+            }
             int nStart = 0;
             if (startSymbol != null) {
                 int nIndex = m_entries.FindIndex(e => e.Symbol == startSymbol);
-                if (nIndex >= 0) nStart = bFindNext ? nIndex + 1 : nIndex;
+                if (nIndex >= 0) {
+                    nStart = bFindNext ? nIndex + 1 : nIndex;
+                }
             }
             for (int i = 0; i < m_entries.Count; i++) {
                 Entry entry = m_entries[(nStart + i) % m_entries.Count];
                 string strResult;
-                if (IsTarget(entry, search, out strResult)) return entry.Symbol;
+                if (IsTarget(entry, search, out strResult)) {
+                    return entry.Symbol;
+                }
             }
             return null;
         }
@@ -79,10 +98,15 @@ namespace ALRIRIO
         public List<CustomizableLogicSearchResult> SearchAllSymbols(ICustomizableLogicSearch search)
         {
             List<CustomizableLogicSearchResult> results = new List<CustomizableLogicSearchResult>();
-            if (search == null) return results;
+            if (search == null)
+            {
+                return results;
+            }
             foreach (Entry entry in m_entries) {
                 string strResult;
-                if (IsTarget(entry, search, out strResult)) results.Add(new CustomizableLogicSearchResult(entry.TabPage, entry.Symbol, strResult));
+                if (IsTarget(entry, search, out strResult)) {
+                    results.Add(new CustomizableLogicSearchResult(entry.TabPage, entry.Symbol, strResult));
+                }
             }
             return results;
         }
@@ -95,8 +119,12 @@ namespace ALRIRIO
             List<CustomizableLogicInOutControl> list = new List<CustomizableLogicInOutControl>();
             foreach (Entry entry in m_entries) {
                 CustomizableLogicInOutControl control = entry.Symbol as CustomizableLogicInOutControl;
-                if (control == null || control.IsDisposed || control.IsPossibleUndoDeleted) continue;
-                if (control.SymbolDetailType == CustomizableLogicInOutControl.SymbolDetailTypes.Out && !list.Contains(control)) list.Add(control);
+                if (control == null || control.IsDisposed || control.IsPossibleUndoDeleted) {
+                    continue;
+                }
+                if (control.SymbolDetailType == CustomizableLogicInOutControl.SymbolDetailTypes.Out && !list.Contains(control)) {
+                    list.Add(control);
+                }
             }
             return list;
         }
@@ -107,7 +135,10 @@ namespace ALRIRIO
         /// </summary>
         public CustomizableLogicSymbolControl SearchLinkFrom(CustomizableLogicTabPage tabPage, CustomizableLogicInOutControl inoutControl)
         {
-            if (inoutControl == null) return null;
+            if (inoutControl == null)
+            {
+                return null;
+            }
             if (inoutControl.SymbolDetailType == CustomizableLogicInOutControl.SymbolDetailTypes.LinkProgramIn && inoutControl.LinkOutSymbol != null) {
                 return inoutControl.LinkOutSymbol;
             }
@@ -129,7 +160,10 @@ namespace ALRIRIO
         /// </summary>
         public CustomizableLogicSymbolControl SearchLinkTo(CustomizableLogicTabPage tabPage, CustomizableLogicInOutControl inoutControl)
         {
-            if (inoutControl == null) return null;
+            if (inoutControl == null)
+            {
+                return null;
+            }
             CustomizableLogicInOutControl.SymbolDetailTypes eTarget;
             bool bSamePage;
             switch (inoutControl.SymbolDetailType) {
@@ -147,9 +181,15 @@ namespace ALRIRIO
         {
             foreach (Entry entry in m_entries) {
                 CustomizableLogicInOutControl control = entry.Symbol as CustomizableLogicInOutControl;
-                if (control == null || control == source || control.IsPossibleUndoDeleted) continue;
-                if (bSamePage && entry.TabPage != tabPage) continue;
-                if (control.SymbolDetailType == eTarget && control.ConnectNo == source.ConnectNo) return control;
+                if (control == null || control == source || control.IsPossibleUndoDeleted) {
+                    continue;
+                }
+                if (bSamePage && entry.TabPage != tabPage) {
+                    continue;
+                }
+                if (control.SymbolDetailType == eTarget && control.ConnectNo == source.ConnectNo) {
+                    return control;
+                }
             }
             return null;
         }

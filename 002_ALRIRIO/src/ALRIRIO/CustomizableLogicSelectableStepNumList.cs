@@ -21,7 +21,9 @@ namespace ALRIRIO
             for (int i = 1; i <= nCount; i++) {
                 int nVersion = reader.GetIniInt(INI_SECTION, INI_KEY_VERSION + i.ToString(), -1);
                 int nMaxNumStep = reader.GetIniInt(INI_SECTION, INI_KEY_MAX_NUM_STEP + i.ToString(), -1);
-                if (nVersion < 0 || nVersion > ushort.MaxValue || nMaxNumStep <= 0) continue;
+                if (nVersion < 0 || nVersion > ushort.MaxValue || nMaxNumStep <= 0) {
+                    continue;
+                }
                 this.Add(new CustomizableLogicSelectableStepNum((ushort)nVersion, nMaxNumStep));
             }
         }
@@ -33,27 +35,39 @@ namespace ALRIRIO
         /// </summary>
         public CustomizableLogicSelectableStepNum Find(ushort usFuncCodeSetVersion, int nMaxNumStep)
         {
-            if (this.Count == 0) return null;
+            if (this.Count == 0)
+            {
+                return null;
+            }
             CustomizableLogicSelectableStepNum exact = this.Find(s => s.FuncCodeSetVersion == usFuncCodeSetVersion && s.MaxNumStep == nMaxNumStep);
-            if (exact != null) return exact;
+            if (exact != null)
+            {
+                return exact;
+            }
 
             List<CustomizableLogicSelectableStepNum> candidates = this.FindAll(s => s.FuncCodeSetVersion == usFuncCodeSetVersion);
             if (candidates.Count == 0) {
                 int nBestVersion = -1;
                 foreach (CustomizableLogicSelectableStepNum s in this) {
-                    if (s.FuncCodeSetVersion <= usFuncCodeSetVersion && s.FuncCodeSetVersion > nBestVersion) nBestVersion = s.FuncCodeSetVersion;
+                    if (s.FuncCodeSetVersion <= usFuncCodeSetVersion && s.FuncCodeSetVersion > nBestVersion) {
+                        nBestVersion = s.FuncCodeSetVersion;
+                    }
                 }
                 if (nBestVersion < 0) {
                     nBestVersion = int.MaxValue;
                     foreach (CustomizableLogicSelectableStepNum s in this) {
-                        if (s.FuncCodeSetVersion < nBestVersion) nBestVersion = s.FuncCodeSetVersion;
+                        if (s.FuncCodeSetVersion < nBestVersion) {
+                            nBestVersion = s.FuncCodeSetVersion;
+                        }
                     }
                 }
                 candidates = this.FindAll(s => s.FuncCodeSetVersion == nBestVersion);
             }
             CustomizableLogicSelectableStepNum best = null;
             foreach (CustomizableLogicSelectableStepNum s in candidates) {
-                if (best == null || Math.Abs(s.MaxNumStep - nMaxNumStep) < Math.Abs(best.MaxNumStep - nMaxNumStep)) best = s;
+                if (best == null || Math.Abs(s.MaxNumStep - nMaxNumStep) < Math.Abs(best.MaxNumStep - nMaxNumStep)) {
+                    best = s;
+                }
             }
             return best;
         }

@@ -31,9 +31,13 @@ namespace ALRIRIO
             int nCount = reader.GetIniInt(INI_SECTION, INI_KEY_COUNT, 0);
             for (int i = 1; i <= nCount; i++) {
                 string strCode = reader.GetIniString(INI_SECTION, INI_KEY_DATA + i.ToString(), string.Empty);
-                if (strCode == null) continue;
+                if (strCode == null) {
+                    continue;
+                }
                 strCode = strCode.Trim();
-                if (strCode.Length > 0 && !m_specialFunctionCodeList.Contains(strCode)) m_specialFunctionCodeList.Add(strCode);
+                if (strCode.Length > 0 && !m_specialFunctionCodeList.Contains(strCode)) {
+                    m_specialFunctionCodeList.Add(strCode);
+                }
             }
         }
     }

@@ -39,9 +39,14 @@ namespace ALRIRIO
             }
             for (int i = 0; i < comboBox_Inverter.Items.Count; i++) {
                 comboBox_Inverter.SelectedIndex = i;
-                if (comboBox_Inverter.getSelectedKyoku() == m_sKyoku) return;
+                if (comboBox_Inverter.getSelectedKyoku() == m_sKyoku) {
+                    return;
+                }
             }
-            if (comboBox_Inverter.Items.Count > 0) comboBox_Inverter.SelectedIndex = 0;
+            if (comboBox_Inverter.Items.Count > 0)
+            {
+                comboBox_Inverter.SelectedIndex = 0;
+            }
         }
 
         public short GetSelectedKyoku()
@@ -70,7 +75,10 @@ namespace ALRIRIO
                 Common.dispWarning("No drive is connected.");
                 return false;
             }
-            if (bConfirm && Common.dispInfoOKCancel(bStart ? "Run the customizable logic of the drive?" : "Stop the customizable logic of the drive?") != DialogResult.OK) return false;
+            if (bConfirm && Common.dispInfoOKCancel(bStart ? "Run the customizable logic of the drive?" : "Stop the customizable logic of the drive?") != DialogResult.OK)
+            {
+                return false;
+            }
 
             object key = this;
             if (!PrdAdaptor.StartCommunicationWithPortLock(key, sKyoku)) {
@@ -101,7 +109,10 @@ namespace ALRIRIO
             } finally {
                 PrdAdaptor.EndCommunication(key);
             }
-            if (bResult) label_Status.Text = bStart ? "Running." : "Stopped.";
+            if (bResult)
+            {
+                label_Status.Text = bStart ? "Running." : "Stopped.";
+            }
             return bResult;
         }
     }

@@ -110,7 +110,10 @@ namespace ALRIRIO
         /// <summary>Draws the step number label at the top left of the bitmap.</summary>
         protected void DrawStepNo(Bitmap bitmap)
         {
-            if (bitmap == null) return;
+            if (bitmap == null)
+            {
+                return;
+            }
             Size size = StepNoLabelSize;
             Rectangle rect = new Rectangle(0, 0, Math.Min(size.Width, bitmap.Width), Math.Min(size.Height, bitmap.Height));
             string strText = IsStepNoDecided ? string.Format("S{0}", m_nStepNo) : "S---";
@@ -149,9 +152,15 @@ namespace ALRIRIO
         /// <summary>Text for a bit of a digital word.</summary>
         protected static string DigitalText(ushort usWord, int nBit, bool bInversion)
         {
-            if (nBit < 0 || nBit > 15) return string.Empty;
+            if (nBit < 0 || nBit > 15)
+            {
+                return string.Empty;
+            }
             bool bOn = (usWord & (1 << nBit)) != 0;
-            if (bInversion) bOn = !bOn;
+            if (bInversion)
+            {
+                bOn = !bOn;
+            }
             return bOn ? "ON" : "OFF";
         }
 
@@ -161,7 +170,10 @@ namespace ALRIRIO
         /// </summary>
         public static string GetInputMonitorValue(int nConnectIndex, ushort usWA00, ushort usWA00Format, ushort usWA02, ushort usWA02Format, ushort usWA03, ushort usWA03Format, bool bDigitalInversion)
         {
-            if (nConnectIndex < 0) return string.Empty;
+            if (nConnectIndex < 0)
+            {
+                return string.Empty;
+            }
             string strDigital = DigitalText(usWA00, nConnectIndex, bDigitalInversion);
             string strAnalog;
             switch (nConnectIndex)
@@ -170,7 +182,10 @@ namespace ALRIRIO
                 case 1: strAnalog = FormatMonitorValue(usWA03, usWA03Format); break;
                 default: strAnalog = string.Empty; break;
             }
-            if (string.IsNullOrEmpty(strAnalog)) return strDigital;
+            if (string.IsNullOrEmpty(strAnalog))
+            {
+                return strDigital;
+            }
             return string.Format("{0}/{1}", strDigital, strAnalog);
         }
 
@@ -180,7 +195,10 @@ namespace ALRIRIO
         /// </summary>
         public static string GetOutputMonitorValue(int nConnectIndex, ushort usWA00, ushort usWA00Format, ushort usWA04, ushort usWA04Format)
         {
-            if (nConnectIndex < 0) return string.Empty;
+            if (nConnectIndex < 0)
+            {
+                return string.Empty;
+            }
             string strDigital = DigitalText(usWA00, 8 + nConnectIndex, false);
             return string.Format("{0}/{1}", strDigital, FormatMonitorValue(usWA04, usWA04Format));
         }
@@ -206,8 +224,14 @@ namespace ALRIRIO
         public static List<CustomizableLogicMonitorFunctionCode> GetConnectedMonitorFunctionCodeList(CustomizableLogicForm form, CustomizableLogicSymbolControl symbol, CustomizableLogicConnectInfo.Types eConnectType, ref List<CustomizableLogicConnectInfo> connectedList)
         {
             List<CustomizableLogicMonitorFunctionCode> list = new List<CustomizableLogicMonitorFunctionCode>();
-            if (connectedList == null) connectedList = new List<CustomizableLogicConnectInfo>();
-            if (symbol == null) return list;
+            if (connectedList == null)
+            {
+                connectedList = new List<CustomizableLogicConnectInfo>();
+            }
+            if (symbol == null)
+            {
+                return list;
+            }
 
             foreach (CustomizableLogicConnectInfo info in symbol.GetConnectInfoList(eConnectType))
             {
@@ -215,11 +239,17 @@ namespace ALRIRIO
                 // From an input the signal is traced back to its source; from an output forward.
                 bool bForward = (info.Type == CustomizableLogicConnectInfo.Types.Out);
                 CustomizableLogicSymbolConnectList refList = info.GetReferenceConnectInfoList(bForward, form, ref loopSymbol);
-                if (refList == null) continue;
+                if (refList == null)
+                {
+                    continue;
+                }
                 foreach (CustomizableLogicSymbolConnect connect in refList.SymbolConnectList)
                 {
                     CustomizableLogicMonitorControl monitorControl = connect.SymbolControl as CustomizableLogicMonitorControl;
-                    if (monitorControl == null) continue;
+                    if (monitorControl == null)
+                    {
+                        continue;
+                    }
                     CustomizableLogicMonitorFunctionCode code = new CustomizableLogicMonitorFunctionCode();
                     bool bFound = bForward ? monitorControl.GetInputMonitorFunctionCode(code) : monitorControl.GetOutputMonitorFunctionCode(code);
                     if (bFound)

@@ -30,9 +30,14 @@ namespace ALRIRIO
         /// </summary>
         public void CreateDictionary(ref CustomizableLogicStepFunctionChildBlockDictionary dictionary)
         {
-            if (dictionary == null) dictionary = new CustomizableLogicStepFunctionChildBlockDictionary();
+            if (dictionary == null)
+            {
+                dictionary = new CustomizableLogicStepFunctionChildBlockDictionary();
+            }
             foreach (CustomizableLogicStepFunctionChildBlock childBlock in m_childBlockList) {
-                if (childBlock != null && childBlock.No != null) dictionary[childBlock.No] = childBlock;
+                if (childBlock != null && childBlock.No != null) {
+                    dictionary[childBlock.No] = childBlock;
+                }
             }
         }
 

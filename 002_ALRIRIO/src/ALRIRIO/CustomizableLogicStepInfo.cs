@@ -35,7 +35,10 @@ namespace ALRIRIO
 
         public int CompareTo(CustomizableLogicStepInfo other)
         {
-            if (other == null) return 1;
+            if (other == null)
+            {
+                return 1;
+            }
             return m_nStepNo.CompareTo(other.m_nStepNo);
         }
     }

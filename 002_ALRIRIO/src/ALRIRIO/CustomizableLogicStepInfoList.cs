@@ -17,12 +17,17 @@ namespace ALRIRIO
         {
             bool bResult = true;
             List<CustomizableLogicStepInfo> errorList = form != null ? form.AssignErrorList : null;
-            if (errorList != null) errorList.Clear();
+            if (errorList != null)
+            {
+                errorList.Clear();
+            }
 
             this.Sort();
             foreach (CustomizableLogicStepInfo info in this) {
                 CustomizableLogicStepControl stepControl = info.StepControl;
-                if (stepControl == null) continue;
+                if (stepControl == null) {
+                    continue;
+                }
                 if (stepControl.StepNo <= 0 && !IsHidden(stepControl)) {
                     bResult = false;
                     AddError(errorList, info);
@@ -31,21 +36,33 @@ namespace ALRIRIO
                 if (!stepControl.AssignFunctionCode(kisyuIni)) {
                     bResult = false;
                     AddError(errorList, info);
-                    if (form != null) form.LogWriterDebug(string.Format("AssignFunctionCode failed (StepNo.{0} {1}\\{2})", stepControl.StepNo, stepControl.ProgramName, stepControl.SymbolName), 1);
+                    if (form != null) {
+                        form.LogWriterDebug(string.Format("AssignFunctionCode failed (StepNo.{0} {1}\\{2})", stepControl.StepNo, stepControl.ProgramName, stepControl.SymbolName), 1);
+                    }
                 }
             }
-            if (!bResult) return false;
+            if (!bResult)
+            {
+                return false;
+            }
 
             foreach (CustomizableLogicStepInfo info in this) {
                 CustomizableLogicStepControl stepControl = info.StepControl;
-                if (stepControl == null) continue;
+                if (stepControl == null) {
+                    continue;
+                }
                 if (!stepControl.SetInOutFunctionCode()) {
                     bResult = false;
                     AddError(errorList, info);
-                    if (form != null) form.LogWriterDebug(string.Format("SetInOutFunctionCode failed (StepNo.{0} {1}\\{2})", stepControl.StepNo, stepControl.ProgramName, stepControl.SymbolName), 1);
+                    if (form != null) {
+                        form.LogWriterDebug(string.Format("SetInOutFunctionCode failed (StepNo.{0} {1}\\{2})", stepControl.StepNo, stepControl.ProgramName, stepControl.SymbolName), 1);
+                    }
                 }
             }
-            if (!bResult) return false;
+            if (!bResult)
+            {
+                return false;
+            }
 
             // The input values (U02/U03) are resolved by SetInOutFunctionCode only; the write
             // slots take them in a second assignment pass.
@@ -67,7 +84,10 @@ namespace ALRIRIO
 
         private static void AddError(List<CustomizableLogicStepInfo> errorList, CustomizableLogicStepInfo info)
         {
-            if (errorList != null && !errorList.Contains(info)) errorList.Add(info);
+            if (errorList != null && !errorList.Contains(info))
+            {
+                errorList.Add(info);
+            }
         }
     }
 }

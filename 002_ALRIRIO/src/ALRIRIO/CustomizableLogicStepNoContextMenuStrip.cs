@@ -37,7 +37,10 @@ namespace ALRIRIO
         public void Initialize(int nMaxNumOfStep, int nGroupRange, bool bAddEmpty, object assignList)
         {
             this.Items.Clear();
-            if (nGroupRange <= 0) nGroupRange = 100;
+            if (nGroupRange <= 0)
+            {
+                nGroupRange = 100;
+            }
             if (bAddEmpty)
             {
                 ToolStripMenuItem empty = new ToolStripMenuItem("-");
@@ -63,7 +66,10 @@ namespace ALRIRIO
         private void Item_Click(object sender, EventArgs e)
         {
             ToolStripItem item = sender as ToolStripItem;
-            if (item == null) return;
+            if (item == null)
+            {
+                return;
+            }
             if (MenuItemClick != null)
             {
                 MenuItemClick(this, new MenuItemEventArgs(item));

@@ -97,9 +97,15 @@ namespace ALRIRIO
             get { return m_bSelected; }
             set
             {
-                if (m_bSelected == value) return;
+                if (m_bSelected == value)
+                {
+                    return;
+                }
                 m_bSelected = value;
-                if (m_draggable != null) m_draggable.MultipleMove = value;
+                if (m_draggable != null)
+                {
+                    m_draggable.MultipleMove = value;
+                }
                 Invalidate();
             }
         }
@@ -166,7 +172,10 @@ namespace ALRIRIO
             get
             {
                 CustomizableLogicCanvasControl canvas = CanvasControl;
-                if (canvas != null && canvas.CustomizableLogicForm != null) return canvas.CustomizableLogicForm;
+                if (canvas != null && canvas.CustomizableLogicForm != null)
+                {
+                    return canvas.CustomizableLogicForm;
+                }
                 return this.FindForm() as CustomizableLogicForm;
             }
         }
@@ -205,7 +214,10 @@ namespace ALRIRIO
             get
             {
                 string strProgram = ProgramName;
-                if (string.IsNullOrEmpty(strProgram)) return SymbolName;
+                if (string.IsNullOrEmpty(strProgram))
+                {
+                    return SymbolName;
+                }
                 return string.Format("{0}/{1}", strProgram, SymbolName);
             }
         }
@@ -226,7 +238,10 @@ namespace ALRIRIO
             get
             {
                 CustomizableLogicCanvasControl canvas = CanvasControl;
-                if (canvas != null && !canvas.Editable) return false;
+                if (canvas != null && !canvas.Editable)
+                {
+                    return false;
+                }
                 return !IsAncestorLocked;
             }
         }
@@ -378,14 +393,20 @@ namespace ALRIRIO
         public CustomizableLogicConnectInfo GetConnectInfo(CustomizableLogicConnectInfo.Types eType, int nIndex)
         {
             CustomizableLogicConnectInfoList list = (eType == CustomizableLogicConnectInfo.Types.In) ? m_inList : m_outList;
-            if (nIndex < 0 || nIndex >= list.Count) return null;
+            if (nIndex < 0 || nIndex >= list.Count)
+            {
+                return null;
+            }
             return list[nIndex];
         }
 
         /// <summary>Sets a code to write (value converted in the data format of the drive model) and logs it.</summary>
         protected void SetWriteFunctionCode(int nIndex, string strFuncCode, double dValue, ushort usFormat, int nStepNo)
         {
-            if (nIndex < 0 || nIndex >= m_writeFuncCodeList.Count) return;
+            if (nIndex < 0 || nIndex >= m_writeFuncCodeList.Count)
+            {
+                return;
+            }
             CustomizableLogicInverterInfo inverterInfo = InverterInfo;
             CustomizableLogicSymbolWriteFunctionCode item = m_writeFuncCodeList[nIndex];
             item.Code = strFuncCode;
@@ -402,7 +423,10 @@ namespace ALRIRIO
         /// <summary>Sets a code to monitor.</summary>
         protected void SetMonitorFunctionCode(int nIndex, string strFuncCode)
         {
-            if (nIndex < 0 || nIndex >= m_monitorFuncCodeList.Count) return;
+            if (nIndex < 0 || nIndex >= m_monitorFuncCodeList.Count)
+            {
+                return;
+            }
             m_monitorFuncCodeList[nIndex].Code = strFuncCode;
         }
 
@@ -420,7 +444,10 @@ namespace ALRIRIO
         public void JumpTo()
         {
             CustomizableLogicCanvasControl canvas = CanvasControl;
-            if (canvas == null) return;
+            if (canvas == null)
+            {
+                return;
+            }
             CustomizableLogicTabPage tabPage = canvas.TabPage;
             if (tabPage != null && tabPage.Parent is TabControl)
             {
@@ -529,14 +556,20 @@ namespace ALRIRIO
                 case XML_TAG_LOCATION_X:
                     {
                         int x = ConversionFunc.toInt(xmlReader.ReadElementString(), 0);
-                        if (m_draggable != null) m_draggable.Scale100Location = new Point(x, m_draggable.Scale100Location.Y);
+                        if (m_draggable != null)
+                        {
+                            m_draggable.Scale100Location = new Point(x, m_draggable.Scale100Location.Y);
+                        }
                         this.Location = new Point(CustomizableLogicFunc.Convert_ViewPoint(new Point(x, 0), DisplayScale).X, this.Location.Y);
                     }
                     break;
                 case XML_TAG_LOCATION_Y:
                     {
                         int y = ConversionFunc.toInt(xmlReader.ReadElementString(), 0);
-                        if (m_draggable != null) m_draggable.Scale100Location = new Point(m_draggable.Scale100Location.X, y);
+                        if (m_draggable != null)
+                        {
+                            m_draggable.Scale100Location = new Point(m_draggable.Scale100Location.X, y);
+                        }
                         this.Location = new Point(this.Location.X, CustomizableLogicFunc.Convert_ViewPoint(new Point(0, y), DisplayScale).Y);
                     }
                     break;
@@ -586,7 +619,10 @@ namespace ALRIRIO
 
         public void UndoMove(CustomizableLogicUndoSnapshot undoSnapshot)
         {
-            if (undoSnapshot != null) undoSnapshot.RestoreLocation(this);
+            if (undoSnapshot != null)
+            {
+                undoSnapshot.RestoreLocation(this);
+            }
         }
 
         public void UndoAdd(CustomizableLogicUndoSnapshot undoSnapshot)
@@ -611,7 +647,10 @@ namespace ALRIRIO
 
         public void RedoMove(CustomizableLogicUndoSnapshot undoSnapshot)
         {
-            if (undoSnapshot != null) undoSnapshot.RestoreLocation(this);
+            if (undoSnapshot != null)
+            {
+                undoSnapshot.RestoreLocation(this);
+            }
         }
         #endregion
 
@@ -625,7 +664,10 @@ namespace ALRIRIO
         public virtual void SendKeyEvent(KeyEventArgs e)
         {
             CustomizableLogicCanvasControl canvas = CanvasControl;
-            if (canvas != null) canvas.SendKeyEvent(e);
+            if (canvas != null)
+            {
+                canvas.SendKeyEvent(e);
+            }
         }
         #endregion
 

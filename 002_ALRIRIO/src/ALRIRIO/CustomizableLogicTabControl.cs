@@ -36,13 +36,22 @@ namespace ALRIRIO
         /// <summary>The tab control of an editor window.</summary>
         public static CustomizableLogicTabControl FindIn(Control parent)
         {
-            if (parent == null) return null;
+            if (parent == null)
+            {
+                return null;
+            }
             foreach (Control control in parent.Controls)
             {
                 CustomizableLogicTabControl tabControl = control as CustomizableLogicTabControl;
-                if (tabControl != null) return tabControl;
+                if (tabControl != null)
+                {
+                    return tabControl;
+                }
                 tabControl = FindIn(control);
-                if (tabControl != null) return tabControl;
+                if (tabControl != null)
+                {
+                    return tabControl;
+                }
             }
             return null;
         }
@@ -74,9 +83,15 @@ namespace ALRIRIO
             foreach (Control control in parent.Controls)
             {
                 CustomizableLogicTreeView treeView = control as CustomizableLogicTreeView;
-                if (treeView != null && treeView.CustomizableLogicTabControl == this) return treeView;
+                if (treeView != null && treeView.CustomizableLogicTabControl == this)
+                {
+                    return treeView;
+                }
                 treeView = FindTreeView(control);
-                if (treeView != null) return treeView;
+                if (treeView != null)
+                {
+                    return treeView;
+                }
             }
             return null;
         }
@@ -104,12 +119,18 @@ namespace ALRIRIO
             {
                 foreach (CustomizableLogicTreeNode node in GetLayoutNodes(treeView))
                 {
-                    if (node.CustomizableLogicTabPage != null) list.Add(node.CustomizableLogicTabPage);
+                    if (node.CustomizableLogicTabPage != null)
+                    {
+                        list.Add(node.CustomizableLogicTabPage);
+                    }
                 }
             }
             foreach (CustomizableLogicTabPage page in CustomizableLogicTabPages)
             {
-                if (!list.Contains(page)) list.Add(page);
+                if (!list.Contains(page))
+                {
+                    list.Add(page);
+                }
             }
             return list;
         }
@@ -182,8 +203,14 @@ namespace ALRIRIO
         /// <summary>Creates the page of a node (it stays hidden until opened).</summary>
         public CustomizableLogicTabPage CreateTabPage(CustomizableLogicTreeNode node)
         {
-            if (node == null) return null;
-            if (node.CustomizableLogicTabPage != null) return node.CustomizableLogicTabPage;
+            if (node == null)
+            {
+                return null;
+            }
+            if (node.CustomizableLogicTabPage != null)
+            {
+                return node.CustomizableLogicTabPage;
+            }
             CustomizableLogicTabPage page;
             if (node is CustomizableLogicProgramNode)
             {
@@ -207,14 +234,20 @@ namespace ALRIRIO
         /// <summary>Shows the page of a node (created and read when needed) and selects it.</summary>
         public void OpenProgram(CustomizableLogicTreeNode node)
         {
-            if (node == null) return;
+            if (node == null)
+            {
+                return;
+            }
             CustomizableLogicXmlNode xmlNode = node as CustomizableLogicXmlNode;
             if (xmlNode != null && !xmlNode.IsLayoutReaded)
             {
                 xmlNode.ReadLayout();
             }
             CustomizableLogicTabPage page = node.CustomizableLogicTabPage ?? CreateTabPage(node);
-            if (page == null) return;
+            if (page == null)
+            {
+                return;
+            }
             page.UpdateText();
             if (!this.TabPages.Contains(page))
             {
@@ -238,7 +271,10 @@ namespace ALRIRIO
         /// <summary>Hides the page of a node.</summary>
         public void CloseProgram(CustomizableLogicTreeNode node)
         {
-            if (node == null || node.CustomizableLogicTabPage == null) return;
+            if (node == null || node.CustomizableLogicTabPage == null)
+            {
+                return;
+            }
             if (this.TabPages.Contains(node.CustomizableLogicTabPage))
             {
                 this.TabPages.Remove(node.CustomizableLogicTabPage);
@@ -268,7 +304,10 @@ namespace ALRIRIO
             CustomizableLogicTabPage selected = SelectedCustomizableLogicTabPage;
             foreach (CustomizableLogicTabPage page in CustomizableLogicTabPages.ToList())
             {
-                if (page != selected) this.TabPages.Remove(page);
+                if (page != selected)
+                {
+                    this.TabPages.Remove(page);
+                }
             }
             OnUIMaskChange();
         }
@@ -308,7 +347,10 @@ namespace ALRIRIO
             Point p = bScreen ? this.PointToClient(screenPoint) : screenPoint;
             for (int i = 0; i < this.TabCount; i++)
             {
-                if (this.GetTabRect(i).Contains(p)) return i;
+                if (this.GetTabRect(i).Contains(p))
+                {
+                    return i;
+                }
             }
             return -1;
         }
@@ -324,7 +366,10 @@ namespace ALRIRIO
             if (lineConnector != null && lineConnector.Line != null && lineConnector.Line.Canvas != null)
             {
                 CustomizableLogicCanvasControl canvas = lineConnector.Line.Canvas;
-                if (canvas.TabPage != null && this.TabPages.Contains(canvas.TabPage)) this.SelectedTab = canvas.TabPage;
+                if (canvas.TabPage != null && this.TabPages.Contains(canvas.TabPage))
+                {
+                    this.SelectedTab = canvas.TabPage;
+                }
                 canvas.ClearSelection();
                 lineConnector.Line.Selected = true;
                 canvas.ScrollControlIntoViewSafe(lineConnector);
@@ -336,7 +381,10 @@ namespace ALRIRIO
         public void IncrementScale(int nIncrement)
         {
             CustomizableLogicTabPage page = SelectedCustomizableLogicTabPage;
-            if (page == null) return;
+            if (page == null)
+            {
+                return;
+            }
             int nScale = (nIncrement == 0) ? 100 : page.CanvasControl.DisplayScale + nIncrement;
             page.CanvasControl.SetScale(nScale);
             m_nDisplayScale = page.CanvasControl.DisplayScale;
@@ -419,7 +467,10 @@ namespace ALRIRIO
         {
             foreach (CustomizableLogicTabPage page in GetAllTabPages())
             {
-                if (page.IsSaved) continue;
+                if (page.IsSaved)
+                {
+                    continue;
+                }
                 if (page.CustomizableLogicTreeNode is CustomizableLogicMasterFbNode)
                 {
                     bMasterFbSaved = false;
@@ -475,7 +526,10 @@ namespace ALRIRIO
         /// <summary>Lists the pages and their symbols (programs in priority order, FB insides after their FB).</summary>
         public void TabSymbolListMake(CustomizableLogicForm form, List<CustomizableLogicProgramNode> programNodeList, ref int nTabNo)
         {
-            if (form == null || programNodeList == null) return;
+            if (form == null || programNodeList == null)
+            {
+                return;
+            }
             foreach (CustomizableLogicProgramNode programNode in programNodeList)
             {
                 AddTabSymbols(form, programNode, ref nTabNo, 0);
@@ -484,11 +538,20 @@ namespace ALRIRIO
 
         private void AddTabSymbols(CustomizableLogicForm form, CustomizableLogicTreeNode node, ref int nTabNo, int nDepth)
         {
-            if (node == null || nDepth > 16) return;
+            if (node == null || nDepth > 16)
+            {
+                return;
+            }
             CustomizableLogicXmlNode xmlNode = node as CustomizableLogicXmlNode;
-            if (xmlNode != null && !xmlNode.IsLayoutReaded) xmlNode.ReadLayout();
+            if (xmlNode != null && !xmlNode.IsLayoutReaded)
+            {
+                xmlNode.ReadLayout();
+            }
             CustomizableLogicTabPage page = node.CustomizableLogicTabPage;
-            if (page == null) return;
+            if (page == null)
+            {
+                return;
+            }
             CustomizableLogicCanvasControl canvas = page.CanvasControl;
             form.TabSymbolList.AddTabSymbol(page, null, canvas, false, nTabNo);
             nTabNo++;
@@ -512,7 +575,10 @@ namespace ALRIRIO
         /// <summary>Checks the logic of the programs (and the FBs they use) and writes the findings to the log.</summary>
         public void LogicErrorChack(CustomizableLogicForm form, List<CustomizableLogicProgramNode> programNodeList, ref CustomizableLogicInputOutputTypeSymbolList listInOutTypeSymbol, ref int nErrorCount, ref int nWarningCount, bool bCheckOnly)
         {
-            if (form == null || programNodeList == null) return;
+            if (form == null || programNodeList == null)
+            {
+                return;
+            }
             HashSet<CustomizableLogicTabPage> done = new HashSet<CustomizableLogicTabPage>();
             foreach (CustomizableLogicProgramNode programNode in programNodeList)
             {
@@ -523,16 +589,28 @@ namespace ALRIRIO
 
         private void CheckPage(CustomizableLogicForm form, CustomizableLogicTreeNode node, ref CustomizableLogicInputOutputTypeSymbolList listInOutTypeSymbol, ref int nErrorCount, ref int nWarningCount, HashSet<CustomizableLogicTabPage> done, int nDepth)
         {
-            if (node == null || nDepth > 16) return;
+            if (node == null || nDepth > 16)
+            {
+                return;
+            }
             CustomizableLogicXmlNode xmlNode = node as CustomizableLogicXmlNode;
-            if (xmlNode != null && !xmlNode.IsLayoutReaded) xmlNode.ReadLayout();
+            if (xmlNode != null && !xmlNode.IsLayoutReaded)
+            {
+                xmlNode.ReadLayout();
+            }
             CustomizableLogicTabPage page = node.CustomizableLogicTabPage;
-            if (page == null || !done.Add(page)) return;
+            if (page == null || !done.Add(page))
+            {
+                return;
+            }
             CustomizableLogicCanvasControl canvas = page.CanvasControl;
             List<CustomizableLogicSymbolControl> symbols = canvas.GetControlList<CustomizableLogicSymbolControl>();
             foreach (CustomizableLogicSymbolControl symbol in symbols)
             {
-                if (symbol is CustomizableLogicCommentControl) continue;
+                if (symbol is CustomizableLogicCommentControl)
+                {
+                    continue;
+                }
                 CustomizableLogicErrorCheck.CheakSymbol_ConnectionInOut(form, ref nErrorCount, ref nWarningCount, canvas, symbol, ref listInOutTypeSymbol);
                 CustomizableLogicErrorCheck.CheakSymbol_TouchOtherObject(form, ref nErrorCount, ref nWarningCount, canvas, symbol);
                 CustomizableLogicErrorCheck.CheakSymbol_InOutNoLogicSymbol(form, ref nErrorCount, ref nWarningCount, canvas, symbol);
@@ -562,7 +640,10 @@ namespace ALRIRIO
             {
                 foreach (CustomizableLogicXmlNode node in GetLayoutNodes(treeView))
                 {
-                    if (node is CustomizableLogicMasterFbNode) continue;
+                    if (node is CustomizableLogicMasterFbNode)
+                    {
+                        continue;
+                    }
                     xmlWriter.WriteStartElement(XML_TAG_TAB);
                     xmlWriter.WriteElementString(XML_TAG_NODE, node.RelativePath);
                     bool bOpened = node.CustomizableLogicTabPage != null && this.TabPages.Contains(node.CustomizableLogicTabPage);
@@ -626,14 +707,23 @@ namespace ALRIRIO
                     }
                     target.LayoutXml = strLayout;
                     target.SetLayoutReaded(false);
-                    if (bOpened) opened.Add(target);
+                    if (bOpened)
+                    {
+                        opened.Add(target);
+                    }
                 }
             });
             // Every page is read now, so symbols of other pages (links, FBs) can be found.
             foreach (CustomizableLogicXmlNode node in nodes.Values)
             {
-                if (!node.IsLayoutReaded) node.ReadLayout();
-                if (node.CustomizableLogicTabPage != null) node.CustomizableLogicTabPage.SetLayoutFlag(CustomizableLogicDef.LayoutFlags.Saved, true);
+                if (!node.IsLayoutReaded)
+                {
+                    node.ReadLayout();
+                }
+                if (node.CustomizableLogicTabPage != null)
+                {
+                    node.CustomizableLogicTabPage.SetLayoutFlag(CustomizableLogicDef.LayoutFlags.Saved, true);
+                }
             }
             // a locked project opens no program until its password is given (as ReadFromXml)
             if (CustomizableLogicForm != null && CustomizableLogicForm.IsProjectLocked)

@@ -48,8 +48,14 @@ namespace ALRIRIO
         {
             get
             {
-                if (m_treeNode is CustomizableLogicProgramNode) return CustomizableLogicDef.TabPages.Program;
-                if (m_treeNode is CustomizableLogicFunctionBlockNode) return CustomizableLogicDef.TabPages.FunctionBlock;
+                if (m_treeNode is CustomizableLogicProgramNode)
+                {
+                    return CustomizableLogicDef.TabPages.Program;
+                }
+                if (m_treeNode is CustomizableLogicFunctionBlockNode)
+                {
+                    return CustomizableLogicDef.TabPages.FunctionBlock;
+                }
                 return CustomizableLogicDef.TabPages.Unknown;
             }
         }
@@ -65,7 +71,10 @@ namespace ALRIRIO
         {
             get
             {
-                if (m_treeNode == null) return this.Text;
+                if (m_treeNode == null)
+                {
+                    return this.Text;
+                }
                 string strPath = m_treeNode.RelativePath;
                 return string.IsNullOrEmpty(strPath) ? m_treeNode.Text : strPath.TrimStart('\\');
             }
@@ -131,7 +140,10 @@ namespace ALRIRIO
         /// <summary>Adds the searchable symbols of the page to a search collection.</summary>
         public void CollectSearchSymbol(CustomizableLogicSearchSymbolCollection collection)
         {
-            if (collection == null) return;
+            if (collection == null)
+            {
+                return;
+            }
             List<CustomizableLogicSymbolControl> symbols = new List<CustomizableLogicSymbolControl>();
             foreach (CustomizableLogicCanvasControl.SymbolLocation location in m_canvasControl.GetSymbolListLocationOrder<CustomizableLogicSymbolControl>(false))
             {

@@ -57,7 +57,10 @@ namespace ALRIRIO
         {
             get
             {
-                if (m_project != null && m_project.IsDisposed) m_project = null;
+                if (m_project != null && m_project.IsDisposed)
+                {
+                    m_project = null;
+                }
                 return m_project;
             }
         }

@@ -134,10 +134,16 @@ namespace ALRIRIO
         {
             CustomizableLogicToolBox toolBox = CustomizableLogicToolBox.GetInstance();
             CustomizableLogicForm form = (toolBox != null) ? toolBox.Project : null;
-            if (form == null || form.IsDisposed) return null;
+            if (form == null || form.IsDisposed)
+            {
+                return null;
+            }
             CustomizableLogicTabControl tabControl = CustomizableLogicTabControl.FindIn(form);
             CustomizableLogicTabPage page = (tabControl != null) ? tabControl.SelectedCustomizableLogicTabPage : null;
-            if (page == null || !page.CanvasControl.Editable) return null;
+            if (page == null || !page.CanvasControl.Editable)
+            {
+                return null;
+            }
             CustomizableLogicCanvasControl canvas = page.CanvasControl;
             int offset = 20 + (canvas.GetControlList<CustomizableLogicSymbolControl>().Count % 10) * 10;
             return canvas.DropToolBoxItem(this, new Point(offset, offset));
@@ -238,7 +244,10 @@ namespace ALRIRIO
 
         public override void UpdateProperty(CustomizableLogicFunctionBlockInfo fbInfo)
         {
-            if (fbInfo == null) return;
+            if (fbInfo == null)
+            {
+                return;
+            }
             m_fbInfo.CopyFrom(fbInfo);
             Caption = fbInfo.Name;
             ToolTipText = string.IsNullOrEmpty(fbInfo.Explanation) ? fbInfo.Name : fbInfo.Explanation;

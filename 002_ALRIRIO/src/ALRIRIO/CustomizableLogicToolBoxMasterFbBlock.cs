@@ -19,7 +19,10 @@ namespace ALRIRIO
         /// <summary>Adds an item for a master FB (or updates the one it has).</summary>
         public void AddFunctionBlock(CustomizableLogicFunctionBlockInfo fbInfo)
         {
-            if (fbInfo == null) return;
+            if (fbInfo == null)
+            {
+                return;
+            }
             foreach (CustomizableLogicToolBoxFunctionBlock item in FindItemList<CustomizableLogicToolBoxFunctionBlock>())
             {
                 if (item.FunctionBlockInfo.MasterGuid == fbInfo.MasterGuid)

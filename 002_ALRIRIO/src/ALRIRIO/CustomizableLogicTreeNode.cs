@@ -48,7 +48,10 @@ namespace ALRIRIO
         {
             get
             {
-                if (this.Nodes.Count <= 0) return null;
+                if (this.Nodes.Count <= 0)
+                {
+                    return null;
+                }
                 return this.Nodes[this.Nodes.Count - 1] as CustomizableLogicTreeNode;
             }
         }
@@ -58,7 +61,10 @@ namespace ALRIRIO
         /// </summary>
         public void Select()
         {
-            if (this.TreeView != null) this.TreeView.SelectedNode = this;
+            if (this.TreeView != null)
+            {
+                this.TreeView.SelectedNode = this;
+            }
         }
 
         public CustomizableLogicTreeNode ParentNode
@@ -89,7 +95,9 @@ namespace ALRIRIO
             {
                 for (TreeNode node = this; node != null; node = node.Parent) {
                     CustomizableLogicTreeNode clNode = node as CustomizableLogicTreeNode;
-                    if (clNode != null && clNode.IsLocked) return true;
+                    if (clNode != null && clNode.IsLocked) {
+                        return true;
+                    }
                 }
                 return false;
             }
@@ -103,7 +111,10 @@ namespace ALRIRIO
         {
             get
             {
-                if (m_strRelativePath == null) m_strRelativePath = MakeRelativePath();
+                if (m_strRelativePath == null)
+                {
+                    m_strRelativePath = MakeRelativePath();
+                }
                 return m_strRelativePath;
             }
         }
@@ -113,7 +124,9 @@ namespace ALRIRIO
             m_strRelativePath = null;
             foreach (TreeNode node in this.Nodes) {
                 CustomizableLogicTreeNode clNode = node as CustomizableLogicTreeNode;
-                if (clNode != null) clNode.ResetRelativePath();
+                if (clNode != null) {
+                    clNode.ResetRelativePath();
+                }
             }
         }
 
@@ -131,8 +144,14 @@ namespace ALRIRIO
 
         public void InsertNode(int nIndex, CustomizableLogicTreeNode node)
         {
-            if (node == null) return;
-            if (nIndex < 0 || nIndex > this.Nodes.Count) nIndex = this.Nodes.Count;
+            if (node == null)
+            {
+                return;
+            }
+            if (nIndex < 0 || nIndex > this.Nodes.Count)
+            {
+                nIndex = this.Nodes.Count;
+            }
             this.Nodes.Insert(nIndex, node);
             if (node.ContextMenuStrip == null && m_childrenContextMenuStrip != null) {
                 node.ContextMenuStrip = m_childrenContextMenuStrip;
@@ -152,7 +171,10 @@ namespace ALRIRIO
         public virtual void UpdateImage()
         {
             CustomizableLogicTreeView treeView = this.CustomizableLogicTreeView;
-            if (treeView == null) return;
+            if (treeView == null)
+            {
+                return;
+            }
             int nIndex = treeView.GetImageIndex(this.ImageType);
             if (nIndex >= 0) {
                 this.ImageIndex = nIndex;
@@ -160,7 +182,9 @@ namespace ALRIRIO
             }
             foreach (TreeNode node in this.Nodes) {
                 CustomizableLogicTreeNode clNode = node as CustomizableLogicTreeNode;
-                if (clNode != null) clNode.UpdateImage();
+                if (clNode != null) {
+                    clNode.UpdateImage();
+                }
             }
         }
 
@@ -176,7 +200,9 @@ namespace ALRIRIO
         {
             foreach (TreeNode node in this.Nodes) {
                 CustomizableLogicTreeNode clNode = node as CustomizableLogicTreeNode;
-                if (clNode != null) clNode.OnTreeViewClear();
+                if (clNode != null) {
+                    clNode.OnTreeViewClear();
+                }
             }
             m_tabPage = null;
         }
@@ -186,9 +212,15 @@ namespace ALRIRIO
         /// </summary>
         public static bool Delete(CustomizableLogicTreeNode node)
         {
-            if (node == null) return false;
+            if (node == null)
+            {
+                return false;
+            }
             CustomizableLogicTreeView treeView = node.CustomizableLogicTreeView;
-            if (treeView != null) return node.Delete(treeView);
+            if (treeView != null)
+            {
+                return node.Delete(treeView);
+            }
             node.Remove();
             return true;
         }
@@ -199,10 +231,15 @@ namespace ALRIRIO
                 List<CustomizableLogicTreeNode> list = ControlFunc.GetChildNodeList<CustomizableLogicTreeNode>(this, 0);
                 list.Add(this);
                 foreach (CustomizableLogicTreeNode node in list) {
-                    if (node.CustomizableLogicTabPage != null) treeView.CustomizableLogicTabControl.CloseProgram(node);
+                    if (node.CustomizableLogicTabPage != null) {
+                        treeView.CustomizableLogicTabControl.CloseProgram(node);
+                    }
                 }
             }
-            if (this.Parent == null) return false;
+            if (this.Parent == null)
+            {
+                return false;
+            }
             this.Remove();
             return true;
         }
@@ -229,9 +266,15 @@ namespace ALRIRIO
         /// </summary>
         public static void ReadChildElements(System.Xml.XmlReader xmlReader, Action<System.Xml.XmlReader> handler)
         {
-            if (xmlReader.ReadState == System.Xml.ReadState.Initial) xmlReader.Read();
+            if (xmlReader.ReadState == System.Xml.ReadState.Initial)
+            {
+                xmlReader.Read();
+            }
             xmlReader.MoveToContent();
-            if (xmlReader.NodeType != System.Xml.XmlNodeType.Element) return;
+            if (xmlReader.NodeType != System.Xml.XmlNodeType.Element)
+            {
+                return;
+            }
             if (xmlReader.IsEmptyElement) {
                 xmlReader.Read();
                 return;

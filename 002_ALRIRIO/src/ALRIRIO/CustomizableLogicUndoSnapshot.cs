@@ -40,7 +40,10 @@ namespace ALRIRIO
         /// <summary>Puts the symbol back at the recorded location.</summary>
         public void RestoreLocation(CustomizableLogicSymbolControl symbol)
         {
-            if (symbol == null) return;
+            if (symbol == null)
+            {
+                return;
+            }
             if (symbol.Draggable != null)
             {
                 symbol.Draggable.Scale100Location = m_scale100Location;

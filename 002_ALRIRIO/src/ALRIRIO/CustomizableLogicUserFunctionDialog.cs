@@ -58,7 +58,9 @@ namespace ALRIRIO
             panel.Controls.Add(CreateButton("Load CSV...", delegate { LoadCsv(); }));
             panel.Controls.Add(CreateButton("Write", delegate { WriteValuesToInverterWithConfirm(); }));
             panel.Controls.Add(CreateButton("Read", delegate {
-                if (!ReadValuesFromInverter()) Common.dispError(CustomizableLogicResources.UserFunction_ReadFromInverter_Failed);
+                if (!ReadValuesFromInverter()) {
+                    Common.dispError(CustomizableLogicResources.UserFunction_ReadFromInverter_Failed);
+                }
             }));
 
             this.Controls.Add(dataGridView);
@@ -95,7 +97,10 @@ namespace ALRIRIO
         public static CustomizableLogicUserFunctionDialog FindOpenForm(CustomizableLogicForm form)
         {
             CustomizableLogicUserFunctionDialog dialog;
-            if (form != null && s_openForms.TryGetValue(form, out dialog) && !dialog.IsDisposed) return dialog;
+            if (form != null && s_openForms.TryGetValue(form, out dialog) && !dialog.IsDisposed)
+            {
+                return dialog;
+            }
             return null;
         }
 
@@ -107,7 +112,9 @@ namespace ALRIRIO
                 s_openForms[form] = dialog;
                 dialog.Show(form.MdiParent != null ? (IWin32Window)form.MdiParent : form);
             } else {
-                if (dialog.WindowState == FormWindowState.Minimized) dialog.WindowState = FormWindowState.Normal;
+                if (dialog.WindowState == FormWindowState.Minimized) {
+                    dialog.WindowState = FormWindowState.Normal;
+                }
                 dialog.Activate();
             }
             return dialog;
@@ -116,7 +123,10 @@ namespace ALRIRIO
         public static void Close(CustomizableLogicForm form)
         {
             CustomizableLogicUserFunctionDialog dialog = FindOpenForm(form);
-            if (dialog != null) dialog.Close();
+            if (dialog != null)
+            {
+                dialog.Close();
+            }
         }
 
         public void SetDataSource(short sKyoku, int nInverterIndex, string strInverterText, Form mdiParent, CustomizableLogicUserFunctionCodeList userFuncCodeList)
@@ -124,7 +134,10 @@ namespace ALRIRIO
             m_sKyoku = sKyoku;
             m_nInverterIndex = nInverterIndex;
             m_strInverterText = strInverterText ?? string.Empty;
-            if (userFuncCodeList != null) m_userFuncCodeList = userFuncCodeList;
+            if (userFuncCodeList != null)
+            {
+                m_userFuncCodeList = userFuncCodeList;
+            }
             label_Inverter.Text = "Target drive: " + m_strInverterText;
             UpdateData();
         }
@@ -160,7 +173,10 @@ namespace ALRIRIO
         public bool ReadValuesFromInverter()
         {
             bool bResult = false;
-            if (!BeginCommunication()) return false;
+            if (!BeginCommunication())
+            {
+                return false;
+            }
             try {
                 using (new CommonParts.WaitCursor()) {
                     bResult = m_userFuncCodeList.ReadFromInverter(m_form, m_sKyoku, IsTPConnection);
@@ -174,7 +190,10 @@ namespace ALRIRIO
 
         public void ReadLogicVersuinFromInverter()
         {
-            if (!BeginCommunication()) return;
+            if (!BeginCommunication())
+            {
+                return;
+            }
             try {
                 m_userFuncCodeList.ReadLogicVersionFromInverter(m_form, m_sKyoku, IsTPConnection);
             } finally {
@@ -186,10 +205,19 @@ namespace ALRIRIO
         public bool WriteValuesToInverterWithConfirm()
         {
             dataGridView.EndEdit();
-            if (m_userFuncCodeList.Count == 0) return false;
-            if (Common.dispInfoOKCancel(string.Format("Write the user function codes to {0}?", m_strInverterText)) != DialogResult.OK) return false;
+            if (m_userFuncCodeList.Count == 0)
+            {
+                return false;
+            }
+            if (Common.dispInfoOKCancel(string.Format("Write the user function codes to {0}?", m_strInverterText)) != DialogResult.OK)
+            {
+                return false;
+            }
             bool bResult = false;
-            if (!BeginCommunication()) return false;
+            if (!BeginCommunication())
+            {
+                return false;
+            }
             try {
                 using (new CommonParts.WaitCursor()) {
                     bResult = m_userFuncCodeList.WriteToInverter(m_form, m_sKyoku);
@@ -211,7 +239,9 @@ namespace ALRIRIO
         {
             using (OpenFileDialog dialog = new OpenFileDialog()) {
                 dialog.Filter = "CSV (*.csv)|*.csv|All files (*.*)|*.*";
-                if (dialog.ShowDialog(this) != DialogResult.OK) return;
+                if (dialog.ShowDialog(this) != DialogResult.OK) {
+                    return;
+                }
                 if (!CustomizableLogicUserFunctionCodeList.IsCsvFile(dialog.FileName) || !m_userFuncCodeList.ReadFromFile(dialog.FileName)) {
                     CommonParts.CustomizableLogicMsgBox.ShowFileReadFailed(dialog.FileName);
                 }
@@ -225,14 +255,21 @@ namespace ALRIRIO
             using (SaveFileDialog dialog = new SaveFileDialog()) {
                 dialog.Filter = "CSV (*.csv)|*.csv";
                 dialog.DefaultExt = "csv";
-                if (dialog.ShowDialog(this) != DialogResult.OK) return;
-                if (!m_userFuncCodeList.WriteToCsv(dialog.FileName)) CommonParts.CustomizableLogicMsgBox.ShowFileWriteFailed(dialog.FileName);
+                if (dialog.ShowDialog(this) != DialogResult.OK) {
+                    return;
+                }
+                if (!m_userFuncCodeList.WriteToCsv(dialog.FileName)) {
+                    CommonParts.CustomizableLogicMsgBox.ShowFileWriteFailed(dialog.FileName);
+                }
             }
         }
 
         private void dataGridView_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
-            if (dataGridView.Columns[e.ColumnIndex].Name != "Value" || e.RowIndex < 0 || e.RowIndex >= m_userFuncCodeList.Count) return;
+            if (dataGridView.Columns[e.ColumnIndex].Name != "Value" || e.RowIndex < 0 || e.RowIndex >= m_userFuncCodeList.Count)
+            {
+                return;
+            }
             double dValue;
             CustomizableLogicUserFunctionCode code = m_userFuncCodeList[e.RowIndex];
             string strText = Convert.ToString(e.FormattedValue);
@@ -244,7 +281,10 @@ namespace ALRIRIO
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            if (m_form != null && s_openForms.ContainsKey(m_form) && s_openForms[m_form] == this) s_openForms.Remove(m_form);
+            if (m_form != null && s_openForms.ContainsKey(m_form) && s_openForms[m_form] == this)
+            {
+                s_openForms.Remove(m_form);
+            }
             base.OnFormClosed(e);
         }
     }

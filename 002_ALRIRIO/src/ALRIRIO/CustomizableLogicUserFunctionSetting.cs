@@ -21,7 +21,10 @@ namespace ALRIRIO
             for (int i = 1; i <= nCount; i++)
             {
                 string strCode = reader.GetIniString(INI_SECTION, string.Format(INI_KEY_CODE_FORMAT, i), string.Empty).Trim();
-                if (!string.IsNullOrEmpty(strCode)) m_codeList.Add(strCode);
+                if (!string.IsNullOrEmpty(strCode))
+                {
+                    m_codeList.Add(strCode);
+                }
             }
         }
 
@@ -35,7 +38,10 @@ namespace ALRIRIO
         public CustomizableLogicUserFunctionCodeList CreateFunctionCodeList(CustomizableLogicWrapFuncCodeCollection funcCodeCollection)
         {
             CustomizableLogicUserFunctionCodeList list = new CustomizableLogicUserFunctionCodeList();
-            if (funcCodeCollection == null) return list;
+            if (funcCodeCollection == null)
+            {
+                return list;
+            }
             foreach (string strCode in m_codeList)
             {
                 CustomizableLogicWrapFuncCode funcCode = funcCodeCollection.getFuncCode(strCode);

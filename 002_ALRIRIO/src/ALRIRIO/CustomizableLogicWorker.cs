@@ -41,7 +41,10 @@ namespace ALRIRIO
         protected int UpdateProgress(int nStep)
         {
             m_nProgress += nStep;
-            if (m_nTotalProgress <= 0) return 100;
+            if (m_nTotalProgress <= 0)
+            {
+                return 100;
+            }
             return Math.Max(0, Math.Min(100, (int)((long)m_nProgress * 100 / m_nTotalProgress)));
         }
     }

@@ -88,9 +88,13 @@ namespace ALRIRIO
             List<CustomizableLogicXmlNode> list = new List<CustomizableLogicXmlNode>();
             foreach (TreeNode node in parent.Nodes) {
                 CustomizableLogicXmlNode xmlNode = node as CustomizableLogicXmlNode;
-                if (xmlNode == null) continue;
+                if (xmlNode == null) {
+                    continue;
+                }
                 list.Add(xmlNode);
-                if (bGetAllChildren) list.AddRange(CollectChildNodeList(xmlNode, true));
+                if (bGetAllChildren) {
+                    list.AddRange(CollectChildNodeList(xmlNode, true));
+                }
             }
             return list;
         }
@@ -100,12 +104,20 @@ namespace ALRIRIO
         /// </summary>
         public virtual bool ReadLayout()
         {
-            if (this.IsLayoutReaded) return true;
+            if (this.IsLayoutReaded)
+            {
+                return true;
+            }
             CustomizableLogicTreeView treeView = this.CustomizableLogicTreeView;
-            if (treeView == null || treeView.CustomizableLogicTabControl == null) return false;
+            if (treeView == null || treeView.CustomizableLogicTabControl == null)
+            {
+                return false;
+            }
             try {
                 CustomizableLogicTabPage tabPage = treeView.CustomizableLogicTabControl.CreateTabPage(this);
-                if (tabPage == null) return false;
+                if (tabPage == null) {
+                    return false;
+                }
                 if (!string.IsNullOrEmpty(m_strLayoutXml)) {
                     using (XmlReader xmlReader = XmlReader.Create(new StringReader(m_strLayoutXml))) {
                         xmlReader.MoveToContent();
@@ -126,8 +138,14 @@ namespace ALRIRIO
         public bool Open()
         {
             CustomizableLogicTreeView treeView = this.CustomizableLogicTreeView;
-            if (treeView == null || treeView.CustomizableLogicTabControl == null) return false;
-            if (!this.ReadLayout()) return false;
+            if (treeView == null || treeView.CustomizableLogicTabControl == null)
+            {
+                return false;
+            }
+            if (!this.ReadLayout())
+            {
+                return false;
+            }
             treeView.CustomizableLogicTabControl.OpenProgram(this);
             return this.CustomizableLogicTabPage != null;
         }
@@ -157,11 +175,16 @@ namespace ALRIRIO
         {
             xmlWriter.WriteStartElement(this.XmlTag);
             WriteXmlElement(xmlWriter);
-            if (bWithLayout) WriteLayoutXml(xmlWriter);
+            if (bWithLayout)
+            {
+                WriteLayoutXml(xmlWriter);
+            }
             List<CustomizableLogicXmlNode> children = GetChildNodeList(false);
             if (children.Count > 0) {
                 xmlWriter.WriteStartElement(XML_TAG_CHILDREN);
-                foreach (CustomizableLogicXmlNode child in children) child.WriteXml(xmlWriter, bWithLayout);
+                foreach (CustomizableLogicXmlNode child in children) {
+                    child.WriteXml(xmlWriter, bWithLayout);
+                }
                 xmlWriter.WriteEndElement();
             }
             xmlWriter.WriteEndElement();
@@ -178,7 +201,10 @@ namespace ALRIRIO
         /// </summary>
         public string GetOwnLayoutXml()
         {
-            if (this.CustomizableLogicTabPage == null) return m_strLayoutXml;
+            if (this.CustomizableLogicTabPage == null)
+            {
+                return m_strLayoutXml;
+            }
             StringBuilder sb = new StringBuilder();
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.OmitXmlDeclaration = true;
@@ -245,7 +271,10 @@ namespace ALRIRIO
         protected virtual void OnAfterReadXml()
         {
             this.ResetRelativePath();
-            if (this.LayoutXml != null && IsReadTabLayoutFromXml()) ReadLayout();
+            if (this.LayoutXml != null && IsReadTabLayoutFromXml())
+            {
+                ReadLayout();
+            }
         }
 
         /// <summary>
@@ -253,7 +282,10 @@ namespace ALRIRIO
         /// </summary>
         public static bool ReadFromXml(ICustomizableLogicXmlNodeParent parent, StringBuilder source)
         {
-            if (parent == null || source == null) return false;
+            if (parent == null || source == null)
+            {
+                return false;
+            }
             try {
                 // A program pasted as a function block (or the other way round) is read from the
                 // element of the other kind: name, explanation, layout and children carry over.
@@ -262,9 +294,13 @@ namespace ALRIRIO
                 using (XmlReader xmlReader = XmlReader.Create(new StringReader(source.ToString()))) {
                     xmlReader.MoveToContent();
                     // The source is a node element of either kind, or a file whose root wraps one.
-                    if (xmlReader.Name != strTag && xmlReader.Name != strOtherTag && !xmlReader.ReadToFollowing(strTag)) return false;
+                    if (xmlReader.Name != strTag && xmlReader.Name != strOtherTag && !xmlReader.ReadToFollowing(strTag)) {
+                        return false;
+                    }
                     CustomizableLogicXmlNode child = parent.CreateChildNode();
-                    if (child == null) return false;
+                    if (child == null) {
+                        return false;
+                    }
                     parent.Instance.AddNode(child);
                     child.ReadXml(xmlReader);
                     child.OnAfterReadXml();

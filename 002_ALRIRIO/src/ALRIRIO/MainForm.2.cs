@@ -74,7 +74,13 @@ namespace ALRIRIO
         {
             InitializeComponent();
             // The MDI area follows the window's size (the docking panel stays hidden under Mono, where it would cover the children).
-            foreach (Control c in Controls) if (c is MdiClient) c.Dock = DockStyle.Fill;
+            foreach (Control c in Controls)
+            {
+                if (c is MdiClient)
+            {
+                c.Dock = DockStyle.Fill;
+            }
+            }
             m_strBaseTitle = Text;
 
             try
