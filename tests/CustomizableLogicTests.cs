@@ -117,7 +117,7 @@ namespace ALRIRIO.Tests
                 CustomizableLogicSearchDialog dialog = CustomizableLogicSearchDialog.FindOpenForm(form);
                 Assert.NotNull(dialog);
                 Ui.ClControls<TextBox>(dialog).First().Text = "delay";
-                Button findNext = Ui.ClControls<Button>(dialog).First(b => b.Text == "Find Next");
+                Button findNext = Ui.ClControls<Button>(dialog).First(b => b.Text == CustomizableLogicResources.Search_FindNext);
                 Ui.ClAnswerMessageBoxes(texts, 3);      // "not found" (a search that misses answers it too)
                 findNext.PerformClick();
                 Assert.Single(texts);                   // not there yet
@@ -342,7 +342,7 @@ namespace ALRIRIO.Tests
         {
             var texts = new List<string>();
             Ui.ClAnswerMessageBoxes(texts, 4);
-            Ui.ClAnswerDialog<CustomizableLogicInverterWriteDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "Write").PerformClick())));
+            Ui.ClAnswerDialog<CustomizableLogicInverterWriteDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == CustomizableLogicResources.WriteToInverter_Button_Write).PerformClick())));
             Ui.ClClick(main, "CustomizableLogic_WriteToInverter_ToolStripButton");
             return texts;
         }
@@ -356,10 +356,10 @@ namespace ALRIRIO.Tests
             {
                 if (file != null)
                 {
-                    Ui.ClControls<RadioButton>(d).First(r => r.Text.StartsWith("Compare with a file")).Checked = true;
+                    Ui.ClControls<RadioButton>(d).First(r => r.Text == CustomizableLogicResources.CompareSelect_File).Checked = true;
                     Ui.ClControls<TextBox>(d).First().Text = file;
                 }
-                Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick();
+                Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Str_ButtonOK).PerformClick();
             })));
             Ui.ClAnswerDialog<CustomizableLogicCompareResultDialog>(d =>
             {
@@ -506,9 +506,9 @@ namespace ALRIRIO.Tests
                 Ui.ClAnswerMessageBoxes(texts, 4);
                 Ui.ClAnswerDialog<CustomizableLogicStartStopDialog>(d => d.BeginInvoke((Action)(() =>
                 {
-                    Ui.ClControls<Button>(d).First(b => b.Text == "Run").PerformClick();
+                    Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Schedule_TypeRun).PerformClick();
                     afterRun = ReadFromDrive("U00");
-                    Ui.ClControls<Button>(d).First(b => b.Text == "Stop").PerformClick();
+                    Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Schedule_Stop).PerformClick();
                     d.Close();
                 })));
                 Assert.Equal(0, ReadFromDrive("U00"));
@@ -532,7 +532,7 @@ namespace ALRIRIO.Tests
                 Ui.ClAnswerMessageBoxes(new List<string>(), 1);
                 Ui.ClAnswerDialog<CustomizableLogicStartStopDialog>(d => d.BeginInvoke((Action)(() =>
                 {
-                    Ui.ClControls<Button>(d).First(b => b.Text == "Run").PerformClick();
+                    Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Schedule_TypeRun).PerformClick();
                     d.Close();
                 })));
                 Ui.ClClick(main, "CustomizableLogic_U00StartStop_ToolStripButton");
@@ -540,8 +540,8 @@ namespace ALRIRIO.Tests
 
                 var out1 = Ui.ClCanvas(form).GetControlList<CustomizableLogicInOutControl>().Single(c => c.InOut == CustomizableLogicInOutControl.InOuts.Output);
                 var notImage = new System.Drawing.Bitmap(not.BackgroundImage);
-                Ui.ClContextMenu(not, "Monitor");
-                Ui.ClContextMenu(out1, "Monitor");
+                Ui.ClContextMenu(not, CustomizableLogicResources.Menu_Monitor);
+                Ui.ClContextMenu(out1, CustomizableLogicResources.Menu_Monitor);
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
                 Assert.True(form.IsMonitoring);
                 var manager = typeof(CustomizableLogicForm).GetField("m_monitorFuncCodeManager", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
@@ -570,7 +570,7 @@ namespace ALRIRIO.Tests
                 Ui.ClAnswerMessageBoxes(new List<string>(), 1);
                 Ui.ClAnswerDialog<CustomizableLogicStartStopDialog>(d => d.BeginInvoke((Action)(() =>
                 {
-                    Ui.ClControls<Button>(d).First(b => b.Text == "Stop").PerformClick();
+                    Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Schedule_Stop).PerformClick();
                     d.Close();
                 })));
                 Ui.ClClick(main, "CustomizableLogic_U00StartStop_ToolStripButton");
@@ -587,7 +587,7 @@ namespace ALRIRIO.Tests
                 CustomizableLogicForm first = Ui.ClNewLogicProject(main);
                 DrawInGateOut(main, "NOT");
                 var input = Ui.ClCanvas(first).GetControlList<CustomizableLogicInOutControl>().First(c => c.InOut == CustomizableLogicInOutControl.InOuts.Input);
-                Ui.ClContextMenu(input, "Monitor");
+                Ui.ClContextMenu(input, CustomizableLogicResources.Menu_Monitor);
                 Ui.ClClick(main, "CustomizableLogic_Monitor_ToolStripButton");
                 Assert.True(first.IsMonitoring);
 
@@ -611,7 +611,7 @@ namespace ALRIRIO.Tests
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
                 var not = DrawInGateOut(main, "NOT");
-                Ui.ClContextMenu(not, "Monitor");
+                Ui.ClContextMenu(not, CustomizableLogicResources.Menu_Monitor);
                 // the drive holds another logic: the compare finds differences
                 Assert.True(new CustomizableLogicOnline((short)1).WriteFunctionCode(new PrdParaFuncCode("U01", 0), false));
                 List<string> codes = null;
@@ -621,7 +621,7 @@ namespace ALRIRIO.Tests
                     codes = d.ClRows();
                     d.BeginInvoke((Action)(() => Ui.Find<Button>(d, "button_WriteToInverter").PerformClick()));
                 });
-                Ui.ClAnswerDialog<CustomizableLogicInverterWriteDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "Write").PerformClick())));
+                Ui.ClAnswerDialog<CustomizableLogicInverterWriteDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == CustomizableLogicResources.WriteToInverter_Button_Write).PerformClick())));
                 Ui.ClClick(main, "CustomizableLogic_OnlineOperation_ToolStripButton");
                 Assert.True(form.IsAssigned);
                 Assert.Contains("U01", codes);
@@ -633,7 +633,7 @@ namespace ALRIRIO.Tests
                 Assert.True(new CustomizableLogicOnline((short)1).WriteFunctionCode(new PrdParaFuncCode("U00", 0), false));
             });
             // the write's end, then the user function codes written after the logic
-            Assert.Equal("Writing to the drive finished.", texts[0]);
+            Assert.Equal(CustomizableLogicResources.WriteToInverter_Finished, texts[0]);
             Assert.Equal(3, texts.Count);
         }
 
@@ -652,7 +652,7 @@ namespace ALRIRIO.Tests
                     var boxes = Ui.ClControls<TextBox>(d).ToList();
                     boxes[0].Text = "secret";
                     boxes[1].Text = "secret";
-                    Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick();
+                    Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Str_ButtonOK).PerformClick();
                 });
                 Ui.AnswerMessageBox(new List<string>());        // save before locking
                 Ui.ClAnswerFileDialog(path);
@@ -670,7 +670,7 @@ namespace ALRIRIO.Tests
                 Ui.ClAnswerDialog<CustomizableLogicPasswordUnlockDialog>(d => d.BeginInvoke((Action)(() =>
                 {
                     TextBox box = Ui.ClControls<TextBox>(d).First();
-                    Button ok = Ui.ClControls<Button>(d).First(b => b.Text == "OK");
+                    Button ok = Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Str_ButtonOK);
                     box.Text = "wrong";
                     ok.PerformClick();
                     box.Text = "secret";
@@ -680,7 +680,7 @@ namespace ALRIRIO.Tests
                 Assert.False(reopened.IsProjectLocked);
                 Assert.Equal(new[] { "AND" }, Ui.ClCanvas(reopened).GetControlList<CustomizableLogicSymbolControl>().Select(c => c.SymbolName).ToArray());
             });
-            Assert.Equal(new[] { "The password is not correct." }, messages.ToArray());
+            Assert.Equal(new[] { CustomizableLogicResources.Lock_PasswordIncorrect }, messages.ToArray());
         }
 
         /// <summary>Tree: master FB root "New" (2 inputs, 1 output) and the new master FB's "Save".</summary>
@@ -692,7 +692,7 @@ namespace ALRIRIO.Tests
                 var counts = Ui.ClControls<NumericUpDown>(d).ToList();
                 counts[0].Value = 2;
                 counts[1].Value = 1;
-                Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick();
+                Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Str_ButtonOK).PerformClick();
             });
             Ui.ClInvoke(tree, "menuItem_MasterFbRoot_New_Click", tree, EventArgs.Empty);
             var node = MasterFb(tree, name);
@@ -820,7 +820,7 @@ namespace ALRIRIO.Tests
                 Assign(main, form);
                 texts = WriteToDrive(main);
             });
-            Assert.Equal("Writing to the drive finished.", texts[0]);
+            Assert.Equal(CustomizableLogicResources.WriteToInverter_Finished, texts[0]);
             Assert.Equal(1, ReadFromDrive("U01"));             // step 1: the AND inside the FB
         }
 
@@ -842,19 +842,19 @@ namespace ALRIRIO.Tests
                     DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => ((CustomizableLogicUserFunctionCode)r.DataBoundItem).Code == "U05");
                     row.Cells["Value"].Value = v;
                     Ui.ClAnswerMessageBoxes(texts, 2);                  // confirm, written
-                    button("Write").PerformClick();
+                    button(CustomizableLogicResources.WriteToInverter_Button_Write).PerformClick();
                 };
                 setU05("1.25");
                 Assert.Equal(125, ReadFromDrive("U05"));
                 Ui.ClAnswerFileDialog(csv);
-                button("Save CSV...").PerformClick();
+                button(CustomizableLogicResources.UserFunction_SaveCsv).PerformClick();
                 Assert.True(File.Exists(csv));
                 setU05("3.50");
                 Assert.Equal(350, ReadFromDrive("U05"));
                 Ui.ClAnswerFileDialog(csv);
-                button("Load CSV...").PerformClick();
+                button(CustomizableLogicResources.UserFunction_LoadCsv).PerformClick();
                 Ui.ClAnswerMessageBoxes(texts, 2);
-                button("Write").PerformClick();
+                button(CustomizableLogicResources.WriteToInverter_Button_Write).PerformClick();
                 Assert.Equal(125, ReadFromDrive("U05"));
                 dialog.Close();
             });

@@ -48,7 +48,7 @@ namespace ALRIRIO
             } else if (tabPage != null) {
                 m_strName = tabPage.Text;
                 if (eAssignType == Types.ProgramTabReturn || eAssignType == Types.FBTabReturn) {
-                    m_strName += " (Return)";
+                    m_strName += CustomizableLogicResources.Assign_Type_ReturnSuffix;
                 }
             }
         }
@@ -69,12 +69,12 @@ namespace ALRIRIO
             get
             {
                 switch (m_eAssignType) {
-                    case Types.ProgramTab: return "Program";
-                    case Types.ProgramTabReturn: return "Program End";
-                    case Types.FBTab: return "FB";
-                    case Types.FBTabReturn: return "FB End";
-                    case Types.FB: return "FB";
-                    default: return "Step";
+                    case Types.ProgramTab: return CustomizableLogicResources.Assign_Type_Program;
+                    case Types.ProgramTabReturn: return CustomizableLogicResources.Assign_Type_ProgramEnd;
+                    case Types.FBTab: return CustomizableLogicResources.Assign_Type_FB;
+                    case Types.FBTabReturn: return CustomizableLogicResources.Assign_Type_FBEnd;
+                    case Types.FB: return CustomizableLogicResources.Assign_Type_FB;
+                    default: return CustomizableLogicResources.Assign_Type_Step;
                 }
             }
         }

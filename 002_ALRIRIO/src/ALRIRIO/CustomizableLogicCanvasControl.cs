@@ -629,7 +629,7 @@ namespace ALRIRIO
         {
             if (symbol.IsSupportProperty)
             {
-                menu.Items.Add("Properties...", null, delegate { symbol.ShowPropertyDialog(); });
+                menu.Items.Add(CustomizableLogicResources.Menu_Properties, null, delegate { symbol.ShowPropertyDialog(); });
             }
             CustomizableLogicMonitorControl monitorControl = symbol as CustomizableLogicMonitorControl;
             CustomizableLogicForm form = CustomizableLogicForm;
@@ -637,24 +637,24 @@ namespace ALRIRIO
             {
                 if (symbol.IsSupportMonitorSelect)
                 {
-                    ToolStripMenuItem item = new ToolStripMenuItem("Monitor", null, delegate { form.SwitchMonitorTarget(monitorControl); });
+                    ToolStripMenuItem item = new ToolStripMenuItem(CustomizableLogicResources.Menu_Monitor, null, delegate { form.SwitchMonitorTarget(monitorControl); });
                     item.Checked = monitorControl.Monitor;
                     menu.Items.Add(item);
                 }
                 if (symbol.IsSupportTraceSelect)
                 {
-                    ToolStripMenuItem item = new ToolStripMenuItem("Trace", null, delegate { form.SwitchTraceTarget(monitorControl); });
+                    ToolStripMenuItem item = new ToolStripMenuItem(CustomizableLogicResources.Menu_Trace, null, delegate { form.SwitchTraceTarget(monitorControl); });
                     item.Checked = monitorControl.Trace;
                     menu.Items.Add(item);
                 }
             }
             if (symbol.IsSupportLinkFrom)
             {
-                menu.Items.Add("Jump to link source", null, delegate { symbol.JumpLinkFrom(); });
+                menu.Items.Add(CustomizableLogicResources.Menu_JumpLinkFrom, null, delegate { symbol.JumpLinkFrom(); });
             }
             if (symbol.IsSupportLinkTo)
             {
-                menu.Items.Add("Jump to link destination", null, delegate { symbol.JumpLinkTo(); });
+                menu.Items.Add(CustomizableLogicResources.Menu_JumpLinkTo, null, delegate { symbol.JumpLinkTo(); });
             }
             if (Editable)
             {
@@ -662,9 +662,9 @@ namespace ALRIRIO
                 {
                     menu.Items.Add(new ToolStripSeparator());
                 }
-                menu.Items.Add("Cut", null, delegate { Cut(); });
-                menu.Items.Add("Copy", null, delegate { Copy(); });
-                menu.Items.Add("Delete", null, delegate { DeleteSelected(); });
+                menu.Items.Add(CustomizableLogicResources.Menu_Cut, null, delegate { Cut(); });
+                menu.Items.Add(CustomizableLogicResources.Menu_Copy, null, delegate { Copy(); });
+                menu.Items.Add(CustomizableLogicResources.Menu_Delete, null, delegate { DeleteSelected(); });
             }
         }
         #endregion

@@ -106,7 +106,7 @@ namespace ALRIRIO
             get
             {
                 int n = DifferenceCount;
-                return n == 0 ? "No differences." : string.Format("{0} difference(s).", n);
+                return n == 0 ? CustomizableLogicResources.Compare_Result_NoDifference : string.Format(CustomizableLogicResources.Compare_Result_Difference_Format, n);
             }
         }
 
@@ -127,7 +127,7 @@ namespace ALRIRIO
             m_bCompared = false;
             if (logger != null)
             {
-                logger.LogWriter(string.Format("Compare started: {0} / {1}", m_strSourceName, DisplayDestinationName), CustomizableLogicLog.LogTypes.Information);
+                logger.LogWriter(string.Format(CustomizableLogicResources.Compare_Started_Format, m_strSourceName, DisplayDestinationName), CustomizableLogicLog.LogTypes.Information);
             }
         }
 
@@ -141,7 +141,7 @@ namespace ALRIRIO
             foreach (CustomizableLogicCompareResultItem item in GetDifferenceList()) {
                 logger.LogWriter(string.Format("{0}: {1} / {2}", item.FunctionCode, item.SourceDisplayValue, item.DestinationDisplayValue), CustomizableLogicLog.LogTypes.Warning);
             }
-            logger.LogWriter(string.Format("Compare ended: {0}", DisplayResult), CustomizableLogicLog.LogTypes.Information);
+            logger.LogWriter(string.Format(CustomizableLogicResources.Compare_Ended_Format, DisplayResult), CustomizableLogicLog.LogTypes.Information);
         }
 
         /// <summary>

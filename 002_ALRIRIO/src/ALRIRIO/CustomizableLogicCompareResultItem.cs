@@ -100,7 +100,7 @@ namespace ALRIRIO
 
         public string DestinationDisplayValue
         {
-            get { return m_bDestinationLocked ? "[PW Lock]" : (m_bSourceLocked && IsDifference ? CustomizableLogicResources.Locked_Symbol : ToDisplay(m_usDestinationValue)); }
+            get { return m_bDestinationLocked ? CustomizableLogicResources.Compare_PasswordLocked : (m_bSourceLocked && IsDifference ? CustomizableLogicResources.Locked_Symbol : ToDisplay(m_usDestinationValue)); }
         }
 
         private string ToDisplay(ushort? usValue)

@@ -30,18 +30,18 @@ namespace ALRIRIO
         public CustomizableLogicCompareSelectDialog(CustomizableLogicCompareResult compareResult)
         {
             m_compareResult = compareResult;
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Compare", 300);
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.CompareSelect_Title, 300);
             radioButton_Inverter = layout.AddRow(null, new RadioButton());
-            radioButton_Inverter.Text = "Compare with the connected drive";
+            radioButton_Inverter.Text = CustomizableLogicResources.CompareSelect_Inverter;
             radioButton_File = layout.AddRow(null, new RadioButton());
-            radioButton_File.Text = "Compare with a file (project or CSV)";
-            textBox_File = layout.AddRow("File", new TextBox());
+            radioButton_File.Text = CustomizableLogicResources.CompareSelect_File;
+            textBox_File = layout.AddRow(CustomizableLogicResources.CompareSelect_FileLabel, new TextBox());
             button_Browse = layout.AddRow(null, new Button());
-            button_Browse.Text = "Browse...";
+            button_Browse.Text = CustomizableLogicResources.CompareSelect_Browse;
             radioButton_Result = layout.AddRow(null, new RadioButton());
-            radioButton_Result.Text = "Show the last result";
-            button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.None);
-            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
+            radioButton_Result.Text = CustomizableLogicResources.CompareSelect_Result;
+            button_OK = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.None);
+            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.Cancel));
 
             radioButton_Inverter.Checked = true;
             radioButton_Result.Enabled = compareResult != null && compareResult.IsCompared;
@@ -72,7 +72,7 @@ namespace ALRIRIO
         private void button_Browse_Click(object sender, EventArgs e)
         {
             using (OpenFileDialog dialog = new OpenFileDialog()) {
-                dialog.Filter = "Project or CSV (*.cml;*.cmx;*.csv)|*.cml;*.cmx;*.csv|All files (*.*)|*.*";
+                dialog.Filter = CustomizableLogicResources.CompareSelect_Filter;
                 if (!string.IsNullOrEmpty(textBox_File.Text)) {
                     try { dialog.InitialDirectory = Path.GetDirectoryName(textBox_File.Text); } catch (Exception) { }
                 }
@@ -86,7 +86,7 @@ namespace ALRIRIO
         {
             if (radioButton_File.Checked) {
                 if (!File.Exists(textBox_File.Text)) {
-                    Common.dispWarning("Choose an existing file to compare with.");
+                    Common.dispWarning(CustomizableLogicResources.CompareSelect_FileNotFound);
                     return;
                 }
                 m_eSelectedMode = Modes.File;

@@ -98,7 +98,7 @@ namespace ALRIRIO
         /// <summary>Sets up and shows an open/save dialog for project files.</summary>
         public static DialogResult OpenProjectFileDialog(FileDialog dialog)
         {
-            dialog.Filter = string.Format("Customizable logic project (*.{0};*.{1})|*.{0};*.{1}|All files (*.*)|*.*", EXTENSION_ENCRIPTED_PROJECT, EXTENSION_NOT_ENCRIPTED_PROJECT);
+            dialog.Filter = string.Format(CustomizableLogicResources.ProjectFile_Filter_Format, EXTENSION_ENCRIPTED_PROJECT, EXTENSION_NOT_ENCRIPTED_PROJECT);
             dialog.DefaultExt = EXTENSION_ENCRIPTED_PROJECT;
             dialog.AddExtension = true;
             if (string.IsNullOrEmpty(dialog.InitialDirectory))
@@ -111,7 +111,7 @@ namespace ALRIRIO
         /// <summary>Sets up and shows the save dialog for compare result files.</summary>
         public static DialogResult OpenCompareResultFileDialog(FileDialog dialog)
         {
-            dialog.Filter = string.Format("CSV (*.{0})|*.{0}|All files (*.*)|*.*", EXTENSION_COMPARE_RESULT);
+            dialog.Filter = string.Format(CustomizableLogicResources.CompareResultFile_Filter_Format, EXTENSION_COMPARE_RESULT);
             dialog.DefaultExt = EXTENSION_COMPARE_RESULT;
             dialog.AddExtension = true;
             return dialog.ShowDialog();

@@ -99,26 +99,26 @@ namespace ALRIRIO
 
         private void InitializeComponent()
         {
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Function Block Properties", 240);
-            textBox_Name = layout.AddRow("Name", new TextBox());
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.FunctionBlockProperty_Title, 240);
+            textBox_Name = layout.AddRow(CustomizableLogicResources.Assign_DataGrid_Name, new TextBox());
             if (CustomizableLogicIni.CSTMINF.MaxFBName > 0)
             {
                 textBox_Name.MaxLength = CustomizableLogicIni.CSTMINF.MaxFBName;
             }
-            numericUpDown_In = layout.AddRow("Inputs", new NumericUpDown());
+            numericUpDown_In = layout.AddRow(CustomizableLogicResources.FunctionBlockProperty_Inputs, new NumericUpDown());
             numericUpDown_In.Minimum = 0;
             numericUpDown_In.Maximum = Math.Max(1, CustomizableLogicIni.CSTMINF.MaxInputNumFB);
-            numericUpDown_Out = layout.AddRow("Outputs", new NumericUpDown());
+            numericUpDown_Out = layout.AddRow(CustomizableLogicResources.FunctionBlockProperty_Outputs, new NumericUpDown());
             numericUpDown_Out.Minimum = 0;
             numericUpDown_Out.Maximum = Math.Max(1, CustomizableLogicIni.CSTMINF.MaxOutputNumFB);
-            textBox_Explanation = layout.AddRow("Explanation", new TextBox(), 60);
+            textBox_Explanation = layout.AddRow(Properties.Resources.Str_Explanation, new TextBox(), 60);
             textBox_Explanation.Multiline = true;
             if (CustomizableLogicIni.CSTMINF.MaxExplanation > 0)
             {
                 textBox_Explanation.MaxLength = CustomizableLogicIni.CSTMINF.MaxExplanation;
             }
-            button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.None);
-            button_Cancel = CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel);
+            button_OK = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.None);
+            button_Cancel = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.Cancel);
             layout.Finish(button_OK, button_Cancel);
             button_OK.Click += new EventHandler(button_OK_Click);
             textBox_Name.TextChanged += delegate { UpdateUIMask(); };
@@ -128,13 +128,13 @@ namespace ALRIRIO
         {
             string strName = this.FunctionBlockName;
             if (strName.Length == 0 || strName.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) >= 0 || strName.Contains("\\")) {
-                Common.dispWarning("The name is empty or contains characters that cannot be used.");
+                Common.dispWarning(CustomizableLogicResources.Property_NameInvalid);
                 ControlFunc.SetFocus(textBox_Name);
                 return;
             }
             CustomizableLogicTreeView treeView = (m_tvnParent != null ? m_tvnParent.TreeView : null) as CustomizableLogicTreeView;
             if (treeView != null && !treeView.IsUsableFunctionBlockName(strName, m_tvnFunctionBlock, true, true)) {
-                Common.dispWarning("The name is already used by another function block.");
+                Common.dispWarning(CustomizableLogicResources.FunctionBlock_Name_Exists);
                 ControlFunc.SetFocus(textBox_Name);
                 return;
             }

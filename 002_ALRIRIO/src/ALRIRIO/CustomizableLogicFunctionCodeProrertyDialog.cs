@@ -15,7 +15,7 @@ namespace ALRIRIO
         public CustomizableLogicFunctionCodeProrertyDialog(CustomizableLogicLogicControl control)
             : base(control)
         {
-            Label label = new Label { Text = "Function code", Location = new Point(12, m_nNextTop + 3), AutoSize = true };
+            Label label = new Label { Text = CustomizableLogicResources.Property_FunctionCode, Location = new Point(12, m_nNextTop + 3), AutoSize = true };
             comboBox_FunctionCode = new ComboBox { Location = new Point(220, m_nNextTop), Width = 140, DropDownStyle = ComboBoxStyle.DropDownList };
             this.Controls.Add(label);
             this.Controls.Add(comboBox_FunctionCode);

@@ -16,15 +16,15 @@ namespace ALRIRIO
         public CustomizableLogicGridPropertyDialog(CustomizableLogicForm form, bool bVisible, int nInterval)
         {
             m_form = form;
-            this.Text = "Grid";
+            this.Text = CustomizableLogicResources.GridDialog_Title;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.ClientSize = new Size(260, 110);
-            checkBox_Visible = new CheckBox { Text = "Show grid", Checked = bVisible, Location = new Point(12, 12), AutoSize = true };
-            Label label = new Label { Text = "Interval", Location = new Point(12, 45), AutoSize = true };
+            checkBox_Visible = new CheckBox { Text = CustomizableLogicResources.GridDialog_ShowGrid, Checked = bVisible, Location = new Point(12, 12), AutoSize = true };
+            Label label = new Label { Text = CustomizableLogicResources.GridDialog_Interval, Location = new Point(12, 45), AutoSize = true };
             numericUpDown_Interval = new NumericUpDown { Location = new Point(120, 42), Width = 80, Minimum = 2, Maximum = 100 };
             numericUpDown_Interval.Value = Math.Max(numericUpDown_Interval.Minimum, Math.Min(numericUpDown_Interval.Maximum, nInterval));
-            Button button_OK = new Button { Text = "OK", Location = new Point(80, 76), Size = new Size(80, 26) };
-            Button button_Cancel = new Button { Text = "Cancel", Location = new Point(168, 76), Size = new Size(80, 26), DialogResult = DialogResult.Cancel };
+            Button button_OK = new Button { Text = Properties.Resources.Str_ButtonOK, Location = new Point(80, 76), Size = new Size(80, 26) };
+            Button button_Cancel = new Button { Text = Properties.Resources.Str_ButtonCancel, Location = new Point(168, 76), Size = new Size(80, 26), DialogResult = DialogResult.Cancel };
             button_OK.Click += delegate
             {
                 if (m_form != null)

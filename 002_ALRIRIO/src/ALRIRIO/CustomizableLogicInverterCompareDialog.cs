@@ -22,11 +22,11 @@ namespace ALRIRIO
             m_form = form;
             m_compareResult = compareResult;
             m_worker = new CustomizableLogicInverterCompareWorker(form);
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Compare with Drive", 300);
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.InverterCompare_Title, 300);
             label_Status = layout.AddRow(null, new Label());
-            label_Status.Text = "Reading the function codes from the drive...";
+            label_Status.Text = CustomizableLogicResources.InverterCompare_Reading;
             progressBar = layout.AddRow(null, new ProgressBar());
-            button_Cancel = CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.None);
+            button_Cancel = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.None);
             layout.Finish(button_Cancel);
             this.ControlBox = false;
             button_Cancel.Click += delegate {
@@ -79,14 +79,14 @@ namespace ALRIRIO
                     this.DialogResult = DialogResult.OK;
                     break;
                 case CustomizableLogicInverterCompareWorker.Results.PwLocked:
-                    Common.dispError("The drive is password locked; the function codes cannot be read.");
+                    Common.dispError(CustomizableLogicResources.InverterCompare_PasswordLocked);
                     this.DialogResult = DialogResult.Abort;
                     break;
                 case CustomizableLogicInverterCompareWorker.Results.Canceled:
                     this.DialogResult = DialogResult.Cancel;
                     break;
                 default:
-                    Common.dispError("Reading the function codes from the drive failed.");
+                    Common.dispError(CustomizableLogicResources.InverterCompare_ReadFailed);
                     this.DialogResult = DialogResult.Abort;
                     break;
             }

@@ -24,18 +24,18 @@ namespace ALRIRIO
             {
                 m_inverterInfo.CopyFrom(inverterInfo);
             }
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Target Drive", 260);
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.InverterSelect_Title, 260);
             if (bForceSelect) {
                 Label label = layout.AddRow(null, new Label(), 34);
-                label.Text = "The drive of the project is not available. Choose the target drive.";
+                label.Text = CustomizableLogicResources.InverterSelect_ForceSelect;
             }
-            comboBox_Kisyu = layout.AddRow("Model", new ComboBox());
+            comboBox_Kisyu = layout.AddRow(CustomizableLogicResources.InverterSelect_Model, new ComboBox());
             comboBox_Kisyu.DropDownStyle = ComboBoxStyle.DropDownList;
-            textBox_Capacity = layout.AddRow("Capacity", new TextBox());
-            comboBox_StepNum = layout.AddRow("Max. steps (version)", new ComboBox());
+            textBox_Capacity = layout.AddRow(CustomizableLogicResources.InverterSelect_Capacity, new TextBox());
+            comboBox_StepNum = layout.AddRow(CustomizableLogicResources.InverterSelect_StepNum, new ComboBox());
             comboBox_StepNum.DropDownStyle = ComboBoxStyle.DropDownList;
-            button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.None);
-            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
+            button_OK = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.None);
+            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.Cancel));
 
             if (CustomizableLogicIni.KISYU.Ini != null) {
                 foreach (CustomizableLogicKisyuInfo kisyu in CustomizableLogicIni.KISYU.Ini.Keys) {
@@ -98,12 +98,12 @@ namespace ALRIRIO
         {
             CustomizableLogicKisyuInfo kisyu = SelectedKisyu;
             if (kisyu == null) {
-                Common.dispWarning("Choose a model.");
+                Common.dispWarning(CustomizableLogicResources.InverterSelect_ModelNotSelected);
                 return;
             }
             double dCapacity;
             if (!double.TryParse(textBox_Capacity.Text, out dCapacity) || dCapacity < 0) {
-                Common.dispWarning("Enter the capacity as a number.");
+                Common.dispWarning(CustomizableLogicResources.InverterSelect_CapacityInvalid);
                 return;
             }
             m_inverterInfo.Kisyu.CopyFrom(kisyu);

@@ -33,11 +33,11 @@ namespace ALRIRIO
         public CustomizableLogicInverterWriteDialog(CustomizableLogicForm form)
         {
             m_form = form;
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Write to Drive", 320);
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, Properties.Resources.Schedule_InverterWriteCaption, 320);
             label_Status = layout.AddRow(null, new Label(), 34);
             progressBar = layout.AddRow(null, new ProgressBar());
-            button_Start = CustomizableLogicDialogLayout.CreateButton("Write", DialogResult.None);
-            button_Cancel = CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.None);
+            button_Start = CustomizableLogicDialogLayout.CreateButton(CustomizableLogicResources.WriteToInverter_Button_Write, DialogResult.None);
+            button_Cancel = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.None);
             layout.Finish(button_Start, button_Cancel);
             this.ControlBox = false;
             button_Start.Click += delegate { StartWrite(); };
@@ -69,7 +69,7 @@ namespace ALRIRIO
             m_bWriteFlag = bWriteFlag;
             m_tpWriteFuncCodeList = tpWriteFuncCodeList;
             int nCount = m_writeFuncCodeList.Count + (m_tpWriteFuncCodeList != null ? m_tpWriteFuncCodeList.Count : 0);
-            label_Status.Text = string.Format("{0} function codes will be written to station {1}.", nCount, sKyoku);
+            label_Status.Text = string.Format(CustomizableLogicResources.WriteToInverter_Count_Format, nCount, sKyoku);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace ALRIRIO
                 return;
             }
             if (!m_bWriteFlag) {
-                Common.dispWarning("The logic cannot be written to this drive.");
+                Common.dispWarning(CustomizableLogicResources.WriteToInverter_NotWritable);
                 return;
             }
             button_Start.Enabled = false;
@@ -116,25 +116,25 @@ namespace ALRIRIO
                 if (m_worker.CancellationPending) { e.Cancel = true; return; }
                 if (!online.WriteFunctionCode(funcCode, false)) {
                     m_strError = CustomizableLogicOnline.IsPwLockCode(funcCode)
-                        ? string.Format("{0}: the drive is password locked.", funcCode.FuncCode)
-                        : string.Format("Writing {0} failed.", funcCode.FuncCode);
+                        ? string.Format(CustomizableLogicResources.WriteToInverter_PasswordLocked_Format, funcCode.FuncCode)
+                        : string.Format(CustomizableLogicResources.WriteToInverter_Failed_Format, funcCode.FuncCode);
                     e.Result = false;
                     return;
                 }
                 nDone++;
-                m_worker.ReportProgress(nDone * 100 / nTotal, string.Format("Writing {0}...", IsLocked(funcCode) ? CustomizableLogicResources.Locked_Symbol : funcCode.FuncCode));
+                m_worker.ReportProgress(nDone * 100 / nTotal, string.Format(CustomizableLogicResources.WriteToInverter_Writing_Format, IsLocked(funcCode) ? CustomizableLogicResources.Locked_Symbol : funcCode.FuncCode));
             }
             if (bVerify) {
                 foreach (PrdParaFuncCode funcCode in m_writeFuncCodeList) {
                     if (m_worker.CancellationPending) { e.Cancel = true; return; }
                     PrdParaFuncCode readBack = new PrdParaFuncCode(funcCode.FuncCode);
                     if (!online.ReadFunctionCode(readBack, false) || readBack.Value != funcCode.Value) {
-                        m_strError = string.Format("Verifying {0} failed.", IsLocked(funcCode) ? CustomizableLogicResources.Locked_Symbol : funcCode.FuncCode);
+                        m_strError = string.Format(CustomizableLogicResources.WriteToInverter_VerifyFailed_Format, IsLocked(funcCode) ? CustomizableLogicResources.Locked_Symbol : funcCode.FuncCode);
                         e.Result = false;
                         return;
                     }
                     nDone++;
-                    m_worker.ReportProgress(nDone * 100 / nTotal, "Verifying...");
+                    m_worker.ReportProgress(nDone * 100 / nTotal, CustomizableLogicResources.WriteToInverter_Verifying);
                 }
             }
             e.Result = true;
@@ -148,19 +148,19 @@ namespace ALRIRIO
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e.Cancelled) {
-                Common.dispWarning("Writing was cancelled. The drive may hold part of the logic.");
+                Common.dispWarning(CustomizableLogicResources.WriteToInverter_Cancelled);
                 this.DialogResult = DialogResult.Cancel;
             } else if (e.Error != null || !(e.Result is bool) || !(bool)e.Result) {
-                Common.dispError(m_strError ?? "Writing to the drive failed.");
+                Common.dispError(m_strError ?? CustomizableLogicResources.WriteToInverter_Failed);
                 this.DialogResult = DialogResult.Abort;
             } else {
                 if (ReadUserFunction != null) {
                     try { ReadUserFunction(); } catch (Exception) { }
                 }
                 if (m_form != null) {
-                    m_form.LogWriter(string.Format("{0} function codes were written to station {1}.", m_writeFuncCodeList.Count, m_sKyoku), CustomizableLogicLog.LogTypes.Information);
+                    m_form.LogWriter(string.Format(CustomizableLogicResources.WriteToInverter_Written_Format, m_writeFuncCodeList.Count, m_sKyoku), CustomizableLogicLog.LogTypes.Information);
                 }
-                Common.dispInfoOK("Writing to the drive finished.");
+                Common.dispInfoOK(CustomizableLogicResources.WriteToInverter_Finished);
                 this.DialogResult = DialogResult.OK;
             }
             this.Close();

@@ -14,13 +14,13 @@ namespace ALRIRIO
         public CustomizableLogicInverterWriteToTPConfirmDialog(CustomizableLogicForm form)
         {
             m_form = form;
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Write through the Keypad", 320);
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.WriteToInverter_TP_Title, 320);
             Label label = layout.AddRow(null, new Label(), 60);
             bool bAssigned = form != null && form.IsAssigned;
-            label.Text = "The logic is written to the drive through the connected keypad."
-                + (bAssigned ? string.Empty : " The step numbers and function codes are assigned first.")
-                + " Continue?";
-            layout.Finish(CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.OK), CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
+            label.Text = CustomizableLogicResources.WriteToInverter_TP_Message
+                + (bAssigned ? string.Empty : CustomizableLogicResources.WriteToInverter_TP_AssignFirst)
+                + CustomizableLogicResources.WriteToInverter_TP_Continue;
+            layout.Finish(CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.OK), CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.Cancel));
         }
     }
 }

@@ -75,9 +75,9 @@ namespace ALRIRIO
                 {
                     case LogTypes.Error: return CustomizableLogicResources.Output_Error;
                     case LogTypes.Warning: return CustomizableLogicResources.Output_Warning;
-                    case LogTypes.Information: return "Information";
-                    case LogTypes.Debug: return "Debug";
-                    case LogTypes.NotFound: return "Not found";
+                    case LogTypes.Information: return CustomizableLogicResources.Output_Information;
+                    case LogTypes.Debug: return CustomizableLogicResources.Output_Debug;
+                    case LogTypes.NotFound: return CustomizableLogicResources.Output_NotFound;
                 }
                 return string.Empty;
             }

@@ -16,9 +16,9 @@ namespace ALRIRIO
         public CustomizableLogicLogicPropertyControl()
         {
             this.Size = new Size(360, 56);
-            Label label_StepNo = new Label { Text = "Step No.", Location = new Point(3, 6), AutoSize = true };
+            Label label_StepNo = new Label { Text = CustomizableLogicResources.Property_StepNo, Location = new Point(3, 6), AutoSize = true };
             textBox_StepNo = new TextBox { Location = new Point(90, 3), Width = 60, ReadOnly = true, TabStop = false };
-            Label label_FunctionCode = new Label { Text = "Function code", Location = new Point(160, 6), AutoSize = true };
+            Label label_FunctionCode = new Label { Text = CustomizableLogicResources.Property_FunctionCode, Location = new Point(160, 6), AutoSize = true };
             textBox_FunctionCode = new TextBox { Location = new Point(260, 3), Width = 95, ReadOnly = true, TabStop = false, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
             Label label_FunctionName = new Label { Text = CustomizableLogicResources.FunctionCode_Name, Location = new Point(3, 33), AutoSize = true };
             textBox_FunctionName = new TextBox { Location = new Point(90, 30), Width = 265, ReadOnly = true, TabStop = false, Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };

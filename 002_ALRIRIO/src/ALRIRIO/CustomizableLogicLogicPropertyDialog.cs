@@ -76,8 +76,8 @@ namespace ALRIRIO
             }
             m_nNextTop = top + 6;
 
-            button_OK = new Button { Text = "OK", Size = new Size(80, 26) };
-            button_Cancel = new Button { Text = "Cancel", Size = new Size(80, 26), DialogResult = DialogResult.Cancel };
+            button_OK = new Button { Text = Properties.Resources.Str_ButtonOK, Size = new Size(80, 26) };
+            button_Cancel = new Button { Text = Properties.Resources.Str_ButtonCancel, Size = new Size(80, 26), DialogResult = DialogResult.Cancel };
             button_OK.Click += Button_OK_Click;
             this.Controls.Add(button_OK);
             this.Controls.Add(button_Cancel);

@@ -54,7 +54,7 @@ namespace ALRIRIO
             }
             if (!bResult && bLogError)
             {
-                LogError("Read", funcCode);
+                LogError(CustomizableLogicResources.Online_Read, funcCode);
             }
             return bResult;
         }
@@ -86,7 +86,7 @@ namespace ALRIRIO
             }
             if (!bResult && bLogError)
             {
-                LogError("Write", funcCode);
+                LogError(CustomizableLogicResources.WriteToInverter_Button_Write, funcCode);
             }
             return bResult;
         }
@@ -137,8 +137,8 @@ namespace ALRIRIO
             {
                 return;
             }
-            string strReason = IsPwLockCode(funcCode) ? "password locked" : string.Format("result {0}", funcCode.Result);
-            string strMessage = string.Format("{0} {1} (station {2}) failed: {3}", strOperation, funcCode.FuncCode, m_sKyoku, strReason);
+            string strReason = IsPwLockCode(funcCode) ? CustomizableLogicResources.Online_PasswordLocked : string.Format(CustomizableLogicResources.Online_Result_Format, funcCode.Result);
+            string strMessage = string.Format(CustomizableLogicResources.Online_Failed_Format, strOperation, funcCode.FuncCode, m_sKyoku, strReason);
             try {
                 // Workers call this from their own thread: the log (a window) is written on its thread.
                 System.Windows.Forms.Control control = m_logger as System.Windows.Forms.Control;

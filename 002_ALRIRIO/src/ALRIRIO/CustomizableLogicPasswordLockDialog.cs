@@ -26,19 +26,19 @@ namespace ALRIRIO
             m_eTarget = eTarget;
             m_tvnTarget = tvnTarget;
             CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, GetTitle(eTarget, true) + " - " + (tvnTarget != null ? tvnTarget.Text : string.Empty), 200);
-            textBox_Password = layout.AddRow("Password", new TextBox());
+            textBox_Password = layout.AddRow(Properties.Resources.Str_Password, new TextBox());
             textBox_Password.UseSystemPasswordChar = true;
-            textBox_Confirm = layout.AddRow("Confirm password", new TextBox());
+            textBox_Confirm = layout.AddRow(CustomizableLogicResources.Lock_ConfirmPassword, new TextBox());
             textBox_Confirm.UseSystemPasswordChar = true;
-            button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.None);
-            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
+            button_OK = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.None);
+            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.Cancel));
             button_OK.Click += new EventHandler(button_OK_Click);
         }
 
         internal static string GetTitle(CustomizableLogicDef.LockTargetTypes eTarget, bool bLock)
         {
-            string strTarget = eTarget == CustomizableLogicDef.LockTargetTypes.Project ? "Project" : (eTarget == CustomizableLogicDef.LockTargetTypes.LocalFb ? "Local FB" : "Master FB");
-            return string.Format("{0} {1}", bLock ? "Lock" : "Unlock", strTarget);
+            string strTarget = eTarget == CustomizableLogicDef.LockTargetTypes.Project ? CustomizableLogicResources.Tree_Project : (eTarget == CustomizableLogicDef.LockTargetTypes.LocalFb ? CustomizableLogicResources.Lock_Target_LocalFb : CustomizableLogicResources.Lock_Target_MasterFb);
+            return string.Format("{0} {1}", bLock ? CustomizableLogicResources.Lock_Title_Lock : CustomizableLogicResources.Lock_Title_Unlock, strTarget);
         }
 
         /// <summary>
@@ -111,12 +111,12 @@ namespace ALRIRIO
                 return;
             }
             if (textBox_Password.Text.Length < MIN_PASSWORD_LENGTH) {
-                Common.dispWarning("Enter a password.");
+                Common.dispWarning(CustomizableLogicResources.Lock_PasswordEmpty);
                 ControlFunc.SetFocus(textBox_Password);
                 return;
             }
             if (textBox_Password.Text != textBox_Confirm.Text) {
-                Common.dispWarning("The passwords do not match.");
+                Common.dispWarning(CustomizableLogicResources.Lock_PasswordMismatch);
                 ControlFunc.SetFocus(textBox_Confirm);
                 return;
             }

@@ -18,10 +18,10 @@ namespace ALRIRIO
         {
             m_tvnTarget = tvnTarget;
             CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicPasswordLockDialog.GetTitle(eTarget, false) + " - " + (tvnTarget != null ? tvnTarget.Text : string.Empty), 200);
-            textBox_Password = layout.AddRow("Password", new TextBox());
+            textBox_Password = layout.AddRow(Properties.Resources.Str_Password, new TextBox());
             textBox_Password.UseSystemPasswordChar = true;
-            button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.None);
-            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
+            button_OK = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.None);
+            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.Cancel));
             button_OK.Click += new EventHandler(button_OK_Click);
         }
 
@@ -32,7 +32,7 @@ namespace ALRIRIO
                 return;
             }
             if (!CustomizableLogicPasswordLockDialog.CheckComm(m_tvnTarget.Comm, textBox_Password.Text)) {
-                Common.dispWarning("The password is not correct.");
+                Common.dispWarning(CustomizableLogicResources.Lock_PasswordIncorrect);
                 ControlFunc.SetFocus(textBox_Password);
                 return;
             }

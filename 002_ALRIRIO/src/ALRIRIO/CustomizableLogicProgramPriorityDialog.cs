@@ -17,18 +17,18 @@ namespace ALRIRIO
         public CustomizableLogicProgramPriorityDialog(CustomizableLogicProgramMainNode tvnProgramMain, CustomizableLogicProgramNode tvnSelected)
         {
             m_tvnProgramMain = tvnProgramMain;
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Program Priority", 220);
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.ProgramPriority_Title, 220);
             listBox_Programs = layout.AddRow(null, new ListBox(), 160);
             listBox_Programs.IntegralHeight = false;
             FlowLayoutPanel panel = layout.AddRow(null, new FlowLayoutPanel(), 30);
             button_Up = new Button();
-            button_Up.Text = "Up";
+            button_Up.Text = CustomizableLogicResources.ProgramPriority_Up;
             button_Down = new Button();
-            button_Down.Text = "Down";
+            button_Down.Text = CustomizableLogicResources.ProgramPriority_Down;
             panel.Controls.Add(button_Up);
             panel.Controls.Add(button_Down);
-            Button button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.OK);
-            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
+            Button button_OK = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.OK);
+            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.Cancel));
 
             foreach (CustomizableLogicProgramNode node in tvnProgramMain.GetNodeListPriorityOrder())
             {

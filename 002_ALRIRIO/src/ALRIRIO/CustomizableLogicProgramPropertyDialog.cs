@@ -21,23 +21,23 @@ namespace ALRIRIO
         {
             m_tvnProgramMain = tvnProgramMain;
             m_tvnProgram = tvnProgram;
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Program Properties", 240);
-            textBox_Name = layout.AddRow("Name", new TextBox());
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.ProgramProperty_Title, 240);
+            textBox_Name = layout.AddRow(CustomizableLogicResources.Assign_DataGrid_Name, new TextBox());
             if (CustomizableLogicIni.CSTMINF.MaxPGName > 0)
             {
                 textBox_Name.MaxLength = CustomizableLogicIni.CSTMINF.MaxPGName;
             }
-            textBox_Explanation = layout.AddRow("Explanation", new TextBox(), 60);
+            textBox_Explanation = layout.AddRow(Properties.Resources.Str_Explanation, new TextBox(), 60);
             textBox_Explanation.Multiline = true;
             if (CustomizableLogicIni.CSTMINF.MaxExplanation > 0)
             {
                 textBox_Explanation.MaxLength = CustomizableLogicIni.CSTMINF.MaxExplanation;
             }
-            label_Priority = layout.AddRow("Priority", new Label());
+            label_Priority = layout.AddRow(CustomizableLogicResources.Assign_DataGrid_Priority, new Label());
             Button button_Priority = layout.AddRow(null, new Button());
-            button_Priority.Text = "Change priority...";
-            Button button_OK = CustomizableLogicDialogLayout.CreateButton("OK", DialogResult.None);
-            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton("Cancel", DialogResult.Cancel));
+            button_Priority.Text = CustomizableLogicResources.ProgramProperty_ChangePriority;
+            Button button_OK = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.None);
+            layout.Finish(button_OK, CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonCancel, DialogResult.Cancel));
 
             textBox_Name.Text = tvnProgram.Text;
             textBox_Explanation.Text = tvnProgram.Explanation;

@@ -277,6 +277,60 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to FB.
+        /// </summary>
+        internal static string Assign_Type_FB {
+            get {
+                return ResourceManager.GetString("Assign_Type_FB", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FB End.
+        /// </summary>
+        internal static string Assign_Type_FBEnd {
+            get {
+                return ResourceManager.GetString("Assign_Type_FBEnd", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Program.
+        /// </summary>
+        internal static string Assign_Type_Program {
+            get {
+                return ResourceManager.GetString("Assign_Type_Program", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Program End.
+        /// </summary>
+        internal static string Assign_Type_ProgramEnd {
+            get {
+                return ResourceManager.GetString("Assign_Type_ProgramEnd", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to  (Return).
+        /// </summary>
+        internal static string Assign_Type_ReturnSuffix {
+            get {
+                return ResourceManager.GetString("Assign_Type_ReturnSuffix", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Step.
+        /// </summary>
+        internal static string Assign_Type_Step {
+            get {
+                return ResourceManager.GetString("Assign_Type_Step", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Step Number Setting - {0}.
         /// </summary>
         internal static string Assign_window_name {
@@ -427,10 +481,64 @@ namespace ALRIRIO {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to The communication port is used by another window..
+        /// </summary>
+        internal static string Communicating_PortUsed {
+            get {
+                return ResourceManager.GetString("Communicating_PortUsed", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap Compare {
             get {
                 object obj = ResourceManager.GetObject("Compare", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Compare ended: {0}.
+        /// </summary>
+        internal static string Compare_Ended_Format {
+            get {
+                return ResourceManager.GetString("Compare_Ended_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to [PW Lock].
+        /// </summary>
+        internal static string Compare_PasswordLocked {
+            get {
+                return ResourceManager.GetString("Compare_PasswordLocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} difference(s)..
+        /// </summary>
+        internal static string Compare_Result_Difference_Format {
+            get {
+                return ResourceManager.GetString("Compare_Result_Difference_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No differences..
+        /// </summary>
+        internal static string Compare_Result_NoDifference {
+            get {
+                return ResourceManager.GetString("Compare_Result_NoDifference", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Compare started: {0} / {1}.
+        /// </summary>
+        internal static string Compare_Started_Format {
+            get {
+                return ResourceManager.GetString("Compare_Started_Format", resourceCulture);
             }
         }
         
@@ -453,11 +561,92 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to CSV (*.{0})|*.{0}|All files (*.*)|*.*.
+        /// </summary>
+        internal static string CompareResultFile_Filter_Format {
+            get {
+                return ResourceManager.GetString("CompareResultFile_Filter_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to yyyyMMdd_HHmmss.
         /// </summary>
         internal static string CompareResultFile_TimeFormat {
             get {
                 return ResourceManager.GetString("CompareResultFile_TimeFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Browse....
+        /// </summary>
+        internal static string CompareSelect_Browse {
+            get {
+                return ResourceManager.GetString("CompareSelect_Browse", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Compare with a file (project or CSV).
+        /// </summary>
+        internal static string CompareSelect_File {
+            get {
+                return ResourceManager.GetString("CompareSelect_File", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to File.
+        /// </summary>
+        internal static string CompareSelect_FileLabel {
+            get {
+                return ResourceManager.GetString("CompareSelect_FileLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Choose an existing file to compare with..
+        /// </summary>
+        internal static string CompareSelect_FileNotFound {
+            get {
+                return ResourceManager.GetString("CompareSelect_FileNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Project or CSV (*.cml;*.cmx;*.csv)|*.cml;*.cmx;*.csv|All files (*.*)|*.*.
+        /// </summary>
+        internal static string CompareSelect_Filter {
+            get {
+                return ResourceManager.GetString("CompareSelect_Filter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Compare with the connected drive.
+        /// </summary>
+        internal static string CompareSelect_Inverter {
+            get {
+                return ResourceManager.GetString("CompareSelect_Inverter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Show the last result.
+        /// </summary>
+        internal static string CompareSelect_Result {
+            get {
+                return ResourceManager.GetString("CompareSelect_Result", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Compare.
+        /// </summary>
+        internal static string CompareSelect_Title {
+            get {
+                return ResourceManager.GetString("CompareSelect_Title", resourceCulture);
             }
         }
         
@@ -489,11 +678,29 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The file could not be read. {0}.
+        /// </summary>
+        internal static string FileRead_Failed_Format {
+            get {
+                return ResourceManager.GetString("FileRead_Failed_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to "{0}" is open in another window and cannot be overwritten..
         /// </summary>
         internal static string FileSave_TargetUsed_Format {
             get {
                 return ResourceManager.GetString("FileSave_TargetUsed_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The file could not be written. {0}.
+        /// </summary>
+        internal static string FileWrite_Failed_Format {
+            get {
+                return ResourceManager.GetString("FileWrite_Failed_Format", resourceCulture);
             }
         }
         
@@ -533,6 +740,15 @@ namespace ALRIRIO {
             get {
                 object obj = ResourceManager.GetObject("FolderOpen", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Font.
+        /// </summary>
+        internal static string FontDialog_Title {
+            get {
+                return ResourceManager.GetString("FontDialog_Title", resourceCulture);
             }
         }
         
@@ -596,6 +812,42 @@ namespace ALRIRIO {
         internal static string FunctionBlock_Import_Succeeded {
             get {
                 return ResourceManager.GetString("FunctionBlock_Import_Succeeded", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The name is already used by another function block..
+        /// </summary>
+        internal static string FunctionBlock_Name_Exists {
+            get {
+                return ResourceManager.GetString("FunctionBlock_Name_Exists", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Inputs.
+        /// </summary>
+        internal static string FunctionBlockProperty_Inputs {
+            get {
+                return ResourceManager.GetString("FunctionBlockProperty_Inputs", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Outputs.
+        /// </summary>
+        internal static string FunctionBlockProperty_Outputs {
+            get {
+                return ResourceManager.GetString("FunctionBlockProperty_Outputs", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Function Block Properties.
+        /// </summary>
+        internal static string FunctionBlockProperty_Title {
+            get {
+                return ResourceManager.GetString("FunctionBlockProperty_Title", resourceCulture);
             }
         }
         
@@ -778,6 +1030,42 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Interval.
+        /// </summary>
+        internal static string GridDialog_Interval {
+            get {
+                return ResourceManager.GetString("GridDialog_Interval", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Show grid.
+        /// </summary>
+        internal static string GridDialog_ShowGrid {
+            get {
+                return ResourceManager.GetString("GridDialog_ShowGrid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Grid.
+        /// </summary>
+        internal static string GridDialog_Title {
+            get {
+                return ResourceManager.GetString("GridDialog_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} is already used..
+        /// </summary>
+        internal static string InOut_AlreadyUsed_Format {
+            get {
+                return ResourceManager.GetString("InOut_AlreadyUsed_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to From.
         /// </summary>
         internal static string InOut_Label_From {
@@ -805,6 +1093,15 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The signal number {0} is not available for this drive..
+        /// </summary>
+        internal static string InOut_NotAvailable_Format {
+            get {
+                return ResourceManager.GetString("InOut_NotAvailable_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Internal error: a save was requested for the closed function block "{0}"..
         /// </summary>
         internal static string InternalError_ClosedFBSaveRequest {
@@ -823,11 +1120,110 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The drive is password locked; the function codes cannot be read..
+        /// </summary>
+        internal static string InverterCompare_PasswordLocked {
+            get {
+                return ResourceManager.GetString("InverterCompare_PasswordLocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reading the function codes from the drive failed..
+        /// </summary>
+        internal static string InverterCompare_ReadFailed {
+            get {
+                return ResourceManager.GetString("InverterCompare_ReadFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reading the function codes from the drive....
+        /// </summary>
+        internal static string InverterCompare_Reading {
+            get {
+                return ResourceManager.GetString("InverterCompare_Reading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Compare with Drive.
+        /// </summary>
+        internal static string InverterCompare_Title {
+            get {
+                return ResourceManager.GetString("InverterCompare_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Model {0}, generation {1}, region {2}, voltage {3}.
         /// </summary>
         internal static string InverterInfo_Format {
             get {
                 return ResourceManager.GetString("InverterInfo_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Capacity.
+        /// </summary>
+        internal static string InverterSelect_Capacity {
+            get {
+                return ResourceManager.GetString("InverterSelect_Capacity", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter the capacity as a number..
+        /// </summary>
+        internal static string InverterSelect_CapacityInvalid {
+            get {
+                return ResourceManager.GetString("InverterSelect_CapacityInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The drive of the project is not available. Choose the target drive..
+        /// </summary>
+        internal static string InverterSelect_ForceSelect {
+            get {
+                return ResourceManager.GetString("InverterSelect_ForceSelect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Model.
+        /// </summary>
+        internal static string InverterSelect_Model {
+            get {
+                return ResourceManager.GetString("InverterSelect_Model", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Choose a model..
+        /// </summary>
+        internal static string InverterSelect_ModelNotSelected {
+            get {
+                return ResourceManager.GetString("InverterSelect_ModelNotSelected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Max. steps (version).
+        /// </summary>
+        internal static string InverterSelect_StepNum {
+            get {
+                return ResourceManager.GetString("InverterSelect_StepNum", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Drive.
+        /// </summary>
+        internal static string InverterSelect_Title {
+            get {
+                return ResourceManager.GetString("InverterSelect_Title", resourceCulture);
             }
         }
         
@@ -882,11 +1278,83 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Confirm password.
+        /// </summary>
+        internal static string Lock_ConfirmPassword {
+            get {
+                return ResourceManager.GetString("Lock_ConfirmPassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to This operation is not available for a locked item..
         /// </summary>
         internal static string Lock_NotOperation {
             get {
                 return ResourceManager.GetString("Lock_NotOperation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter a password..
+        /// </summary>
+        internal static string Lock_PasswordEmpty {
+            get {
+                return ResourceManager.GetString("Lock_PasswordEmpty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The password is not correct..
+        /// </summary>
+        internal static string Lock_PasswordIncorrect {
+            get {
+                return ResourceManager.GetString("Lock_PasswordIncorrect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The passwords do not match..
+        /// </summary>
+        internal static string Lock_PasswordMismatch {
+            get {
+                return ResourceManager.GetString("Lock_PasswordMismatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Local FB.
+        /// </summary>
+        internal static string Lock_Target_LocalFb {
+            get {
+                return ResourceManager.GetString("Lock_Target_LocalFb", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Master FB.
+        /// </summary>
+        internal static string Lock_Target_MasterFb {
+            get {
+                return ResourceManager.GetString("Lock_Target_MasterFb", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Lock.
+        /// </summary>
+        internal static string Lock_Title_Lock {
+            get {
+                return ResourceManager.GetString("Lock_Title_Lock", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unlock.
+        /// </summary>
+        internal static string Lock_Title_Unlock {
+            get {
+                return ResourceManager.GetString("Lock_Title_Unlock", resourceCulture);
             }
         }
         
@@ -923,6 +1391,33 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Copy.
+        /// </summary>
+        internal static string Menu_Copy {
+            get {
+                return ResourceManager.GetString("Menu_Copy", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cut.
+        /// </summary>
+        internal static string Menu_Cut {
+            get {
+                return ResourceManager.GetString("Menu_Cut", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete.
+        /// </summary>
+        internal static string Menu_Delete {
+            get {
+                return ResourceManager.GetString("Menu_Delete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to {0}: {1}.
         /// </summary>
         internal static string Menu_Format {
@@ -932,11 +1427,47 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Jump to link source.
+        /// </summary>
+        internal static string Menu_JumpLinkFrom {
+            get {
+                return ResourceManager.GetString("Menu_JumpLinkFrom", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Jump to link destination.
+        /// </summary>
+        internal static string Menu_JumpLinkTo {
+            get {
+                return ResourceManager.GetString("Menu_JumpLinkTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Monitor.
+        /// </summary>
+        internal static string Menu_Monitor {
+            get {
+                return ResourceManager.GetString("Menu_Monitor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Paste.
         /// </summary>
         internal static string Menu_Paste {
             get {
                 return ResourceManager.GetString("Menu_Paste", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Properties....
+        /// </summary>
+        internal static string Menu_Properties {
+            get {
+                return ResourceManager.GetString("Menu_Properties", resourceCulture);
             }
         }
         
@@ -955,6 +1486,15 @@ namespace ALRIRIO {
         internal static string Menu_SelectAll {
             get {
                 return ResourceManager.GetString("Menu_SelectAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Trace.
+        /// </summary>
+        internal static string Menu_Trace {
+            get {
+                return ResourceManager.GetString("Menu_Trace", resourceCulture);
             }
         }
         
@@ -1044,10 +1584,55 @@ namespace ALRIRIO {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to {0} {1} (station {2}) failed: {3}.
+        /// </summary>
+        internal static string Online_Failed_Format {
+            get {
+                return ResourceManager.GetString("Online_Failed_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to password locked.
+        /// </summary>
+        internal static string Online_PasswordLocked {
+            get {
+                return ResourceManager.GetString("Online_PasswordLocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Read.
+        /// </summary>
+        internal static string Online_Read {
+            get {
+                return ResourceManager.GetString("Online_Read", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to result {0}.
+        /// </summary>
+        internal static string Online_Result_Format {
+            get {
+                return ResourceManager.GetString("Online_Result_Format", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap Output {
             get {
                 object obj = ResourceManager.GetObject("Output", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Debug.
+        /// </summary>
+        internal static string Output_Debug {
+            get {
+                return ResourceManager.GetString("Output_Debug", resourceCulture);
             }
         }
         
@@ -1057,6 +1642,15 @@ namespace ALRIRIO {
         internal static string Output_Error {
             get {
                 return ResourceManager.GetString("Output_Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Information.
+        /// </summary>
+        internal static string Output_Information {
+            get {
+                return ResourceManager.GetString("Output_Information", resourceCulture);
             }
         }
         
@@ -1111,6 +1705,15 @@ namespace ALRIRIO {
         internal static string Output_LogicCheckSeparator {
             get {
                 return ResourceManager.GetString("Output_LogicCheckSeparator", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not found.
+        /// </summary>
+        internal static string Output_NotFound {
+            get {
+                return ResourceManager.GetString("Output_NotFound", resourceCulture);
             }
         }
         
@@ -1627,6 +2230,24 @@ namespace ALRIRIO {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Enter at most {0} characters..
+        /// </summary>
+        internal static string Parameter_MaxLength_Format {
+            get {
+                return ResourceManager.GetString("Parameter_MaxLength_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter a value from {0} to {1}..
+        /// </summary>
+        internal static string Parameter_Range_Format {
+            get {
+                return ResourceManager.GetString("Parameter_Range_Format", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap Program {
             get {
                 object obj = ResourceManager.GetObject("Program", resourceCulture);
@@ -1644,11 +2265,65 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Down.
+        /// </summary>
+        internal static string ProgramPriority_Down {
+            get {
+                return ResourceManager.GetString("ProgramPriority_Down", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Program Priority.
+        /// </summary>
+        internal static string ProgramPriority_Title {
+            get {
+                return ResourceManager.GetString("ProgramPriority_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Up.
+        /// </summary>
+        internal static string ProgramPriority_Up {
+            get {
+                return ResourceManager.GetString("ProgramPriority_Up", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Change priority....
+        /// </summary>
+        internal static string ProgramProperty_ChangePriority {
+            get {
+                return ResourceManager.GetString("ProgramProperty_ChangePriority", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Program Properties.
+        /// </summary>
+        internal static string ProgramProperty_Title {
+            get {
+                return ResourceManager.GetString("ProgramProperty_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The project "{0}" was made for region {2}; the current region is {1}. Convert it and open it?.
         /// </summary>
         internal static string ProjectFile_ExchangeKisyu {
             get {
                 return ResourceManager.GetString("ProjectFile_ExchangeKisyu", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Customizable logic project (*.{0};*.{1})|*.{0};*.{1}|All files (*.*)|*.*.
+        /// </summary>
+        internal static string ProjectFile_Filter_Format {
+            get {
+                return ResourceManager.GetString("ProjectFile_Filter_Format", resourceCulture);
             }
         }
         
@@ -1671,6 +2346,15 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Function code.
+        /// </summary>
+        internal static string Property_FunctionCode {
+            get {
+                return ResourceManager.GetString("Property_FunctionCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to -.
         /// </summary>
         internal static string Property_FunctionCodeEmpty {
@@ -1679,10 +2363,73 @@ namespace ALRIRIO {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to The name is empty or contains characters that cannot be used..
+        /// </summary>
+        internal static string Property_NameInvalid {
+            get {
+                return ResourceManager.GetString("Property_NameInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Step No..
+        /// </summary>
+        internal static string Property_StepNo {
+            get {
+                return ResourceManager.GetString("Property_StepNo", resourceCulture);
+            }
+        }
+        
         internal static System.Drawing.Bitmap Search {
             get {
                 object obj = ResourceManager.GetObject("Search", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Find All.
+        /// </summary>
+        internal static string Search_FindAll {
+            get {
+                return ResourceManager.GetString("Search_FindAll", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Find Next.
+        /// </summary>
+        internal static string Search_FindNext {
+            get {
+                return ResourceManager.GetString("Search_FindNext", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Input/output name.
+        /// </summary>
+        internal static string Search_InOutName {
+            get {
+                return ResourceManager.GetString("Search_InOutName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Input/output number.
+        /// </summary>
+        internal static string Search_InOutNo {
+            get {
+                return ResourceManager.GetString("Search_InOutNo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Search for.
+        /// </summary>
+        internal static string Search_Label_SearchFor {
+            get {
+                return ResourceManager.GetString("Search_Label_SearchFor", resourceCulture);
             }
         }
         
@@ -1696,11 +2443,47 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Link number.
+        /// </summary>
+        internal static string Search_LinkNo {
+            get {
+                return ResourceManager.GetString("Search_LinkNo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The link destination of {0} (connector {1}) was not found..
         /// </summary>
         internal static string Search_LinkTo_NotFound {
             get {
                 return ResourceManager.GetString("Search_LinkTo_NotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logic name.
+        /// </summary>
+        internal static string Search_LogicName {
+            get {
+                return ResourceManager.GetString("Search_LogicName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logic number.
+        /// </summary>
+        internal static string Search_LogicNo {
+            get {
+                return ResourceManager.GetString("Search_LogicNo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to "{0}" was not found..
+        /// </summary>
+        internal static string Search_NotFound_Format {
+            get {
+                return ResourceManager.GetString("Search_NotFound_Format", resourceCulture);
             }
         }
         
@@ -1723,11 +2506,101 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Step number.
+        /// </summary>
+        internal static string Search_StepNo {
+            get {
+                return ResourceManager.GetString("Search_StepNo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The search dialog is already open..
         /// </summary>
         internal static string SearchDialog_Opening1 {
             get {
                 return ResourceManager.GetString("SearchDialog_Opening1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Run the customizable logic of the drive?.
+        /// </summary>
+        internal static string StartStop_Confirm_Run {
+            get {
+                return ResourceManager.GetString("StartStop_Confirm_Run", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stop the customizable logic of the drive?.
+        /// </summary>
+        internal static string StartStop_Confirm_Stop {
+            get {
+                return ResourceManager.GetString("StartStop_Confirm_Stop", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The model of the drive could not be read..
+        /// </summary>
+        internal static string StartStop_KisyuReadFailed {
+            get {
+                return ResourceManager.GetString("StartStop_KisyuReadFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The drive has no run/stop function code for the customizable logic..
+        /// </summary>
+        internal static string StartStop_NoFunctionCode {
+            get {
+                return ResourceManager.GetString("StartStop_NoFunctionCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No drive is connected..
+        /// </summary>
+        internal static string StartStop_NotConnected {
+            get {
+                return ResourceManager.GetString("StartStop_NotConnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The drive is password locked..
+        /// </summary>
+        internal static string StartStop_PasswordLocked {
+            get {
+                return ResourceManager.GetString("StartStop_PasswordLocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Running..
+        /// </summary>
+        internal static string StartStop_Running {
+            get {
+                return ResourceManager.GetString("StartStop_Running", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stopped..
+        /// </summary>
+        internal static string StartStop_Stopped {
+            get {
+                return ResourceManager.GetString("StartStop_Stopped", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Customizable Logic Run/Stop.
+        /// </summary>
+        internal static string StartStop_Title {
+            get {
+                return ResourceManager.GetString("StartStop_Title", resourceCulture);
             }
         }
         
@@ -1818,6 +2691,15 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Function blocks.
+        /// </summary>
+        internal static string ToolBox_FunctionBlocks {
+            get {
+                return ResourceManager.GetString("ToolBox_FunctionBlocks", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Input.
         /// </summary>
         internal static string ToolBox_In {
@@ -1863,11 +2745,29 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Logic.
+        /// </summary>
+        internal static string ToolBox_Logic {
+            get {
+                return ResourceManager.GetString("ToolBox_Logic", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Output.
         /// </summary>
         internal static string ToolBox_Out {
             get {
                 return ResourceManager.GetString("ToolBox_Out", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tool box.
+        /// </summary>
+        internal static string ToolBox_Title {
+            get {
+                return ResourceManager.GetString("ToolBox_Title", resourceCulture);
             }
         }
         
@@ -2026,11 +2926,110 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Code.
+        /// </summary>
+        internal static string UserFunction_Column_Code {
+            get {
+                return ResourceManager.GetString("UserFunction_Column_Code", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CSV (*.csv)|*.csv|All files (*.*)|*.*.
+        /// </summary>
+        internal static string UserFunction_CsvFilter {
+            get {
+                return ResourceManager.GetString("UserFunction_CsvFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CSV (*.csv)|*.csv.
+        /// </summary>
+        internal static string UserFunction_CsvSaveFilter {
+            get {
+                return ResourceManager.GetString("UserFunction_CsvSaveFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load CSV....
+        /// </summary>
+        internal static string UserFunction_LoadCsv {
+            get {
+                return ResourceManager.GetString("UserFunction_LoadCsv", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logic version: {0} / {1}.
+        /// </summary>
+        internal static string UserFunction_LogicVersion_Format {
+            get {
+                return ResourceManager.GetString("UserFunction_LogicVersion_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The user function codes could not be read from the drive..
         /// </summary>
         internal static string UserFunction_ReadFromInverter_Failed {
             get {
                 return ResourceManager.GetString("UserFunction_ReadFromInverter_Failed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save CSV....
+        /// </summary>
+        internal static string UserFunction_SaveCsv {
+            get {
+                return ResourceManager.GetString("UserFunction_SaveCsv", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target drive: .
+        /// </summary>
+        internal static string UserFunction_TargetDrive {
+            get {
+                return ResourceManager.GetString("UserFunction_TargetDrive", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User Function Codes.
+        /// </summary>
+        internal static string UserFunction_Title {
+            get {
+                return ResourceManager.GetString("UserFunction_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Write the user function codes to {0}?.
+        /// </summary>
+        internal static string UserFunction_Write_Confirm_Format {
+            get {
+                return ResourceManager.GetString("UserFunction_Write_Confirm_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing the user function codes failed..
+        /// </summary>
+        internal static string UserFunction_WriteFailed {
+            get {
+                return ResourceManager.GetString("UserFunction_WriteFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The user function codes were written..
+        /// </summary>
+        internal static string UserFunction_Written {
+            get {
+                return ResourceManager.GetString("UserFunction_Written", resourceCulture);
             }
         }
         
@@ -2056,6 +3055,24 @@ namespace ALRIRIO {
             get {
                 object obj = ResourceManager.GetObject("WriteToInverter", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Write.
+        /// </summary>
+        internal static string WriteToInverter_Button_Write {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Button_Write", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing was cancelled. The drive may hold part of the logic..
+        /// </summary>
+        internal static string WriteToInverter_Cancelled {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Cancelled", resourceCulture);
             }
         }
         
@@ -2105,11 +3122,47 @@ namespace ALRIRIO {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to {0} function codes will be written to station {1}..
+        /// </summary>
+        internal static string WriteToInverter_Count_Format {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Count_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Writing to the drive failed: {0}.
         /// </summary>
         internal static string WriteToInverter_Exception {
             get {
                 return ResourceManager.GetString("WriteToInverter_Exception", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing to the drive failed..
+        /// </summary>
+        internal static string WriteToInverter_Failed {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Failed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing {0} failed..
+        /// </summary>
+        internal static string WriteToInverter_Failed_Format {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Failed_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing to the drive finished..
+        /// </summary>
+        internal static string WriteToInverter_Finished {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Finished", resourceCulture);
             }
         }
         
@@ -2137,6 +3190,96 @@ namespace ALRIRIO {
         internal static string WriteToInverter_Kisyu_TpDisable {
             get {
                 return ResourceManager.GetString("WriteToInverter_Kisyu_TpDisable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The logic cannot be written to this drive..
+        /// </summary>
+        internal static string WriteToInverter_NotWritable {
+            get {
+                return ResourceManager.GetString("WriteToInverter_NotWritable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: the drive is password locked..
+        /// </summary>
+        internal static string WriteToInverter_PasswordLocked_Format {
+            get {
+                return ResourceManager.GetString("WriteToInverter_PasswordLocked_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to  The step numbers and function codes are assigned first..
+        /// </summary>
+        internal static string WriteToInverter_TP_AssignFirst {
+            get {
+                return ResourceManager.GetString("WriteToInverter_TP_AssignFirst", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to  Continue?.
+        /// </summary>
+        internal static string WriteToInverter_TP_Continue {
+            get {
+                return ResourceManager.GetString("WriteToInverter_TP_Continue", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The logic is written to the drive through the connected keypad..
+        /// </summary>
+        internal static string WriteToInverter_TP_Message {
+            get {
+                return ResourceManager.GetString("WriteToInverter_TP_Message", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Write through the Keypad.
+        /// </summary>
+        internal static string WriteToInverter_TP_Title {
+            get {
+                return ResourceManager.GetString("WriteToInverter_TP_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Verifying {0} failed..
+        /// </summary>
+        internal static string WriteToInverter_VerifyFailed_Format {
+            get {
+                return ResourceManager.GetString("WriteToInverter_VerifyFailed_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Verifying....
+        /// </summary>
+        internal static string WriteToInverter_Verifying {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Verifying", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing {0}....
+        /// </summary>
+        internal static string WriteToInverter_Writing_Format {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Writing_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} function codes were written to station {1}..
+        /// </summary>
+        internal static string WriteToInverter_Written_Format {
+            get {
+                return ResourceManager.GetString("WriteToInverter_Written_Format", resourceCulture);
             }
         }
         

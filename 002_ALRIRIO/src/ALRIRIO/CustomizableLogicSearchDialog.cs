@@ -29,20 +29,20 @@ namespace ALRIRIO
         private CustomizableLogicSearchDialog(CustomizableLogicForm form)
         {
             m_form = form;
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Search", 320);
-            textBox_Search = layout.AddRow("Search for", new TextBox());
-            checkBox_StepNo = AddCheck(layout, "Step number", true);
-            checkBox_LogicName = AddCheck(layout, "Logic name", true);
-            checkBox_LogicNo = AddCheck(layout, "Logic number", true);
-            checkBox_InOutNo = AddCheck(layout, "Input/output number", true);
-            checkBox_InOutName = AddCheck(layout, "Input/output name", true);
-            checkBox_LinkNo = AddCheck(layout, "Link number", true);
-            checkBox_Comment = AddCheck(layout, "Comment", true);
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, Properties.Resources.Str_CommSearch, 320);
+            textBox_Search = layout.AddRow(CustomizableLogicResources.Search_Label_SearchFor, new TextBox());
+            checkBox_StepNo = AddCheck(layout, CustomizableLogicResources.Search_StepNo, true);
+            checkBox_LogicName = AddCheck(layout, CustomizableLogicResources.Search_LogicName, true);
+            checkBox_LogicNo = AddCheck(layout, CustomizableLogicResources.Search_LogicNo, true);
+            checkBox_InOutNo = AddCheck(layout, CustomizableLogicResources.Search_InOutNo, true);
+            checkBox_InOutName = AddCheck(layout, CustomizableLogicResources.Search_InOutName, true);
+            checkBox_LinkNo = AddCheck(layout, CustomizableLogicResources.Search_LinkNo, true);
+            checkBox_Comment = AddCheck(layout, CustomizableLogicResources.ToolBox_Comment, true);
             listBox_Result = layout.AddRow(null, new ListBox(), 140);
             listBox_Result.IntegralHeight = false;
-            Button button_Next = CustomizableLogicDialogLayout.CreateButton("Find Next", DialogResult.None);
-            Button button_All = CustomizableLogicDialogLayout.CreateButton("Find All", DialogResult.None);
-            Button button_Close = CustomizableLogicDialogLayout.CreateButton("Close", DialogResult.None);
+            Button button_Next = CustomizableLogicDialogLayout.CreateButton(CustomizableLogicResources.Search_FindNext, DialogResult.None);
+            Button button_All = CustomizableLogicDialogLayout.CreateButton(CustomizableLogicResources.Search_FindAll, DialogResult.None);
+            Button button_Close = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonClose, DialogResult.None);
             layout.Finish(button_Next, button_All, button_Close);
             this.CancelButton = null;
             this.ShowInTaskbar = false;
@@ -160,7 +160,7 @@ namespace ALRIRIO
             }
             else
             {
-                Common.dispInfoOK(string.Format("\"{0}\" was not found.", this.SearchString));
+                Common.dispInfoOK(string.Format(CustomizableLogicResources.Search_NotFound_Format, this.SearchString));
             }
         }
 
@@ -173,7 +173,7 @@ namespace ALRIRIO
             listBox_Result.Items.Clear();
             List<CustomizableLogicSearchResult> results = m_form.SearchAllSymbols(this);
             if (results == null || results.Count == 0) {
-                Common.dispInfoOK(string.Format("\"{0}\" was not found.", this.SearchString));
+                Common.dispInfoOK(string.Format(CustomizableLogicResources.Search_NotFound_Format, this.SearchString));
                 return;
             }
             foreach (CustomizableLogicSearchResult result in results)

@@ -16,13 +16,13 @@ namespace ALRIRIO
         public CustomizableLogicStartStopDialog(short sKyoku)
         {
             m_sKyoku = sKyoku;
-            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, "Customizable Logic Run/Stop", 280);
-            comboBox_Inverter = layout.AddRow("Drive", new INVTargetComboBox());
+            CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.StartStop_Title, 280);
+            comboBox_Inverter = layout.AddRow(CustomizableLogicResources.Label_ConnectINV, new INVTargetComboBox());
             comboBox_Inverter.DropDownStyle = ComboBoxStyle.DropDownList;
             label_Status = layout.AddRow(null, new Label());
-            Button button_Start = CustomizableLogicDialogLayout.CreateButton("Run", DialogResult.None);
-            Button button_Stop = CustomizableLogicDialogLayout.CreateButton("Stop", DialogResult.None);
-            Button button_Close = CustomizableLogicDialogLayout.CreateButton("Close", DialogResult.Cancel);
+            Button button_Start = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Schedule_TypeRun, DialogResult.None);
+            Button button_Stop = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Schedule_Stop, DialogResult.None);
+            Button button_Close = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonClose, DialogResult.Cancel);
             layout.Finish(button_Start, button_Stop, button_Close);
             button_Start.Click += delegate { Execute(true, true); };
             button_Stop.Click += delegate { Execute(false, true); };
@@ -72,17 +72,17 @@ namespace ALRIRIO
         {
             short sKyoku = GetSelectedKyoku();
             if (sKyoku < 0) {
-                Common.dispWarning("No drive is connected.");
+                Common.dispWarning(CustomizableLogicResources.StartStop_NotConnected);
                 return false;
             }
-            if (bConfirm && Common.dispInfoOKCancel(bStart ? "Run the customizable logic of the drive?" : "Stop the customizable logic of the drive?") != DialogResult.OK)
+            if (bConfirm && Common.dispInfoOKCancel(bStart ? CustomizableLogicResources.StartStop_Confirm_Run : CustomizableLogicResources.StartStop_Confirm_Stop) != DialogResult.OK)
             {
                 return false;
             }
 
             object key = this;
             if (!PrdAdaptor.StartCommunicationWithPortLock(key, sKyoku)) {
-                Common.dispWarning("The communication port is used by another window.");
+                Common.dispWarning(CustomizableLogicResources.Communicating_PortUsed);
                 return false;
             }
             bool bResult = false;
@@ -91,19 +91,19 @@ namespace ALRIRIO
                     CustomizableLogicOnline online = new CustomizableLogicOnline(sKyoku);
                     CustomizableLogicInverterInfo inverterInfo = new CustomizableLogicInverterInfo();
                     if (CustomizableLogicInverterInfoReader.ReadKisyu(online, inverterInfo, false) != CustomizableLogicInverterInfoReader.ResultCodes.Succeeded) {
-                        Common.dispError("The model of the drive could not be read.");
+                        Common.dispError(CustomizableLogicResources.StartStop_KisyuReadFailed);
                         return false;
                     }
                     CustomizableLogicKisyuIni kisyuIni = CustomizableLogicIni.KISYU.GetIni(inverterInfo.Kisyu);
                     CustomizableLogicStartStopFunctionCode modeFuncCode = kisyuIni != null ? kisyuIni.ModeFuncCode : null;
                     if (modeFuncCode == null || !modeFuncCode.Enabled) {
-                        Common.dispError("The drive has no run/stop function code for the customizable logic.");
+                        Common.dispError(CustomizableLogicResources.StartStop_NoFunctionCode);
                         return false;
                     }
                     PrdParaFuncCode funcCode = new PrdParaFuncCode(modeFuncCode.Code, modeFuncCode.GetValue(bStart));
                     bResult = online.WriteFunctionCode(funcCode, false);
                     if (!bResult) {
-                        Common.dispError(CustomizableLogicOnline.IsPwLockCode(funcCode) ? "The drive is password locked." : "Writing to the drive failed.");
+                        Common.dispError(CustomizableLogicOnline.IsPwLockCode(funcCode) ? CustomizableLogicResources.StartStop_PasswordLocked : CustomizableLogicResources.WriteToInverter_Failed);
                     }
                 }
             } finally {
@@ -111,7 +111,7 @@ namespace ALRIRIO
             }
             if (bResult)
             {
-                label_Status.Text = bStart ? "Running." : "Stopped.";
+                label_Status.Text = bStart ? CustomizableLogicResources.StartStop_Running : CustomizableLogicResources.StartStop_Stopped;
             }
             return bResult;
         }

@@ -21,7 +21,7 @@ namespace ALRIRIO
 
         private CustomizableLogicToolBox()
         {
-            this.Text = "Tool box";
+            this.Text = CustomizableLogicResources.ToolBox_Title;
             this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
@@ -86,13 +86,13 @@ namespace ALRIRIO
                 CustomizableLogicToolBoxGroup toolBoxGroup = new CustomizableLogicToolBoxGroup();
                 toolBoxGroup.Dock = DockStyle.Fill;
                 toolBoxGroup.SetStepFunction(new CustomizableLogicStepFunctionGroup());
-                AddPage("Logic", toolBoxGroup);
+                AddPage(CustomizableLogicResources.ToolBox_Logic, toolBoxGroup);
                 m_groupList.Add(toolBoxGroup);
             }
             m_fbGroup = new CustomizableLogicToolBoxGroup();
             m_fbGroup.Dock = DockStyle.Fill;
             m_fbGroup.SetFunctionBlock();
-            AddPage("Function blocks", m_fbGroup);
+            AddPage(CustomizableLogicResources.ToolBox_FunctionBlocks, m_fbGroup);
             m_groupList.Add(m_fbGroup);
         }
 

@@ -8,7 +8,7 @@ namespace ALRIRIO
     public class CustomizableLogicToolBoxMasterFbBlock : CustomizableLogicToolBoxBlock
     {
         public CustomizableLogicToolBoxMasterFbBlock()
-            : base("Master FB")
+            : base(CustomizableLogicResources.Lock_Target_MasterFb)
         {
             foreach (CustomizableLogicMasterFbInfo info in CustomizableLogicGlobal.MasterFbList)
             {

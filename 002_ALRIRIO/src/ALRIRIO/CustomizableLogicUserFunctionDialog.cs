@@ -25,7 +25,7 @@ namespace ALRIRIO
         private CustomizableLogicUserFunctionDialog(CustomizableLogicForm form)
         {
             m_form = form;
-            this.Text = "User Function Codes";
+            this.Text = CustomizableLogicResources.UserFunction_Title;
             this.StartPosition = FormStartPosition.CenterParent;
             this.ShowInTaskbar = false;
             this.MinimizeBox = false;
@@ -44,20 +44,20 @@ namespace ALRIRIO
             dataGridView.AllowUserToAddRows = false;
             dataGridView.AllowUserToDeleteRows = false;
             dataGridView.RowHeadersVisible = false;
-            dataGridView.Columns.Add(CreateColumn("Code", "Code", true, 70));
-            dataGridView.Columns.Add(CreateColumn("Name", "Name", true, 230));
-            dataGridView.Columns.Add(CreateColumn("Value", "Value", false, 120));
+            dataGridView.Columns.Add(CreateColumn("Code", CustomizableLogicResources.UserFunction_Column_Code, true, 70));
+            dataGridView.Columns.Add(CreateColumn("Name", CustomizableLogicResources.Assign_DataGrid_Name, true, 230));
+            dataGridView.Columns.Add(CreateColumn("Value", CustomizableLogicResources.FunctionCode_Value, false, 120));
             dataGridView.CellValidating += new DataGridViewCellValidatingEventHandler(dataGridView_CellValidating);
 
             FlowLayoutPanel panel = new FlowLayoutPanel();
             panel.Dock = DockStyle.Bottom;
             panel.Height = 36;
             panel.FlowDirection = FlowDirection.RightToLeft;
-            panel.Controls.Add(CreateButton("Close", delegate { this.Close(); }));
-            panel.Controls.Add(CreateButton("Save CSV...", delegate { SaveCsv(); }));
-            panel.Controls.Add(CreateButton("Load CSV...", delegate { LoadCsv(); }));
-            panel.Controls.Add(CreateButton("Write", delegate { WriteValuesToInverterWithConfirm(); }));
-            panel.Controls.Add(CreateButton("Read", delegate {
+            panel.Controls.Add(CreateButton(Properties.Resources.Str_ButtonClose, delegate { this.Close(); }));
+            panel.Controls.Add(CreateButton(CustomizableLogicResources.UserFunction_SaveCsv, delegate { SaveCsv(); }));
+            panel.Controls.Add(CreateButton(CustomizableLogicResources.UserFunction_LoadCsv, delegate { LoadCsv(); }));
+            panel.Controls.Add(CreateButton(CustomizableLogicResources.WriteToInverter_Button_Write, delegate { WriteValuesToInverterWithConfirm(); }));
+            panel.Controls.Add(CreateButton(CustomizableLogicResources.Online_Read, delegate {
                 if (!ReadValuesFromInverter()) {
                     Common.dispError(CustomizableLogicResources.UserFunction_ReadFromInverter_Failed);
                 }
@@ -138,7 +138,7 @@ namespace ALRIRIO
             {
                 m_userFuncCodeList = userFuncCodeList;
             }
-            label_Inverter.Text = "Target drive: " + m_strInverterText;
+            label_Inverter.Text = CustomizableLogicResources.UserFunction_TargetDrive + m_strInverterText;
             UpdateData();
         }
 
@@ -146,7 +146,7 @@ namespace ALRIRIO
         {
             dataGridView.DataSource = null;
             dataGridView.DataSource = m_userFuncCodeList;
-            label_LogicVersion.Text = string.Format("Logic version: {0} / {1}", m_userFuncCodeList.LogicVersionHValue, m_userFuncCodeList.LogicVersionLValue);
+            label_LogicVersion.Text = string.Format(CustomizableLogicResources.UserFunction_LogicVersion_Format, m_userFuncCodeList.LogicVersionHValue, m_userFuncCodeList.LogicVersionLValue);
         }
 
         private bool IsTPConnection
@@ -164,7 +164,7 @@ namespace ALRIRIO
         private bool BeginCommunication()
         {
             if (!PrdAdaptor.StartCommunicationWithPortLock(m_form, m_sKyoku)) {
-                Common.dispWarning("The communication port is used by another window.");
+                Common.dispWarning(CustomizableLogicResources.Communicating_PortUsed);
                 return false;
             }
             return true;
@@ -209,7 +209,7 @@ namespace ALRIRIO
             {
                 return false;
             }
-            if (Common.dispInfoOKCancel(string.Format("Write the user function codes to {0}?", m_strInverterText)) != DialogResult.OK)
+            if (Common.dispInfoOKCancel(string.Format(CustomizableLogicResources.UserFunction_Write_Confirm_Format, m_strInverterText)) != DialogResult.OK)
             {
                 return false;
             }
@@ -227,9 +227,9 @@ namespace ALRIRIO
             }
             if (bResult) {
                 m_userFuncCodeList.ResetModify();
-                Common.dispInfoOK("The user function codes were written.");
+                Common.dispInfoOK(CustomizableLogicResources.UserFunction_Written);
             } else {
-                Common.dispError("Writing the user function codes failed.");
+                Common.dispError(CustomizableLogicResources.UserFunction_WriteFailed);
             }
             UpdateData();
             return bResult;
@@ -238,7 +238,7 @@ namespace ALRIRIO
         private void LoadCsv()
         {
             using (OpenFileDialog dialog = new OpenFileDialog()) {
-                dialog.Filter = "CSV (*.csv)|*.csv|All files (*.*)|*.*";
+                dialog.Filter = CustomizableLogicResources.UserFunction_CsvFilter;
                 if (dialog.ShowDialog(this) != DialogResult.OK) {
                     return;
                 }
@@ -253,7 +253,7 @@ namespace ALRIRIO
         {
             dataGridView.EndEdit();
             using (SaveFileDialog dialog = new SaveFileDialog()) {
-                dialog.Filter = "CSV (*.csv)|*.csv";
+                dialog.Filter = CustomizableLogicResources.UserFunction_CsvSaveFilter;
                 dialog.DefaultExt = "csv";
                 if (dialog.ShowDialog(this) != DialogResult.OK) {
                     return;
@@ -274,7 +274,7 @@ namespace ALRIRIO
             CustomizableLogicUserFunctionCode code = m_userFuncCodeList[e.RowIndex];
             string strText = Convert.ToString(e.FormattedValue);
             if (!double.TryParse(strText, out dValue) || dValue < code.MinValue || dValue > code.MaxValue) {
-                Common.dispWarning(string.Format("Enter a value from {0} to {1}.", code.MinValue, code.MaxValue));
+                Common.dispWarning(string.Format(CustomizableLogicResources.Parameter_Range_Format, code.MinValue, code.MaxValue));
                 e.Cancel = true;
             }
         }

@@ -14,7 +14,7 @@ namespace CommonParts
 
 		public static DialogResult ShowRangeOver(decimal dMin, decimal dMax)
 		{
-			return MessageBox.Show(string.Format("Enter a value from {0} to {1}.", dMin, dMax), Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			return MessageBox.Show(string.Format(ALRIRIO.CustomizableLogicResources.Parameter_Range_Format, dMin, dMax), Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
 
 		public static DialogResult ShowRangeOver(NumericUpDown numericUpDown)
@@ -24,17 +24,17 @@ namespace CommonParts
 
 		public static DialogResult ShowStringLengthOver(int nMaxLength)
 		{
-			return MessageBox.Show(string.Format("Enter at most {0} characters.", nMaxLength), Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			return MessageBox.Show(string.Format(ALRIRIO.CustomizableLogicResources.Parameter_MaxLength_Format, nMaxLength), Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
 
 		public static DialogResult ShowFileWriteFailed(string strFilePath)
 		{
-			return MessageBox.Show(string.Format("The file could not be written.\n{0}", strFilePath), Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			return MessageBox.Show(string.Format(ALRIRIO.CustomizableLogicResources.FileWrite_Failed_Format, strFilePath), Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		public static DialogResult ShowFileReadFailed(string strFilePath)
 		{
-			return MessageBox.Show(string.Format("The file could not be read.\n{0}", strFilePath), Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			return MessageBox.Show(string.Format(ALRIRIO.CustomizableLogicResources.FileRead_Failed_Format, strFilePath), Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 	}
 }
