@@ -414,7 +414,7 @@ namespace ALRIRIO.Tests
                 {
                     Ui.Pause(1500);
                     // the model check cannot ask the drive and asks whether to go on
-                    Ui.ClAnswerDialog<AlmeTo.Dialog_GModel>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == "OK").PerformClick())));
+                    Ui.ClAnswerDialog<AlmeTo.Dialog_GModel>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == ALRIRIO.Properties.Resources.Str_ButtonOK).PerformClick())));
                     codes = CompareWithDrive(main, texts);
                 });
             });
