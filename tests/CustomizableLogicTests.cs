@@ -14,21 +14,28 @@ namespace ALRIRIO.Tests
         /// <summary>Two inputs → AND → output, drawn from the tool box and wired with the mouse; the inputs get signals 0000/0001, the output 0100.</summary>
         private static CustomizableLogicLogicControl DrawAnd(MainForm main, out CustomizableLogicInOutControl in1, out CustomizableLogicInOutControl in2, out CustomizableLogicInOutControl out1)
         {
+            return DrawTwoInOneOut<CustomizableLogicLogicControl>(main, "AND", "0000", "0001", "0100", out in1, out in2, out out1);
+        }
+
+        /// <summary>Inputs <paramref name="signal1"/>, <paramref name="signal2"/> → the tool box's <paramref name="symbol"/> → output <paramref name="signalOut"/>.</summary>
+        private static T DrawTwoInOneOut<T>(MainForm main, string symbol, string signal1, string signal2, string signalOut,
+            out CustomizableLogicInOutControl in1, out CustomizableLogicInOutControl in2, out CustomizableLogicInOutControl out1) where T : CustomizableLogicSymbolControl
+        {
             in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
             in2 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
-            var and = Ui.ClPlace<CustomizableLogicLogicControl>(main, "AND");
+            var gate = Ui.ClPlace<T>(main, symbol);
             out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
             in1.Location = new System.Drawing.Point(10, 40);
             in2.Location = new System.Drawing.Point(10, 160);
-            and.Location = new System.Drawing.Point(200, 60);
+            gate.Location = new System.Drawing.Point(200, 60);
             out1.Location = new System.Drawing.Point(420, 80);
-            Ui.ClSetSignal(in1, "0000");
-            Ui.ClSetSignal(in2, "0001");
-            Ui.ClSetSignal(out1, "0100");
-            Ui.ClWire(in1.OutList[0], and.InList[0]);
-            Ui.ClWire(in2.OutList[0], and.InList[1]);
-            Ui.ClWire(and.OutList[0], out1.InList[0]);
-            return and;
+            Ui.ClSetSignal(in1, signal1);
+            Ui.ClSetSignal(in2, signal2);
+            Ui.ClSetSignal(out1, signalOut);
+            Ui.ClWire(in1.OutList[0], gate.InList[0]);
+            Ui.ClWire(in2.OutList[0], gate.InList[1]);
+            Ui.ClWire(gate.OutList[0], out1.InList[0]);
+            return gate;
         }
 
         [Fact]
@@ -802,20 +809,8 @@ namespace ALRIRIO.Tests
 
                 // the program: 0002, 0001 -> the FB -> 0101
                 CustomizableLogicTabControl.FindIn(form).SelectedIndex = 0;
-                var in1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
-                var in2 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Input");
-                var fb = Ui.ClPlace<CustomizableLogicFunctionBlockControl>(main, name);
-                var out1 = Ui.ClPlace<CustomizableLogicInOutControl>(main, "Output");
-                in1.Location = new System.Drawing.Point(10, 40);
-                in2.Location = new System.Drawing.Point(10, 160);
-                fb.Location = new System.Drawing.Point(200, 60);
-                out1.Location = new System.Drawing.Point(420, 80);
-                Ui.ClSetSignal(in1, "0002");
-                Ui.ClSetSignal(in2, "0001");
-                Ui.ClSetSignal(out1, "0101");
-                Ui.ClWire(in1.OutList[0], fb.InList[0]);
-                Ui.ClWire(in2.OutList[0], fb.InList[1]);
-                Ui.ClWire(fb.OutList[0], out1.InList[0]);
+                CustomizableLogicInOutControl in1, in2, out1;
+                var fb = DrawTwoInOneOut<CustomizableLogicFunctionBlockControl>(main, name, "0002", "0001", "0101", out in1, out in2, out out1);
                 Ui.AnswerMessageBox(new List<string>());
                 Assign(main, form);
                 texts = WriteToDrive(main);

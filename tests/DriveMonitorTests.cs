@@ -61,11 +61,7 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 Ui.Watchdog(unanswered);
-                Ui.ClickItem(main, "TestOpr_ToolStripButton");
-                TrialRunMainControl trial = TrialRunGlobal.MainControlRef;
-                var upDown = Ui.Find<FrequencyInstructionUpDown>(trial, "upDown_FrequencyInstruction");
-                Button send = Ui.Find<Button>(trial, "button_FrequencyInstruction");
-                Ui.WaitUntil(() => upDown.UpDownMaximum == 60m && send.Enabled);
+                var (trial, upDown, send) = OpenTrialRun(main);
 
                 // beyond the maximum: the code's range warning, nothing written
                 upDown.Value = 80m;
@@ -108,6 +104,17 @@ namespace ALRIRIO.Tests
             Assert.NotEqual(ioY1, ioY1Stopped);
         }
 
+        /// <summary>The tool bar's trial run, once its frequency command takes input (Model A: up to 60 Hz).</summary>
+        private static (TrialRunMainControl, FrequencyInstructionUpDown, Button) OpenTrialRun(MainForm main)
+        {
+            Ui.ClickItem(main, "TestOpr_ToolStripButton");
+            TrialRunMainControl trial = TrialRunGlobal.MainControlRef;
+            var upDown = Ui.Find<FrequencyInstructionUpDown>(trial, "upDown_FrequencyInstruction");
+            Button send = Ui.Find<Button>(trial, "button_FrequencyInstruction");
+            Ui.WaitUntil(() => upDown.UpDownMaximum == 60m && send.Enabled);
+            return (trial, upDown, send);
+        }
+
         /// <summary>The operation tab's "Command in use" shows the frequency command the drive runs at, in Hz.</summary>
         [Fact]
         public void OperationTabShowsCommandInUseInHz()
@@ -117,11 +124,7 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 Ui.Watchdog(unanswered);
-                Ui.ClickItem(main, "TestOpr_ToolStripButton");
-                TrialRunMainControl trial = TrialRunGlobal.MainControlRef;
-                var upDown = Ui.Find<FrequencyInstructionUpDown>(trial, "upDown_FrequencyInstruction");
-                Button send = Ui.Find<Button>(trial, "button_FrequencyInstruction");
-                Ui.WaitUntil(() => upDown.UpDownMaximum == 60m && send.Enabled);
+                var (trial, upDown, send) = OpenTrialRun(main);
                 upDown.Value = 25m;
                 send.PerformClick();
                 UserClick(Ui.Find<CheckBox>(trial, "checkBox_Fwd"));

@@ -380,41 +380,6 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void OkOnTheErrorListOfACsvImportLeavesTheProgramUsableAndExitCloses()
-        {
-            string csv = Path.Combine(TempDir(), "onebad.csv");
-            bool closed = false;
-            Ui.RunProgram(main =>
-            {
-                main.FormClosed += (s, e) => closed = true;
-                FuncCodeForm sheet = Ui.NewSheet(main);
-                File.WriteAllLines(csv, new[]
-                {
-                    WrapFuncCodeCollection.CSV_HEAD_KEY + ",AUTO,0,0," + WrapFuncCodeCollection.CSV_VERSION + ",J,4,2026/01/01 - 00:00:00",
-                    "Func,Item Name, Setting value,Initial value",
-                    "F03,Maximum frequency,900.0,60.0",
-                    "[comment]",
-                    "\"\"",
-                }, Encoding.GetEncoding(932));
-                Ui.Answer(f => { if (!(f is WarningDialog_ImportRead)) return false; Ui.Find<Button>(f, "button_Continue").PerformClick(); return true; });
-                var listed = new List<string>();
-                PressOkOnErrorList(listed);
-                AnswerFileDialog(csv);
-                Click(main, "CsvImport_ToolStripMenuItem");
-                Ui.WaitUntil(() => listed.Count > 0);
-                Assert.Equal(new[] { "F03" }, listed);
-                Ui.WaitUntil(() => Application.OpenForms.OfType<ErrorDialog_WriteReadErr>().Count() == 0);
-                Assert.True(main.Enabled && sheet.Enabled);
-
-                // File > Exit: the sheet's close check (do not save, OK), then the program ends
-                Ui.Answer(f => { if (!(f is AlmeTo.Dialog_SaveConfirmation)) return false; f.DialogResult = DialogResult.No; return true; });
-                Ui.AnswerMessageBox(new List<string>());
-                Click(main, "Exit_ToolStripMenuItem");
-                Ui.WaitUntil(() => closed);
-            });
-        }
-
-        [Fact]
         public void WritingAllCodesOfAFreshSheetAndOfASheetReadBackEndsWithoutAnErrorList()
         {
             var listed = new List<string>();
@@ -509,13 +474,15 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void CsvImportKeepsAnOutOfRangeValueAndListsItAndAnUnknownCode()
+        public void CsvImportKeepsAnOutOfRangeValueAndListsItAndAnUnknownCode_OkOnTheListsLeavesTheProgramUsable()
         {
             string dir = TempDir();
             string csv = Path.Combine(dir, "bad.csv");
             var listed = new List<string>();
+            bool closed = false;
             Ui.RunProgram(main =>
             {
+                main.FormClosed += (s, e) => closed = true;
                 FuncCodeForm sheet = Ui.NewSheet(main);
                 File.WriteAllLines(csv, new[]
                 {
@@ -541,6 +508,15 @@ namespace ALRIRIO.Tests
                 Assert.Equal(1, codes.getNotFoundFuncCodeAllSum());
                 Assert.Equal("Q99", codes.getNotFoundFuncNo(0));
                 Assert.Equal("imported", codes.getComment());
+
+                // OK on the error lists gave the windows their input back: File > Exit asks the
+                // sheet's close check (do not save, OK), then the program ends
+                Ui.WaitUntil(() => Application.OpenForms.OfType<ErrorDialog_WriteReadErr>().Count() == 0);
+                Assert.True(main.Enabled && sheet.Enabled);
+                Ui.Answer(f => { if (!(f is AlmeTo.Dialog_SaveConfirmation)) return false; f.DialogResult = DialogResult.No; return true; });
+                Ui.AnswerMessageBox(new List<string>());
+                Click(main, "Exit_ToolStripMenuItem");
+                Ui.WaitUntil(() => closed);
             });
         }
 

@@ -23,6 +23,15 @@ namespace ALRIRIO.Tests
             return Ui.Child<ScheduleForm>(main);
         }
 
+        /// <summary>The schedule window, with timer 1 and holiday row 1 set as a user sets them.</summary>
+        private ScheduleForm OpenWithTimer1AndHoliday3May(MainForm main)
+        {
+            ScheduleForm form = Open(main);
+            SetTimer1(form);
+            SetHoliday3May(form);
+            return form;
+        }
+
         /// <summary>Timer 1: Run, Monday-Friday 08:00-17:30, through the timer dialog.</summary>
         private static void SetTimer1(ScheduleForm form)
         {
@@ -82,9 +91,7 @@ namespace ALRIRIO.Tests
             var shown = new List<string>();
             Ui.RunProgram(main =>
             {
-                ScheduleForm form = Open(main);
-                SetTimer1(form);
-                SetHoliday3May(form);
+                ScheduleForm form = OpenWithTimer1AndHoliday3May(main);
                 shown.Add(Shown(form));
 
                 Ui.AnswerFileDialog(csv);
@@ -119,9 +126,7 @@ namespace ALRIRIO.Tests
             var texts = new List<string>();
             Ui.RunProgram(main =>
             {
-                ScheduleForm form = Open(main);
-                SetTimer1(form);
-                SetHoliday3May(form);
+                ScheduleForm form = OpenWithTimer1AndHoliday3May(main);
                 Ui.AnswerMessageBox(texts, DialogResult.OK);
                 Ui.Find<Button>(form, "button_Write").PerformClick();
                 Button ok = null;
@@ -161,9 +166,7 @@ namespace ALRIRIO.Tests
             string shown = null;
             Ui.RunProgram(main =>
             {
-                ScheduleForm form = Open(main);
-                SetTimer1(form);
-                SetHoliday3May(form);
+                ScheduleForm form = OpenWithTimer1AndHoliday3May(main);
                 Ui.Find<ComboBox>(form, "comboBox_Inverter").SelectedIndex = 1;
                 Ui.AnswerMessageBox(texts, DialogResult.No);   // do not save the changed settings first
                 Ui.AnswerMessageBox(texts, DialogResult.OK);
@@ -190,9 +193,7 @@ namespace ALRIRIO.Tests
             string shown = null;
             Ui.RunProgram(main =>
             {
-                ScheduleForm form = Open(main);
-                SetTimer1(form);
-                SetHoliday3May(form);
+                ScheduleForm form = OpenWithTimer1AndHoliday3May(main);
                 Ui.AnswerFileDialog(csv);
                 Ui.Find<Button>(form, "button_Save").PerformClick();
                 // a fifth timer: the schedule has four
