@@ -132,7 +132,13 @@ namespace AxGRPVGLDRLib
 
         #region scalars
         public double SampleTime { get; set; }
-        public int AxisXOffset { get; set; }
+        /// <summary>Offset of the view in time: the first sample shown × the sampling time (the
+        /// program sets it, 0 for the start, and reads it back to learn where the view is).</summary>
+        public int AxisXOffset
+        {
+            get { return (int)Math.Round(SubDrawPtr * (SampleTime > 0 ? SampleTime : 1)); }
+            set { followLatest = false; SubDrawPtr = Math.Max(0, (int)Math.Round(value / (SampleTime > 0 ? SampleTime : 1))); }
+        }
         public int AxisBorder { get; set; }
         public int GridTime { get; set; }
         public int ScreenTime { get; set; }

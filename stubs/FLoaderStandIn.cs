@@ -123,7 +123,8 @@ public class SimulatedDrive
             }
         }
     }
-    /// <summary>Output voltage in V: proportional to the frequency up to the rated voltage.</summary>
+    /// <summary>Output voltage in V: proportional to the frequency up to the rated voltage at the
+    /// base frequency.</summary>
     public double OutputVoltage
     {
         get
@@ -133,7 +134,8 @@ public class SimulatedDrive
                 Update();
                 double f = Math.Abs(m_outputHz);
                 double rated = RatedVoltage;
-                return Math.Round(Math.Min(rated, rated * f / 50.0), 1);
+                double fb = Scaled(SimulatedDrives.CodeBaseFrequency, 0.1);
+                return Math.Round(Math.Min(rated, fb > 0 ? rated * f / fb : rated), 1);
             }
         }
     }
@@ -145,7 +147,7 @@ public class SimulatedDrive
             return c > 0 ? c : 2.0 + CapacityCode * 1.5;
         }
     }
-    public double RatedVoltage { get { return 200.0; } }
+    public double RatedVoltage { get { return Scaled(SimulatedDrives.CodeRatedVoltage, 1.0); } }
     public double DcLinkVoltage { get { return Math.Round(RatedVoltage * 1.41 + (IsRunning ? -3.0 : 0.0), 0); } }
     /// <summary>Load in percent of the rated current.</summary>
     public double Load { get { double r = RatedCurrent; return r > 0 ? Math.Round(OutputCurrent * 100.0 / r, 0) : 0; } }
@@ -750,6 +752,9 @@ public static class SimulatedDrives
     public static string CodeAccelTime = "F07";
     public static string CodeDecelTime = "F08";
     public static string CodeRatedCurrent = "P03";
+    public static string CodeRatedVoltage = "F05";
+    public static string CodeBaseFrequency = "F04";
+    public static string CodePoles = "P01";
     public static string CodePassword = "PWD";
     public static string[] TuningStartCodes = { "P04", "A18" };
     public static string TuningProgressCode = "k80";
@@ -847,6 +852,9 @@ public static class SimulatedDrives
             CodeAccelTime = Value(ini, "Codes", "AccelTime", CodeAccelTime);
             CodeDecelTime = Value(ini, "Codes", "DecelTime", CodeDecelTime);
             CodeRatedCurrent = Value(ini, "Codes", "RatedCurrent", CodeRatedCurrent);
+            CodeRatedVoltage = Value(ini, "Codes", "RatedVoltage", CodeRatedVoltage);
+            CodeBaseFrequency = Value(ini, "Codes", "BaseFrequency", CodeBaseFrequency);
+            CodePoles = Value(ini, "Codes", "Poles", CodePoles);
             CodePassword = Value(ini, "Codes", "PasswordCode", CodePassword);
             double mat;
             if (double.TryParse(Value(ini, "Alarms", "MinAccelTime", ""), NumberStyles.Float, CultureInfo.InvariantCulture, out mat)) MinAccelTime = mat;
@@ -989,6 +997,16 @@ public static class SimulatedDrives
     {
         string code = Value(ini, "Codes", key, def);
         if (!string.IsNullOrEmpty(code)) s_monitor[code] = kind;
+    }
+
+    /// <summary>The code that answers a monitor kind (drives.ini [Codes]).</summary>
+    internal static string MonitorCodeOf(MonitorKind kind)
+    {
+        foreach (KeyValuePair<string, MonitorKind> kv in s_monitor)
+        {
+            if (kv.Value == kind) return kv.Key;
+        }
+        return null;
     }
 
     internal static bool TryGetMonitorKind(string code, out MonitorKind kind)

@@ -37,7 +37,11 @@ namespace LoaderDoc
         private static readonly List<int[]> history = new List<int[]>();
         // trace-back banks: bank number -> samples (9 words per sample) + record data
         private static readonly SortedDictionary<int, TraceBackBank> banks = new SortedDictionary<int, TraceBackBank>();
-        private static readonly byte[] invData = new byte[26];
+        // the drive's trace-back settings (TrgGet/WriteInvData): byte 0 bit 0x08 four analog
+        // channels, 10..17 the analog channels (number, group; M = 8), 18..25 the digital ones
+        // (word number << 4 | bit; 0xFF none). As delivered: M01, M02, M03, M21.
+        private static readonly byte[] invData = { 0x08, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 8, 2, 8, 3, 8, 21, 8,
+            0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF };
         private static ushort* bankBuff;
         #endregion
 
@@ -47,6 +51,7 @@ namespace LoaderDoc
             public int Alarm;
             public ushort[][] Monitor;
             public double[] RecData = new double[40];
+            public byte[] Channels;     // invData 10..25 when the drive tripped
         }
 
         /// <summary>
@@ -83,16 +88,30 @@ namespace LoaderDoc
         {
             lock (trcLock) { return openLinks.Remove(id) ? 1 : 1; }
         }
-        public static int TrgGetROMNo(int nAmpNo) { return 1; }
+        /// <summary>The drive asked (by station), else the target drive.</summary>
+        private static SimulatedDrive Asked(int nAmpNo)
+        {
+            return SimulatedDrives.FindByStation(nAmpNo) ?? SimulatedDrives.Current;
+        }
+        public static int TrgGetROMNo(int nAmpNo)
+        {
+            SimulatedDrive d = Asked(nAmpNo);
+            return d != null ? d.RomVersion : 0;
+        }
+        /// <summary>Maximum speed [r/min]: 120 × maximum frequency / number of poles.</summary>
         public static int TrgGetNmaxValtoINV(int nAmpNo, ushort* wNmax)
         {
-            if (wNmax != null) *wNmax = 1500;
+            SimulatedDrive d = Asked(nAmpNo);
+            ushort poles;
+            if (d == null || wNmax == null || d.Read(SimulatedDrives.CodePoles, out poles) != DriveAccessResult.Ok || poles == 0) return 0;
+            *wNmax = (ushort)Math.Round(120.0 * d.MaxFrequency / poles);
             return 1;
         }
         public static int TrgGetINVModel(int nAmpNo, sbyte* pszInverterType)
         {
-            if (pszInverterType == null) return 0;
-            string s = "Model A";
+            SimulatedDrive d = Asked(nAmpNo);
+            if (pszInverterType == null || d == null) return 0;
+            string s = ALRIRIO.API.GetKisyuName(d.ModelIndex);
             for (int i = 0; i < s.Length; i++) pszInverterType[i] = (sbyte)s[i];
             pszInverterType[s.Length] = 0;
             return 1;
@@ -256,10 +275,7 @@ namespace LoaderDoc
                             info[3327 + 48] = (byte)(b.Alarm & 0xFF);
                             // channels recorded: analog (number, group M) at 70..77, digital
                             // (word number << 4 | bit) at 78..85; 66..69 filter/function 0
-                            int[] an = { 1, 2, 3, 21 };
-                            for (int c = 0; c < 4; c++) { info[3327 + 70 + 2 * c] = (byte)an[c]; info[3327 + 71 + 2 * c] = 8; }
-                            int[] bit = { 0, 1, 2, 3, 4, 5, 8 };
-                            for (int c = 0; c < 8; c++) info[3327 + 78 + c] = c < bit.Length ? (byte)((6 << 4) | bit[c]) : (byte)0xFF;
+                            for (int c = 0; c < 16; c++) info[3327 + 70 + c] = b.Channels[c];
                             return 1;
                         }
                     case 9: // delete BankNo
@@ -554,6 +570,8 @@ namespace LoaderDoc
 
         private static void WriteBank(SimulatedDrive d)
         {
+            byte[] channels = new byte[16];
+            lock (trcLock) Array.Copy(invData, 10, channels, 0, 16);
             lock (recRing)
             {
                 List<ushort[]> ring;
@@ -577,7 +595,8 @@ namespace LoaderDoc
                 b.RecData[1] = Math.Min(BANK_PRE, n);
                 b.RecData[2] = n - Math.Min(BANK_PRE, n);
                 ushort h;
-                b.RecData[3] = d.Read("M20", out h) == DriveAccessResult.Ok ? h : 0;
+                b.RecData[3] = d.Read(SimulatedDrives.MonitorCodeOf(SimulatedDrives.MonitorKind.RunHours), out h) == DriveAccessResult.Ok ? h : 0;
+                b.Channels = channels;
                 banks[no] = b;
             }
         }

@@ -212,6 +212,131 @@ namespace ALRIRIO.Tests
             });
         }
 
+        [Fact]
+        public void NewRealTimeWindow_NamesTheChannelsChosenInItsFirstSettingsDialog_BeforeStart()
+        {
+            Ui.RunProgram(main =>
+            {
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                {
+                    Ui.DigitalSignal(d, "Run status", "FWD");
+                    Ui.Signal(d, 0, "Output voltage");
+                    Ui.Signal(d, 1, "Output frequency");
+                });
+                AxGRPVGLDRLib.AxGrpVGLdr g = Ui.Graph(form);
+                Assert.Equal("A-CH1 Output voltage", g.AchY1LnName + " " + g.AchY1WaveName);
+                Assert.Equal("A-CH2 Output frequency", g.AchY2LnName + " " + g.AchY2WaveName);
+                Assert.Equal("D-CH1 FWD", g.DchY1LnName + " " + g.DchY1WaveName);
+                Assert.Equal("Output voltage", Ui.Field<ChMonSetting[]>(form, "A_ChMonSetting")[0].LineName.Text);
+            });
+        }
+
+        [Fact]
+        public void AfterStop_TheTraceShowsFromItsStart_AndTheScrollBarMovesTheViewOverIt()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.RunDrive(main, 12);
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d => Ui.Signal(d, 0, "Output frequency"));
+                Ui.StartTrace(form);
+                Ui.Pause(2000);
+                Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
+                AxGRPVGLDRLib.AxGrpVGLdr g = Ui.Graph(form);
+                HScrollBar bar = Ui.Find<HScrollBar>(form, "hScrollBar_GrphMove");
+                Label shown = Ui.Find<Label>(form, "label_TraceTime");
+                string start = g.DispStartTime;
+                Assert.Equal(0, g.SubDrawPtr);
+
+                // the thumb dragged to the last sample, then back to the start
+                MethodInfo scroll = typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.Instance | BindingFlags.NonPublic);
+                int last = (int)Ui.Doc(form).Access.Data.Count - 1;
+                scroll.Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbTrack, bar.Value, last) });
+                Assert.Equal(last, g.SubDrawPtr);
+                Assert.StartsWith(g.DispStartTime + " - ", shown.Text);
+                scroll.Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbTrack, bar.Value, 0) });
+                Assert.Equal(0, g.SubDrawPtr);
+                Assert.Equal(start, g.DispStartTime);
+            });
+        }
+
+        [Fact]
+        public void TraceBackBank_RecordsTheChannelsTheDriveWasSetToWhenItTripped()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.UseUsbLink(main, true);
+                try
+                {
+                    RealTimeTraceForm form = Ui.OpenTrace(main, "TraceBack_ToolStripButton", d => { });
+                    // the drive's trace-back settings: A-CH1 output current
+                    Ui.Answer<Dialog_WaveDetailsSetting>(d =>
+                    {
+                        Ui.Signal(d, 0, "Output current");
+                        Ui.Find<Button>(d, "button_OK").PerformClick();
+                    });
+                    Ui.Find<Button>(form, "button_RtmDetailInfo").PerformClick();
+                    ComboBox banks = Ui.Find<ComboBox>(form, "comboBox_Bank");
+                    Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
+                    int before = banks.Items.Count;
+
+                    Ui.RunDrive(main, 30);
+                    Ui.Pause(4000);   // at 30 Hz
+                    Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive0_Trip", "1" } }, () =>
+                    {
+                        form.Activate();
+                        Ui.WaitUntil(() =>
+                        {
+                            Ui.Pause(300);
+                            Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
+                            return banks.Items.Count > before;
+                        }, 8000);
+                    });
+                    banks.SelectedIndex = banks.Items.Count - 1;
+                    Ui.Find<Button>(form, "button_ReadTraceBackWaveInfo").PerformClick();
+                    Ui.WaitUntil(() => Ui.Field<bool>(form, "isDrawView"), 8000);
+                    int[] amps = Ui.Samples(form, 1);
+                    // output current in 0.01 A (about 2 A at 30 Hz), not the 30 Hz output frequency
+                    Assert.Contains(amps, v => v > 100);
+                    Assert.All(amps, v => Assert.InRange(v, 0, 1000));
+                }
+                finally
+                {
+                    Ui.ResetDrive(main);
+                    Ui.UseUsbLink(main, false);
+                }
+            });
+        }
+
+        [Fact]
+        public void TracedOutputVoltage_FollowsTheRatedVoltageWrittenOnTheDrive()
+        {
+            try
+            {
+                Ui.RunProgram(main =>
+                {
+                    Ui.WriteDriveCode(main, "F05", 100m);
+                    Ui.RunDrive(main, 30);
+                    RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                    {
+                        Ui.Signal(d, 0, "Output voltage");
+                        Ui.Signal(d, 1, "Output frequency");
+                    });
+                    Ui.Pause(4000);   // at 30 Hz
+                    Ui.StartTrace(form);
+                    Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 8, 8000);
+                    Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
+                    int[] volts = Ui.Samples(form, 1), hz = Ui.Samples(form, 2);
+                    // 100 V at the 50 Hz base frequency: 60.0 V at 30 Hz (in 0.1 V)
+                    Assert.Contains(3000, hz);
+                    Assert.All(Enumerable.Range(0, hz.Length).Where(i => hz[i] == 3000), i => Assert.Equal(600, volts[i]));
+                });
+            }
+            finally
+            {
+                Ui.RunProgram(main => Ui.WriteDriveCode(main, "F05", 200m));
+            }
+        }
+
         // ---------------------------------------------------------------- rules and error paths
 
         [Fact]

@@ -562,7 +562,8 @@ namespace ALRIRIO
             HIM = 1,
             TBM = 2,
             REALTIME = RTM,
-            CONTINUOUS = RTM,
+            // a mode of its own: no window of this program traces continuously
+            CONTINUOUS = 3,
         }
 
         public enum TRACE_TRG : int

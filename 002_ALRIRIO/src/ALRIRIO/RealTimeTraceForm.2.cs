@@ -246,6 +246,11 @@ namespace ALRIRIO
                 }
                 //Detailed waveform setting information check
                 dlg.SaveRtmInfo();
+                // as after the Details button: the document, the graph and the tabs take the
+                // channels chosen
+                this.doc.setRtmWaveInfo((TraceMode)traceMode, this.rtm);
+                this.adaptor.Set(this, false);
+                this.OnUpdate(this, null);
             }
             // The timer is enabled and then stopped right away, so it only ticks once Start is
             // called, at a 50 ms interval.
