@@ -273,8 +273,9 @@ namespace LoaderDoc
                             info[3327 + 5] = (byte)b.Time.Second;
                             info[3327 + 8] = 0;
                             info[3327 + 48] = (byte)(b.Alarm & 0xFF);
-                            // channels recorded: analog (number, group M) at 70..77, digital
-                            // (word number << 4 | bit) at 78..85; 66..69 filter/function 0
+                            // channels recorded (the drive's trace-back settings when it
+                            // tripped): analog (number, group) at 70..77, digital (word number
+                            // << 4 | bit) at 78..85; 66..69 filter/function 0
                             for (int c = 0; c < 16; c++) info[3327 + 70 + c] = b.Channels[c];
                             return 1;
                         }
