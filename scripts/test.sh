@@ -15,18 +15,21 @@ bash install-registry.sh || exit 1
 xvfb=
 start_x() {
   [ -n "$xvfb" ] && kill "$xvfb" 2>/dev/null
-  local n=$((100 + RANDOM % 400))
-  while [ -e "/tmp/.X11-unix/X$n" ] || [ -e "/tmp/.X$n-lock" ]; do n=$((n + 1)); done
-  Xvfb ":$n" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
-  xvfb=$!
-  export DISPLAY=":$n"
-  # ready once it answers (or, without xdpyinfo, once its socket is there)
-  for _ in $(seq 50); do
-    if command -v xdpyinfo >/dev/null; then xdpyinfo -display ":$n" >/dev/null 2>&1 && break
-    else [ -e "/tmp/.X11-unix/X$n" ] && break; fi
-    sleep 0.2
+  local n
+  for _ in 1 2 3 4 5; do
+    n=$((100 + RANDOM % 400))
+    while [ -e "/tmp/.X11-unix/X$n" ] || [ -e "/tmp/.X$n-lock" ]; do n=$((n + 1)); done
+    Xvfb ":$n" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+    xvfb=$!
+    # ready once it answers; one that has not answered in 10 s (or has ended) is given up for another number
+    for _ in $(seq 50); do
+      kill -0 "$xvfb" 2>/dev/null || break
+      xdpyinfo -display ":$n" >/dev/null 2>&1 && { export DISPLAY=":$n"; sleep 0.5; return; }
+      sleep 0.2
+    done
+    kill "$xvfb" 2>/dev/null
   done
-  sleep 0.5
+  export DISPLAY=":$n"
 }
 trap 'kill $xvfb 2>/dev/null' EXIT
 failed=0

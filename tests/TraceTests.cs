@@ -309,7 +309,7 @@ namespace ALRIRIO.Tests
 
         // Passes when other tests of the class have run before it in the process; as the first test
         // of a fresh process the sheet's write of F05 does not reach the drive (it still reads 200).
-        [Fact(Skip = "the first function-code write of a fresh process does not reach the drive (issue 18 report)")]
+        [Fact]
         public void TracedOutputVoltage_FollowsTheRatedVoltageWrittenOnTheDrive()
         {
             Ui.RunProgram(main =>
@@ -476,6 +476,7 @@ namespace ALRIRIO.Tests
         internal static void WriteDriveCode(MainForm main, string code, decimal value)
         {
             int before = main.MdiChildren.Length;
+            var answers = handlers.ToList();
             Assert.True(main.CreateFuncCodeFormByInverterRead(0, true, false));
             WaitUntil(() => main.MdiChildren.Length > before);
             var sheet = (FuncCodeForm)main.MdiChildren.Last();
@@ -502,6 +503,8 @@ namespace ALRIRIO.Tests
             });
             AnswerMessageBox(texts, DialogResult.Yes);   // close without saving
             sheet.Close();
+            // the close answers a sheet with nothing left to save did not take are not left for the next question
+            handlers.RemoveAll(h => !answers.Contains(h));
         }
 
         /// <summary>Opens a trace window from the toolbar; its wave settings dialog is answered with <paramref name="setup"/> and OK.</summary>

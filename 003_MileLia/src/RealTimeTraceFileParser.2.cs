@@ -29,14 +29,23 @@ public partial class RealTimeTraceFileParser
     private string[] EmptyBankInfo()
     {
         string[] b = new string[37];
-        for (int i = 0; i < b.Length; i++) b[i] = "";
+        for (int i = 0; i < b.Length; i++)
+        {
+            b[i] = "";
+        }
         return b;
     }
 
     private int ViewIndexOfRow(int i, int analogNum, int digitalNum)
     {
-        if (i < analogNum) return i;
-        if (i < analogNum + digitalNum) return i - analogNum + 8;
+        if (i < analogNum)
+        {
+            return i;
+        }
+        if (i < analogNum + digitalNum)
+        {
+            return i - analogNum + 8;
+        }
         return -1;
     }
 
@@ -53,7 +62,10 @@ public partial class RealTimeTraceFileParser
         int total = (int)traceData.Count;
         int from = Math.Max(0, startPos);
         int to = (endPos > startPos) ? Math.Min(endPos, total) : total;
-        if (from > to) from = to;
+        if (from > to)
+        {
+            from = to;
+        }
 
         var c = new List<string>();
         c.Add(string.Join(",", new string[] { Identifier, Clean(starttime), Clean(triggertime) }));
@@ -95,7 +107,10 @@ public partial class RealTimeTraceFileParser
             c.Add(ToTag(BankInfomationTag));
             string[] bank = data ?? EmptyBankInfo();
             var vals = new List<string>();
-            for (int i = 0; i < bank.Length; i++) vals.Add(Clean(bank[i]));
+            for (int i = 0; i < bank.Length; i++)
+            {
+                vals.Add(Clean(bank[i]));
+            }
             c.Add(string.Join(",", vals.ToArray()));
             c.Add("");
         }
@@ -162,7 +177,10 @@ public partial class RealTimeTraceFileParser
         var r = new List<string>();
         for (int i = tagIndex + 1; i < lines.Length; i++)
         {
-            if (lines[i].Length == 0) break;
+            if (lines[i].Length == 0)
+            {
+                break;
+            }
             r.Add(lines[i]);
         }
         return r.ToArray();
@@ -191,17 +209,29 @@ public partial class RealTimeTraceFileParser
         w.Triggertime = head.Length > 2 ? head[2] : defaulttime;
 
         int t = SearchTag(BaseInfomationTag, lines);
-        if (t <= 0) throw new ArgumentException(ReadErrorMsg);
+        if (t <= 0)
+        {
+            throw new ArgumentException(ReadErrorMsg);
+        }
         ReadBaseInfo(lines[t + 1]);
 
         t = SearchTag(ChannelInfomationTag, lines);
-        if (t <= 0) throw new ArgumentException(ReadErrorMsg);
+        if (t <= 0)
+        {
+            throw new ArgumentException(ReadErrorMsg);
+        }
         ReadChannelInfo(lines[t + 1]);
 
         t = SearchTag(ChannelInfomationAnalogTagRTX, lines);
-        if (t > 0) ReadAnnalogChannelInfo(Section(lines, t));
+        if (t > 0)
+        {
+            ReadAnnalogChannelInfo(Section(lines, t));
+        }
         t = SearchTag(ChannelInfomationDigitalTagRTX, lines);
-        if (t > 0) ReadDigitalChannelInfo(Section(lines, t));
+        if (t > 0)
+        {
+            ReadDigitalChannelInfo(Section(lines, t));
+        }
         // 単位・データ形式・変換式は機種の信号源情報から
         rtmWave.RefreshSourceData();
 
@@ -211,16 +241,25 @@ public partial class RealTimeTraceFileParser
             if (t > 0)
             {
                 string[] v = lines[t + 1].Split(',');
-                for (int i = 0; i < bankinfo.Length && i < v.Length; i++) bankinfo[i] = v[i];
+                for (int i = 0; i < bankinfo.Length && i < v.Length; i++)
+                {
+                    bankinfo[i] = v[i];
+                }
             }
         }
 
         t = SearchTag(WaveDispInfomationTag, lines);
-        if (t <= 0) throw new ArgumentException(ReadErrorMsg);
+        if (t <= 0)
+        {
+            throw new ArgumentException(ReadErrorMsg);
+        }
         ReadWaveDisp(lines[t + 1]);
 
         t = SearchTag(WaveDispInfomationChannelTag, lines);
-        if (t > 0) ReadWaveDispChannel(Section(lines, t));
+        if (t > 0)
+        {
+            ReadWaveDispChannel(Section(lines, t));
+        }
 
         int count = (int)traceData.Count;
         traceData.CreateChannelBuffer(Math.Max(count, 1) << 2);
@@ -234,7 +273,10 @@ public partial class RealTimeTraceFileParser
             for (int i = 0; i < count && t + 1 + i < lines.Length; i++)
             {
                 string[] v = lines[t + 1 + i].Split(',');
-                if (v.Length < 9) break;
+                if (v.Length < 9)
+                {
+                    break;
+                }
                 traceData.set_Ch1Data(i, int.Parse(v[0]));
                 traceData.set_Ch2Data(i, int.Parse(v[1]));
                 traceData.set_Ch3Data(i, int.Parse(v[2]));
@@ -251,8 +293,14 @@ public partial class RealTimeTraceFileParser
         var comment = new List<string>();
         if (t > 0)
         {
-            for (int i = t + 1; i < lines.Length; i++) comment.Add(lines[i]);
-            while (comment.Count > 0 && comment[comment.Count - 1].Length == 0) comment.RemoveAt(comment.Count - 1);
+            for (int i = t + 1; i < lines.Length; i++)
+            {
+                comment.Add(lines[i]);
+            }
+            while (comment.Count > 0 && comment[comment.Count - 1].Length == 0)
+            {
+                comment.RemoveAt(comment.Count - 1);
+            }
         }
         w.Fileinfo = string.Join("\r\n", comment.ToArray());
         return bankinfo;

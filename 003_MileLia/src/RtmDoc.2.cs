@@ -33,7 +33,10 @@ public partial class RtmDoc
     {
         string[] all = GetAllBankInfoItem(language);
         string[] v = new string[all.Length];
-        for (int i = 0; i < v.Length; i++) v[i] = "-";
+        for (int i = 0; i < v.Length; i++)
+        {
+            v[i] = "-";
+        }
         if (m_LastTraceBackError != 0 || trgAccess == null)
         {
             return v;
@@ -77,8 +80,14 @@ public partial class RtmDoc
         {
             if (w.astDigitalCh[i].bTrgFlg != 0)
             {
-                if (w.astDigitalCh[i].byTrgEdge >= 3) level++;
-                else edge++;
+                if (w.astDigitalCh[i].byTrgEdge >= 3)
+                {
+                    level++;
+                }
+                else
+                {
+                    edge++;
+                }
             }
         }
         v[33] = level.ToString();

@@ -24,7 +24,10 @@ public partial class WrapTraceData
     }
     unsafe private static void Set(byte* buf, int i, int value)
     {
-        if (buf != null && i >= 0) ((int*)buf)[i] = value;
+        if (buf != null && i >= 0)
+        {
+            ((int*)buf)[i] = value;
+        }
     }
 
     unsafe public int get_Ch1Data(int i) { return Get(data->Ch1, i); }
@@ -90,25 +93,40 @@ public unsafe class WrapTraceDigitalDataArea : IDisposable
     /// <summary>Chd (int32/sample, bit n = D-ch n+1) を ch 毎に分ける</summary>
     public void SetData(int chdAddress, int count)
     {
-        if (chdAddress == 0 || size == 0) return;
+        if (chdAddress == 0 || size == 0)
+        {
+            return;
+        }
         int* chd = (int*)chdAddress;
         int n = Math.Min(count, size);
         for (int c = 0; c < CH_MAX; c++)
         {
             byte* d = (byte*)ch[c];
-            if (d == null) continue;
-            for (int i = 0; i < n; i++) d[i] = (byte)((chd[i] >> c) & 1);
+            if (d == null)
+            {
+                continue;
+            }
+            for (int i = 0; i < n; i++)
+            {
+                d[i] = (byte)((chd[i] >> c) & 1);
+            }
         }
     }
 
     public void MakeVisibleBuffer()
     {
-        for (int c = 0; c < CH_MAX; c++) Module1.dto(view[c], (uint)size, ch[c], (uint)size);
+        for (int c = 0; c < CH_MAX; c++)
+        {
+            Module1.dto(view[c], (uint)size, ch[c], (uint)size);
+        }
     }
 
     public int GetVisibleChannelReference(int i)
     {
-        if (i < 0 || i >= CH_MAX) throw new ArgumentException();
+        if (i < 0 || i >= CH_MAX)
+        {
+            throw new ArgumentException();
+        }
         return view[i];
     }
 
@@ -184,26 +202,37 @@ public unsafe class WrapTraceDigitalGritchArea : IDisposable
     {
         DeleteBuffer();
         size = Math.Max(count, 1);
-        for (int i = 0; i < CH_MAX; i++) ch[i] = Module1.dxy((uint)size);
+        for (int i = 0; i < CH_MAX; i++)
+        {
+            ch[i] = Module1.dxy((uint)size);
+        }
     }
 
     public void DeleteBuffer()
     {
         for (int i = 0; i < CH_MAX; i++)
+        {
             if (ch[i] != 0) { Module1.dwi((uint)ch[i]); ch[i] = 0; }
+        }
         size = 0;
     }
 
     /// <summary>前後のサンプルと異なる 1 サンプルだけの変化に印を付ける</summary>
     public void SetData(int chdAddress, int count)
     {
-        if (chdAddress == 0 || size == 0) return;
+        if (chdAddress == 0 || size == 0)
+        {
+            return;
+        }
         int* chd = (int*)chdAddress;
         int n = Math.Min(count, size);
         for (int c = 0; c < CH_MAX; c++)
         {
             byte* g = (byte*)ch[c];
-            if (g == null) continue;
+            if (g == null)
+            {
+                continue;
+            }
             for (int i = 0; i < n; i++)
             {
                 int b = (chd[i] >> c) & 1;
@@ -295,7 +324,10 @@ public partial class WrapTraceCommand
             }
             byte[] b = System.Text.Encoding.Default.GetBytes(value ?? "");
             SByte* p = (SByte*)Module1.New(b.Length + 1);
-            for (int i = 0; i < b.Length; i++) p[i] = (SByte)b[i];
+            for (int i = 0; i < b.Length; i++)
+            {
+                p[i] = (SByte)b[i];
+            }
             p[b.Length] = 0;
             pathApplicationDirectory = p;
         }

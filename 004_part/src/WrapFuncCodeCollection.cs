@@ -435,7 +435,9 @@ public class WrapFuncCodeCollection : IDisposable
             t.Unit = col[8];
             d->dataFormat = (ushort)ParseI(col[9], 0);
             d->decimalPoint = (byte)ParseI(col[10], 0);
-            d->zokuseiFlg = (ushort)(d->decimalPoint << 8);
+            // attribute: decimal digits in the high byte, the data format in the low byte (a code
+            // without attribute, 0, is not set by double-click)
+            d->zokuseiFlg = (ushort)((d->decimalPoint << 8) | (d->dataFormat & 0xFF));
             d->hexFlg = (byte)ParseI(col[11], 0);
             d->hexDispFlg = d->hexFlg;
             d->byteCancelBitArray = (byte)ParseI(col[12], 0);
