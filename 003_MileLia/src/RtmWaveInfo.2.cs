@@ -98,16 +98,16 @@ public partial class RtmWaveInfo
         for (int i = 0; i < inf.astAnalogCh.Length; i++)
         {
             if (inf.astAnalogCh[i] == null)
-        {
-            inf.astAnalogCh[i] = new ANALOG_WAVEINF();
-        }
+            {
+                inf.astAnalogCh[i] = new ANALOG_WAVEINF();
+            }
         }
         for (int i = 0; i < inf.astAnalogCh.Length; i++)
         {
             if (inf.astAnalogCh[i].conversionFormula == null)
-        {
-            inf.astAnalogCh[i].conversionFormula = new ConversionFormula();
-        }
+            {
+                inf.astAnalogCh[i].conversionFormula = new ConversionFormula();
+            }
         }
         // 名前・単位は未設定の ch でも空文字列
         foreach (ANALOG_WAVEINF a in inf.astAnalogCh)
@@ -139,9 +139,9 @@ public partial class RtmWaveInfo
         for (int i = 0; i < inf.astDigitalCh.Length; i++)
         {
             if (inf.astDigitalCh[i] == null)
-        {
-            inf.astDigitalCh[i] = new DIGITAL_WAVEINF();
-        }
+            {
+                inf.astDigitalCh[i] = new DIGITAL_WAVEINF();
+            }
         }
         if (inf.byChKind == null || inf.byChKind.Length != VIEW_CH_MAX)
         {

@@ -1318,9 +1318,9 @@ public class WrapFuncCodeCollection : IDisposable
         foreach (WrapFuncCode f in _codes)
         {
             if (IsSheetIoCode(f))
-        {
-            all++;
-        }
+            {
+                all++;
+            }
         }
         SetCommProgress(all, 0);
         _userCancelFlg = 0;

@@ -88,9 +88,9 @@ namespace ALRIRIO
                 foreach (CustomizableLogicCompareResultItem item in this.Values)
                 {
                     if (item.IsDifference)
-                {
-                    n++;
-                }
+                    {
+                        n++;
+                    }
                 }
                 return n;
             }
@@ -277,9 +277,9 @@ namespace ALRIRIO
             foreach (CustomizableLogicCompareResultItem item in this.Values)
             {
                 if (item.IsDifference)
-            {
-                list.Add(item);
-            }
+                {
+                    list.Add(item);
+                }
             }
             list.Sort((a, b) => string.CompareOrdinal(a.FunctionCode, b.FunctionCode));
             return list;

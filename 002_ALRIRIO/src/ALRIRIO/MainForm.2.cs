@@ -77,9 +77,9 @@ namespace ALRIRIO
             foreach (Control c in Controls)
             {
                 if (c is MdiClient)
-            {
-                c.Dock = DockStyle.Fill;
-            }
+                {
+                    c.Dock = DockStyle.Fill;
+                }
             }
             m_strBaseTitle = Text;
 
