@@ -33,6 +33,7 @@ start_x() {
 }
 trap 'kill $xvfb 2>/dev/null' EXIT
 failed=0
+display_retries=0
 # with arguments (xunit filters such as -method ALRIRIO.Tests.TraceTests.Name), one run of just those
 runs=(); [ $# -eq 0 ] || runs=("$*")
 [ $# -gt 0 ] || for file in ../../tests/*Tests.cs; do runs+=("-class ALRIRIO.Tests.$(basename "$file" .cs)"); done
@@ -41,15 +42,20 @@ for run in "${runs[@]}"; do
   # a class passes when its results say so: Mono has been seen to abort on the way out, after the
   # results were written, while it stops the program's background threads. A class that fails is
   # run once more (a job that is broken fails both times), a hung run ends after 5 minutes.
-  for try in 1 2; do
+  try=0
+  while [ $((try += 1)) -le 2 ]; do
     rm -rf result.xml home tmp
     # a home and temp folder of the run's own: the user settings, link settings and the model folder
     # the program keeps there start from nothing in each class, and the user's own stay untouched
     mkdir home tmp
     start_x
     HOME="$PWD/home" XDG_CONFIG_HOME="$PWD/home/.config" TMPDIR="$PWD/tmp" \
-    timeout -k 10 300 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain $run -xml result.xml
+    timeout -k 10 300 mono xunit.console.exe ALRIRIO.Tests.dll -parallel none -noappdomain $run -xml result.xml 2>&1 | tee run.log
     grep -q '<assembly .* failed="0" .*errors="0"' result.xml 2>/dev/null && break
+    # Mono now and then fails to open a display that answers other clients: that run does not count
+    if grep -q "Could not open display" run.log && [ $((display_retries += 1)) -le 3 ]; then
+      try=$((try - 1))
+    fi
     [ $try = 2 ] && failed=1 || echo "== $run again"
   done
 done
