@@ -129,13 +129,7 @@ namespace ALRIRIO.Tests
                     int before = banks.Items.Count;
 
                     Ui.TripDrive(main);
-                    form.Activate();
-                    Ui.WaitUntil(() =>
-                    {
-                        Ui.Pause(300);
-                        Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
-                        return banks.Items.Count > before;
-                    }, 8000);
+                    WaitForNewBank(form, banks, before);
                     int listed = banks.Items.Count;   // the trip wrote at least one bank
                     string bank = banks.Items[listed - 1].ToString();
                     Assert.Equal("No." + banks.Items.Count, bank);
@@ -281,16 +275,7 @@ namespace ALRIRIO.Tests
 
                     Ui.RunDrive(main, 30);
                     Ui.Pause(4000);   // at 30 Hz
-                    Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive0_Trip", "1" } }, () =>
-                    {
-                        form.Activate();
-                        Ui.WaitUntil(() =>
-                        {
-                            Ui.Pause(300);
-                            Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
-                            return banks.Items.Count > before;
-                        }, 8000);
-                    });
+                    Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive0_Trip", "1" } }, () => WaitForNewBank(form, banks, before));
                     banks.SelectedIndex = banks.Items.Count - 1;
                     Ui.Find<Button>(form, "button_ReadTraceBackWaveInfo").PerformClick();
                     Ui.WaitUntil(() => Ui.Field<bool>(form, "isDrawView"), 8000);
@@ -338,6 +323,18 @@ namespace ALRIRIO.Tests
                     Ui.WriteDriveCode(main, "F05", 200m);
                 }
             });
+        }
+
+        /// <summary>Presses the trace-back window's Update until it lists more banks than <paramref name="before"/>.</summary>
+        private static void WaitForNewBank(RealTimeTraceForm form, ComboBox banks, int before)
+        {
+            form.Activate();
+            Ui.WaitUntil(() =>
+            {
+                Ui.Pause(300);
+                Ui.Find<Button>(form, "button_TraceBackUpdate").PerformClick();
+                return banks.Items.Count > before;
+            }, 8000);
         }
 
         // ---------------------------------------------------------------- rules and error paths
