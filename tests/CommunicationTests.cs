@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ALRIRIO;
 using ALRIRIO.FormSource.CommunicationForm;
 using ALRIRIO.FormSource.ConnectionForm;
 using ALRIRIO.FormSource.DriveMonitor;
+using AlmeTo;
 using Xunit;
 using Res = ALRIRIO.Properties.Resources;
 
@@ -72,18 +75,17 @@ namespace ALRIRIO.Tests
         }
 
         /// <summary>
-        /// The connection search (re-acquire button) lists both simulated drives with their station
-        /// numbers in the target list; choosing the second makes the drive monitor read that drive.
+        /// The drive monitor lists both simulated drives with their station numbers in its target
+        /// list; choosing the second makes it read that drive.
         /// </summary>
         [Fact]
-        public void SearchListsBothDrives_TargetChoiceChangesTheDriveRead()
+        public void DriveMonitorListsBothDrives_TargetChoiceChangesTheDriveRead()
         {
             string[] listed = null;
             string capacity1 = null, capacity2 = null;
             Ui.RunProgram(main =>
             {
                 Ui.Watchdog(unanswered);
-                Ui.ClickItem(main, "ConnectedRetrieval_ToolStripButton");
                 Ui.ClickItem(main, "OprMonitor_ToolStripButton");
                 DriveMonitorForm form = Ui.Child<DriveMonitorForm>(main);
                 ComboBox target = Ui.Find<ComboBox>(form, "comboBox_INV_Target");
@@ -100,6 +102,8 @@ namespace ALRIRIO.Tests
                 capacity2 = cap();
                 target.SelectedIndex = 0;
                 Ui.WaitUntil(() => cap() == capacity1, 5000);
+                // closed as its user closes it: its worker stops and leaves the drives to the next tests
+                form.Close();
             });
 
             Assert.Empty(unanswered);
@@ -172,25 +176,40 @@ namespace ALRIRIO.Tests
             return string.Join("|", grid.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
         }
 
-        /// <summary>The drive monitor's target list (one entry per polled drive).</summary>
+        /// <summary>A user's mouse click in the middle of a grid cell.</summary>
+        private static void ClickIn(DataGridView grid, string column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string step in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(Control).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+            }
+        }
+
+        /// <summary>The target list of a read from the drive (Settings > Function Codes): one entry per polled drive.</summary>
         private static string[] TargetList(MainForm main)
         {
-            Ui.ClickItem(main, "OprMonitor_ToolStripButton");
-            DriveMonitorForm form = Ui.Child<DriveMonitorForm>(main);
-            string[] list = Ui.Find<ComboBox>(form, "comboBox_INV_Target").Items.Cast<object>().Select(o => o.ToString()).ToArray();
-            form.Close();
+            string[] list = null;
+            Ui.Answer<Dialog_FileOrAmp>(d =>
+            {
+                list = Ui.Find<ComboBox>(d, "comboBox_INV_Target").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                Ui.Find<Button>(d, "button_Cancel").PerformClick();
+            });
+            Ui.ClickItem(main, "FuncCodeSet_ToolStripMenuItem");
             return list;
         }
 
         /// <summary>
-        /// Settings > Connection Settings lists both drives with number, check, station, name and
-        /// state; unchecking the second and OK leaves it out of the target list, also after a restart.
+        /// Settings > Connection Settings lists both drives checked with number, station, name and
+        /// state; a click in the second's box and OK leaves it out of the target list, also after a
+        /// restart, where it shows unchecked and another click and OK bring it back.
         /// </summary>
         [Fact]
         public void ConnectionTableListsBothDrives_UncheckedDriveLeavesTheTargetList()
         {
             var rows = new List<string>();
-            string[] before = null, after = null, afterRestart = null;
+            string[] before = null, after = null, afterRestart = null, back = null;
             Ui.RunProgram(main =>
             {
                 Ui.Watchdog(unanswered);
@@ -199,7 +218,7 @@ namespace ALRIRIO.Tests
                 {
                     rows.Add(Row(g, 0));
                     rows.Add(Row(g, 1));
-                    g.Rows[1].Cells["Col_Check"].Value = false;
+                    ClickIn(g, "Col_Check", 1);
                 }, true);
                 after = TargetList(main);
             });
@@ -207,19 +226,29 @@ namespace ALRIRIO.Tests
             {
                 Ui.Watchdog(unanswered);
                 afterRestart = TargetList(main);
-                InTable(main, "MenuConnect_toolStripMenuItem", g => g.Rows[1].Cells["Col_Check"].Value = true, true);
+                InTable(main, "MenuConnect_toolStripMenuItem", g =>
+                {
+                    rows.Add(Row(g, 1));
+                    ClickIn(g, "Col_Check", 1);
+                }, true);
+                back = TargetList(main);
             });
 
             Assert.Empty(unanswered);
             Assert.Equal("1|True|1|Drive 1|" + Res.Str_StatusConnected + "|", rows[0]);
             Assert.Equal("2|True|2|Drive 2|" + Res.Str_StatusConnected + "|", rows[1]);
+            Assert.StartsWith("2|False|2|Drive 2|", rows[2]);
             Assert.Equal(2, before.Length);
             Assert.Single(after);
             Assert.Contains("[  1] Drive 1", after[0]);
             Assert.Equal(after, afterRestart);
+            Assert.Equal(before, back);
         }
 
-        /// <summary>Settings > Search Connected Drives shows each line's state and model: an offline drive is "Not connected".</summary>
+        /// <summary>
+        /// Settings > Search Connected Drives, and the tool bar's button of the same name, show each
+        /// line's state and model: an offline drive is "Not connected".
+        /// </summary>
         [Fact]
         public void SearchShowsStateAndModel_OfflineDriveNotConnected()
         {
@@ -229,17 +258,21 @@ namespace ALRIRIO.Tests
                 Ui.Watchdog(unanswered);
                 Ui.WithDrivesIni(new Dictionary<string, string> { { "Drive1_Online", "0" } }, () =>
                 {
-                    InTable(main, "ConnSearch_ToolStripMenuItem", g =>
+                    foreach (string item in new[] { "ConnSearch_ToolStripMenuItem", "ConnectedRetrieval_ToolStripButton" })
                     {
-                        rows.Add(Row(g, 0));
-                        rows.Add(Row(g, 1));
-                    }, false);
+                        InTable(main, item, g =>
+                        {
+                            rows.Add(Row(g, 0));
+                            rows.Add(Row(g, 1));
+                        }, false);
+                    }
                 });
             });
 
             Assert.Empty(unanswered);
             Assert.Equal("1|True|1|Drive 1|" + Res.Str_StatusConnected + "|Model A", rows[0]);
             Assert.Equal("2|True|2|Drive 2|" + Res.Str_StatusNotConnect + "|", rows[1]);
+            Assert.Equal(rows.Take(2), rows.Skip(2));
         }
 
         /// <summary>What a wizard run showed: the port it listed first and chose, the dialog's port after it, its summary.</summary>

@@ -162,7 +162,16 @@ namespace ALRIRIO.Tests
                 Ui.WaitUntil(() => warning != null && Value(Grid(sheet), "F03") == "80.0");
                 Assert.Equal("", warning.Trim());              // same model: no mismatch listed
                 Assert.Equal("7.5", Value(Grid(sheet), "F08"));
+
+                // with the drive-error list chosen in the tree, the export first asks its question
+                TreeView tree = Ui.Find<TreeView>(sheet, "LET_treeView_FuncCode");
+                tree.SelectedNode = tree.Nodes[0].Nodes["InvErrNode"];
+                messages.Clear();
+                Ui.AnswerMessageBox(messages, DialogResult.Cancel);
+                Click(main, "CsvExport_ToolStripMenuItem");
             });
+            Assert.Equal(new[] { Properties.Resources.InfoMsg_ExportCommError }, messages);
+            Assert.EndsWith("?", messages[0]);
         }
 
         /// <summary>

@@ -395,29 +395,11 @@ namespace ALRIRIO
         }
 
         /// <summary>
-        /// 接続状態の再取得
+        /// 接続機器の検索 (tool bar): as Settings > Search Connected Drives
         /// </summary>
         private void ConnectedRetrieval_ToolStripButton_Click(object sender, EventArgs e)
         {
-            Cursor current = Cursor.Current;
-            try
-            {
-                Cursor.Current = Cursors.WaitCursor;
-                lock (m_connectionCheckLock)
-                {
-                    ConnectCheckPass();
-                }
-            }
-            catch (Exception ex)
-            {
-                Common.WriteTrapMessage(ex.ToString());
-            }
-            finally
-            {
-                Cursor.Current = current;
-            }
-            UpdateOnlineStatusLabel();
-            UpdateAlarmStatusLabel();
+            openConnectionDialog(true);
         }
 
         /// <summary>

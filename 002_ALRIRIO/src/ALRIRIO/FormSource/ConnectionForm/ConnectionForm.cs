@@ -31,7 +31,7 @@ namespace ALRIRIO.FormSource.ConnectionForm
                     m_table.dataLines[i].nNo = i + 1;
                 }
                 ConnectViewDataLine line = m_table.dataLines[i];
-                Connect_dataGridView.Rows.Add(line.nNo, line.getDispCheck(), line.nID, line.szName, line.getDispState(), "");
+                Connect_dataGridView.Rows.Add(line.nNo, line.bCheck, line.nID, line.szName, line.getDispState(), "");
             }
             if (bSearch)
             {
