@@ -690,5 +690,72 @@ namespace ALRIRIO.Tests
             Directory.CreateDirectory(dir);
             return dir;
         }
+
+        /// <summary>
+        /// The codes drive 2 refuses are the sheet's communication error list: listed under the
+        /// tree's name for them, saved by List > Export CSV with "Drive errors" chosen and by
+        /// Last Error > Communication, and taken over by a write the drive refuses; a sheet read
+        /// from drive 1 holds none.
+        /// </summary>
+        [Fact]
+        public void DriveRefusedCodesAreTheCommunicationErrorListThatBothExportsSave()
+        {
+            string dir = TempDir();
+            var messages = new List<string>();
+            string title = null;
+            Func<string, string[]> rows = path => File.ReadAllLines(path, Encoding.GetEncoding(932));
+            Ui.RunProgram(main =>
+            {
+                // the list's Output into a folder that does not exist warns that the export failed
+                Ui.Answer<ErrorDialog_WriteReadErr>(d => d.BeginInvoke((Action)(() =>
+                {
+                    AnswerFileDialog(Path.Combine(dir, "missing", "x.csv"));
+                    Ui.AnswerMessageBox(messages);
+                    Ui.Find<Button>(d, "button_Output").PerformClick();
+                    title = d.Text;
+                    Ui.Find<Button>(d, "button_OK").PerformClick();
+                })));
+                FuncCodeForm sheet = ReadSheetFromDrive(main, 1);
+                Ui.WaitUntil(() => title != null);
+                Assert.Equal(Properties.Resources.Str_FuncTree_InvErr, title);
+                Assert.Equal(new[] { Properties.Resources.WarnMsg_FailureExport }, messages);
+                messages.Clear();
+
+                TreeView tree = Ui.Find<TreeView>(sheet, "LET_treeView_FuncCode");
+                tree.SelectedNode = tree.Nodes[0].Nodes["InvErrNode"];
+                Ui.AnswerMessageBox(messages);
+                AnswerFileDialog(Path.Combine(dir, "list.csv"));
+                Click(main, "CsvExport_ToolStripMenuItem");
+                Ui.WaitUntil(() => File.Exists(Path.Combine(dir, "list.csv")));
+                Assert.Equal(new[] { Properties.Resources.InfoMsg_ExportCommError }, messages);
+                Assert.Equal(new[] { "F07", "F08" }, rows(Path.Combine(dir, "list.csv")).Select(l => l.Split(',')[0].Trim('"')));
+
+                var lastError = (ToolStripMenuItem)Ui.AllItems(main).First(i => i.Name == "lastErrorToolStripMenuItem");
+                lastError.ShowDropDown();
+                lastError.HideDropDown();
+                Assert.True(lastError.DropDownItems["communicationToolStripMenuItem"].Enabled);
+                Assert.False(lastError.DropDownItems["fileInfomationToolStripMenuItem"].Enabled);
+                AnswerFileDialog(Path.Combine(dir, "last.csv"));
+                Click(main, "communicationToolStripMenuItem");
+                Ui.WaitUntil(() => File.Exists(Path.Combine(dir, "last.csv")));
+                Assert.Equal(rows(Path.Combine(dir, "list.csv")), rows(Path.Combine(dir, "last.csv")));
+
+                // an edited F07 written to the drive is refused: the list now tells of the write
+                EditValue(Grid(sheet), "F07", 9.0m);
+                PressOkOnErrorList(new List<string>());
+                Ui.AnswerMessageBox(new List<string>(), DialogResult.No);
+                Ui.Find<Button>(sheet, "LET_button_Writ").PerformClick();
+                AnswerFileDialog(Path.Combine(dir, "write.csv"));
+                Click(main, "communicationToolStripMenuItem");
+                Ui.WaitUntil(() => File.Exists(Path.Combine(dir, "write.csv")));
+                Assert.StartsWith("\"F07\"", rows(Path.Combine(dir, "write.csv"))[0]);
+                Assert.EndsWith(Properties.Resources.Str_SettingNumIs + "18" + Properties.Resources.Str_IsAbnormal + "\"", rows(Path.Combine(dir, "write.csv"))[0]);
+
+                ReadSheetFromDrive(main, 0);
+                lastError.ShowDropDown();
+                lastError.HideDropDown();
+                Assert.False(lastError.DropDownItems["communicationToolStripMenuItem"].Enabled);
+            });
+        }
     }
 }

@@ -172,7 +172,7 @@ namespace ALRIRIO
             // closes the dialog without choosing a file.
             if (this.SaveErrorListCsv() == ERRDLG_CSV_RESULT.ERRDLG_CSV_ERROR)
             {
-                Common.dispWarning(ALRIRIO.Properties.Resources.InfoMsg_ExportCommError);
+                Common.dispWarning(ALRIRIO.Properties.Resources.WarnMsg_FailureExport);
             }
             return;
         }

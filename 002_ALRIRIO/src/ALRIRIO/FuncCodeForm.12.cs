@@ -867,7 +867,7 @@ namespace ALRIRIO
             }
             FIT_label_ReadDateData.Text = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
             // Codes the drive refused (password lock) are listed, as after a re-read.
-            dispFileReadError(true);
+            dispInverterError();
             // The sheet takes the drive's voltage (low 4 bits of u96) and capacity (u98).
             try
             {
@@ -906,7 +906,31 @@ namespace ALRIRIO
             }
             UpdateAllFuncCodeDataGridView("");
             treeView_Upload();
-            dispFileReadError(true);
+            dispInverterError();
+        }
+
+        /// <summary>
+        /// Lists the codes the drive refused in the last read or write, under the tree's name for
+        /// them, and keeps the list as the sheet's communication error list (null when none).
+        /// </summary>
+        private void dispInverterError()
+        {
+            ErrorDialog_WriteReadErr dialog = new ErrorDialog_WriteReadErr(Resources.Str_FuncTree_InvErr);
+            foreach (WrapFuncCode funcCode in funcCodeCollection.getFuncCodes())
+            {
+                if (funcCode.getErrorFlg() != 0 && IsDispSecret(funcCode.getSecret()))
+                {
+                    dialog.setFileReadErr(funcCode.getCode(), funcCode.getName(), funcCode.getErrorCode());
+                }
+            }
+            if (!dialog.IsErrorExist())
+            {
+                LastCommErrInfo = null;
+                dialog.Dispose();
+                return;
+            }
+            LastCommErrInfo = dialog.GetErrorData();
+            dialog.ShowDialog();
         }
 
         /// <summary>Writes the sheet to the drive: every code, or only the edited ones.</summary>
@@ -977,9 +1001,10 @@ namespace ALRIRIO
             }
             if (ret > 0)
             {
-                dispFileReadError(true);
+                dispInverterError();
                 return ret;
             }
+            LastCommErrInfo = null;
             return 0;
         }
 
@@ -1161,21 +1186,6 @@ namespace ALRIRIO
             }
             e.HasMorePages = true;
             _currentPage++;
-        }
-
-        #endregion
-
-        #region エラーリストCSV
-
-        /// <summary>Saves the communication error list shown in the tree as CSV.</summary>
-        public ERRDLG_CSV_RESULT SaveCommErrListToCsv()
-        {
-            int ret = OutputExchangeErrListToCsv();
-            if (ret < 0)
-            {
-                return ERRDLG_CSV_RESULT.ERRDLG_CSV_CANCEL;
-            }
-            return ret == 0 ? ERRDLG_CSV_RESULT.ERRDLG_CSV_SUCCESS : ERRDLG_CSV_RESULT.ERRDLG_CSV_ERROR;
         }
 
         #endregion

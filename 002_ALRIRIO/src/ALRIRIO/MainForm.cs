@@ -550,7 +550,7 @@ namespace ALRIRIO
 				    }
 	                if (form.OutputCommErrListToCsv() == (int)FuncCodeForm.ERRDLG_CSV_RESULT.ERRDLG_CSV_ERROR)
 	                {
-	                	Common.dispWarning(Properties.Resources.InfoMsg_ExportCommError);
+	                	Common.dispWarning(Properties.Resources.WarnMsg_FailureExport);
 	                }
 	            return;
 	            }
