@@ -14,6 +14,8 @@
 //     AlarmHistory, RaiseAlarm(code), ResetAlarm(), ClearAlarmHistory(), Read/Write by code,
 //     Clock, SetClock(time) (the calendar clock).
 //   The trace side (LoaderDoc.Module1) samples SimulatedDrives.Current for its trace buffers.
+//   The keypad on the USB link holds copy slots of drives' codes (KeypadSlotCount,
+//   KeypadSlotModel(slot), ReadKeypadSlot(slot, code)).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -470,6 +472,31 @@ public class SimulatedDrive
             if (!HasDefinition) return true;    // without the model's table every code is held as written
             return m_defined.Contains(code) || m_codes.ContainsKey(code);
         }
+    }
+
+    /// <summary>
+    /// What a keypad copies from the drive: every code the drive holds with its value now, except
+    /// the codes it refuses (password lock).
+    /// </summary>
+    internal Dictionary<string, ushort> CopyCodes()
+    {
+        EnsureDefinition();
+        string[] codes;
+        lock (m_lock)
+        {
+            codes = new string[m_defined.Count];
+            m_defined.CopyTo(codes);
+        }
+        var copy = new Dictionary<string, ushort>(StringComparer.Ordinal);
+        foreach (string code in codes)
+        {
+            ushort v;
+            if (Read(code, out v) == DriveAccessResult.Ok)
+            {
+                copy[code] = v;
+            }
+        }
+        return copy;
     }
 
     /// <summary>The drive's calendar clock: the time last sent to it, running on since.</summary>
@@ -955,6 +982,13 @@ public static class SimulatedDrives
                 s_drives.Add(d);
             }
 
+            s_keypadSlots = new int[Math.Max(0, IntValue(ini, "Keypad", "Slots", 0))];
+            s_keypadCopies = new Dictionary<string, ushort>[s_keypadSlots.Length];
+            for (int n = 1; n <= s_keypadSlots.Length; n++)
+            {
+                s_keypadSlots[n - 1] = IntValue(ini, "Keypad", "Slot" + n.ToString(CultureInfo.InvariantCulture) + "_Drive", -1);
+            }
+
             // connection table: the kept one, else one checked slot per simulated drive
             for (int i = 0; i < CONNECT_MAX; i++) s_table[i] = new Slot { No = i + 1 };
             var kept = ReadIni(LinkSettingsPath);
@@ -1127,6 +1161,55 @@ public static class SimulatedDrives
     public static int ConnectionCheckInterval
     {
         get { EnsureLoaded(); lock (s_lock) return s_checkInterval; }
+    }
+    #endregion
+
+    #region keypad
+    private static int[] s_keypadSlots = new int[0];        // per copy slot: index of the drive copied, -1 none
+    private static Dictionary<string, ushort>[] s_keypadCopies = new Dictionary<string, ushort>[0];
+
+    /// <summary>Number of copy slots of the keypad on the USB link (drives.ini [Keypad]).</summary>
+    public static int KeypadSlotCount
+    {
+        get { EnsureLoaded(); return s_keypadSlots.Length; }
+    }
+
+    /// <summary>The drive whose codes a copy slot (1-based) holds; null for an empty slot.</summary>
+    private static SimulatedDrive KeypadSlotDrive(int slot)
+    {
+        EnsureLoaded();
+        if (slot < 1 || slot > s_keypadSlots.Length)
+        {
+            return null;
+        }
+        int drive = s_keypadSlots[slot - 1];
+        return drive >= 0 && drive < s_drives.Count ? s_drives[drive] : null;
+    }
+
+    /// <summary>Model index of the data in a copy slot (1-based); -1 for an empty slot.</summary>
+    public static int KeypadSlotModel(int slot)
+    {
+        SimulatedDrive d = KeypadSlotDrive(slot);
+        return d == null ? -1 : d.ModelIndex;
+    }
+
+    /// <summary>
+    /// Reads a code from a copy slot (1-based): false for an empty slot or a code the copy does not
+    /// hold. A slot copies its drive's codes when it is first read.
+    /// </summary>
+    public static bool ReadKeypadSlot(int slot, string code, out ushort value)
+    {
+        value = 0;
+        SimulatedDrive d = KeypadSlotDrive(slot);
+        if (d == null || code == null)
+        {
+            return false;
+        }
+        if (s_keypadCopies[slot - 1] == null)
+        {
+            s_keypadCopies[slot - 1] = d.CopyCodes();
+        }
+        return s_keypadCopies[slot - 1].TryGetValue(code, out value);
     }
     #endregion
 

@@ -690,5 +690,72 @@ namespace ALRIRIO.Tests
             Directory.CreateDirectory(dir);
             return dir;
         }
+
+        // ---------------------------------------------------------------- keypad copy slots
+
+        /// <summary>
+        /// Over the keypad link (USB, target 4) Read from drive asks which copy slot to read (the
+        /// stand-in's keypad: slot 1 holds drive 1's codes, slot 2 drive 2's, slot 3 none) and the
+        /// sheet takes the values of the slot picked, whichever drive is chosen; Cancel opens no sheet.
+        /// </summary>
+        [Fact]
+        public void ReadOverAKeypadLinkAsksForTheCopySlotAndTheSheetTakesThatSlotsValues()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.Answer(f =>
+                {
+                    if (f.GetType().Name != "CommunicationForm") return false;
+                    Ui.Field<RadioButton>(f, "USB_Radio").Checked = true;
+                    Ui.Field<ComboBox>(f, "USB_comboBox").SelectedIndex = CommunicationViewData.USB_TARGET_RTU_TP;
+                    Ui.Field<Button>(f, "OK_button").PerformClick();
+                    return true;
+                });
+                Ui.ClickItem(main, "CommSet_ToolStripMenuItem");
+                try
+                {
+                    var offered = new List<string>();
+                    FuncCodeForm second = ReadThroughKeypad(main, 0, 1, offered);
+                    Assert.Equal(new[] { "Data1: Model A", "Data2: Model A" }, offered);
+                    Assert.Equal("4", Value(Grid(second), "u98"));     // drive 2's capacity code
+                    FuncCodeForm first = ReadThroughKeypad(main, 1, 0, offered);
+                    Assert.Equal("3", Value(Grid(first), "u98"));
+                    int open = main.MdiChildren.Length;
+                    Assert.Null(ReadThroughKeypad(main, 0, -1, offered));
+                    Assert.Equal(open, main.MdiChildren.Length);
+                }
+                finally
+                {
+                    Ui.UseUsbLink(main, false);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Function Codes > Read from drive <paramref name="drive"/>; in the slot dialog (its entries
+        /// noted in <paramref name="offered"/>) picks entry <paramref name="pick"/> with OK, or Cancel
+        /// for -1. Returns the sheet opened, or null.
+        /// </summary>
+        private static FuncCodeForm ReadThroughKeypad(MainForm main, int drive, int pick, List<string> offered)
+        {
+            int before = main.MdiChildren.Length;
+            PressOkOnErrorList(new List<string>());     // the codes a password-locked drive kept out of its copy
+            Ui.Answer<AlmeTo.Dialog_FileOrAmp>(d =>
+            {
+                Ui.Find<ComboBox>(d, "comboBox_INV_Target").SelectedIndex = drive;
+                Ui.Find<Button>(d, "button_Inv").PerformClick();
+            });
+            Ui.Answer<AlmeTo.Dialog_DataSlotSelection>(d =>
+            {
+                ComboBox slots = Ui.Find<ComboBox>(d, "comboBox1");
+                offered.Clear();
+                offered.AddRange(slots.Items.Cast<object>().Select(o => o.ToString()));
+                slots.SelectedIndex = Math.Max(0, pick);
+                Button button = Ui.Find<Button>(d, pick >= 0 ? "button_OK" : "button_Cancel");
+                d.BeginInvoke((Action)(() => button.PerformClick()));
+            });
+            Ui.ClickItem(main, "FuncCodeSet_ToolStripMenuItem");
+            return main.MdiChildren.Length > before ? (FuncCodeForm)main.MdiChildren.Last() : null;
+        }
     }
 }

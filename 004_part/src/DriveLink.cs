@@ -2,7 +2,8 @@ using System;
 
 /// <summary>
 /// The function-code sheet's door to the connected drives: every call hands on to PrdAdaptor /
-/// ALRIRIO.API (the device side). Kept in one place so the collection stays free of device code.
+/// ALRIRIO.API (the device side); the keypad's copy slots are read from the drive communication
+/// library (stubs/: SimulatedDrives). Kept in one place so the collection stays free of device code.
 /// </summary>
 internal static class DriveLink
 {
@@ -118,6 +119,24 @@ internal static class DriveLink
         {
             return false;
         }
+    }
+
+    /// <summary>Number of copy slots of the keypad on the link.</summary>
+    public static int KeypadSlotCount()
+    {
+        return SimulatedDrives.KeypadSlotCount;
+    }
+
+    /// <summary>Model index of the data in a keypad copy slot (1-based); -1 for an empty slot.</summary>
+    public static int KeypadSlotModel(int slot)
+    {
+        return SimulatedDrives.KeypadSlotModel(slot);
+    }
+
+    /// <summary>Reads one code's raw word from a keypad copy slot (1-based); false when the slot does not hold it.</summary>
+    public static bool ReadKeypadSlot(int slot, string code, out ushort raw)
+    {
+        return SimulatedDrives.ReadKeypadSlot(slot, code, out raw);
     }
 
     /// <summary>Stores the drive's RAM values into its EEPROM.</summary>

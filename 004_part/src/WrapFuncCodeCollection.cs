@@ -82,9 +82,10 @@ public class WrapFuncCodeCollection : IDisposable
     private int _sizeAllComm;
     private int _sizeEndComm;
     private int _userCancelFlg;
-    private int _copyAreaNum = 1;
-    private byte _copyDataIndex;
+    private int[] _copySlotModels = new int[0];    // keypad copy slots: model index of each slot's data, -1 empty
+    private int _copyDataIndex = -1;               // chosen copy slot (0-based); -1: none, reads go to the drive
     private ushort _copyKisyuCode;
+    private ushort _copyDriveModel;
     private bool _disposed;
 
     public WrapFuncCodeCollection()
@@ -1307,8 +1308,9 @@ public class WrapFuncCodeCollection : IDisposable
 
     /// <summary>
     /// Reads every code (except communication-only ones) from the drive in the given slot into
-    /// the sheet. Codes the drive refuses get error flag 2 and error code 19. Returns 0, 36 when
-    /// the drive does not answer at all, or -31 when the user cancelled.
+    /// the sheet; over a keypad link, from the keypad's copy slot chosen (SetCopyDataIndex).
+    /// Codes the drive refuses get error flag 2 and error code 19. Returns 0, 36 when the drive
+    /// does not answer at all, or -31 when the user cancelled.
     /// </summary>
     public int readFromInverter(int ampNo)
     {
@@ -1336,7 +1338,7 @@ public class WrapFuncCodeCollection : IDisposable
                 return RET_USER_CANCEL;
             }
             ushort raw;
-            if (DriveLink.Read(station, f.getCode(), out raw))
+            if (_copyDataIndex >= 0 ? DriveLink.ReadKeypadSlot(_copyDataIndex + 1, f.getCode(), out raw) : DriveLink.Read(station, f.getCode(), out raw))
             {
                 double before = f.getValue();
                 f.setValueUInt16(raw, 0);
@@ -1451,16 +1453,43 @@ public class WrapFuncCodeCollection : IDisposable
         return DriveLink.WriteTarget(FUNCSAFE_PASSWORD_CODE, newPassword) ? 0 : -1;
     }
 
-    // copy slots (touch panel copy data)
-    public int ReadCopyHeaderInfo(int ampNo) { _copyKisyuCode = DriveLink.GetModelCode(ampNo); return 0; }
-    public int ReadCopyDataInfo(int ampNo) { return 0; }
-    public int GetCopyAreaNum() { return _copyAreaNum; }
+    // copy slots of the keypad on the link (touch panel copy data)
+    /// <summary>Reads the model of the chosen copy slot's data: 0, or 1 when the slot holds none.</summary>
+    public int ReadCopyHeaderInfo(int ampNo)
+    {
+        int model = DriveLink.KeypadSlotModel(_copyDataIndex + 1);
+        if (model < 0)
+        {
+            return 1;
+        }
+        _copyKisyuCode = (ushort)model;
+        return 0;
+    }
+    /// <summary>Reads the headers of the keypad's copy slots (the model of each slot's data): 0.</summary>
+    public int ReadCopyDataInfo(int ampNo)
+    {
+        _copyDriveModel = DriveLink.GetModelCode(ampNo);
+        _copySlotModels = new int[DriveLink.KeypadSlotCount()];
+        for (int i = 0; i < _copySlotModels.Length; i++)
+        {
+            _copySlotModels[i] = DriveLink.KeypadSlotModel(i + 1);
+        }
+        return 0;
+    }
+    public int GetCopyAreaNum() { return _copySlotModels.Length; }
     public ushort GetCopyKisyuCodeValue() { return _copyKisyuCode; }
     public void SetCopyDataIndex(byte index) { _copyDataIndex = index; }
-    /// <summary>0: slot empty, 1: slot holds data of this model, 2: slot of another model.</summary>
-    public int GetEnableFuncCode(byte slot, bool customPowerType) { return slot == 1 ? 1 : 0; }
-    /// <summary>Model text of the data held in a copy slot.</summary>
-    public string GetModelStr(byte slot) { return GetEnableFuncCode(slot, false) == 0 ? "" : getFilePath(); }
+    /// <summary>0: slot (1-based) empty, 1: slot holds data of the drive's model, 2: of another model.</summary>
+    public int GetEnableFuncCode(byte slot, bool customPowerType)
+    {
+        if (slot < 1 || slot > _copySlotModels.Length || _copySlotModels[slot - 1] < 0)
+        {
+            return 0;
+        }
+        return _copySlotModels[slot - 1] == _copyDriveModel ? 1 : 2;
+    }
+    /// <summary>Model name of the data held in a copy slot.</summary>
+    public string GetModelStr(byte slot) { return GetEnableFuncCode(slot, false) == 0 ? "" : ALRIRIO.API.GetKisyuName(_copySlotModels[slot - 1]); }
 
     /// <summary>
     /// Compares the sheet's model with the drive's: model, generation, option and touch-panel
