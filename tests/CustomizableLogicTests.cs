@@ -913,5 +913,62 @@ namespace ALRIRIO.Tests
                 + " -> " + l.To.ParentSymbol.SymbolName + "@" + l.To.ParentSymbol.Location + "#" + l.To.No).OrderBy(x => x));
             return string.Join("\n", lines);
         }
+
+        [Fact]
+        public void ProjectPropertiesEditTakesACapacityOfTheModel()
+        {
+            var shown = new List<string>();
+            double held = 0;
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var tree = Ui.Find<CustomizableLogicTreeView>(form, "treeView");
+                TreeNode project = tree.Nodes[0];
+                Func<Form, string> texts = d => string.Join("|", new[] { "textBox_Model", "textBox_Voltage", "textBox_Capacity", "textBox_Explanation", "textBox_VersionHigh", "textBox_VersionLow" }
+                    .Select(n => Ui.Find<TextBox>(d, n).Text))
+                    + (Ui.Find<TextBox>(d, "textBox_VersionHigh").Left < Ui.Find<TextBox>(d, "textBox_VersionLow").Left ? "|high first|" : "|low first|")
+                    + Ui.Find<GroupBox>(d, "groupBox1").Text;
+                Action properties = () =>
+                {
+                    // a right click on the project node, then its Properties item
+                    System.Drawing.Point at = tree.PointToScreen(project.Bounds.Location + new System.Drawing.Size(5, 5));
+                    Ui.ClInvoke(tree, "WndProc", Message.Create(tree.Handle, 0x007B, tree.Handle, (IntPtr)((at.Y << 16) | (at.X & 0xFFFF))));
+                    ToolStripItem item = project.ContextMenuStrip.Items.Find("menuItem_Project_Property", false).Single();
+                    project.ContextMenuStrip.Close();
+                    item.PerformClick();
+                };
+                Ui.ClAnswerDialog<CustomizableLogicInverterSelectDialog>(d =>
+                {
+                    Ui.Field<ComboBox>(d, "comboBox_Capacity").SelectedItem = "0.75 kW";
+                    Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Str_ButtonOK).PerformClick();
+                });
+                // Edit opens its dialog from this one: click it outside the answering timer's tick
+                Ui.ClAnswerDialog<CustomizableLogicProjectPropertyDialog>(d => d.BeginInvoke((Action)(() =>
+                {
+                    shown.Add(texts(d));
+                    Ui.Find<TextBox>(d, "textBox_Explanation").Text = "Pump logic";
+                    Ui.Find<TextBox>(d, "textBox_VersionHigh").Text = "2";
+                    Ui.Find<TextBox>(d, "textBox_VersionLow").Text = "5";
+                    Ui.Find<Button>(d, "button_Edit").PerformClick();
+                    shown.Add(texts(d));
+                    Ui.Find<Button>(d, "button_OK").PerformClick();
+                })));
+                properties();
+                held = form.InverterInfo.Capacity;
+                Ui.ClAnswerDialog<CustomizableLogicProjectPropertyDialog>(d =>
+                {
+                    shown.Add(texts(d));
+                    Ui.Find<Button>(d, "button_Cancel").PerformClick();
+                });
+                properties();
+            });
+            Assert.Equal(new[]
+            {
+                "Model A|3-phase 200V|1.5 kW||0|0|high first|Explanation",
+                "Model A|3-phase 200V|0.75 kW|Pump logic|2|5|high first|Explanation",
+                "Model A|3-phase 200V|0.75 kW|Pump logic|2|5|high first|Explanation",
+            }, shown.ToArray());
+            Assert.Equal(0.75, held);
+        }
     }
 }

@@ -2885,7 +2885,7 @@ namespace ALRIRIO
         /// <param name="inKisyuEnum">インバータ機種ID</param>
         /// <param name="inSelRegion">String型地域ID</param>
         /// <returns>ユーザsetting値96番の値</returns>
-        private UInt16 GetKisyuRegion_u96(int inKisyuEnum, int inSelRegion)
+        internal static UInt16 GetKisyuRegion_u96(int inKisyuEnum, int inSelRegion)
         {
             UInt16 retUser96 = 0xFFFF;
             MainDoc m_Docu = new MainDoc();

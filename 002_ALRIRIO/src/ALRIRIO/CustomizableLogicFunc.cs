@@ -261,7 +261,15 @@ namespace ALRIRIO
             int nRegion = CustomizableLogicIni.FUNCCODESETVERSION.GetNowRegion();
             int nModel = API.ToModelIndex(inverterInfo.Kisyu.GetLoaderKisyuCode());
             int nVoltage = API.ToVoltageIndex(inverterInfo.Kisyu.VoltageCode, nRegion, nModel);
-            int nCapacity = 0;
+            int nCapacity = -1;
+            for (int i = 0; API.ToCapacityString(i, nRegion, nModel, nVoltage).Length > 0; i++)
+            {
+                if (API.ToCapacityValue(i, nRegion, nModel, nVoltage) == inverterInfo.Capacity)
+                {
+                    nCapacity = i;
+                    break;
+                }
+            }
             return new API.LoaderInternalIndex(nRegion, nModel, nVoltage, nCapacity);
         }
         #endregion

@@ -11,10 +11,11 @@ namespace ALRIRIO
     {
         private readonly CustomizableLogicInverterInfo m_inverterInfo = new CustomizableLogicInverterInfo();
         private ComboBox comboBox_Kisyu;
-        private TextBox textBox_Capacity;
+        private ComboBox comboBox_Capacity;
         private ComboBox comboBox_StepNum;
         private Button button_OK;
         private readonly List<CustomizableLogicKisyuInfo> m_kisyuList = new List<CustomizableLogicKisyuInfo>();
+        private readonly bool m_bForceSelect;
 
         /// <param name="inverterInfo">Start values.</param>
         /// <param name="bForceSelect">True when the project's drive is not usable and one must be chosen.</param>
@@ -24,6 +25,7 @@ namespace ALRIRIO
             {
                 m_inverterInfo.CopyFrom(inverterInfo);
             }
+            m_bForceSelect = bForceSelect;
             CustomizableLogicDialogLayout layout = new CustomizableLogicDialogLayout(this, CustomizableLogicResources.InverterSelect_Title, 260);
             if (bForceSelect) {
                 Label label = layout.AddRow(null, new Label(), 34);
@@ -31,7 +33,8 @@ namespace ALRIRIO
             }
             comboBox_Kisyu = layout.AddRow(CustomizableLogicResources.InverterSelect_Model, new ComboBox());
             comboBox_Kisyu.DropDownStyle = ComboBoxStyle.DropDownList;
-            textBox_Capacity = layout.AddRow(CustomizableLogicResources.InverterSelect_Capacity, new TextBox());
+            comboBox_Capacity = layout.AddRow(CustomizableLogicResources.InverterSelect_Capacity, new ComboBox());
+            comboBox_Capacity.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBox_StepNum = layout.AddRow(CustomizableLogicResources.InverterSelect_StepNum, new ComboBox());
             comboBox_StepNum.DropDownStyle = ComboBoxStyle.DropDownList;
             button_OK = CustomizableLogicDialogLayout.CreateButton(Properties.Resources.Str_ButtonOK, DialogResult.None);
@@ -48,12 +51,11 @@ namespace ALRIRIO
             {
                 nIndex = 0;
             }
-            comboBox_Kisyu.SelectedIndexChanged += delegate { UpdateStepNum(); };
+            comboBox_Kisyu.SelectedIndexChanged += delegate { UpdateStepNum(); UpdateCapacity(); };
             if (nIndex >= 0)
             {
                 comboBox_Kisyu.SelectedIndex = nIndex;
             }
-            textBox_Capacity.Text = m_inverterInfo.Capacity.ToString();
             button_OK.Click += new EventHandler(button_OK_Click);
         }
 
@@ -65,6 +67,45 @@ namespace ALRIRIO
         private CustomizableLogicKisyuInfo SelectedKisyu
         {
             get { return comboBox_Kisyu.SelectedIndex >= 0 ? m_kisyuList[comboBox_Kisyu.SelectedIndex] : null; }
+        }
+
+        /// <summary>
+        /// True while the chosen model is the project's own usable one: the project's codes stay.
+        /// A forced choice always takes the codes of the current region.
+        /// </summary>
+        private bool IsProjectModel
+        {
+            get { return !m_bForceSelect && SelectedKisyu != null && SelectedKisyu.Equals(m_inverterInfo.Kisyu); }
+        }
+
+        /// <summary>Loader indexes of the chosen model: the project's voltage and capacity, or the first ones of another model.</summary>
+        private API.LoaderInternalIndex SelectedIndex()
+        {
+            if (IsProjectModel)
+            {
+                return CustomizableLogicFunc.ToLoaderInternalIndex(m_inverterInfo);
+            }
+            int nRegion = CustomizableLogicIni.FUNCCODESETVERSION.GetNowRegion();
+            return new API.LoaderInternalIndex(nRegion, API.ToModelIndex(SelectedKisyu.GetLoaderKisyuCode()), 0, 0);
+        }
+
+        /// <summary>The capacities of the chosen model at its voltage.</summary>
+        private void UpdateCapacity()
+        {
+            comboBox_Capacity.Items.Clear();
+            try
+            {
+                API.LoaderInternalIndex li = SelectedIndex();
+                for (int i = 0; API.ToCapacityString(i, li.RegionIndex, li.ModelIndex, li.VoltageIndex).Length > 0; i++)
+                {
+                    comboBox_Capacity.Items.Add(API.ToCapacityString(i, li.RegionIndex, li.ModelIndex, li.VoltageIndex));
+                }
+                comboBox_Capacity.SelectedIndex = Math.Max(li.CapacityIndex, 0);
+            }
+            catch
+            {
+                // a model without capacities in this region leaves the list empty
+            }
         }
 
         private void UpdateStepNum()
@@ -97,17 +138,19 @@ namespace ALRIRIO
         private void button_OK_Click(object sender, EventArgs e)
         {
             CustomizableLogicKisyuInfo kisyu = SelectedKisyu;
-            if (kisyu == null) {
+            if (kisyu == null || comboBox_Capacity.SelectedIndex < 0) {
                 Common.dispWarning(CustomizableLogicResources.InverterSelect_ModelNotSelected);
                 return;
             }
-            double dCapacity;
-            if (!double.TryParse(textBox_Capacity.Text, out dCapacity) || dCapacity < 0) {
-                Common.dispWarning(CustomizableLogicResources.InverterSelect_CapacityInvalid);
-                return;
+            API.LoaderInternalIndex li = SelectedIndex();
+            m_inverterInfo.Capacity = API.ToCapacityValue(comboBox_Capacity.SelectedIndex, li.RegionIndex, li.ModelIndex, li.VoltageIndex);
+            if (!IsProjectModel)
+            {
+                // another model takes the region and first voltage codes as the editor does for a changed model
+                m_inverterInfo.Kisyu.CopyFrom(kisyu);
+                m_inverterInfo.Kisyu.RegionCode = CustomizableLogicForm.GetKisyuRegion_u96(kisyu.GetLoaderKisyuCode(), li.RegionIndex);
+                m_inverterInfo.Kisyu.VoltageCode = API.ToFormat17Voltage(0, li.RegionIndex, li.ModelIndex);
             }
-            m_inverterInfo.Kisyu.CopyFrom(kisyu);
-            m_inverterInfo.Capacity = dCapacity;
             CustomizableLogicSelectableStepNum stepNum = comboBox_StepNum.SelectedItem as CustomizableLogicSelectableStepNum;
             if (stepNum != null) {
                 m_inverterInfo.FuncCodeSetVersion = stepNum.FuncCodeSetVersion;

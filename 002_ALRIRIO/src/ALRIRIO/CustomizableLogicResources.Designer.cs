@@ -1174,15 +1174,6 @@ namespace ALRIRIO {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Enter the capacity as a number..
-        /// </summary>
-        internal static string InverterSelect_CapacityInvalid {
-            get {
-                return ResourceManager.GetString("InverterSelect_CapacityInvalid", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to The drive of the project is not available. Choose the target drive..
         /// </summary>
         internal static string InverterSelect_ForceSelect {
