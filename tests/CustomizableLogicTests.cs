@@ -468,24 +468,14 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
-        public void OverAKeypadLinkTheCompareReadsThroughTheKeypadAndModelARefusesTheWrite()
+        public void OverAKeypadLinkTheCompareReadsThroughTheKeypad()
         {
             var texts = new List<string>();
             Ui.RunProgram(main =>
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
                 DrawAssignedDelay(main, form, 1.5m);
-                // the link goes through a keypad on USB
-                Ui.Answer(f =>
-                {
-                    if (f.GetType().Name != "CommunicationForm") return false;
-                    Ui.Field<RadioButton>(f, "USB_Radio").Checked = true;
-                    Ui.Field<ComboBox>(f, "USB_comboBox").SelectedIndex = CommunicationViewData.USB_TARGET_PANEL;
-                    Ui.Field<Button>(f, "OK_button").PerformClick();
-                    return true;
-                });
-                Ui.ClickItem(main, "CommSet_ToolStripMenuItem");
-                Assert.True(API.Is_TouchPanel_Connect_Check());
+                UseKeypadLink(main);
                 string destination = null;
                 Ui.ClAnswerDialog<CustomizableLogicCompareResultDialog>(d =>
                 {
@@ -495,11 +485,23 @@ namespace ALRIRIO.Tests
                 CompareWithDrive(main, texts);
                 Assert.StartsWith("Keypad", destination);
                 Assert.Empty(texts);
-                // Model A's logic settings do not allow writing through the keypad
-                WriteToDrive(main);
                 Ui.UseUsbLink(main, false);
             });
-            Assert.Equal(new[] { "This drive model cannot be written through the keypad." }, texts);
+        }
+
+        /// <summary>Communication settings: the link goes through a keypad on USB.</summary>
+        private static void UseKeypadLink(MainForm main)
+        {
+            Ui.Answer(f =>
+            {
+                if (f.GetType().Name != "CommunicationForm") return false;
+                Ui.Field<RadioButton>(f, "USB_Radio").Checked = true;
+                Ui.Field<ComboBox>(f, "USB_comboBox").SelectedIndex = CommunicationViewData.USB_TARGET_PANEL;
+                Ui.Field<Button>(f, "OK_button").PerformClick();
+                return true;
+            });
+            Ui.ClickItem(main, "CommSet_ToolStripMenuItem");
+            Assert.True(API.Is_TouchPanel_Connect_Check());
         }
 
         [Fact]
@@ -912,6 +914,95 @@ namespace ALRIRIO.Tests
             lines.AddRange(canvas.LineList.Select(l => "line " + l.From.ParentSymbol.SymbolName + "@" + l.From.ParentSymbol.Location + "#" + l.From.No
                 + " -> " + l.To.ParentSymbol.SymbolName + "@" + l.To.ParentSymbol.Location + "#" + l.To.No).OrderBy(x => x));
             return string.Join("\n", lines);
+        }
+
+        [Fact]
+        public void OverAKeypadLinkTheWriteAsksFirstCancelWritesNothingAndOkAssignsAndWrites()
+        {
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                SetTime(DrawInGateOut(main, "On delay"), 2.75m);
+                UseKeypadLink(main);
+                ushort before = ReadFromDrive("U04");
+                Assert.NotEqual(275, before);
+                Ui.ClAnswerDialog<CustomizableLogicInverterWriteToTPConfirmDialog>(d => d.BeginInvoke((Action)(() => d.CancelButton.PerformClick())));
+                Ui.ClClick(main, "CustomizableLogic_WriteToInverter_ToolStripButton");
+                Assert.False(form.IsAssigned);
+                Assert.Equal(before, ReadFromDrive("U04"));
+                Ui.ClAnswerDialog<CustomizableLogicInverterWriteToTPConfirmDialog>(d => d.BeginInvoke((Action)(() => d.AcceptButton.PerformClick())));
+                WriteToDrive(main);
+                Assert.True(form.IsAssigned);
+                Assert.Equal(10, ReadFromDrive("U01"));
+                Assert.Equal(275, ReadFromDrive("U04"));
+                Ui.UseUsbLink(main, false);
+            });
+        }
+
+        [Fact]
+        public void AFunctionCodeStepTakesTheCodePickedInItsDialogIntoTheDriveAndTheProjectFile()
+        {
+            string path = Path.Combine(Ui.ClTempDir(), "FunctionCode.cml");
+            var texts = new List<string>();
+            bool openAfterEmptyOk = false;
+            byte group = 0;
+            Assert.True(PrdParaFuncCode.GetAddressH("F03", ref group));
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                var step = DrawInGateOut(main, "Function code switch");
+                Ui.AnswerMessageBox(texts);
+                Ui.ClAnswerDialog<CustomizableLogicFunctionCodeProrertyDialog>(d => d.BeginInvoke((Action)(() =>
+                {
+                    ComboBox codes = Ui.ClControls<ComboBox>(d).Single();
+                    codes.SelectedIndex = -1;
+                    d.AcceptButton.PerformClick();
+                    openAfterEmptyOk = d.Visible;
+                    codes.SelectedItem = codes.Items.Cast<CustomizableLogicFunctionCodePropertyInfo>().First(i => i.Code == "F03");
+                    d.AcceptButton.PerformClick();
+                })));
+                Ui.ClInvoke(step, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(new double[] { group, 3 }, new[] { step.Parameter1, step.Parameter2 });
+                Assign(main, form);
+                WriteToDrive(main);
+                Assert.Equal(6006, ReadFromDrive("U01"));
+                Assert.Equal(group, ReadFromDrive("U04"));
+                Assert.Equal(3, ReadFromDrive("U05"));
+
+                Ui.ClAnswerFileDialog(path);
+                Ui.ClClick(main, "Save_ToolStripMenuItem");
+                form.Close();
+                var reopened = Ui.ClCanvas(Ui.ClOpenLogicProject(main, path)).GetControlList<CustomizableLogicLogicControl>().Single();
+                Assert.Equal(new double[] { group, 3 }, new[] { reopened.Parameter1, reopened.Parameter2 });
+            });
+            Assert.True(openAfterEmptyOk);
+            Assert.Equal(new[] { "Choose a function code." }, texts);
+        }
+
+        [Fact]
+        public void TheConversionDialogRefusesAParameterOverItsUpperLimitAndKeepsAGoodOne()
+        {
+            var texts = new List<string>();
+            bool openAfterRefusal = false;
+            Ui.RunProgram(main =>
+            {
+                Ui.ClNewLogicProject(main);
+                var conversion = Ui.ClPlace<CustomizableLogicLogicControl>(main, "Conversion");
+                Ui.AnswerMessageBox(texts);
+                Ui.ClAnswerDialog<CustomizableLogicConversionPropertyDialog>(d => d.BeginInvoke((Action)(() =>
+                {
+                    var upperLimit = Ui.Find<CustomizableLogicParameterNumericUpDown>(d, "numericUpDown_Parameter1");
+                    upperLimit.Value = 700m;
+                    Ui.Find<Button>(d, "button_OK").PerformClick();
+                    openAfterRefusal = d.Visible;
+                    upperLimit.Value = 500m;
+                    Ui.Find<Button>(d, "button_OK").PerformClick();
+                })));
+                Ui.ClInvoke(conversion, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(500, conversion.Parameter1);
+            });
+            Assert.True(openAfterRefusal);
+            Assert.Equal(new[] { string.Format(CustomizableLogicResources.Parameter_ExceedsUpperLimit_Format, "Output upper limit") }, texts);
         }
     }
 }

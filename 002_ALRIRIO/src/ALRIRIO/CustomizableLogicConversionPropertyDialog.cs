@@ -576,6 +576,14 @@ namespace ALRIRIO
             // Refreshes the enable state before validating. Only the grid for the chosen mode is
             // validated.
             UpdateUIMask();
+            if (m_control.IsU04Enabled && !CheckParameter(numericUpDown_Parameter1, m_control.Setting.U04, m_control.Setting.U04.Name))
+            {
+                return;
+            }
+            if (m_control.IsU05Enabled && !CheckParameter(numericUpDown_Parameter2, m_control.Setting.U05, m_control.Setting.U05.Name))
+            {
+                return;
+            }
             if (this.radioButton_ConversionManual.Checked)
             {
                 // 入力データチェック

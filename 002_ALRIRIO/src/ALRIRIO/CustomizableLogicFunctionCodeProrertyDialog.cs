@@ -15,6 +15,9 @@ namespace ALRIRIO
         public CustomizableLogicFunctionCodeProrertyDialog(CustomizableLogicLogicControl control)
             : base(control)
         {
+            // the code chosen below gives both parameters (its group and number)
+            label_Parameter1.Visible = numericUpDown_Parameter1.Visible = false;
+            label_Parameter2.Visible = numericUpDown_Parameter2.Visible = false;
             Label label = new Label { Text = CustomizableLogicResources.Property_FunctionCode, Location = new Point(12, m_nNextTop + 3), AutoSize = true };
             comboBox_FunctionCode = new ComboBox { Location = new Point(220, m_nNextTop), Width = 140, DropDownStyle = ComboBoxStyle.DropDownList };
             this.Controls.Add(label);
@@ -64,6 +67,7 @@ namespace ALRIRIO
 
         protected override void StoreData()
         {
+            base.StoreData();
             CustomizableLogicFunctionCodePropertyInfo info = comboBox_FunctionCode.SelectedItem as CustomizableLogicFunctionCodePropertyInfo;
             if (info != null)
             {

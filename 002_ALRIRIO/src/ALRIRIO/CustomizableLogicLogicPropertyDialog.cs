@@ -14,10 +14,10 @@ namespace ALRIRIO
     {
         protected readonly CustomizableLogicLogicControl m_control;
         protected readonly CustomizableLogicLogicPropertyControl logicProperty;
-        private readonly Label label_Parameter1;
-        private readonly Label label_Parameter2;
-        private readonly CustomizableLogicParameterNumericUpDown numericUpDown_Parameter1;
-        private readonly CustomizableLogicParameterNumericUpDown numericUpDown_Parameter2;
+        protected readonly Label label_Parameter1;
+        protected readonly Label label_Parameter2;
+        protected readonly CustomizableLogicParameterNumericUpDown numericUpDown_Parameter1;
+        protected readonly CustomizableLogicParameterNumericUpDown numericUpDown_Parameter2;
         private readonly List<CheckBox> m_inputCheckBoxes = new List<CheckBox>();
         protected readonly Button button_OK;
         protected readonly Button button_Cancel;

@@ -2355,7 +2355,7 @@ namespace ALRIRIO {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to -.
+        ///   Looks up a localized string similar to Choose a function code..
         /// </summary>
         internal static string Property_FunctionCodeEmpty {
             get {
