@@ -49,8 +49,8 @@ namespace ALRIRIO.Tests
             Ui.Find<Button>(form, "button_Timer1").PerformClick();
         }
 
-        /// <summary>Holiday row 1: valid, 3 May, through the grid and the holiday dialog.</summary>
-        private static void SetHoliday3May(ScheduleForm form)
+        /// <summary>Holiday row 1 (or <paramref name="row"/>, 0-based): valid, 3 May, through the grid and the holiday dialog.</summary>
+        private static void SetHoliday3May(ScheduleForm form, int row = 0)
         {
             ShowTab(form, "tabPage_Holiday");
             DataGridView grid = Ui.Find<DataGridView>(form, "dataGridView_Holiday");
@@ -61,8 +61,8 @@ namespace ALRIRIO.Tests
                 Ui.Find<NumericUpDown>(d, "numericUpDown_Day").Value = 3;
                 Ui.Find<Button>(d, "button_OK").PerformClick();
             });
-            Ui.ClickCell(grid, 2, 0);
-            Ui.ClickCell(grid, 1, 0);
+            Ui.ClickCell(grid, 2, row);
+            Ui.ClickCell(grid, 1, row);
         }
 
         /// <summary>What the chart and grid show: the Monday/Saturday bars of timer 1 and holiday row 1.</summary>
@@ -207,6 +207,23 @@ namespace ALRIRIO.Tests
 
             Assert.Equal(new[] { ALRIRIO.Properties.Resources.Schedule_CSVOpenError }, texts);
             Assert.Equal(Expected, shown);
+        }
+
+        [Fact]
+        public void HolidaysTab_ShowsAll20HolidaysWhole_TheLastIsSet_AndClearHolidaysCoversNone()
+        {
+            Ui.RunProgram(main =>
+            {
+                ScheduleForm form = Open(main);
+                DataGridView grid = Ui.Reach(Ui.Find<DataGridView>(form, "dataGridView_Holiday"));
+                Button clear = Ui.Reach(Ui.Find<Button>(form, "button_HolidayClear"));
+                Assert.Equal(20, grid.DisplayedRowCount(false));
+                Assert.False(clear.Bounds.IntersectsWith(grid.Bounds), clear.Bounds + " over " + grid.Bounds);
+
+                SetHoliday3May(form, 19);
+                DataGridViewRow row = grid.Rows[19];
+                Assert.Equal("1 May 03", row.Cells[1].Value + " " + row.Cells[2].Value + " " + row.Cells[3].Value);
+            });
         }
     }
 }

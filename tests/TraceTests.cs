@@ -164,8 +164,8 @@ namespace ALRIRIO.Tests
                 {
                     Ui.Signal(d, 0, "Output frequency");
                     A_WaveDetailsSetting ch1 = Ui.Field<A_WaveDetailsSetting[]>(d, "A_ChDetail")[0];
-                    Ui.Field<RadioButton>(ch1, "radioButton_TrgUp").Checked = true;
-                    Ui.Field<TextBox>(ch1, "textBox_TrgLevel").Text = "1";
+                    Ui.Reach(Ui.Field<RadioButton>(ch1, "radioButton_TrgUp")).PerformClick();
+                    Ui.Reach(Ui.Field<TextBox>(ch1, "textBox_TrgLevel")).Text = "1";
                 });
                 Ui.StartTrace(form);
                 Ui.WaitUntil(() => !Ui.Field<bool>(form, "isTracing"), 8000);
@@ -372,10 +372,10 @@ namespace ALRIRIO.Tests
                 RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
                 {
                     Ui.Signal(d, 0, "Output frequency");
-                    Ui.Field<NumericUpDown>(d, "numericUpDown_PreTrg").Value = 3;
+                    Ui.Reach(Ui.Field<NumericUpDown>(d, "numericUpDown_PreTrg")).Value = 3;
                     A_WaveDetailsSetting ch1 = Ui.Field<A_WaveDetailsSetting[]>(d, "A_ChDetail")[0];
-                    Ui.Field<RadioButton>(ch1, "radioButton_TrgUp").Checked = true;
-                    Ui.Field<TextBox>(ch1, "textBox_TrgLevel").Text = "20";
+                    Ui.Reach(Ui.Field<RadioButton>(ch1, "radioButton_TrgUp")).PerformClick();
+                    Ui.Reach(Ui.Field<TextBox>(ch1, "textBox_TrgLevel")).Text = "20";
                 });
                 Ui.StartTrace(form);
                 Ui.Pause(1000);   // steady at 10 Hz: nothing crosses the level
@@ -392,6 +392,123 @@ namespace ALRIRIO.Tests
                 // three samples below 20 Hz, then the one at or past the crossing
                 Assert.All(hz.Take(3), v => Assert.True(v < 2000, string.Join(",", hz)));
                 Assert.True(hz[3] >= 2000, string.Join(",", hz));
+            });
+        }
+
+        [Fact]
+        public void GraphTabChannelButtons_ChooseTheChannelThatColorsSets()
+        {
+            Ui.RunProgram(main =>
+            {
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                {
+                    Ui.Reach(Ui.Field<RadioButton>(d, "radioButton_A2")).PerformClick();
+                    Ui.Reach(Ui.Field<RadioButton>(d, "radioButton_A2_D2")).PerformClick();
+                });
+                AxGRPVGLDRLib.AxGrpVGLdr g = Ui.Graph(form);
+                int a1 = g.AchY1Line, d2 = g.DchY2Line;
+                foreach (string ch in new[] { "radioButton_A_CH_2", "radioButton_D_CH_1" })
+                {
+                    Ui.Reach(Ui.Find<RadioButton>(form, ch)).PerformClick();
+                    Ui.Answer<Dialog_CursorSelect>(s => ((Button)s.AcceptButton).PerformClick());   // Channel line
+                    Ui.Answer<Dialog_LineSet>(l =>
+                    {
+                        Ui.Field<ComboBox>(l, "comboBox_Kind").SelectedIndex = 2;   // dotted
+                        ((Button)l.AcceptButton).PerformClick();
+                    });
+                    Ui.Reach(Ui.Find<Button>(form, "button_ColorSetting")).PerformClick();
+                }
+                Assert.Equal(2, g.AchY2Line);
+                Assert.Equal(2, g.DchY1Line);
+                Assert.NotEqual(2, a1);
+                Assert.Equal(a1, g.AchY1Line);
+                Assert.Equal(d2, g.DchY2Line);
+            });
+        }
+
+        [Fact]
+        public void DigitalChannelAlternateNameAndRisingEdge_SetOnItsPage_NameTheChannelAndStartTheTraceAtTheEdge()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.ResetDrive(main);   // stopped: FWD off
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                {
+                    Ui.DigitalSignal(d, "Run status", "FWD");
+                    D_WaveDetailsSetting ch1 = Ui.Field<D_WaveDetailsSetting[]>(d, "D_ChDetail")[0];
+                    Ui.UserClick(Ui.Reach(Ui.Field<CheckBox>(ch1, "checkBox_AlternateName")));
+                    Ui.Reach(Ui.Field<TextBox>(ch1, "textBox_AlternateName")).Text = "Forward";
+                    Ui.Reach(Ui.Field<RadioButton>(ch1, "radioButton_TrgUp")).PerformClick();
+                });
+                try
+                {
+                    Ui.StartTrace(form);
+                    Ui.Pause(1000);   // FWD stays off: no rising edge
+                    int before = (int)Ui.Doc(form).Access.Data.Count;
+                    Ui.RunDrive(main, 10);
+                    form.Activate();
+                    Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 4, 8000);
+                    Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
+                    Assert.Equal(0, before);
+                    Assert.Equal("D-CH1 Forward", Ui.Graph(form).DchY1LnName + " " + Ui.Graph(form).DchY1WaveName);
+                    Assert.Matches("^1{4,}$", string.Concat(Ui.DigitalSamples(form)));
+                }
+                finally
+                {
+                    Ui.ResetDrive(main);
+                }
+            });
+        }
+
+        [Fact]
+        public void RealTimeTraceAt20msPickedInTheSamplingList_RecordsASampleEvery20ms()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.RunDrive(main, 30);
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                {
+                    Ui.Signal(d, 0, "Output frequency");
+                    Ui.Sampling(d, "20ms");
+                });
+                Ui.StartTrace(form);
+                DateTime start = DateTime.Now;
+                Ui.Pause(2000);
+                Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
+                double ms = (DateTime.Now - start).TotalMilliseconds;
+                int count = (int)Ui.Doc(form).Access.Data.Count;
+                Assert.InRange(count, (int)(ms / 20 * 0.7), (int)(ms / 20 * 1.1));
+                Assert.Equal(Properties.Resources.Str_sampling + " 20" + Properties.Resources.Str_sampling_unit_ms, Ui.Find<Label>(form, "Sampling_Label").Text);
+
+                // cursor A on a sample reads its time on the trace's axis: 20 ms a sample
+                AxGRPVGLDRLib.AxGrpVGLdr g = Ui.Graph(form);
+                int x = ((Control)g).Width * 3 / 4, y = ((Control)g).Height / 2;
+                g.RaiseOnMouseDownEvent(g, new AxGRPVGLDRLib._DGrpVGLdrEvents_MouseDownEvent(1, 0, x, y));
+                g.RaiseOnMouseUpEvent(g, new AxGRPVGLDRLib._DGrpVGLdrEvents_MouseUpEvent(1, 0, x, y));
+                Assert.True(g.CursolXdat > 0);
+                Assert.Equal((g.CursolXdat * 20).ToString(), Ui.Find<TextBox>(form, "textBox_Time_A").Text);
+            });
+        }
+
+        [Fact]
+        public void AutomaticStartTimeInThePast_GivesAWarningThatSaysSo_AndTheDialogStaysOpen()
+        {
+            Ui.RunProgram(main =>
+            {
+                var texts = new List<string>();
+                bool stillOpen = false;
+                Ui.Answer<Dialog_WaveDetailsSetting>(d => d.BeginInvoke((Action)(() =>
+                {
+                    Ui.UserClick(Ui.Reach(Ui.Field<CheckBox>(d, "checkBox_AutTrace")));
+                    Ui.Reach(Ui.Field<DateTimePicker>(d, "dateTimePicker_Date")).Value = DateTime.Today.AddDays(-1);
+                    Ui.AnswerMessageBox(texts);
+                    Ui.Find<Button>(d, "button_OK").PerformClick();
+                    stillOpen = d.Visible;
+                    Ui.Find<Button>(d, "button_Cancel").PerformClick();
+                })));
+                Ui.ClickItem(main, "RealTime_ToolStripButton");
+                Assert.Equal(new[] { Properties.Resources.WarnMsg_Err_TimeOver }, texts);
+                Assert.True(stillOpen, "the dialog closed");
             });
         }
     }
@@ -510,6 +627,10 @@ namespace ALRIRIO.Tests
             bool answered = false;
             Answer<Dialog_WaveDetailsSetting>(d =>
             {
+                if (button == "RealTime_ToolStripButton")
+                {
+                    Sampling(d, "200ms");
+                }
                 setup(d);
                 Find<Button>(d, "button_OK").PerformClick();
                 answered = true;
@@ -524,7 +645,7 @@ namespace ALRIRIO.Tests
         /// <summary>Picks the signal of analog channel <paramref name="ch"/> (0-based) in the wave settings dialog.</summary>
         internal static void Signal(Dialog_WaveDetailsSetting d, int ch, string signal)
         {
-            ComboBox item = Field<ComboBox>(Field<A_WaveDetailsSetting[]>(d, "A_ChDetail")[ch], "comboBox_Item");
+            ComboBox item = Reach(Field<ComboBox>(Field<A_WaveDetailsSetting[]>(d, "A_ChDetail")[ch], "comboBox_Item"));
             item.SelectedIndex = item.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(signal);
             Assert.True(item.SelectedIndex >= 0, signal);
         }
@@ -532,12 +653,12 @@ namespace ALRIRIO.Tests
         /// <summary>Three analog channels and one digital one, D-CH1 showing <paramref name="item"/> of <paramref name="block"/>.</summary>
         internal static void DigitalSignal(Dialog_WaveDetailsSetting d, string block, string item)
         {
-            Field<RadioButton>(d, "radioButton_A3").Checked = true;
-            Field<RadioButton>(d, "radioButton_A3_D1").Checked = true;
+            Reach(Field<RadioButton>(d, "radioButton_A3")).PerformClick();
+            Reach(Field<RadioButton>(d, "radioButton_A3_D1")).PerformClick();
             D_WaveDetailsSetting ch = Field<D_WaveDetailsSetting[]>(d, "D_ChDetail")[0];
             foreach (var pick in new[] { Tuple.Create("comboBox_Block", block), Tuple.Create("comboBox_Item", item) })
             {
-                ComboBox box = Field<ComboBox>(ch, pick.Item1);
+                ComboBox box = Reach(Field<ComboBox>(ch, pick.Item1));
                 box.SelectedIndex = box.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(pick.Item2);
                 Assert.True(box.SelectedIndex >= 0, pick.Item2);
             }
@@ -577,6 +698,38 @@ namespace ALRIRIO.Tests
             int count = (int)Doc(form).Access.Data.Count;
             int* p = (int*)address;
             return Enumerable.Range(0, count).Select(i => p[i]).ToArray();
+        }
+
+        /// <summary>Picks the sampling time <paramref name="time"/> (as the list shows it, "20ms") on the wave settings dialog's Trace tab.</summary>
+        internal static void Sampling(Dialog_WaveDetailsSetting d, string time)
+        {
+            ComboBox list = Reach(Field<ComboBox>(d, "comboBox_SmpTime1"));
+            list.SelectedIndex = list.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(time);
+            Assert.True(list.SelectedIndex >= 0, time);
+        }
+
+        /// <summary>
+        /// Brings <paramref name="c"/> into view as a user does, by clicking the tabs that hold it, and
+        /// asserts that it is enabled and shown whole in its window (inside every parent's shown area).
+        /// </summary>
+        internal static T Reach<T>(T c) where T : Control
+        {
+            for (Control k = c; k.Parent != null; k = k.Parent)
+            {
+                var page = k as TabPage;
+                if (page != null)
+                {
+                    ((TabControl)page.Parent).SelectedTab = page;
+                }
+            }
+            Assert.True(c.Visible && c.Enabled, c.Name + " is hidden or disabled");
+            System.Drawing.Rectangle r = c.Parent.RectangleToScreen(c.Bounds);
+            for (Control a = c.Parent; a != null; a = a.Parent)
+            {
+                System.Drawing.Rectangle shown = a.RectangleToScreen(a.ClientRectangle);
+                Assert.True(shown.Contains(r), c.Name + " " + r + " lies outside " + a.Name + " " + shown);
+            }
+            return c;
         }
     }
 }
