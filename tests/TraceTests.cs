@@ -508,6 +508,7 @@ namespace ALRIRIO.Tests
                 })));
                 Ui.ClickItem(main, "RealTime_ToolStripButton");
                 Assert.Equal(new[] { Properties.Resources.WarnMsg_Err_TimeOver }, texts);
+                Assert.Matches("start time has already passed", texts[0]);
                 Assert.True(stillOpen, "the dialog closed");
             });
         }
@@ -625,18 +626,30 @@ namespace ALRIRIO.Tests
         internal static RealTimeTraceForm OpenTrace(MainForm main, string button, Action<Dialog_WaveDetailsSetting> setup)
         {
             bool answered = false;
+            Exception failed = null;
             Answer<Dialog_WaveDetailsSetting>(d =>
             {
-                if (button == "RealTime_ToolStripButton")
+                try
                 {
-                    Sampling(d, "200ms");
+                    if (button == "RealTime_ToolStripButton")
+                    {
+                        Sampling(d, "200ms");
+                    }
+                    setup(d);
                 }
-                setup(d);
-                Find<Button>(d, "button_OK").PerformClick();
+                catch (Exception ex)
+                {
+                    failed = ex;   // a control the user cannot reach: the dialog is cancelled, the test fails
+                }
+                Find<Button>(d, failed == null ? "button_OK" : "button_Cancel").PerformClick();
                 answered = true;
             });
             int before = main.MdiChildren.Length;
             ClickItem(main, button);
+            if (failed != null)
+            {
+                throw new Exception("wave settings dialog", failed);
+            }
             Assert.True(answered, "no wave settings dialog");
             Assert.Equal(before + 1, main.MdiChildren.Length);
             return (RealTimeTraceForm)main.MdiChildren.Last();
