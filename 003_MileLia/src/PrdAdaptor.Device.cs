@@ -142,8 +142,9 @@ public partial class PrdAdaptor
     }
 
     /// <summary>
-    /// 連続した機能コードの書き込み: n codes from the first one (same group, numbers counting up),
-    /// each status into pSts. True when every write succeeded.
+    /// 連続した機能コードの書き込み: n codes from the first one (same group, numbers counting up).
+    /// pSts is one status word for the whole write (the caller's array holds one): that of the first
+    /// refused code, else of the last. True when every write succeeded.
     /// </summary>
     public static unsafe bool WriteFuncCodes(short kyoku, string firstCode, short n, ushort* values, ushort* pSts)
     {
@@ -154,9 +155,9 @@ public partial class PrdAdaptor
             string code = PrdParaFuncCode.Offset(firstCode, i);
             DriveAccessResult r = d == null ? DriveAccessResult.NoResponse
                 : (code == null ? DriveAccessResult.AddressError : d.Write(code, values[i]));
-            if (pSts != null)
+            if (pSts != null && all)
             {
-                pSts[i] = StatusBits(d, r);
+                *pSts = StatusBits(d, r);
             }
             if (r != DriveAccessResult.Ok)
             {
