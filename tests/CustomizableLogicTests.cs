@@ -492,15 +492,7 @@ namespace ALRIRIO.Tests
         /// <summary>Communication settings: the link goes through a keypad on USB.</summary>
         private static void UseKeypadLink(MainForm main)
         {
-            Ui.Answer(f =>
-            {
-                if (f.GetType().Name != "CommunicationForm") return false;
-                Ui.Field<RadioButton>(f, "USB_Radio").Checked = true;
-                Ui.Field<ComboBox>(f, "USB_comboBox").SelectedIndex = CommunicationViewData.USB_TARGET_PANEL;
-                Ui.Field<Button>(f, "OK_button").PerformClick();
-                return true;
-            });
-            Ui.ClickItem(main, "CommSet_ToolStripMenuItem");
+            Ui.UseUsbLink(main, true, CommunicationViewData.USB_TARGET_PANEL);
             Assert.True(API.Is_TouchPanel_Connect_Check());
         }
 

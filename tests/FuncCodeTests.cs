@@ -770,15 +770,7 @@ namespace ALRIRIO.Tests
         {
             Ui.RunProgram(main =>
             {
-                Ui.Answer(f =>
-                {
-                    if (f.GetType().Name != "CommunicationForm") return false;
-                    Ui.Field<RadioButton>(f, "USB_Radio").Checked = true;
-                    Ui.Field<ComboBox>(f, "USB_comboBox").SelectedIndex = CommunicationViewData.USB_TARGET_RTU_TP;
-                    Ui.Field<Button>(f, "OK_button").PerformClick();
-                    return true;
-                });
-                Ui.ClickItem(main, "CommSet_ToolStripMenuItem");
+                Ui.UseUsbLink(main, true, CommunicationViewData.USB_TARGET_RTU_TP);
                 try
                 {
                     var offered = new List<string>();

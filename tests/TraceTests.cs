@@ -557,13 +557,17 @@ namespace ALRIRIO.Tests
         }
 
         /// <summary>Settings > Communication: USB link (or back to RS-485).</summary>
-        internal static void UseUsbLink(MainForm main, bool usb)
+        internal static void UseUsbLink(MainForm main, bool usb, int usbTarget = -1)
         {
             bool answered = false;
             Answer(f =>
             {
                 if (f.GetType().Name != "CommunicationForm") return false;
                 Field<RadioButton>(f, usb ? "USB_Radio" : "RS485_Radio").Checked = true;
+                if (usbTarget >= 0)
+                {
+                    Field<ComboBox>(f, "USB_comboBox").SelectedIndex = usbTarget;
+                }
                 Field<Button>(f, "OK_button").PerformClick();
                 answered = true;
                 return true;
