@@ -466,8 +466,20 @@ namespace ALRIRIO.Tests
             Ui.RunProgram(main =>
             {
                 Ui.RunDrive(main, 30);
+                // a new trace (no settings left by an earlier one) on the RS-485 link: the list opens on Model A's fastest time there
+                File.Delete(Path.Combine(Utility.GetApplicationDirectoryPath(), "RtmWaveInfo.dat"));
+                string opened = null;
+                Ui.Answer(f =>
+                {
+                    if (f is Dialog_WaveDetailsSetting && opened == null)
+                    {
+                        opened = Ui.Field<ComboBox>(f, "comboBox_SmpTime1").Text;
+                    }
+                    return false;   // only looks: OpenTrace answers the dialog
+                });
                 RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
                 {
+                    Assert.Equal("5ms", opened);
                     Ui.Signal(d, 0, "Output frequency");
                     Ui.Sampling(d, "20ms");
                 });

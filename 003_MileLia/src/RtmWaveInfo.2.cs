@@ -388,18 +388,17 @@ public partial class RtmWaveInfo
                 inf.nNumOfPreTrig = (short)rt.nNumOfRealMaxPreTrigData;
             }
             // 取得時の ROM 番号に合う最速のサンプリング設定(USB / RS485)
+            // (接続種別 0 は RS485、CheckSampleData はこの設定より速いサンプリングをここまで上げる)
             if (rt.nRomNo != null)
             {
+                mNowConnectType = LoaderDoc.Module1.Loader_Com_ConnectTypeGet();
                 for (int i = rt.nRomNo.Length - 1; i >= 0; i--)
                 {
                     if (inf.nRomNo >= rt.nRomNo[i])
                     {
-                        int limit = (mNowConnectType == 0 && rt.nUSB_SamplingIndex != null) ? rt.nUSB_SamplingIndex[i]
+                        int limit = (mNowConnectType != 0 && rt.nUSB_SamplingIndex != null) ? rt.nUSB_SamplingIndex[i]
                                     : (rt.nRS485_SamplingIndex != null ? rt.nRS485_SamplingIndex[i] : 0);
-                        if (inf.nSamplingSettingIndex < 0 || inf.nSamplingSettingIndex > 8)
-                        {
-                            inf.nSamplingSettingIndex = limit;
-                        }
+                        inf.nSamplingSettingIndex = limit;
                         break;
                     }
                 }
