@@ -427,6 +427,41 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void GraphTabDisplayBoxes_HideAChannelsLineAndShowItAgain()
+        {
+            Ui.RunProgram(main =>
+            {
+                Ui.RunDrive(main, 20);
+                RealTimeTraceForm form = Ui.OpenTrace(main, "RealTime_ToolStripButton", d =>
+                {
+                    Ui.Reach(Ui.Field<RadioButton>(d, "radioButton_A2")).PerformClick();
+                    Ui.Reach(Ui.Field<RadioButton>(d, "radioButton_A2_D2")).PerformClick();
+                });
+                Ui.StartTrace(form);
+                Ui.WaitUntil(() => Ui.Doc(form).Access.Data.Count >= 3, 8000);
+                Ui.Find<Button>(form, "button_Start_Stop").PerformClick();
+                AxGRPVGLDRLib.AxGrpVGLdr g = Ui.Graph(form);
+                CheckBox a2 = Ui.Reach(Ui.Field<CheckBox>(Ui.Field<ChViewSetting[]>(form, "A_ChSetting")[1], "checkBox_Visible"));
+                CheckBox d1 = Ui.Reach(Ui.Field<CheckBox>(Ui.Field<ChViewSetting[]>(form, "D_ChSetting")[0], "checkBox_Visible"));
+                RadioButton a2Button = Ui.Find<RadioButton>(form, "radioButton_A_CH_2");
+
+                Ui.UserClick(a2);
+                Assert.False(g.AchY2Show);
+                Assert.False(a2Button.Enabled);
+                Assert.True(g.AchY1Show);
+                Ui.UserClick(a2);
+                Assert.True(g.AchY2Show);
+                Assert.True(a2Button.Enabled);
+
+                Ui.UserClick(d1);
+                Assert.False(g.DchY1Show);
+                Assert.True(g.DchY2Show);
+                Ui.UserClick(d1);
+                Assert.True(g.DchY1Show);
+            });
+        }
+
+        [Fact]
         public void DigitalChannelAlternateNameAndRisingEdge_SetOnItsPage_NameTheChannelAndStartTheTraceAtTheEdge()
         {
             Ui.RunProgram(main =>
@@ -757,6 +792,13 @@ namespace ALRIRIO.Tests
             {
                 System.Drawing.Rectangle shown = a.RectangleToScreen(a.ClientRectangle);
                 Assert.True(shown.Contains(r), c.Name + " " + r + " lies outside " + a.Name + " " + shown);
+            }
+            // no other control covers it: at its centre each parent up to the window finds the one that holds it
+            System.Drawing.Point centre = c.Parent.PointToScreen(new System.Drawing.Point(c.Left + c.Width / 2, c.Top + c.Height / 2));
+            for (Control k = c; k.Parent != null && !(k is Form); k = k.Parent)
+            {
+                Control hit = k.Parent.GetChildAtPoint(k.Parent.PointToClient(centre), GetChildAtPointSkip.Invisible);
+                Assert.True(hit == k, c.Name + ": " + k.Name + " lies under " + (hit == null ? "nothing" : hit.Name));
             }
             return c;
         }

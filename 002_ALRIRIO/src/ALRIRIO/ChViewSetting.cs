@@ -5,17 +5,11 @@ using System.Windows.Forms;
 namespace ALRIRIO
 {
     /// <summary>
-    /// グラフタブの 1 ch 分の行: 表示チェック、ch 名、波形名、表示状態、インバータ、トリガ、フィルタ
+    /// グラフタブの 1 ch 分の表示チェック
     /// </summary>
     public class ChViewSetting : UserControl
     {
         private readonly CheckBox checkBox_Visible = new CheckBox();
-        private readonly Label label_ChName = new Label();
-        private readonly Label label_LineName = new Label();
-        private readonly Label label_ViewState = new Label();
-        private readonly Label label_InvNo = new Label();
-        private readonly Label label_Trigger = new Label();
-        private readonly Label label_AnalogFilter = new Label();
 
         public int Index { get; private set; }
 
@@ -24,26 +18,9 @@ namespace ALRIRIO
             Index = index;
             checkBox_Visible.Location = new Point(2, 3);
             checkBox_Visible.Size = new Size(16, 16);
-            label_ChName.SetBounds(20, 4, 48, 16);
-            label_LineName.SetBounds(70, 4, 130, 16);
-            label_ViewState.SetBounds(202, 4, 50, 16);
-            label_InvNo.SetBounds(254, 4, 60, 16);
-            label_Trigger.SetBounds(316, 4, 60, 16);
-            label_AnalogFilter.SetBounds(378, 4, 80, 16);
-            foreach (Label l in new[] { label_ChName, label_LineName, label_ViewState, label_InvNo, label_Trigger, label_AnalogFilter })
-            {
-                l.AutoEllipsis = true;
-            }
-            Size = new Size(462, 22);
-            Controls.AddRange(new Control[] { checkBox_Visible, label_ChName, label_LineName, label_ViewState, label_InvNo, label_Trigger, label_AnalogFilter });
+            Size = new Size(20, 22);
+            Controls.Add(checkBox_Visible);
         }
-
-        public string ChName { get { return label_ChName.Text; } set { label_ChName.Text = value; } }
-        public string LineName { get { return label_LineName.Text; } set { label_LineName.Text = value; } }
-        public string ViewState { get { return label_ViewState.Text; } set { label_ViewState.Text = value; } }
-        public string InvNo { get { return label_InvNo.Text; } set { label_InvNo.Text = value; } }
-        public string Trigger { get { return label_Trigger.Text; } set { label_Trigger.Text = value; } }
-        public string AnalogFilter { get { return label_AnalogFilter.Text; } set { label_AnalogFilter.Text = value; } }
 
         /// <summary>表示フラグ(bDispFlg: 0 以外で表示)をチェックに反映する(通知しない)</summary>
         public void SetViewStatus(int dispFlg)
