@@ -63,7 +63,7 @@ namespace ALRIRIO.Class
             // whole row reads as highlighted.
             if (this.DataGridView.Rows[this.RowIndex].Cells[this.ColumnIndex].Selected == true)
             {
-                // A new SolidBrush is made on every paint and is never disposed.
+                // A new SolidBrush is made on every paint and is disposed once the background is filled.
                 bgBrush = new SolidBrush(this.DataGridView.DefaultCellStyle.SelectionBackColor);
             }
             else if (this.DataGridView.CurrentCell == null)
@@ -88,6 +88,7 @@ namespace ALRIRIO.Class
                 }
                    graphics.FillRectangle(bgBrush, cellBounds);
             }
+            bgBrush.Dispose();
             if ((paintParts & DataGridViewPaintParts.Border) == DataGridViewPaintParts.Border)
             {
                 PaintBorder(graphics, clipBounds, cellBounds, cellStyle, advancedBorderStyle);
