@@ -405,7 +405,10 @@ namespace ALRIRIO.Class
             string strBackName;
 
             List<string> lstAppFiles = new List<string>();
-            ListupFiles(inAddinDir, lstAppFiles);
+            if (Directory.Exists(inAddinDir))
+            {
+                ListupFiles(inAddinDir, lstAppFiles);
+            }
             foreach (string strAddPath in lstAppFiles)
             {
                 // Maps the path by text replacement: every occurrence of the add-in folder text in
@@ -415,15 +418,22 @@ namespace ALRIRIO.Class
                 // A file is overwritten only when its backup succeeded or was not needed.
                 if (BackAppFile(strSrc, strBackName) == 0)
                 {
-                    string strDirName = Path.GetDirectoryName(strSrc);
-                    if (!Directory.Exists(strDirName))
+                    try
                     {
-                        Directory.CreateDirectory(strDirName);
+                        string strDirName = Path.GetDirectoryName(strSrc);
+                        if (!Directory.Exists(strDirName))
+                        {
+                            Directory.CreateDirectory(strDirName);
+                        }
+                        File.Copy(strAddPath, strSrc, true);
                     }
-                    File.Copy(strAddPath, strSrc, true);
+                    catch
+                    {
+                        nRet = -1;
+                    }
                 }
             }
-            // Always returns 0; a copy failure throws out of this method.
+            // Returns -1 when any copy failed, otherwise 0.
             return nRet;
         }
 
