@@ -1397,7 +1397,7 @@ namespace ALRIRIO
         /// <returns>true:Culture英語</returns>
         public static bool IsCultureEN()
         {
-            return IsCulture("en");
+            return String.Compare(GetCulture().Split('-')[0], "en", true) == 0;
         }
 
         /// <summary>
