@@ -50,16 +50,16 @@ namespace ALRIRIO
         /// </summary>
         public Int32 nKeypadPort;
         /// <summary>
-        /// Kept beside the baud table to give its shape; neither constant is read anywhere in the
-        /// code shown.
+        /// Kept beside the baud table to give its shape; together they set the marshalled size of
+        /// the baud table.
         /// </summary>
         private const int PROTOCOL_NUM = 2;
         private const int BAUDRATE_ITEM_NUM = 17;
         /// <summary>
-        /// Marshalled as a fixed block of 32 Int32 values inline in the struct, so the native side
+        /// Marshalled as a fixed block of 34 Int32 values inline in the struct, so the native side
         /// sees a constant size no matter what array is assigned here.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = PROTOCOL_NUM * BAUDRATE_ITEM_NUM)]
         public Int32[] nBaudRate;
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace ALRIRIO
             nTime_Out = 0;
             nProtocol = 0;
             // The table holds two blocks of 17 entries, one per protocol (PROTOCOL_NUM 2,
-            // BAUDRATE_ITEM_NUM 17), filling 34 of the 32 slots SizeConst gives the marshalled
+            // BAUDRATE_ITEM_NUM 17), filling all 34 slots SizeConst gives the marshalled
             // array.
             nBaudRate = new int[]{ 
                 7, 2400, 4800, 9600, 19200, 38400, 57600, 115200, 0, 0, 0, 0, 0, 0, 0, 0, 0, 
