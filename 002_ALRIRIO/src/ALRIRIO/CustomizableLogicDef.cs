@@ -47,9 +47,9 @@ namespace ALRIRIO
         public const int LOGIC_SYMBOL_IMAGE_WIDTH = 100;
         public const int LOGIC_SYMBOL_IMAGE_HEIGHT = 40;
         /// <summary>
-        /// Set to the full image height (40), not half of it.
+        /// Set to half the image height (20).
         /// </summary>
-        public const int LOGIC_SYMBOL_IMAGE_Y_CENTER = LOGIC_SYMBOL_IMAGE_HEIGHT;
+        public const int LOGIC_SYMBOL_IMAGE_Y_CENTER = LOGIC_SYMBOL_IMAGE_HEIGHT / 2;
 
         // ロジック演算シンボルステップ番号領域。
         public const int LOGIC_SYMBOL_STEP_NO_WIDTH = 65;
