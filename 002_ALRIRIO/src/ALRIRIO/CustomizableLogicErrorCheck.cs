@@ -209,12 +209,12 @@ namespace ALRIRIO {
                     logicForm.LogWriterDebug("Connect D/ACheck : Passed :(" + symbolConnect.ConnectInfo.ParentSymbol.SymbolName
                         + " requires 'Step number'.)", 1);
                     // A step symbol may drive the step-number input with a plain 0:OFF or 1:ON
-                    // line. This return, like the one after the error below, leaves the whole
-                    // method, so no later target or connector of this symbol is checked.
+                    // line. This moves on to the next target, so later targets and connectors
+                    // of this symbol are still checked.
                     if (symbol is CustomizableLogicStepControl)
                     {
                       //ステップシンボルへ接続する場合は、接続線属性が0:OFFまたは1:ONでもよい。
-                      return;
+                      continue;
                     }
                     //ステップNo指定--[0:OFF または 1:ON]--以外の信号接続でエラー
                     CustomizableLogicLogCreator logCreator = CustomizableLogicLogCreator._OutputText_InputStepSymbolNeeded(symbolConnect.ConnectInfo, symbol);
