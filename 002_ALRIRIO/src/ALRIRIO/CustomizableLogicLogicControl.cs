@@ -1371,7 +1371,7 @@ namespace ALRIRIO
 			}
 
 			// ロジック独自パラメータ
-			if (m_setting.CustomPropertyType == CustomizableLogicStepFunctionChildBlock.CustomPropertyTypes.Conversion)
+			if (CustomPropertyType == CustomizableLogicStepFunctionChildBlock.CustomPropertyTypes.Conversion)
 			{
 				m_conversionFunctionCodeGroup.WriteXmlElement(xmlWriter);
 			}
