@@ -85,10 +85,11 @@ namespace ALRIRIO
             // A接/B接
             label_Input1.Enabled = m_control != null && m_control.CanInputOpenCloseSetting(0);
             // The panel is editable only when the input allows the setting and the control is not
-            // read-only. With no logic control, both inputs are disabled.
+            // read-only. With no logic control, every input is disabled.
             panel_Input1.Enabled = !bReadOnly && label_Input1.Enabled;
             label_Input2.Enabled = m_control != null && m_control.CanInputOpenCloseSetting(1);
             panel_Input2.Enabled = !bReadOnly && label_Input2.Enabled;
+            panel_Input3.Enabled = !bReadOnly && m_control != null && m_control.CanInputOpenCloseSetting(2);
         }
 
         #endregion
