@@ -68,7 +68,7 @@ namespace ALRIRIO
                 // unchanged.
                 int nStart = this.Name.IndexOf("(");
                 int nEnd = this.Name.LastIndexOf(")");
-                if (nStart < nEnd)
+                if (nStart >= 0 && nStart < nEnd)
                 {
                     strName = this.Name.Remove(nStart, nEnd - nStart + 1);
                 }
