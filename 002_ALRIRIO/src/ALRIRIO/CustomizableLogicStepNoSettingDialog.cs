@@ -541,7 +541,7 @@ namespace ALRIRIO
                                 {
                                     sc.Priority = -1;
                                 }
-                                if (m_dgv[DGV_COLUMN_STEPNO_AUTO, i].Value != null && (string)m_dgv[DGV_COLUMN_STEPNO_USER, i].Value != "")
+                                if (m_dgv[DGV_COLUMN_STEPNO_USER, i].Value != null && (string)m_dgv[DGV_COLUMN_STEPNO_USER, i].Value != "")
                                 {
                                     sc.StepNoUserAssign = ConversionFunc.toInt(CommonFunc.ToString(m_dgv[DGV_COLUMN_STEPNO_USER, i].Value), -1);
                                 }
@@ -1031,7 +1031,7 @@ namespace ALRIRIO
                         ncol = c.ColumnIndex;
                         nrow = c.RowIndex;
                         if (0 <= nrow && 0 <= ncol && !(m_dgv[ncol, nrow].ReadOnly)
-                            && m_dgv[ncol, nrow].Value.GetType() == typeof(string))
+                            && m_dgv[ncol, nrow].Value is string)
                         {
                             // デリートが押されたらクリアーするのは文字列列のみ
                             m_dgv[ncol, nrow].Value = "";
@@ -1197,6 +1197,7 @@ namespace ALRIRIO
                         if (CheckListOrder())
                         {
                             e.Cancel = true;
+                            return;
                         }
                         if (!ListSaveData())
                         {
