@@ -284,6 +284,40 @@ namespace ALRIRIO.Tests
         }
 
         [Fact]
+        public void ProgramCopiedAndPastedIntoTheMainFolderIsAChangeTheSavedProjectMustSaveAgain()
+        {
+            string path = Path.Combine(Ui.ClTempDir(), "Pasted.cml");
+            Ui.RunProgram(main =>
+            {
+                CustomizableLogicForm form = Ui.ClNewLogicProject(main);
+                CustomizableLogicInOutControl in1, in2, out1;
+                DrawAnd(main, out in1, out in2, out out1);
+                Ui.ClAnswerFileDialog(path);
+                Ui.ClClick(main, "Save_ToolStripMenuItem");
+                Assert.True(form.IsSaved);
+                var tree = Ui.Find<CustomizableLogicTreeView>(form, "treeView");
+                TreeNode programMain = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == CustomizableLogicResources.Tree_Main);
+                TreeMenu(tree, programMain.Nodes[0], "menuItem_Program_Copy");
+                Ui.ClAnswerDialog<CustomizableLogicProgramNewDialog>(d => d.AcceptButton.PerformClick());
+                TreeMenu(tree, programMain, "menuItem_ProgramMain_Paste");
+                Assert.Equal(2, programMain.Nodes.Count);
+                Assert.False(form.IsSaved);
+            });
+        }
+
+        /// <summary>A right click on a tree node, then the item <paramref name="item"/> of the menu it opens.</summary>
+        private static void TreeMenu(CustomizableLogicTreeView tree, TreeNode node, string item)
+        {
+            System.Drawing.Point at = node.Bounds.Location + new System.Drawing.Size(5, 5);
+            Ui.ClInvoke(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, at.X, at.Y));
+            at = tree.PointToScreen(at);
+            Ui.ClInvoke(tree, "WndProc", Message.Create(tree.Handle, 0x007B, tree.Handle, (IntPtr)((at.Y << 16) | (at.X & 0xFFFF))));
+            ToolStripItem menuItem = node.ContextMenuStrip.Items.Find(item, false).Single();
+            node.ContextMenuStrip.Close();
+            menuItem.PerformClick();
+        }
+
+        [Fact]
         public void ExportOpensFunctionCodeSheetWithAssignedCodes()
         {
             Ui.RunProgram(main =>

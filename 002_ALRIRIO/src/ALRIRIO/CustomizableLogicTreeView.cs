@@ -385,9 +385,8 @@ namespace ALRIRIO
 
                     this.SetModify();
 				}
-
-				SetMasterFbDropOrPasteProcessing( tvnParent, false );
 			}
+			SetMasterFbDropOrPasteProcessing( tvnParent, false );
 
 			return tvnFunctionBlockNode;
 		}
@@ -1252,6 +1251,7 @@ namespace ALRIRIO
 									this.UpdateFunctionBlock( fbNode, false, false );
 								}
 								tvnProgram.ResetRelativePath();
+								this.SetModify();
 							}
 						}
 					}
