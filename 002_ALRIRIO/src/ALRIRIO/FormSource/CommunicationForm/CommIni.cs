@@ -175,6 +175,11 @@ namespace ALRIRIO.FormSource.CommunicationForm
             }
 
             //未定義SLが存在するかもしれないので、追加してやる
+            CommIniSetting sectionitem_def = GetSectionItem(cini, INI_SECTION_KISYU_DEF);
+            sectionitem_def.KisyuIndex = KISYUINDEX_DEF;
+            sectionitem_def.KisyuListIndex = mIniData.Count;
+            mIniData.Add(sectionitem_def);
+
             CommIniSetting sectionitem_tp = GetSectionItem(cini, INI_SECTION_KISYU_TP);
             sectionitem_tp.KisyuIndex = KISYUINDEX_TP;
             sectionitem_tp.KisyuListIndex = mIniData.Count;
