@@ -773,7 +773,9 @@ namespace ALRIRIO.FormSource.CommunicationForm
 			this.SetKeypadImage((int)enKEYPAD_TYPE.KP_A2, false);
 
 			// Load always restarts at MODE_MODEL, whatever page the constructor showed.
+			this.mPageCtrl.ChangeTabPageVisible(this.mMode, false);
 			this.mMode = (int)enSET_MODE.MODE_MODEL;
+			this.mPageCtrl.ChangeTabPageVisible(this.mMode, true);
 			SetInitData(this.mMode);
 			SetButtonMode(this.mMode);
 			UpdateEnable();
@@ -948,6 +950,7 @@ namespace ALRIRIO.FormSource.CommunicationForm
 					{
 						int inType = GetTypeSelection();
 						this.mNowType = inType;
+						this.mNowKeypad = (int)enKEYPAD_TYPE.KP_SEL_NONE;
 						// SX on a route through the keypad preselects TPE1U, even though the TP
 						// page may be skipped.
 						if(inType == (int)enPIC_IMAGE_NUM.IMAGE_USB_TP_INV)			// 一番初めの項目を選択していた場合
@@ -969,6 +972,9 @@ namespace ALRIRIO.FormSource.CommunicationForm
 						break;
 					}
 				case (int)enSET_MODE.MODE_TP:				// タッチパネル選択
+					if(this.tpTPE1U.Checked) this.mNowKeypad = (int)enKEYPAD_TYPE.KP_E1U;
+					else if(this.tpTPE2.Checked) this.mNowKeypad = (int)enKEYPAD_TYPE.KP_E2;
+					else if(this.tpTPA2.Checked) this.mNowKeypad = (int)enKEYPAD_TYPE.KP_A2;
 					break;
 				case (int)enSET_MODE.MODE_COMM:				// 通信条件
 					{
