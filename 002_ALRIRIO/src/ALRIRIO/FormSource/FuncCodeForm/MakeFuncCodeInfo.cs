@@ -338,11 +338,14 @@ namespace ALRIRIO.FormSource.FuncCodeForm {
             }
 
             phase = aInfo.Phase.ToString();
-            phaseIdx = inVoltList.IndexOf(phase);
+            phaseIdx = -1;
 
-            // For single phase, "単" is tried only when the digit "1" is not found.
-            if ((singlePhase != "") && (phaseIdx == -1)) {
+            // For single phase, "単" is tried first, then the digit "1".
+            if (singlePhase != "") {
                 phaseIdx = inVoltList.IndexOf(singlePhase);
+            }
+            if (phaseIdx == -1) {
+                phaseIdx = inVoltList.IndexOf(phase);
             }
 
             phase = aInfo.Voltage.ToString();
