@@ -135,7 +135,7 @@ namespace ALRIRIO
             }
 
             //キャンセルビットリストにある場合はbit側の値を退避させておく
-            if (funcCode.getCancelBitArray() != 0)
+            if ((funcCode.getCancelBitArray() == 1) || (funcCode.getCancelBitArray() == 2) || (funcCode.getCancelBitArray() == 3))
             {
                 // A value of 999 is saved for undo as 32767, the same marker that setCancelNum
                 // writes for it, so undo puts back the stored form and not the shown 999.
@@ -236,7 +236,7 @@ namespace ALRIRIO
                     stUndo.CurrentUndo.droldCodeValTmp = double.Parse(value);
                 }
             }
-            else
+            else if (funcCode.getCancelBitArray() == 0)
             {
                 stUndo.CurrentUndo.droldCodeValTmp = double.Parse(value);
             }
