@@ -1081,8 +1081,8 @@ namespace ALRIRIO
 			// 表示形式が異なる値の場合
 			else
 			{
-				// When the default is not DISP_IS_INF, the default cell is not written here at
-				// all, so any earlier text stays.
+				// When the default is not DISP_IS_INF, the default cell shows its ordinary
+				// display text.
 				if (funcCode.getDefaltValue() == Const.DISP_IS_INF)
 				{
 					if (funcCode.getCancelBitArray() != 0)
@@ -1128,6 +1128,10 @@ namespace ALRIRIO
 					{
 						LET_dataGridView.Rows[targetRow].Cells[FunctionCode.SHOW_EDEVGX_COL_NO_FACTORAY_DEFAULT].Value = this.ToDispString(funcCode.getDefaltValue(), funcCode);
 					}
+				}
+				else
+				{
+					LET_dataGridView.Rows[targetRow].Cells[FunctionCode.SHOW_EDEVGX_COL_NO_FACTORAY_DEFAULT].Value = this.ToDispString(funcCode.getDefaltValue(), funcCode);
 				}
 			}
 		}
