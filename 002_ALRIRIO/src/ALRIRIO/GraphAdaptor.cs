@@ -58,7 +58,13 @@ namespace ALRIRIO
         /// </summary>
         ~GraphAdaptor()
         {
-            File.Delete(GetGraphFileName());
+            try
+            {
+                File.Delete(GetGraphFileName());
+            }
+            catch (IOException)
+            {
+            }
         }
 
         /// <summary>
@@ -792,7 +798,14 @@ namespace ALRIRIO
         {
             string filename = GetGraphFileName();
             // Clears any earlier export first so a stale file is never loaded.
-            File.Delete(filename);
+            try
+            {
+                File.Delete(filename);
+            }
+            catch (IOException)
+            {
+                return null;
+            }
             if (graph.FuncGrpSaveTempFile(filename) != 0) return null;
 
             Image image;
