@@ -1390,7 +1390,7 @@ namespace ALRIRIO
             this.IsMdiContainer = true;
             this.MainMenuStrip = this.menuStrip;
             this.Name = "MainForm";
-            this.TransparencyKey = System.Drawing.Color.White;
+            this.TransparencyKey = System.Drawing.Color.Empty;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
             this.MdiChildActivate += new System.EventHandler(this.ParentForm_MdiChildActivate);
             this.Shown += new System.EventHandler(this.MainForm_Shown);
