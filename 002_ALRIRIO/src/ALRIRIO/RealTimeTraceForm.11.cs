@@ -430,7 +430,7 @@ namespace ALRIRIO
             this.D_ChMonSetting[5].CHPict.Paint += this.pictureBox_C_DIG_CH6_Paint;
             this.D_ChMonSetting[6].CHPict.Paint += this.pictureBox_C_DIG_CH7_Paint;
             this.D_ChMonSetting[7].CHPict.Paint += this.pictureBox_C_DIG_CH8_Paint;
-            this.vScrollBar_MonTab.Maximum = this.groupBox_Mon_Spr.Location.Y + 15 + (DIGITAL_CH_INI_MAX - this.D_ChMonSetting[DIGITAL_CH_INI_MAX - 1].Height);
+            this.vScrollBar_MonTab.Maximum = this.groupBox_Mon_Spr.Location.Y + 15 + (DIGITAL_CH_INI_MAX * this.D_ChMonSetting[DIGITAL_CH_INI_MAX - 1].Height);
         }
 
         private void LineDrawCursorTub(Graphics g, ushort index)
