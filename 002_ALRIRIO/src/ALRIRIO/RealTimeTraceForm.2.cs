@@ -629,6 +629,7 @@ namespace ALRIRIO
             catch (Exception)
             {
                 Common.dispWarning(Properties.Resources.WarnMsg_NotConnectINV);
+                frmMain.StartConnectionCheck();
                 return;
             }
 
@@ -639,6 +640,8 @@ namespace ALRIRIO
             if (inf.index - 1 < 0)
             {
                 Common.dispWarning(Properties.Resources.WarnMsg_NotConnectINV);
+                frmMain.StartConnectionCheck();
+                return;
             }
 
             // getConnectInfo gives a 1-based index, and the form creator takes a 0-based one.
