@@ -538,8 +538,8 @@ namespace ALRIRIO {
         }
 
         /// <summary>
-        /// The connection check stops during the reload and is restarted only if the history
-        /// command fails.
+        /// The connection check stops during the reload and is restarted if the reload is
+        /// cancelled or the history command fails.
         /// </summary>
         private void button_ReLoad_Click(object sender, EventArgs e) {
             int ret = 0;
@@ -604,6 +604,8 @@ namespace ALRIRIO {
                 axGrpVGLdr1.CursolAFollowingGraph = true;
                 isDrawView = false;
                 TracingControl(true);
+            } else {
+                mf.StartConnectionCheck();
             }
         }
     }
