@@ -247,7 +247,7 @@ public partial class RealTimeTraceForm : Form {
       }
       this.hScrollBar_GageG.Value = (int)num;
       this.vScrollBar_GageH.Value = 0;
-      this.hScrollBar_GrphMove.Value = (int)num;
+      this.hScrollBar_GrphMove.Value = (int)(this.getSamplingTime() < 1.0 ? num * this.getSamplingTime() : num);
       this.GageYkSetScrollPos((int)num);
       // With num 0 the unsigned subtraction wraps, and the int cast gives -1.
       this.axGrpVGLdr1.FuncGrpXMove((int)(num - 1U), 1);
