@@ -530,7 +530,7 @@ namespace ALRIRIO
             // 0–7 belong to the analog channels; this matches the radioCh layout of 8 analog
             // followed by 16 digital. For example, digital channel 2 uses nChXBias[10].
             ulXIndex -= graphPos.nChXBias[8 + nCh];
-            if ((ulXIndex < 0) || ulXIndex > gstSTraceTbl.Count)
+            if ((ulXIndex < 0) || ulXIndex >= gstSTraceTbl.Count)
             {
                 return false;
             }
