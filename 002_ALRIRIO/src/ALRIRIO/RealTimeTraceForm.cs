@@ -739,9 +739,9 @@ namespace ALRIRIO
          DrawFooter(e);
 
          // 全情報が印刷されるまで次のページを印刷する
-         if (_currentLine < FOOTER)
+         if (_currentLine <= FOOTER)
          {
-            // Another page is asked for only while _currentLine is still below FOOTER. The page
+            // Another page is asked for while the FOOTER row has not yet been printed. The page
             // number shown in the footer is advanced here.
             _currentPage++;
             e.HasMorePages = true;
