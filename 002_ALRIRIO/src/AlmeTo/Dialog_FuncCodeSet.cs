@@ -206,11 +206,11 @@ namespace AlmeTo
                 {
                     // If the maximum column shows a special name that belongs to cancel_flg,
                     // maxVal becomes 32767. This lets the sentinel pass the range check, and the
-                    // minimum column is still parsed as a number. These tests use bitwise AND, so
+                    // minimum column is parsed as a number, or taken as 0 when it holds a name. These tests use bitwise AND, so
                     // any flag value sharing a bit with the mask matches.
                     if ((cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "OFF" && (cancel_flg & 4) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "OFF" && (cancel_flg & 5) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "Infinit" && (cancel_flg & 7) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "Test" && (cancel_flg & 8) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "Auto" && (cancel_flg & 0x10) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "OFF" && (cancel_flg & 0x11) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "OFF" && (cancel_flg & 0x12) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "OFF" && (cancel_flg & 0x13) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "Inherit" && (cancel_flg & 0x15) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "Auto" && (cancel_flg & 0x16) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "Cont." && (cancel_flg & 0x17) != 0) || cell.DataGridView.Rows[rowIndex].Cells[9].Value.ToString() == "On/Off" && (cancel_flg & 0x18) != 0)
                     {
-                        this.minVal = decimal.Parse(cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString());
+                        this.minVal = decimal.TryParse(cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString(), out decimal parsedMin) ? parsedMin : 0m;
                         this.maxVal = decimal.Parse("32767");
                     }
                     else if ((cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "OFF" && (cancel_flg & 6) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "OFF" && (cancel_flg & 7) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "OFF" && (cancel_flg & 8) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "Inherit" && (cancel_flg & 9) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "Inherit" && (cancel_flg & 0x10) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "Inherit" && (cancel_flg & 0x11) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "IntDBR" && (cancel_flg & 0x12) != 0) || (cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "Decel" && (cancel_flg & 0x13) != 0) || cell.DataGridView.Rows[rowIndex].Cells[8].Value.ToString() == "Meas" && (cancel_flg & 0x14) != 0)
@@ -1329,7 +1329,7 @@ namespace AlmeTo
         /// <summary>
         /// Inverse of Fmt11_25Exchange_Dbl. From 600.005 up, the whole part is offset by 60000, so
         /// 650.7 gives 60650 and drops the fraction. Below that the value is stored in hundredths,
-        /// so 5.5 gives 550. The cast truncates toward zero.
+        /// so 5.5 gives 550. The whole-unit cast truncates toward zero, and hundredths are rounded to the nearest.
         /// </summary>
         internal static ushort Fmt11_25Exchange_Word(double inDouble)
         {
@@ -1340,7 +1340,7 @@ namespace AlmeTo
             }
             else
             {
-                result = (ushort)(inDouble * 100.0);
+                result = (ushort)Math.Round(inDouble * 100.0, MidpointRounding.AwayFromZero);
             }
             return result;
         }
