@@ -301,7 +301,7 @@ namespace AlmeTo
 				ValueLo = Convert.ToUInt16(strTmp_Data2);
 
 				// The words are joined as decimal text; for example "1" and "2345" give 12345.
-				this.txtDecValue.Value = Convert.ToInt32(strTmp_Data1 + strTmp_Data2);
+				this.txtDecValue.Value = Convert.ToInt32(strTmp_Data1 + strTmp_Data2.PadLeft(4, '0'));
 
 				lblValueHi.Text = strTmp_Data1.ToString();
 				lblValueLo.Text = strTmp_Data2.ToString().PadLeft(4, '0');
@@ -1873,14 +1873,14 @@ namespace AlmeTo
 		{
 			ushort retWord = 0;
 			// From 600.005 up, the value is stored as 60000 plus its whole part, for example 700.7
-			// gives 60700. Below that it is stored as hundredths cut toward zero.
+			// gives 60700. Below that it is stored as hundredths rounded to the nearest.
 			if (inDouble >= 600.005)
 			{
 				retWord = (ushort)(60000u + (uint)inDouble);
 			}
 			else
 			{
-				retWord = (ushort)(inDouble * 100d);
+				retWord = (ushort)Math.Round(inDouble * 100d, MidpointRounding.AwayFromZero);
 			}
 			return retWord;
 		}
@@ -1970,9 +1970,9 @@ namespace AlmeTo
 			else
 			{
 				//８桁の０埋め
-				String hex = dataInt.ToString().PadLeft(8, '0');
+				String hex = Math.Abs((long)dataInt).ToString().PadLeft(8, '0');
 
-				ValueHi = Convert.ToDouble(Convert.ToInt16(hex.Substring(0, 4)));
+				ValueHi = Convert.ToDouble(Math.Sign(dataInt) * Convert.ToInt16(hex.Substring(0, 4)));
 				ValueLo = Convert.ToDouble(Convert.ToUInt16(hex.Substring(4, 4)));
 
 				if (ValueHi != 0)
