@@ -8,7 +8,7 @@ namespace AlmeTo
 {
 	public class Dialog_Initialization : Form
 	{
-        private int typeIndexNo;
+        private int typeIndexNo = -1;
         private bool m_bCustomizableOnly;
         private bool m_bOKEnable;
 
@@ -53,12 +53,6 @@ namespace AlmeTo
         private String m_strMessage = string.Empty;
 
 		//constructor
-		public Dialog_Initialization(bool bCustom)
-		{
-            m_bCustomizableOnly = bCustom;
-            m_RegionEdit = false;
-		}
-
         /// <summary>
         /// This constructor always runs with m_bCustomizableOnly false, so the custom-only type
         /// list and messages are not used here.
@@ -66,6 +60,12 @@ namespace AlmeTo
         public Dialog_Initialization()
             : this(false)
 		{
+		}
+
+		public Dialog_Initialization(bool bCustom)
+		{
+            m_bCustomizableOnly = bCustom;
+            m_RegionEdit = false;
 			//
 			// Windows フォーム デザイナ サポートに必要です。
 			//
@@ -133,11 +133,11 @@ namespace AlmeTo
 		{
 			if(this.comboBox_Voltage.Items.Count==0)
 			{
-				AddComboBox_Voltage(0);
-				voltageIndexNo = this.comboBox_Voltage.SelectedIndex;
 				// Filling the voltage list also fills the region list if it is still empty,
 				// because the voltage query needs the current region.
 				comboBox_Select_GotFocus(sender,e);
+				AddComboBox_Voltage(0);
+				voltageIndexNo = this.comboBox_Voltage.SelectedIndex;
 			}
 		}
 
@@ -348,7 +348,7 @@ namespace AlmeTo
 
                 for (; i < m_NormalInvList.Length; i++)
                 {
-                    comboBox_Type.Items.Add(m_NormalInvList[i]);
+                    comboBox_Type.Items.Add(m_bCustomizableOnly ? m_CustomInvList[i] : m_NormalInvList[i]);
                 }
 		    }
             else
