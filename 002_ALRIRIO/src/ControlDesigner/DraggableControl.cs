@@ -228,9 +228,9 @@ namespace ControlDesigner
                 // This path needs a group whose DraggableParent is a
                 // CustomizableLogicCanvasControl; otherwise m_group or the cast result is null
                 // here.
-                CustomizableLogicCanvasControl logicCanvasControl = draggableControlGroup.DraggableParent as CustomizableLogicCanvasControl;
+                CustomizableLogicCanvasControl logicCanvasControl = (draggableControlGroup != null) ? draggableControlGroup.DraggableParent as CustomizableLogicCanvasControl : null;
 
-                List<CustomizableLogicSymbolControl> selectControlList = logicCanvasControl.GetSelectedSymbolList();
+                List<CustomizableLogicSymbolControl> selectControlList = (logicCanvasControl != null) ? logicCanvasControl.GetSelectedSymbolList() : new List<CustomizableLogicSymbolControl>();
 
                 // Top-left corner over all selected symbols that have a draggable; with none it
                 // stays at int.MaxValue on both axes.
