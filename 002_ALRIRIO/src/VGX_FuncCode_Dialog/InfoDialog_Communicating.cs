@@ -149,13 +149,21 @@ namespace VGX_FuncCode_Dialog
 			}
 			ushort num3 = 0;
 			// An empty FunctionCode falls back to k80.
-			if (string.IsNullOrEmpty(autoInfo.PresentData.FunctionCode))
+			try
 			{
-				num3 = PrdAdaptor.ReadFuncCode("k80");
+				if (string.IsNullOrEmpty(autoInfo.PresentData.FunctionCode))
+				{
+					num3 = PrdAdaptor.ReadFuncCode("k80");
+				}
+				else
+				{
+					num3 = PrdAdaptor.ReadFuncCode(autoInfo.PresentData.FunctionCode);
+				}
 			}
-			else
+			catch
 			{
-				num3 = PrdAdaptor.ReadFuncCode(autoInfo.PresentData.FunctionCode);
+				exitCase = ATT_EXIT_STATUS.EXP;
+				return false;
 			}
 			// 0 means tuning finished and 30 means abnormal. Any other value is shown as progress
 			// text and polling continues.
