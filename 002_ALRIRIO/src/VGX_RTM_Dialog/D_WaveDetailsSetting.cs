@@ -889,7 +889,7 @@ namespace VGX_RTM_Dialog
             // validation.
             if (this.textBox_AlternateName.Enabled)
             {
-                string value = sender.ToString();
+                string value = this.textBox_AlternateName.Text;
                 char[] InvalidCharacter = new char[] { '#', '@', '\\' };
 
                 //半角英数字OKならデフォルト処理で
