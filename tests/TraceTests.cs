@@ -292,6 +292,49 @@ namespace ALRIRIO.Tests
             });
         }
 
+        [Fact]
+        public void TraceBackSettingsImport_AsksBeforeWritingTheDrive_CancelLeavesTheDrivesSettings()
+        {
+            string file = Path.Combine(Ui.TempDir(), "traceback.xtb");
+            Ui.RunProgram(main =>
+            {
+                Ui.UseUsbLink(main, true);
+                try
+                {
+                    RealTimeTraceForm form = Ui.OpenTrace(main, "TraceBack_ToolStripButton", d => { });
+                    RtmDoc doc = Ui.Field<RtmDoc>(form, "doc");
+                    foreach (string signal in new[] { "Output current", "Output frequency" })
+                    {
+                        Ui.Answer<Dialog_WaveDetailsSetting>(d =>
+                        {
+                            Ui.Signal(d, 0, signal);
+                            Ui.Find<Button>(d, "button_OK").PerformClick();
+                        });
+                        Ui.Find<Button>(form, "button_RtmDetailInfo").PerformClick();
+                        if (signal == "Output current")
+                        {
+                            Ui.AnswerFileDialog(file);
+                            Ui.Answer<Dialog_Settings>(d => d.BeginInvoke((Action)(() => Ui.Find<Button>(d, "button_Export").PerformClick())));
+                            Ui.Find<Button>(form, "button_Settings").PerformClick();
+                        }
+                    }
+                    byte[] onDrive = doc.UpdateInvData();
+
+                    var texts = new List<string>();
+                    Ui.AnswerMessageBox(texts, DialogResult.Cancel);
+                    Ui.AnswerFileDialog(file);
+                    Ui.Answer<Dialog_Settings>(d => d.BeginInvoke((Action)(() => Ui.Find<Button>(d, "button_Import").PerformClick())));
+                    Ui.Find<Button>(form, "button_Settings").PerformClick();
+                    Assert.Equal(new[] { ALRIRIO.Properties.Resources.InfoMsg_InvWriteingStart }, texts);
+                    Assert.Equal(onDrive, doc.UpdateInvData());
+                }
+                finally
+                {
+                    Ui.UseUsbLink(main, false);
+                }
+            });
+        }
+
         // Passes when other tests of the class have run before it in the process; as the first test
         // of a fresh process the sheet's write of F05 does not reach the drive (it still reads 200).
         [Fact]

@@ -205,9 +205,8 @@ namespace VGX_RTM_Dialog
                         if (this.bOnlineMode)
                         {
                             // A failed device write only warns; DialogResult stays Yes.
-                            int result = this.doc.WriteInvData(invData);
-                            ALRIRIO.Common.dispInfoOKCancel(string.Format(ALRIRIO.Properties.Resources.InfoMsg_InvWriteingStart));
-                            if (result != 0)
+                            if (ALRIRIO.Common.dispInfoOKCancel(string.Format(ALRIRIO.Properties.Resources.InfoMsg_InvWriteingStart)) == DialogResult.OK
+                                && this.doc.WriteInvData(invData) != 0)
                             {
                                 ALRIRIO.Common.dispWarning(ALRIRIO.Properties.Resources.Schedule_InvErrorWrite);
                             }
