@@ -2445,9 +2445,9 @@ public partial class RtmDoc : IDisposable
 
                     default:
                         // JQ情報(12byte)は飛ばす
-                        if (inIndex >= 50)
+                        if (inIndex >= 50 || inIndex < 43)
                         {
-                            // Indexes from 50 up fall back to the first code.
+                            // Indexes from 50 up, and those below 43, fall back to the first code.
                             code = "W02";
                             break;
                         }
