@@ -853,6 +853,11 @@ public partial class WrapTraceData: IDisposable
         // トレース用バッファを解放
         TrgAdaptor.EndTraceThread();
 
+        if (data == null)
+        {
+            return;
+        }
+
         // ch1
         uint ch1 = (uint)data->Ch1;
         // Each pointer is set to null after it is freed. A repeated call, such as the one at the
