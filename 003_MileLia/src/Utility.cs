@@ -82,6 +82,12 @@ public partial class Utility
 			IntPtr mem = Marshal.StringToHGlobalAnsi(strIn);
 			
 			ptr = (sbyte*)mem.ToPointer();
+			int byteLen = 0;
+			while (ptr[byteLen] != 0) byteLen++;
+			if (len < byteLen + 1) {
+				Marshal.FreeHGlobal(mem);
+				return null;
+			}
 			
             Module1.strcpy_s(pOut, (uint)len, ptr); // string ⇔　sbyte 変換でMarshal必要
 
