@@ -96,9 +96,9 @@ using Module1 = WrapFuncCodeModule;
         /// <returns>0:正常 1:異常</returns>
         public unsafe int checkValue(string value)
         {
-            // Only OFF and 999 are accepted here; other special words such as Auto fail the
-            // numeric parse below and return 1 even though setValue accepts them.
-            if (isCancelOff(value))
+            // Every special word that setValue accepts is accepted here without a numeric parse.
+            if (isCancelOff(value) || isCancelInfinit(value) || isCancelTEST(value) || isCancelAuto(value)
+                || isCancelInherit(value) || isCancelCont(value) || isCancelOnOff(value))
             {
                 return 0;
             }
@@ -109,10 +109,11 @@ using Module1 = WrapFuncCodeModule;
             else
             {
                 double dValue = 0;
-                if ((*_data).hexFlg == (byte)1 || (*_data).hexDispFlg == (byte)1 || (*_data).dataFormat == (ushort)17)
+                if (((*_data).hexFlg == (byte)1 || (*_data).hexDispFlg == (byte)1 || (*_data).dataFormat == (ushort)17)
+                    && value.Length > 2 && (value.Substring(0, 2) == "0x" || value.Substring(0, 2) == "0X"))
                 {
-                    // Unlike setValue, hex codes are always parsed as hex here, prefix or not, so
-                    // "10" checks as sixteen.
+                    // As in setValue, hex codes are parsed as hex only with a 0x prefix, so "10"
+                    // checks as ten.
                     String valueNotHex = Module1.removeHexHead(value);
                     Int32 hexValue;
                     // A failed parse returns 1 instead of throwing, so callers can validate before
