@@ -192,7 +192,7 @@ namespace ALRIRIO
                     stUndo.CurrentUndo.droldCodeValTmp = double.Parse(value);
                 }
             }
-            else if (funcCode.getCancelBitArray() == COLUMNS_HEADER_WIDTH || funcCode.getCancelBitArray() == 16)
+            else if (funcCode.getCancelBitArray() == 10 || funcCode.getCancelBitArray() == 16)
             {
                 if (value == "Auto")
                 {
@@ -702,7 +702,7 @@ namespace ALRIRIO
                     // throws for anything below 0 or above 65535, so the stored value must lie in
                     // that range before the voltage lookup.
                     ushort adData = Convert.ToUInt16(funcCode.getValue());//data Byte型
-                    adData &= COMBO_CHECK_SIZE;// 0000 1111 下位4ﾋﾞｯﾄ残
+                    adData &= 0x0F;// 0000 1111 下位4ﾋﾞｯﾄ残
 
                     int tmpVolt = NVolt;
 
@@ -851,7 +851,7 @@ namespace ALRIRIO
                     return;
                 }
             }
-            else if ((funcCode.getCancelBitArray() == COLUMNS_HEADER_WIDTH) || (funcCode.getCancelBitArray() == 16))
+            else if ((funcCode.getCancelBitArray() == 10) || (funcCode.getCancelBitArray() == 16))
             { //10または16であれば
                 if (value == "Auto")
                 {
@@ -859,7 +859,7 @@ namespace ALRIRIO
                     return;
                 }
             }
-            else if (funcCode.getCancelBitArray() == COMBO_CHECK_SIZE)
+            else if (funcCode.getCancelBitArray() == 15)
             {      //15であれば
                 if (value == "Inherit")
                 {
@@ -894,7 +894,7 @@ namespace ALRIRIO
                     return;
                 }
             }
-            else if ((funcCode.getCancelBitArray() == 9) || (funcCode.getCancelBitArray() == COLUMNS_HEADER_WIDTH) || (funcCode.getCancelBitArray() == 11))
+            else if ((funcCode.getCancelBitArray() == 9) || (funcCode.getCancelBitArray() == 10) || (funcCode.getCancelBitArray() == 11))
             {
                 if (value == "Inherit")
                 {

@@ -61,7 +61,7 @@ namespace ALRIRIO
                 }
                 else
                 {
-                    Thread.Sleep(COMBO_VISIBLE_SIZE);
+                    Thread.Sleep(100);
                 }
             }
             return res;

@@ -130,7 +130,7 @@ namespace ALRIRIO
             isDispReadOnly = false;
             isDispCommCode = false;
             // The undo store is created with the header-width column index it needs for its rows.
-            stUndo = new UndoFuncCodeRowCollection(COLUMNS_HEADER_WIDTH);
+            stUndo = new UndoFuncCodeRowCollection(10);
             latestSelectedCell = null;
             stateSecretDecode = SECRET_DECODE_STATE.NO;
             DoubleBuffered = true;
@@ -309,12 +309,12 @@ namespace ALRIRIO
             LET_dataGridView.Columns[7].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             LET_dataGridView.Columns[8].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             LET_dataGridView.Columns[9].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            LET_dataGridView.Columns[COLUMNS_HEADER_WIDTH].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            LET_dataGridView.Columns[10].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             LET_dataGridView.Columns[11].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             LET_dataGridView.Columns[12].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             LET_dataGridView.Columns[13].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             LET_dataGridView.Columns[14].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            LET_dataGridView.Columns[COMBO_CHECK_SIZE].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            LET_dataGridView.Columns[15].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             LET_dataGridView.Columns[16].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             LET_dataGridView.Columns[17].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
         }

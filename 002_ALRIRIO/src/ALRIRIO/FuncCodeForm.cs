@@ -586,7 +586,7 @@ namespace ALRIRIO
         int nVolt = 0;      // 電圧値
         int nCapa = 0;      // 容量値
 
-        private UndoFuncCodeRowCollection stUndo = new UndoFuncCodeRowCollection(COLUMNS_HEADER_WIDTH);
+        private UndoFuncCodeRowCollection stUndo = new UndoFuncCodeRowCollection(10);
         private WrapFuncCodeCollection funcCodeCollection = new WrapFuncCodeCollection();
         private const int FUNCSAFE_COMMUNICATION = 3;
 
