@@ -14,7 +14,7 @@ using Res = ALRIRIO.Properties.Resources;
 
 namespace ALRIRIO.Tests
 {
-    /// <summary>Communication settings, connection table and online status (issue 3).</summary>
+    /// <summary>Communication settings, connection table and online status.</summary>
     public class CommunicationTests
     {
         /// <summary>A route/port/line choice as the communication dialog shows it.</summary>

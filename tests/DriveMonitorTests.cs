@@ -13,7 +13,7 @@ using Res = ALRIRIO.Properties.Resources;
 
 namespace ALRIRIO.Tests
 {
-    /// <summary>Trial run and drive monitor against the simulated drive (issue 6).</summary>
+    /// <summary>Trial run and drive monitor against the simulated drive.</summary>
     public class DriveMonitorTests
     {
         private readonly List<string> unanswered = new List<string>();

@@ -18,7 +18,7 @@ using Xunit;
 namespace ALRIRIO.Tests
 {
     /// <summary>
-    /// The main window's own jobs (issue 8): window and view menus, recent files, language, region and
+    /// The main window's own jobs: window and view menus, recent files, language, region and
     /// VG-mode menus, easy menu, add-in manager, About, drag and drop, close and exit; then the rules
     /// they rest on (model archive decrypting, add-in archives, the INI reader).
     /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ALRIRIO.Tests
 {
-    /// <summary>The schedule jobs (issue 7): timers and holidays, CSV, write to and read from the drive.</summary>
+    /// <summary>The schedule jobs: timers and holidays, CSV, write to and read from the drive.</summary>
     public class ScheduleTests
     {
         /// <summary>Opens the schedule window from the toolbar.</summary>

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ALRIRIO.Tests
 {
-    /// <summary>The trace jobs (issue 5): real-time, historical and trace-back trace, trace files and settings.</summary>
+    /// <summary>The trace jobs: real-time, historical and trace-back trace, trace files and settings.</summary>
     public class TraceTests
     {
         // ---------------------------------------------------------------- jobs
