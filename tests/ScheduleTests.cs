@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ALRIRIO;
-using ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite;
+using ALRIRIO.FormSource.CustomizedLogic.InverterWrite;
 using Xunit;
 
 namespace ALRIRIO.Tests

@@ -9,7 +9,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 
 using ALRIRIO.FormSource;
-using ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite;
+using ALRIRIO.FormSource.CustomizedLogic.InverterWrite;
 using static ALRIRIO.Class.CINIread;
 using ALRIRIO.Properties;
 using Microsoft.VisualBasic.FileIO;

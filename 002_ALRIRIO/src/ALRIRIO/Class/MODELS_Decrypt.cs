@@ -14,7 +14,7 @@ using System.IO.Compression;
 
 using ALRIRIO.FormSource;
 
-using ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite;
+using ALRIRIO.FormSource.CustomizedLogic.InverterWrite;
 
 namespace ALRIRIO.Class
 {

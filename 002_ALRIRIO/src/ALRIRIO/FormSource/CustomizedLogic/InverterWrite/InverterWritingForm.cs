@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite
+namespace ALRIRIO.FormSource.CustomizedLogic.InverterWrite
 {
     /// <summary>
     /// インバータへの書込・読込の進捗表示。停止ボタンで StopButtonClicked を通知し、

@@ -1,6 +1,6 @@
 using System;
 
-namespace ALRIRIO.FormSource.CustomizedLogic.IncwerweWrite
+namespace ALRIRIO.FormSource.CustomizedLogic.InverterWrite
 {
 	/// <summary>
 	/// インバータ書込停止ボタン押下通知
