@@ -18,7 +18,7 @@ namespace ALRIRIO
             TAB_SPEED_PARAMETER,
             TAB_FILE_INFORMATION,
             TAB_OPC_ETM,
-            // The names used by FuncCodeForm.6.cs for the same tabs.
+            // The names used by FuncCodeForm.TabsAndGrid.cs for the same tabs.
             StandardPlate = TAB_FUNC_EDIT,
             AttachPlate = TAB_AUTOMATIC_TUNING,
             SPD = TAB_SPEED_PARAMETER,
@@ -276,7 +276,7 @@ namespace ALRIRIO
             return ret;
         }
 
-        // PrintItem is defined once, in FuncCodeForm.2.cs.
+        // PrintItem is defined once, in FuncCodeForm.Print.cs.
         private enum Alignment
         {
             Left,

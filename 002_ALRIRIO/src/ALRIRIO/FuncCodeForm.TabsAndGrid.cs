@@ -19,7 +19,7 @@ namespace ALRIRIO
     public partial class FuncCodeForm : Form
     {
         // FuncCode_TabType (with the names StandardPlate, AttachPlate, SPD, FIT, OPC) is defined
-        // once, in FuncCodeForm.11.cs.
+        // once, in FuncCodeForm.SetValue.cs.
 
         /// <summary>
         /// Tubeタブのイベント登録メソッド
