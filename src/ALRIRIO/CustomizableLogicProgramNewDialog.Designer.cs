@@ -58,6 +58,7 @@ namespace ALRIRIO
             // 
             resources.ApplyResources(this.textBox_Name, "textBox_Name");
             this.textBox_Name.Name = "textBox_Name";
+            this.textBox_Name.TextChanged += new System.EventHandler(this.textBox_Name_TextChanged);
             // 
             // textBox_Explanation
             // 
