@@ -4582,7 +4582,7 @@ namespace ALRIRIO
                     }
                     if (Common.dispInfoOKCancel(string.Format(confirmMsg, this.m_compareResult.SourceKisyu.GetDisplayKisyuName(), this.m_compareResult.DestinationKisyu.GetDisplayKisyuName())) == DialogResult.Cancel)
                     {
-                        return true;
+                        return false;
                     }
                 }
                 using (CustomizableLogicInverterCompareDialog dialog = new CustomizableLogicInverterCompareDialog(this, this.m_compareResult))
