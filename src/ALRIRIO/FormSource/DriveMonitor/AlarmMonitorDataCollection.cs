@@ -136,14 +136,14 @@ namespace ALRIRIO.FormSource.DriveMonitor {
                 string key = string.Format(KEY_DISP_POS, i);
                 // Code{i}, Item{i}, Unit{i} and BitPattern{i} use the raw row number i, not the
                 // compacted index.
-                int pos = Convert.ToInt32(ini.GetIniString(SECTION_DISP, key));
                 string itemName = ini.GetIniString(SECTION_DISP, string.Format(KEY_ITEM, i));
                 string unit = ini.GetIniString(SECTION_DISP, string.Format(KEY_UNIT, i));
                 string bitpattern = ini.GetIniString(SECTION_DISP, string.Format(KEY_BITPATTERN, i));
 
-                // A row with an empty Item name is dropped, so later display indexes shift down
-                // and no longer match the Code{i}/Item{i} key numbers.
+                // A row with an empty Item name is dropped before its Code is read, so later
+                // display indexes shift down and no longer match the Code{i}/Item{i} key numbers.
                 if (itemName == string.Empty) { continue; }
+                int pos = Convert.ToInt32(ini.GetIniString(SECTION_DISP, key));
                 this.dispList.Add(pos);
                 // Two kept rows with the same Code value make Dictionary.Add throw
                 // ArgumentException and abort construction.
