@@ -729,6 +729,11 @@ namespace ALRIRIO.FormSource.DriveMonitor
                     ioMonitorData = new IOMonitorDataCollection(driveIniPath);
                     //表示する項目の読み込みを行うメソッドを呼び出す
                     SetIOMonitorItem();
+                    // Buffers follow the counts of the layout just read, as after the layout dialog.
+                    inputBuffer = new string[ioMonitorData.InputCount];
+                    outputBuffer = new string[ioMonitorData.OutputCount];
+                    inputAnalogBuffer = new string[ioMonitorData.InputAnalogCount];
+                    outputAnalogBuffer = new string[ioMonitorData.OutputAnalogCount];
                 }
             }
             catch
