@@ -298,8 +298,19 @@ namespace ALRIRIO.Tests
                 var tree = Ui.Find<CustomizableLogicTreeView>(form, "treeView");
                 TreeNode programMain = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == CustomizableLogicResources.Tree_Main);
                 TreeMenu(tree, programMain.Nodes[0], "menuItem_Program_Copy");
-                Ui.ClAnswerDialog<CustomizableLogicProgramNewDialog>(d => d.AcceptButton.PerformClick());
+                bool okWithoutName = true;
+                Ui.ClAnswerDialog<CustomizableLogicProgramNewDialog>(d =>
+                {
+                    // OK follows the name box: off while it is cleared, on again with a name
+                    var name = Ui.Find<TextBox>(d, "textBox_Name");
+                    string given = name.Text;
+                    name.Text = "";
+                    okWithoutName = ((Button)d.AcceptButton).Enabled;
+                    name.Text = given;
+                    d.AcceptButton.PerformClick();
+                });
                 TreeMenu(tree, programMain, "menuItem_ProgramMain_Paste");
+                Assert.False(okWithoutName);
                 Assert.Equal(2, programMain.Nodes.Count);
                 Assert.False(form.IsSaved);
             });
@@ -434,6 +445,29 @@ namespace ALRIRIO.Tests
             {
                 CustomizableLogicForm form = Ui.ClNewLogicProject(main);
                 DrawAssignedDelay(main, form, 3.5m);
+
+                // a drive of another model: Cancel at the model question ends the compare with no result
+                SimulatedDrive drive = SimulatedDrives.FindByStation(1);
+                byte kisyu = drive.KisyuCode;
+                drive.KisyuCode = (byte)(kisyu + 1);
+                try
+                {
+                    var texts = new List<string>();
+                    bool comparing = true, resultShown = false;
+                    Ui.AnswerMessageBox(texts, DialogResult.Cancel);
+                    Ui.ClAnswerDialog<CustomizableLogicCompareSelectDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Str_ButtonOK).PerformClick())));
+                    // a result window is closed while this compare runs, and left to the later compare
+                    Ui.Answer(f => comparing && f is CustomizableLogicCompareResultDialog && (resultShown = true) && f.BeginInvoke((Action)f.Close) != null);
+                    Ui.ClClick(main, "CustomizableLogic_Compare_ToolStripButton");
+                    comparing = false;
+                    Assert.Single(texts);
+                    Assert.False(resultShown);
+                }
+                finally
+                {
+                    drive.KisyuCode = kisyu;
+                }
+
                 WriteToDrive(main);
                 Assert.Equal(10, ReadFromDrive("U01"));
                 Assert.Equal(350, ReadFromDrive("U04"));

@@ -161,9 +161,15 @@ namespace ALRIRIO.Tests
             var texts = new List<string>();
             string[] tripped = null, afterReset = null, afterClear = null;
             string latestTripped = null, latestCleared = null, barTripped = null, barReset = null;
+            string monitorIni = null, settings = null;
             Ui.RunProgram(main =>
             {
                 Ui.Watchdog(unanswered);
+                // the model's alarm display settings end in a row left blank (no Code, no Item): it is skipped
+                monitorIni = Directory.GetFiles(Common.getTmpDirPath(), "MONITOR_en-US.ini", SearchOption.AllDirectories).Single();
+                settings = File.ReadAllText(monitorIni);
+                Assert.Contains("[AlarmDisp]\nRowNumber=1", settings);
+                File.WriteAllText(monitorIni, settings.Replace("[AlarmDisp]\nRowNumber=1", "[AlarmDisp]\nRowNumber=2"));
                 object alarmLabel = Ui.Field<object>(main, "label_AlarmStatus");
                 Func<string> bar = () => (string)alarmLabel.GetType().GetProperty("Text").GetValue(alarmLabel, null);
                 DriveMonitorForm monitor = OpenMonitor(main, "tabPage_AlarmMonitor");
@@ -189,6 +195,7 @@ namespace ALRIRIO.Tests
                     latestCleared = latest.Text;
                 });
             });
+            File.WriteAllText(monitorIni, settings);
 
             Assert.Empty(unanswered);
             Assert.Equal(new[] { Res.InfoMsg_AlarmReset, Res.InfoMsg_AlarmInit }, texts);
@@ -280,6 +287,12 @@ namespace ALRIRIO.Tests
                 Ui.Find<Button>(monitor, "button_LoadIOFile").PerformClick();
                 Ui.WaitUntil(() => !inputs().SequenceEqual(before));
                 after = inputs();
+
+                // the saved layout file turned back to all inputs outside the program: reading it
+                // again shows them all, each with its state
+                File.Copy(Path.Combine(Application.StartupPath, "IOMonitorDisplay.txt"), Path.Combine(dir, "layout.txt"), true);
+                Ui.Find<Button>(monitor, "button_LoadIniFile").PerformClick();
+                Ui.WaitUntil(() => inputs().SequenceEqual(before) && Row(monitor, "inputDataGridView", "X5").Split('|')[3] != "");
             });
 
             Assert.Empty(unanswered);
