@@ -226,20 +226,20 @@ namespace ALRIRIO.FormSource.FuncCodeForm
                     }
                     while (rd.Peek() > -1)
                     {
-                        funcIndex++;
-                        // The counter also counts the [GRP_START] line, so a file that fills the
-                        // limit exactly and then holds the marker is still rejected.
-                        if (funcIndex > kisyuLength)
-                        {
-                            return OldFuncResult.FUNC_ERR_MISMATCH;
-                        }
-
                         str = rd.ReadLine();
 
                         //データ取得完了(グループ群へ)
                         if (str.Equals("[GRP_START]", StringComparison.CurrentCultureIgnoreCase))
                         {
                             break;
+                        }
+
+                        // Only function lines count, so a file that fills the limit exactly and
+                        // then holds the [GRP_START] marker is accepted.
+                        funcIndex++;
+                        if (funcIndex > kisyuLength)
+                        {
+                            return OldFuncResult.FUNC_ERR_MISMATCH;
                         }
 
                         m_DataLines.Add(str);
