@@ -55,7 +55,6 @@ namespace MileLia.XLoader.DM_x
             InvInfo d = new InvInfo();
             d.m_kisyuInfo = new KISYUINF();
             KisyuCopy(src.m_kisyuInfo, d.m_kisyuInfo);
-            d.m_kisyuInfo.byTraceBackInvType = src.m_kisyuInfo.byTraceBackInvType;
             d.m_KisyuEnumIndex = src.m_KisyuEnumIndex;
             d.m_KisyuName = src.m_KisyuName;
             d.m_KisyuDir = src.m_KisyuDir;

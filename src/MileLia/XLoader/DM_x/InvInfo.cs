@@ -308,9 +308,8 @@ namespace MileLia.XLoader.DM_x
         }
 
         /// <summary>
-        /// Only scalar fields and szFileName are copied; byTraceBackInvType is left as it was, and
-        /// all referenced structures on the destination are cleared to null, so they must be
-        /// rebuilt after copying.
+        /// Only scalar fields and szFileName are copied, and all referenced structures on the
+        /// destination are cleared to null, so they must be rebuilt after copying.
         /// </summary>
         public static void KisyuCopy(KISYUINF inSrc, KISYUINF inDest)
         {
@@ -324,6 +323,7 @@ namespace MileLia.XLoader.DM_x
             inDest.bTrialRunEnable = inSrc.bTrialRunEnable;
             inDest.szFileName = inSrc.szFileName;
             inDest.byTraceMaxSet = inSrc.byTraceMaxSet;
+            inDest.byTraceBackInvType = inSrc.byTraceBackInvType;
 
             inDest.pstAnalogInf = null;
             inDest.pstDigitalInf = null;
