@@ -891,12 +891,12 @@ public partial class RealTimeTraceFileParser
         
         if (0 >= lines.Length)
         {
-            new ArgumentException(ReadErrorMsg);
+            throw new ArgumentException(ReadErrorMsg);
         }
 
         if (!IsCorrect(lines[0]))
         {
-            new ArgumentException(ReadErrorMsg);
+            throw new ArgumentException(ReadErrorMsg);
         }
 
 
