@@ -282,7 +282,7 @@ public partial class WrapTraceCommand : IDisposable
     }
     unsafe public int HistricalTraceMaxSizePerCh
     {
-        get { return *(System.Int32*)(((byte*)this.data)+204); }
+        get { return *(System.Int32*)(((byte*)this.data)+208); }
     }
     unsafe public int NumberOfAnalog
     {
