@@ -722,7 +722,9 @@ namespace ALRIRIO
         {
             // With flg false, rows are added and the "before" value goes to column 1. With flg
             // true, column 2 of the rows made by the earlier false call gets the "after" value.
-            // Entries with no name or code are skipped.
+            // Entries with no name or code are skipped and take no row, so row counts only the
+            // shown entries.
+            int row = 0;
             for (int n = 0; n < tuningResult.Length; n++)
             {
                 string code = tuningResult[n].FunctionCode;
@@ -734,14 +736,15 @@ namespace ALRIRIO
                     if (!flg)
                     {
                         ATT_dataGridView.Rows.Add();
-                        ATT_dataGridView.Rows[n].Cells[0].Value = name;
-                        ATT_dataGridView.Rows[n].Cells[1].Value = strValue;
-                        ATT_dataGridView.Rows[n].Cells[2].Value = null;
+                        ATT_dataGridView.Rows[row].Cells[0].Value = name;
+                        ATT_dataGridView.Rows[row].Cells[1].Value = strValue;
+                        ATT_dataGridView.Rows[row].Cells[2].Value = null;
                     }
                     else
                     {
-                        ATT_dataGridView.Rows[n].Cells[2].Value = strValue;
+                        ATT_dataGridView.Rows[row].Cells[2].Value = strValue;
                     }
+                    row++;
                 }
             }
         }
