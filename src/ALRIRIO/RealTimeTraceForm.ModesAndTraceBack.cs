@@ -621,9 +621,12 @@ namespace ALRIRIO
 
             try
             {
-                // The selected combo index is written to K74 before the function codes are read,
-                // so the read applies to that bank.
-                PrdAdaptor.WriteFuncCode((Int16)invNo, "K74", (UInt16)comboBox_Bank.SelectedIndex);
+                // The selected bank's place, counted from 0 (No.1 is 0), is written to K74 before
+                // the function codes are read, so the read applies to that bank. The number comes
+                // from the item text as elsewhere, since the list skips banks that were deleted.
+                int bankNo = 0;
+                int.TryParse(comboBox_Bank.SelectedItem.ToString().Replace("No.", ""), out bankNo);
+                PrdAdaptor.WriteFuncCode((Int16)invNo, "K74", (UInt16)(bankNo - 1));
 
             }
             catch (Exception)
