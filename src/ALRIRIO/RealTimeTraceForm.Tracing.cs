@@ -786,14 +786,18 @@ namespace ALRIRIO
                         // goes below it.
                         size -= allocsize;
 
+                        // stop() resets the count for the next run, so it is counted on only while
+                        // the trace goes on.
                         if (size <= 0)
                         {
                             stop(true);
                             m_stTraceComandPrm.IsAutoTrace = false;
                             Common.dispWarning(ALRIRIO.Properties.Resources.WarnMsg_FileSizeOver);
                         }
-
-                        savefile_no++;
+                        else
+                        {
+                            savefile_no++;
+                        }
                     }
                 }
 
