@@ -2339,9 +2339,10 @@ namespace ALRIRIO {
 		public bool readCSV(string strFileName) {
 			bool ret = true;
 			Encoding enc = Encoding.GetEncoding("UTF-8");
+			TextFieldParser parser = null;
 
 			try {
-				TextFieldParser parser = new TextFieldParser(strFileName,enc);
+				parser = new TextFieldParser(strFileName,enc);
 
 				parser.SetDelimiters(Common.ReadCsvDelimiter(strFileName, enc));
 
@@ -2408,6 +2409,9 @@ namespace ALRIRIO {
 				}
 			} catch {
 				ret = false;
+			} finally {
+				if(parser != null)
+					parser.Close();
 			}
 			return ret;
 		}
