@@ -457,7 +457,16 @@ namespace ALRIRIO.Tests
                     Ui.AnswerMessageBox(texts, DialogResult.Cancel);
                     Ui.ClAnswerDialog<CustomizableLogicCompareSelectDialog>(d => d.BeginInvoke((Action)(() => Ui.ClControls<Button>(d).First(b => b.Text == Properties.Resources.Str_ButtonOK).PerformClick())));
                     // a result window is closed while this compare runs, and left to the later compare
-                    Ui.Answer(f => comparing && f is CustomizableLogicCompareResultDialog && (resultShown = true) && f.BeginInvoke((Action)f.Close) != null);
+                    Ui.Answer(f =>
+                    {
+                        if (!comparing || !(f is CustomizableLogicCompareResultDialog))
+                        {
+                            return false;
+                        }
+                        resultShown = true;
+                        f.BeginInvoke((Action)f.Close);
+                        return true;
+                    });
                     Ui.ClClick(main, "CustomizableLogic_Compare_ToolStripButton");
                     comparing = false;
                     Assert.Single(texts);
