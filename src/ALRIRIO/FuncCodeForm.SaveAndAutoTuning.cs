@@ -156,11 +156,12 @@ namespace ALRIRIO
                     // データ保存先一時ファイルの作成。
                     string tempFile = Path.Combine(Path.GetDirectoryName(fileFNLPath), DateTime.Now.ToFileTime().ToString() + ".tmp");
                     // The data is written to the temporary file first. CompressionFile then
-                    // produces the final file from it.
-                    funcCodeCollection.writeToFile(fileFNLPath, tempFile);
-
-                    // ファイルを暗号化して保存。
-                    res = Common.CompressionFile(tempFile, fileFNLPath);
+                    // produces the final file from it, only when the write succeeded.
+                    if (funcCodeCollection.writeToFile(fileFNLPath, tempFile) == 0)
+                    {
+                        // ファイルを暗号化して保存。
+                        res = Common.CompressionFile(tempFile, fileFNLPath);
+                    }
 
                     save_f_dialog.FileName = fileFNLPath;
                 }
@@ -177,19 +178,21 @@ namespace ALRIRIO
                     {
                         // データ保存先一時ファイルの作成。
                         string tempFile = Path.Combine(Path.GetDirectoryName(save_f_dialog.FileName), DateTime.Now.ToFileTime().ToString() + ".tmp");
-                        funcCodeCollection.writeToFile(save_f_dialog.FileName, tempFile);
-
-                        // ファイルを暗号化して保存。
-                        res = Common.CompressionFile(tempFile, save_f_dialog.FileName);
+                        if (funcCodeCollection.writeToFile(save_f_dialog.FileName, tempFile) == 0)
+                        {
+                            // ファイルを暗号化して保存。
+                            res = Common.CompressionFile(tempFile, save_f_dialog.FileName);
+                        }
                     }
                     else if (OverwriteExt == ".FBL")
                     {
                         // データ保存先一時ファイルの作成
                         string tempFile = Path.Combine(Path.GetDirectoryName(save_f_dialog.FileName), DateTime.Now.ToFileTime().ToString() + ".tmp");
-                        funcCodeCollection.writeToFile(save_f_dialog.FileName, tempFile);
-
-                        // ファイルを暗号化して保存。
-                        res = Common.CompressionFile(tempFile, save_f_dialog.FileName);
+                        if (funcCodeCollection.writeToFile(save_f_dialog.FileName, tempFile) == 0)
+                        {
+                            // ファイルを暗号化して保存。
+                            res = Common.CompressionFile(tempFile, save_f_dialog.FileName);
+                        }
                     }
                 }
 
