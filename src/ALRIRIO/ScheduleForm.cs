@@ -1988,6 +1988,8 @@ namespace ALRIRIO {
 					m_InvWritingForm.EnableOK = true;
 				}
 			} catch {
+				if(m_InvWritingForm != null)
+					m_InvWritingForm.Close();
 			} finally{
 				//通信終了
 				PrdAdaptor.EndCommunication(this);
@@ -2163,12 +2165,14 @@ namespace ALRIRIO {
 						m_InvReadingForm.EnableOK = true;
 					}
 				}
-				formAllEnable();
 			} catch {
+				if(m_InvReadingForm != null)
+					m_InvReadingForm.Close();
 			} finally {
 				//通信終了
 				PrdAdaptor.EndCommunication(this);
 			}
+			formAllEnable();
 
 		}
 		#endregion //GUI操作
