@@ -452,7 +452,7 @@ public partial class RealTimeTraceFileParser
             case TraceMode.RTM:
                 {
                     var tagName = IdentifierRTX;
-                    if ((lines[0].Substring(0, tagName.Length) == tagName) || (ExtentionRTM == extention))
+                    if ((lines.Length > 0 && lines[0].StartsWith(tagName, StringComparison.Ordinal)) || (ExtentionRTM == extention))
                     {
                         niIsOpen = true;
                     }
@@ -461,7 +461,7 @@ public partial class RealTimeTraceFileParser
             case TraceMode.HIM:
                 {
                     var tagName = IdentifierHIX;
-                    if ((lines[0].Substring(0, tagName.Length) == tagName) || (ExtentionHIM == extention))
+                    if ((lines.Length > 0 && lines[0].StartsWith(tagName, StringComparison.Ordinal)) || (ExtentionHIM == extention))
                     {
                         niIsOpen = true;
                     }
@@ -470,7 +470,7 @@ public partial class RealTimeTraceFileParser
             case TraceMode.TBM:
                 {
                     var tagName = IdentifierTBX;
-                    if (lines[0].Substring(0, tagName.Length) == tagName)
+                    if (lines.Length > 0 && lines[0].StartsWith(tagName, StringComparison.Ordinal))
                     {
                         niIsOpen = true;
                     }
